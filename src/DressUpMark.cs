@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DressUpMark : MonoBehaviour {
+
+	void Start ()
+	{
+        // Registers this object as the parent that the rename window attaches itself to.
+        VELDAVELApplication.instance.userGuideSystem.dressUpMark = this;
+	}
+}

@@ -1,0 +1,8 @@
+public enum DressUpType
+{
+	/// <summary>
+	/// DressUpOutFit is 0, so default(DressUpType) gives DressUpOutFit.
+	/// </summary>
+	DressUpOutFit,
+	DressUpWear
+}

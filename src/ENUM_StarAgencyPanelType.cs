@@ -1,0 +1,16 @@
+/// <summary>
+/// Panels are contiguous from 0 to 9.
+/// </summary>
+public enum ENUM_StarAgencyPanelType
+{
+    StarAgencyList = 0,
+    StarAgencyLobby = 1,
+    StarAgencyInfo = 2,
+    StarAgencyNotice = 3,
+    StarAgencyInvest = 4,
+    StarAgencyShoppingMall = 5,
+    StarAgencyMember = 6,
+    StarAgencyGVG = 7,
+    StarAgencyRank = 8,
+    StarAgencyReward = 9,
+}

@@ -1,0 +1,10 @@
+/* 主 -> 公 -> 告 Result 回傳封包定義
+ * 封包 ID : ENUM_JSONPG_MtoC_CloseClearanceResult */
+using UnityEngine;
+
+/// <summary>
+/// Carries only the base result code.
+/// </summary>
+public class JSONPG_MtoC_CloseClearanceResult : JSONPG_ResultBase
+{
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// 【消息】成就数据:清除
+/// </summary>
+public class JSONPG_MtoC_RoleSync_ClearAchievementData : JSONPG_ResultBase
+{
+    /// <summary>
+    /// Has no fields. The message type alone tells the client what to do.
+    /// </summary>
+    public JSONPG_MtoC_RoleSync_ClearAchievementData()
+        : base()
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// 【消息】竞技场:清除
+/// </summary>
+public class JSONPG_MtoC_RoleSync_ClearBattleTarget : JSONPG_ResultBase
+{
+    /// <summary>
+    /// Has no fields. The message type alone tells the client what to do.
+    /// </summary>
+    public JSONPG_MtoC_RoleSync_ClearBattleTarget()
+        : base()
+    {
+    }
+}

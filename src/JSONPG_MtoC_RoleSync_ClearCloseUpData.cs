@@ -1,0 +1,13 @@
+/// <summary>
+/// 【消息】新闻特写数据:清除
+/// </summary>
+public class JSONPG_MtoC_RoleSync_ClearCloseUpData : JSONPG_ResultBase
+{
+    /// <summary>
+    /// Has no fields. The message type alone tells the client what to do.
+    /// </summary>
+    public JSONPG_MtoC_RoleSync_ClearCloseUpData()
+        : base()
+    {
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Loads one room prefab from a downloaded bundle using the shared server list.
+/// </summary>
+public class Room_AssetBundle : IRoom
+{
+  private AssetBundle m_GameObjectRequest;
+  private WWW www;
+  //-------------------------------------
+  public Room_AssetBundle(string Name):base(Name)
+  {
+    // Server list keys include ".assetbundle"; m_Name keeps the bare name.
+    Name += ".assetbundle";
+    //--------------
+    m_GameObjectLocalPath  = m_WebResourcePath.GetLocalPath(Name);
+    m_GameObjectAssetPath  = m_WebResourcePath.GetPath(Name);
+    m_GameObjectAssetTime  = m_WebResourcePath.GetTime(Name);
+    m_FileMD5              = m_WebResourcePath.GetMD5(Name);
+
+    // Unlisted names get empty strings and IsLoaded then returns false.
+    if (m_GameObjectAssetPath == null || m_GameObjectAssetPath.Length == 0 )
+    {
+      Debug.LogWarning("在Room_AssetBundle中無法取得["+ Name + "]對應的目錄");
+    }
+  }
+  //-------------------------------------
+  private static  AssetBundleLoader m_AssetBundleLoader = new AssetBundleLoader();
+  private static C_ResourcePath m_WebResourcePath;
+  //-------------------------------------
+  public static void SetResourcePath(C_ResourcePath Path)
+  {
+    m_WebResourcePath = Path;
+  }
+  //---------------------------------------
+  public override bool IsLoaded()
+  {
+    // 檢查路徑是否已經讀入
+    if (m_GameObjectAssetPath == null || m_GameObjectAssetPath.Length == 0)
+    {
+      Debug.LogWarning( "Room_AssetBundle.IsLoad->資源["+m_Name+ "]沒有對應的網路位址");
+      return false;
+    }
+
+    return m_AssetBundleLoader.DownLoadAssetBundle(
+                                m_Name,
+                                m_GameObjectAssetPath,
+                                m_GameObjectLocalPath,
+                                m_GameObjectAssetTime,
+                                m_FileMD5);
+  }
+  //-------------------------------------
+  public override void getAssetBundle(IRoom.ResourceEventDelegate resourceEvent,object Data)
+  {
+    if (m_GameObjectRequest != null)
+    {
+      m_GameObjectRequest = this.www.assetBundle;
+      GameObject _AssetObject = (GameObject)m_GameObjectRequest.mainAsset;
+      resourceEvent(_AssetObject,Data);
+    }else
+    {
+      SWDApplication.instance.StartCoroutine(WaitForAssetBundle(resourceEvent,Data));
+    }
+  }
+  //-------------------------------------
+  public IEnumerator WaitForAssetBundle(IRoom.ResourceEventDelegate resourceEvent,object Data)
+  {
+    Debug.Log("file://"+m_GameObjectLocalPath);
+    // One WWW per instance, so overlapping requests share the same load.
+    if (this.www == null)
+    {
+      this.www =  m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath,this.getTimeVersion());
+    }
+
+    while (!this.www.isDone)
+    {
+      yield return 1;
+    }
+
+    if ( www.error != null )
+    {
+      Debug.Log(www.error);
+    }
+
+    if ( this.www.assetBundle == null )
+    {
+      Debug.Log("www.assetBundle is null ");
+    }
+
+    // Errors are only logged; the delegate still runs, possibly with a null asset.
+    this.m_GameObjectRequest = this.www.assetBundle;
+    GameObject textAsset = (GameObject)m_GameObjectRequest.mainAsset;
+
+    if ( textAsset == null )
+    {
+      Debug.Log("can't get GameObject");
+    }
+    resourceEvent(textAsset,Data);
+    Debug.Log("file://"+m_GameObjectLocalPath + " End");
+  }
+  //---------------------------------------
+  public bool CheckVersion()
+  {
+    string [] _path = m_GameObjectLocalPath.Split('/');
+    string _PathName = _path[_path.Length-2] + "/" +  _path[_path.Length-1];
+    string _Time = PlayerPrefs.GetString(_PathName);
+    return( _Time.Equals(m_GameObjectAssetTime) );
+  }
+  //-------------------------------------
+  public override void Unload()
+  {
+    if (  null == m_GameObjectRequest )
+      return;
+
+    m_GameObjectRequest.Unload(false);
+    this.www = null;
+    m_GameObjectRequest = null;
+  }
+	//--------------------------------------
+	private int getTimeVersion()
+	{
+		string _TimeVersipn = m_GameObjectAssetTime.Replace("-",string.Empty);
+		_TimeVersipn = _TimeVersipn.Replace(" ",string.Empty);
+		_TimeVersipn = _TimeVersipn.Replace(":",string.Empty);
+		return int.Parse(_TimeVersipn.Substring(4,8)) ;
+	}
+	//-------------------------------------
+	public static void resetAssetBundle()
+	{
+		m_AssetBundleLoader = new AssetBundleLoader();
+	}
+}

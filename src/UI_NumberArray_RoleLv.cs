@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the role level as digit sprites.
+/// </summary>
+public class UI_NumberArray_RoleLv : UI_NumberArrayBase
+{
+    protected override int GetValue()
+    {
+        return VELDAVELApplication.instance.roleSystem.GetRole_Level();
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the VIP level as digit sprites.
+/// </summary>
+public class UI_NumberArray_VipLv : UI_NumberArrayBase
+{
+    protected override int GetValue()
+    {
+        return VELDAVELApplication.instance.roleSystem.GetVIPLevel();
+    }
+}
