@@ -205,7 +205,7 @@ public class AcitvityLoginRewardPage : MonoBehaviour
                         {
                             // Today's box can be claimed only if the player has not yet claimed on
                             // this server day; otherwise it shows as Got.
-                            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay)
+                            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay)
                             {
                                 _Box.Initial(m_TmpData.m_AllReward[i], iconData, i, ActivityLoginRewardUIManage.GetRewardType.TodayReward);
                                

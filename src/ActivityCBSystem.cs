@@ -17,7 +17,7 @@ public class ActivityCBSystem : ActivityBase
 
     public override void CreateActivityScene()
     {
-        VELDAVELApplication.instance.dailyLodSystem.OpenSystemUI(false, null);
+        SWDApplication.instance.dailyLodSystem.OpenSystemUI(false, null);
     }
 
     protected override List<I_BaseDBF> FindTmp()
@@ -91,7 +91,7 @@ public class ActivityCBSystem : ActivityBase
 
     public override void BeforeOpenUI(int iGUID)
     {
-        VELDAVELApplication.instance.activitySystem.entranceButton.OnGetInformation();
+        SWDApplication.instance.activitySystem.entranceButton.OnGetInformation();
     }
 
     /// <summary>
@@ -104,7 +104,7 @@ public class ActivityCBSystem : ActivityBase
             return;
         }
         //transmit activity guid
-        VELDAVELApplication.instance.activitySystem.entranceButton.EnableBoxNotify(false, activityType, parameters[0]);
+        SWDApplication.instance.activitySystem.entranceButton.EnableBoxNotify(false, activityType, parameters[0]);
     }
 
 

@@ -332,7 +332,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         //如果活動時間到，那就跳出訊息並關閉畫面
         if (ActivityFestivalSystem.instance.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
             return;
         }
 
@@ -352,13 +352,13 @@ public class ActivityFestivalUIManager : MonoBehaviour
             //如果超過上限，那就跳出訊息
             if (iResetPrice >= SentenceManager.GetDefineValueInt(4))
             {
-                VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(15098));
+                SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(15098));
                 return;
             }
             // With too few diamonds the box shows sentence 15013 instead of 15012. Its OK button
             // then opens the shop rather than resetting. Both sentences are formatted with the
             // price, the diamond name and the current reset count.
-            if (VELDAVELApplication.instance.roleSystem.GetRole_Diamond() < iResetPrice)
+            if (SWDApplication.instance.roleSystem.GetRole_Diamond() < iResetPrice)
             {
                 SetCheckBoxText(string.Format(SentenceManager.GetSystemSentence(15013), iResetPrice, SentenceManager.GetSystemSentence(5)
                     , ActivityFestivalSystem.instance.iActivityResetCount)); 
@@ -383,7 +383,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         S_Stage_Tmp stageTemplate = GameDataDB.StageDB.GetData(ActivityFestivalSystem.ActivityTmp.StageID);
         if (stageTemplate == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:找不到小遊戲樣版:" + ActivityFestivalSystem.ActivityTmp.StageID);
+            SWDApplication.UniWarningDebug("ERROR:找不到小遊戲樣版:" + ActivityFestivalSystem.ActivityTmp.StageID);
             return;
         }
 
@@ -606,7 +606,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         //如果活動時間到，那就跳出訊息並關閉畫面
         if (ActivityFestivalSystem.instance.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
             return;
         }
 
@@ -624,14 +624,14 @@ public class ActivityFestivalUIManager : MonoBehaviour
             duijiangGO = CreateDuijiangUI();
             if (duijiangGO == null)
             {
-                VELDAVELApplication.UniWarningDebug("找不到兌獎介面預製物！");
+                SWDApplication.UniWarningDebug("找不到兌獎介面預製物！");
                 return;
             }
 
             m_ActivityDuijiang = duijiangGO.GetComponent<ActivityDuijiang>();
             if (m_ActivityDuijiang == null)
             {
-                VELDAVELApplication.UniWarningDebug("找不到兌獎介面控制實例！");
+                SWDApplication.UniWarningDebug("找不到兌獎介面控制實例！");
                 return;
             }
 
@@ -655,7 +655,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         }
         if (ActivityFestivalSystem.instance.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
             return;
         }
 
@@ -670,12 +670,12 @@ public class ActivityFestivalUIManager : MonoBehaviour
         //如果超過上限，那就跳出訊息
         if (iResetPrice >= SentenceManager.GetDefineValueInt(4))
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(15098));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(15098));
             return;
         }
         // When diamonds are short, the confirm button hands off to the shop block inside
         // checkBoxGO. Nothing is charged in that case.
-        if (VELDAVELApplication.instance.roleSystem.GetRole_Diamond() < iResetPrice)
+        if (SWDApplication.instance.roleSystem.GetRole_Diamond() < iResetPrice)
         {
             //取得商城Block
             Store_OpenItemMallUI itemMallUI = checkBoxGO.GetComponentInChildren<Store_OpenItemMallUI>();
@@ -729,7 +729,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
             //如果活動時間到，那就跳出訊息並關閉畫面
             if (ActivityFestivalSystem.instance.CheckTimeOut())
             {
-                VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
+                SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
                 return;
             }
             //費用
@@ -763,7 +763,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         //如果活動時間到，那就跳出訊息並關閉畫面
         if (ActivityFestivalSystem.instance.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
             return;
         }
         // This path never charges anything, so the check is always sent with price 0.
@@ -786,7 +786,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         if (ActivityFestivalSystem.ActivityTmp != null)
         {
             //再播放活動bgm
-            VELDAVELApplication.instance.soundSetting.SetSoundAndPlay(ActivityFestivalSystem.ActivityTmp.ActivityMusic, true);
+            SWDApplication.instance.soundSetting.SetSoundAndPlay(ActivityFestivalSystem.ActivityTmp.ActivityMusic, true);
         }
 
         Animation mostRewardAnimation = stageScoreGO.GetComponent<Animation>();
@@ -839,7 +839,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         //如果活動時間到，那就跳出訊息並關閉畫面
         if (ActivityFestivalSystem.instance.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Activity_TimeOut);
             return;
         }
 
@@ -860,11 +860,11 @@ public class ActivityFestivalUIManager : MonoBehaviour
         //播放主選單活動bgm
         if (ActivityFestivalSystem.ActivityTmp != null)
         {
-            VELDAVELApplication.instance.soundSetting.SetSoundAndPlay(ActivityFestivalSystem.ActivityTmp.ActivityMusic,true);
+            SWDApplication.instance.soundSetting.SetSoundAndPlay(ActivityFestivalSystem.ActivityTmp.ActivityMusic,true);
         }
 
         //調活動時候頭像設定
-        avatarCamera = VELDAVELApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
+        avatarCamera = SWDApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
         if (avatarCamera != null)
         {
             // Lowers the avatar camera while the event screen is open. MoveAvatarPosition(false)
@@ -873,8 +873,8 @@ public class ActivityFestivalUIManager : MonoBehaviour
         }
 
         //記錄頭像初始位置與縮放
-        initPosition = VELDAVELApplication.instance.avatarSystem.GetAvatarPostion();
-        initScale = VELDAVELApplication.instance.avatarSystem.GetAvatarSize();
+        initPosition = SWDApplication.instance.avatarSystem.GetAvatarPostion();
+        initScale = SWDApplication.instance.avatarSystem.GetAvatarSize();
 
         //設定UI
         SetUIData();
@@ -883,7 +883,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         SetActivityClothes();
 
         //頭像移動
-        VELDAVELApplication.instance.StartCoroutine(MoveAvatarPosition(true));
+        SWDApplication.instance.StartCoroutine(MoveAvatarPosition(true));
         
     }
 
@@ -988,10 +988,10 @@ public class ActivityFestivalUIManager : MonoBehaviour
 
         // Clears all worn parts and empties positions 8, 9 and 14. An event item only fills a
         // position its template actually names.
-        VELDAVELApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
-        VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_8, 0);
-        VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_9, 0);
-        VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_14, 0);
+        SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+        SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_8, 0);
+        SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_9, 0);
+        SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_14, 0);
 
         //穿上相對應服裝
         S_Clothes_Tmp tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_1);
@@ -999,17 +999,17 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_2);
@@ -1017,16 +1017,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_3);
@@ -1034,16 +1034,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_4);
@@ -1051,16 +1051,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_5);
@@ -1068,16 +1068,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_6);
@@ -1085,16 +1085,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_7);
@@ -1102,16 +1102,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_8);
@@ -1120,16 +1120,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
 
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_9);
@@ -1137,16 +1137,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
         tmp = GameDataDB.ClothesDB.GetData(ActivityFestivalSystem.ActivityTmp.ClothesID_10);
@@ -1154,30 +1154,30 @@ public class ActivityFestivalUIManager : MonoBehaviour
         {
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
 
             if (tmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(tmp.WearPosition, tmp.GUID);
             }
         }
 
         //頭像變更
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_1, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_2, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_3, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_4, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_5, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_6, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_7, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_8, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_9, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_10, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_1, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_2, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_3, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_4, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_5, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_6, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_7, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_8, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_9, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ActivityFestivalSystem.ActivityTmp.ClothesID_10, false);
     }
 
     /// <summary>
@@ -1209,13 +1209,13 @@ public class ActivityFestivalUIManager : MonoBehaviour
             t += Time.deltaTime * 2.88f;
             if (enter == false)
             {
-                VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(targetPosition, initPosition, t));
-                VELDAVELApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, initScale, t));
+                SWDApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(targetPosition, initPosition, t));
+                SWDApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, initScale, t));
             }
             else if (enter == true)
             {
-                VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(initPosition, targetPosition, t));
-                VELDAVELApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, targetScale, t));
+                SWDApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(initPosition, targetPosition, t));
+                SWDApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, targetScale, t));
             }
             yield return null;
         }
@@ -1243,8 +1243,8 @@ public class ActivityFestivalUIManager : MonoBehaviour
         ResetRoleWear();
         // Started on the application object so the return move finishes after OnSceneUIClose
         // destroys this screen.
-        VELDAVELApplication.instance.StartCoroutine(MoveAvatarPosition(false));
-        if (VELDAVELApplication.instance.activitySystem != null)
+        SWDApplication.instance.StartCoroutine(MoveAvatarPosition(false));
+        if (SWDApplication.instance.activitySystem != null)
         {
             // Hides the whole event screen while showing the entrance button's objects again, then
             // runs OnSceneUIClose.
@@ -1256,7 +1256,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
                     rewardListGO,
                     stageScoreGO,
                     stageRemarkGO},
-                VELDAVELApplication.instance.activitySystem.entranceButton.DisableGOs, OnSceneUIClose);
+                SWDApplication.instance.activitySystem.entranceButton.DisableGOs, OnSceneUIClose);
         }
         else
         {
@@ -1272,15 +1272,15 @@ public class ActivityFestivalUIManager : MonoBehaviour
     /// <param name="obj"></param>
     private void OnSceneUIClose(object obj)
     {
-        VELDAVELApplication.instance.soundSetting.PlayDefaultBGM();
-        if (VELDAVELApplication.instance.activitySystem != null)
+        SWDApplication.instance.soundSetting.PlayDefaultBGM();
+        if (SWDApplication.instance.activitySystem != null)
         {
-            if (VELDAVELApplication.instance.activitySystem.onMessageFinished != null)
+            if (SWDApplication.instance.activitySystem.onMessageFinished != null)
             {
-                VELDAVELApplication.instance.activitySystem.onMessageFinished(null);
+                SWDApplication.instance.activitySystem.onMessageFinished(null);
             }
             //讓入口位置Go消失
-            VELDAVELApplication.instance.activitySystem.entranceButton.penterGO.SetActive(false);
+            SWDApplication.instance.activitySystem.entranceButton.penterGO.SetActive(false);
         }
         // Unity's overloaded equality makes an already destroyed component compare equal to null,
         // so Destroy is skipped for it.
@@ -1293,7 +1293,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         ActivityFestivalSystem.instance.uiPlaying = false;
 
         // Called last, after the screen is queued for destruction, so its assets can be unloaded.
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.ReleaseUnusedMemory();
     }
 
     /// <summary>
@@ -1406,7 +1406,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
             {
                 // Each star's AudioSource is set to the current effect volume just before it is
                 // activated, so the star sound follows the player's setting.
-                sound.volume = VELDAVELApplication.instance.soundSetting.GetSEVolume();
+                sound.volume = SWDApplication.instance.soundSetting.GetSEVolume();
             }
 
             starGOs[currStarNumber].SetActive(true);
@@ -1539,16 +1539,16 @@ public class ActivityFestivalUIManager : MonoBehaviour
         switch (awardLevel)
         {
             case ENUM_LotteryRewardType.ENUM_LotteryRewardType_1:
-                VELDAVELApplication.instance.soundSetting.PlayEffectSound(m_NormalRewardClip, 1f);
+                SWDApplication.instance.soundSetting.PlayEffectSound(m_NormalRewardClip, 1f);
                 Invoke("PlayEffect_2", 0.2f);
                 break;
             case ENUM_LotteryRewardType.ENUM_LotteryRewardType_2:
-                VELDAVELApplication.instance.soundSetting.PlayEffectSound(m_NormalRewardClip, 1f);
+                SWDApplication.instance.soundSetting.PlayEffectSound(m_NormalRewardClip, 1f);
                 Invoke("PlayEffect_1", 0.01f);
                 Invoke("PlayEffect_2", 0.2f);
                 break;
             case ENUM_LotteryRewardType.ENUM_LotteryRewardType_3:
-                VELDAVELApplication.instance.soundSetting.PlayEffectSound(m_MostRewardClip, 1f);
+                SWDApplication.instance.soundSetting.PlayEffectSound(m_MostRewardClip, 1f);
                 Invoke("PlayEffect_1", 0.01f);
                 Invoke("PlayEffect_2", 0.2f);
                 Invoke("PlayEffect_3", 0.4f);
@@ -1714,27 +1714,27 @@ public class ActivityFestivalUIManager : MonoBehaviour
     public void ResetRoleWear(bool wearPartical = false)
     {
         //服裝
-        VELDAVELApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+        SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
         // Restores the player's own look: the outfit list when the image mode is outfit, the wear
         // list when it is none, and nothing for other modes.
-        VELDAVELApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
+        SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
         
         List<int> imageList = new List<int>();
-        List<int> salonList = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData;
+        List<int> salonList = SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData;
 
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
         {
-            for (int i = 0; i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData.Count; ++i)
+            for (int i = 0; i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData.Count; ++i)
             {
-                int outfitGuid = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData[i];
+                int outfitGuid = SWDApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData[i];
                 imageList.Add(outfitGuid);
             }
         }
-        else if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None)
+        else if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None)
         {
-            for (int i = 0; i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData.Count; ++i)
+            for (int i = 0; i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData.Count; ++i)
             {
-                int wearGuid = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i];
+                int wearGuid = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i];
                 imageList.Add(wearGuid);
             }
         }
@@ -1743,15 +1743,15 @@ public class ActivityFestivalUIManager : MonoBehaviour
 
         for (int i = 0; i < imageList.Count; ++i)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(imageList[i], wearPartical);
+            SWDApplication.instance.avatarSystem.SetAvatarPartTexture(imageList[i], wearPartical);
         }
 
         //美容院
         for (int i = 0; i < salonList.Count; ++i)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(salonList[i], wearPartical);
+            SWDApplication.instance.avatarSystem.SetAvatarPartTexture(salonList[i], wearPartical);
         }
-        VELDAVELApplication.instance.avatarSystem.PartSelector.SetHairColor(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
+        SWDApplication.instance.avatarSystem.PartSelector.SetHairColor(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
 
     }
 

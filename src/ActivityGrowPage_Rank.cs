@@ -90,7 +90,7 @@ public class ActivityGrowPage_Rank : ActivityGrowPage
 		InitPlayerData();
 		if(m_RankPrefab == null)
 		{
-			VELDAVELApplication.UniWarningDebug("ERROR:未設置名次預製物參照!");
+			SWDApplication.UniWarningDebug("ERROR:未設置名次預製物參照!");
 			return;
 		}
 		
@@ -103,7 +103,7 @@ public class ActivityGrowPage_Rank : ActivityGrowPage
         if (l_Src == null)    
         {
             m_RankPrefab.gameObject.SetActive(false);
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1704));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1704));
             return;
         }
 
@@ -165,13 +165,13 @@ public class ActivityGrowPage_Rank : ActivityGrowPage
 	/// </summary>
 	void InitPlayerData()
 	{
-		m_PlayerInfoLabel[0].text = SentenceManager.GetSystemSentence (152) + VELDAVELApplication.instance.roleSystem.GetRole_Level().ToString();
-		m_PlayerInfoLabel[1].text = VELDAVELApplication.instance.roleSystem.GetRoleName().ToString();
+		m_PlayerInfoLabel[0].text = SentenceManager.GetSystemSentence (152) + SWDApplication.instance.roleSystem.GetRole_Level().ToString();
+		m_PlayerInfoLabel[1].text = SWDApplication.instance.roleSystem.GetRoleName().ToString();
 		m_PlayerInfoLabel[3].text = string.Empty;
 		m_PlayerInfoLabel[2].cachedGameObject.SetActive(false);
 		m_NoInRank.cachedGameObject.SetActive(true);
 
-		S_GrowData l_Data = VELDAVELApplication.instance.growSystem.GetGrowData(ActivityGrowSystem.ActivityTmp.GUID);
+		S_GrowData l_Data = SWDApplication.instance.growSystem.GetGrowData(ActivityGrowSystem.ActivityTmp.GUID);
 		
 		// A zero or missing score leaves the score label empty rather than showing 0.
 		if(l_Data!=null && l_Data.iTotalScore>0)
@@ -241,7 +241,7 @@ public class ActivityGrowPage_Rank : ActivityGrowPage
 	
 	void SetPlayerData(S_GrowRankData iData)
 	{
-		if(iData.iRoleID.Equals(VELDAVELApplication.instance.roleSystem.GetRoleID()))
+		if(iData.iRoleID.Equals(SWDApplication.instance.roleSystem.GetRoleID()))
 		{
 			m_PlayerInfoLabel[0].text = SentenceManager.GetSystemSentence (152) + iData.iLevel.ToString();
 			m_PlayerInfoLabel[1].text = iData.strRoleName.ToString();
@@ -280,7 +280,7 @@ public class ActivityGrowPage_Rank : ActivityGrowPage
 			}
 		}
 		
-		VELDAVELApplication.instance.growSystem.ServerGetTargetAvatarData(m_AllRanks[m_CrrSelectBox].m_Data.iRoleID);
+		SWDApplication.instance.growSystem.ServerGetTargetAvatarData(m_AllRanks[m_CrrSelectBox].m_Data.iRoleID);
 	}
 	
 	/// <summary>
@@ -311,7 +311,7 @@ public class ActivityGrowPage_Rank : ActivityGrowPage
 		
 		if(m_RankSelectBox.m_Data!=null)
 		{
-			if(m_RankSelectBox.m_Data.iRoleID.Equals(VELDAVELApplication.instance.roleSystem.GetRoleID()))
+			if(m_RankSelectBox.m_Data.iRoleID.Equals(SWDApplication.instance.roleSystem.GetRoleID()))
 			{
 				m_VisitBtn.SetActive(false);
 			}

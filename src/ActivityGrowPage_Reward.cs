@@ -54,7 +54,7 @@ public class ActivityGrowPage_Reward : ActivityGrowPage
 		base.AfterExit();
 		ClearRankBox();
 		// Rows are destroyed before unused memory is released so their assets can be freed.
-		VELDAVELApplication.ReleaseUnusedMemory();
+		SWDApplication.ReleaseUnusedMemory();
 	}
 
 	/// <summary>
@@ -69,7 +69,7 @@ public class ActivityGrowPage_Reward : ActivityGrowPage
 		{
 			if(m_RewardPrefab == null)
 			{
-				VELDAVELApplication.UniWarningDebug("名次獎勵預製物未設置參照!");
+				SWDApplication.UniWarningDebug("名次獎勵預製物未設置參照!");
 				return;
 			}
 			int l_Guid = ActivityGrowSystem.ActivityTmp.RewardGUID;
@@ -112,7 +112,7 @@ public class ActivityGrowPage_Reward : ActivityGrowPage
 				}
 				else
 				{
-					VELDAVELApplication.UniWarningDebug("獎勵字串列表錯誤");
+					SWDApplication.UniWarningDebug("獎勵字串列表錯誤");
 				}
 
 				l_BoxSrc.Initail(l_RewardTmp, i, l_Str,m_MaskColors);

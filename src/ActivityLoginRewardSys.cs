@@ -58,9 +58,9 @@ public class ActivityLoginRewardSys : ActivityBase
 
     public override void CreateActivityScene()
     {
-        if (VELDAVELApplication.instance.activitySystem != null)
+        if (SWDApplication.instance.activitySystem != null)
         {
-            UIFade.FadeOutFadeIn(VELDAVELApplication.instance.activitySystem.entranceButton.DisableGOs, null);
+            UIFade.FadeOutFadeIn(SWDApplication.instance.activitySystem.entranceButton.DisableGOs, null);
         }
 
 
@@ -70,7 +70,7 @@ public class ActivityLoginRewardSys : ActivityBase
         GameObject LoginReward = ResourceManager.Instance.GetGameObjectPrefab("ActivityLoginReward");
         if (LoginReward == null)
         {
-            VELDAVELApplication.UniWarningDebug("Error:找不到每日登入送服裝系統場景預製物!");
+            SWDApplication.UniWarningDebug("Error:找不到每日登入送服裝系統場景預製物!");
             return;
         }
         GameObject LoginRewardObj = GameObject.Instantiate(LoginReward) as GameObject;
@@ -99,7 +99,7 @@ public class ActivityLoginRewardSys : ActivityBase
 
         List<I_BaseDBF> lstTmp = new List<I_BaseDBF>();
 
-        S_ActivityLoginReward_Tmp tmp = GameDataDB.ActivityLoginRewardDB.GetData(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID);
+        S_ActivityLoginReward_Tmp tmp = GameDataDB.ActivityLoginRewardDB.GetData(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID);
         if (tmp == null)
         {
             return null;
@@ -107,7 +107,7 @@ public class ActivityLoginRewardSys : ActivityBase
 
         m_CurrPartIndex = 0;
         int record_Len = GetDBSize() ;
-        int currGUID = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID;
+        int currGUID = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID;
         if (record_Len == 0)
         {
             return null;
@@ -115,13 +115,13 @@ public class ActivityLoginRewardSys : ActivityBase
 
         // On a new day the next reward moves on by one. When a set is finished it moves to the
         // next GUID; when the last set is finished the part index goes past the end.
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay)
         {
             //下一個
-            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart >= tmp.m_AllReward.Count - 1)
+            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart >= tmp.m_AllReward.Count - 1)
             {
                 //目前包中的最後一個=> 沒內容
-                if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID >= record_Len)
+                if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID >= record_Len)
                 {
                     // Part index equal to the reward count marks everything as claimed;
                     // IsOpenNotify and IsActivityOpen then report nothing left to claim.
@@ -131,22 +131,22 @@ public class ActivityLoginRewardSys : ActivityBase
                 else
                 {
                     m_CurrPartIndex = 0;
-                    currGUID = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID + 1;
+                    currGUID = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID + 1;
                 }
             }
             else
             {
-                m_CurrPartIndex = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart + 1;
+                m_CurrPartIndex = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart + 1;
             }
         }
         else
         {
-            m_CurrPartIndex = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart;
+            m_CurrPartIndex = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart;
         }
 
 
         // Nothing is returned once the last set has been completely claimed.
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID >= record_Len && m_CurrPartIndex >= tmp.m_AllReward.Count)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID >= record_Len && m_CurrPartIndex >= tmp.m_AllReward.Count)
         {
             return null;
         }
@@ -255,7 +255,7 @@ public class ActivityLoginRewardSys : ActivityBase
         m_ActivityTmp = GameDataDB.ActivityLoginRewardDB.GetData(iGUID);
         if (m_ActivityTmp == null)
         {
-            VELDAVELApplication.UniDebug("樣版資料不正確");
+            SWDApplication.UniDebug("樣版資料不正確");
             if (m_GetInfoCallback != null)
             {
                 m_GetInfoCallback();
@@ -284,9 +284,9 @@ public class ActivityLoginRewardSys : ActivityBase
     {
         if (InitialTmpList())
         {
-            if (VELDAVELApplication.instance.activitySystem.entranceButton != null)
+            if (SWDApplication.instance.activitySystem.entranceButton != null)
             {
-                VELDAVELApplication.instance.activitySystem.entranceButton.OnGetInformation();
+                SWDApplication.instance.activitySystem.entranceButton.OnGetInformation();
             }
         }
     }
@@ -295,13 +295,13 @@ public class ActivityLoginRewardSys : ActivityBase
     {
         // The badge shows only if today's reward has not been claimed and the current set still
         // has unclaimed parts.
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay && m_CurrPartIndex < m_ActivityTmp.m_AllReward.Count)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay && m_CurrPartIndex < m_ActivityTmp.m_AllReward.Count)
         {
-            VELDAVELApplication.instance.activitySystem.entranceButton.EnableBoxNotify(true, activityType, parameters[0]);
+            SWDApplication.instance.activitySystem.entranceButton.EnableBoxNotify(true, activityType, parameters[0]);
         }
         else
         {
-            VELDAVELApplication.instance.activitySystem.entranceButton.EnableBoxNotify(false, activityType, parameters[0]);
+            SWDApplication.instance.activitySystem.entranceButton.EnableBoxNotify(false, activityType, parameters[0]);
         }
     }
 
@@ -314,7 +314,7 @@ public class ActivityLoginRewardSys : ActivityBase
             return false;
         }
 
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay && m_CurrPartIndex < m_ActivityTmp.m_AllReward.Count)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay != SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay && m_CurrPartIndex < m_ActivityTmp.m_AllReward.Count)
         {
             return true;
         }
@@ -359,7 +359,7 @@ public class ActivityLoginRewardSys : ActivityBase
     {
         if (m_ActivityTmp == null)
         {
-            VELDAVELApplication.UniDebug("樣版資料不正確");
+            SWDApplication.UniDebug("樣版資料不正確");
             return false;
         }
         else if (m_TmpIndexAry == null)
@@ -387,7 +387,7 @@ public class ActivityLoginRewardSys : ActivityBase
         }
         else
         {
-            VELDAVELApplication.UniDebug("沒有樣板資料");
+            SWDApplication.UniDebug("沒有樣板資料");
             return false;
         }
 

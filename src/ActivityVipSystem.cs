@@ -19,14 +19,14 @@ public class ActivityVipSystem : ActivityBase  {
     {
         // The VIP UI calls CloseUIFinish when it closes, which notifies the activity system and
         // frees memory.
-        VELDAVELApplication.instance.vipSystem.AddVipInfoUI(
+        SWDApplication.instance.vipSystem.AddVipInfoUI(
             new Callback(CloseUIFinish));
 
         // Entrance objects are faded out only when the purchase UI is not already open and the
         // activity system and its entrance button both exist.
-        if ( !VELDAVELApplication.instance.vipSystem.IsIAP_UI_Open() && null != VELDAVELApplication.instance.activitySystem && null != VELDAVELApplication.instance.activitySystem.entranceButton)
+        if ( !SWDApplication.instance.vipSystem.IsIAP_UI_Open() && null != SWDApplication.instance.activitySystem && null != SWDApplication.instance.activitySystem.entranceButton)
         {
-            UIFade.FadeOutFadeIn(null, VELDAVELApplication.instance.activitySystem.entranceButton.DisableGOs, null);
+            UIFade.FadeOutFadeIn(null, SWDApplication.instance.activitySystem.entranceButton.DisableGOs, null);
         }
     }
 	
@@ -106,7 +106,7 @@ public class ActivityVipSystem : ActivityBase  {
         // The argument is ignored by IsActivityOpen; notification depends only on the player's VIP
         // level and claimed rewards.
         bool isNotice = IsActivityOpen(0);
-        VELDAVELApplication.instance.activitySystem.entranceButton.EnableBoxNotify(isNotice, activityType, m_GUID);
+        SWDApplication.instance.activitySystem.entranceButton.EnableBoxNotify(isNotice, activityType, m_GUID);
     }
 
     /// <summary>活動可否被打開</summary>
@@ -118,9 +118,9 @@ public class ActivityVipSystem : ActivityBase  {
         }
 
         bool isOpen = false;
-        if (VELDAVELApplication.instance != null && VELDAVELApplication.instance.roleSystem != null)
+        if (SWDApplication.instance != null && SWDApplication.instance.roleSystem != null)
         {
-            int vipLevel = VELDAVELApplication.instance.roleSystem.GetVIPLevel();
+            int vipLevel = SWDApplication.instance.roleSystem.GetVIPLevel();
             // A negative VIP level never opens the activity.
             if (vipLevel >= 0)
             {
@@ -128,7 +128,7 @@ public class ActivityVipSystem : ActivityBase  {
                 // are checked and level N itself is not; for example, level 3 checks 0, 1 and 2.
                 if (vipLevel == 0)
                 {
-                    if (!VELDAVELApplication.instance.roleSystem.CheckVipRewardGot(vipLevel))
+                    if (!SWDApplication.instance.roleSystem.CheckVipRewardGot(vipLevel))
                     {
                         isOpen = true;
                     }
@@ -137,7 +137,7 @@ public class ActivityVipSystem : ActivityBase  {
                 {
                     for (int i = 0; i < vipLevel; i++)
                     {
-                        if (!VELDAVELApplication.instance.roleSystem.CheckVipRewardGot(i))
+                        if (!SWDApplication.instance.roleSystem.CheckVipRewardGot(i))
                         {
                             isOpen = true;
                             break;
@@ -153,24 +153,24 @@ public class ActivityVipSystem : ActivityBase  {
     /// <summary>取得活動資訊即打開介面</summary>
     public override void BeforeOpenUI(int iGUID)
     {
-        VELDAVELApplication.instance.activitySystem.entranceButton.OnGetInformation();
+        SWDApplication.instance.activitySystem.entranceButton.OnGetInformation();
     }
 
     private void CloseUIFinish()
     {
-        if (null != VELDAVELApplication.instance.activitySystem && null != VELDAVELApplication.instance.activitySystem.onMessageFinished)
+        if (null != SWDApplication.instance.activitySystem && null != SWDApplication.instance.activitySystem.onMessageFinished)
         {
-            VELDAVELApplication.instance.activitySystem.onMessageFinished(null);
+            SWDApplication.instance.activitySystem.onMessageFinished(null);
         }
 
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.ReleaseUnusedMemory();
     }
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
         // RoomEntranceCallback runs when the VIP UI closes. The caller's callback runs immediately
         // after the UI is added and does not wait for the close.
-        VELDAVELApplication.instance.vipSystem.AddVipInfoUI(
+        SWDApplication.instance.vipSystem.AddVipInfoUI(
             new Callback(RoomEntranceCallback));
 
 

@@ -80,19 +80,19 @@ public class ActivityWheelSystem : ActivityBase
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:介面管理空值!");
+            SWDApplication.UniWarningDebug("ERROR:介面管理空值!");
         }
     }
 
     /// <summary>建立活動場景</summary>
     public override void CreateActivityScene()
     {
-        if (VELDAVELApplication.instance.activitySystem != null)
+        if (SWDApplication.instance.activitySystem != null)
         {
-            UIFade.FadeOutFadeIn(VELDAVELApplication.instance.activitySystem.entranceButton.DisableGOs);
+            UIFade.FadeOutFadeIn(SWDApplication.instance.activitySystem.entranceButton.DisableGOs);
         }
 
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+        SWDApplication.instance.avatarSystem.SetAvatarActive(false);
 
         // The scene prefab is instantiated only once; later calls only fade entrances and hide the
         // avatar.
@@ -102,7 +102,7 @@ public class ActivityWheelSystem : ActivityBase
         GameObject iPrefab = ResourceManager.Instance.GetGameObjectPrefab("ActivityScene_Wheel");
         if (iPrefab == null)
         {
-            VELDAVELApplication.UniWarningDebug("Error:找不到摩天輪活動系統場景預製物!");
+            SWDApplication.UniWarningDebug("Error:找不到摩天輪活動系統場景預製物!");
             return;
         }
 
@@ -174,7 +174,7 @@ public class ActivityWheelSystem : ActivityBase
 
         if (ActivityTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:取摩天輪活動資訊錯誤，找不到活動樣版! guid:" + GUID);
+            SWDApplication.UniWarningDebug("Warning:取摩天輪活動資訊錯誤，找不到活動樣版! guid:" + GUID);
 
             if (m_GetInfoCallback != null)
             {
@@ -235,7 +235,7 @@ public class ActivityWheelSystem : ActivityBase
         // values the pending callback is not fired.
         if (parameters == null || parameters.Length < 5)
         {
-            VELDAVELApplication.UniErrorDebug("ERROR:活動參數有誤!");
+            SWDApplication.UniErrorDebug("ERROR:活動參數有誤!");
             return;
         }
 
@@ -273,14 +273,14 @@ public class ActivityWheelSystem : ActivityBase
             normalFree = m_WheelDatas[iGUID.ToString()].NormalFree;
             lottoFree = m_WheelDatas[iGUID.ToString()].LottoFree;
             ActivityTmp = GameDataDB.ActivityWheelDB.GetData(iGUID);
-            if (VELDAVELApplication.instance.activitySystem.entranceButton != null)
+            if (SWDApplication.instance.activitySystem.entranceButton != null)
             {
-                VELDAVELApplication.instance.activitySystem.entranceButton.OnGetInformation();
+                SWDApplication.instance.activitySystem.entranceButton.OnGetInformation();
             }
         }
         else
         {
-            VELDAVELApplication.UniDebug("ActivityWheel: _GUID, 沒有資料");
+            SWDApplication.UniDebug("ActivityWheel: _GUID, 沒有資料");
         }
     }
 
@@ -289,7 +289,7 @@ public class ActivityWheelSystem : ActivityBase
     {
         if (parameters == null || parameters.Length < 3)
         {
-            VELDAVELApplication.UniErrorDebug("ERROR:活動參數有誤!");
+            SWDApplication.UniErrorDebug("ERROR:活動參數有誤!");
             return;
         }
 
@@ -300,11 +300,11 @@ public class ActivityWheelSystem : ActivityBase
         if (parameters[0] > 0 || parameters[1] > 0)
         {
             //有機會
-            VELDAVELApplication.instance.activitySystem.entranceButton.EnableBoxNotify(true, activityType, iGUID);
+            SWDApplication.instance.activitySystem.entranceButton.EnableBoxNotify(true, activityType, iGUID);
         }
         else
         {
-            VELDAVELApplication.instance.activitySystem.entranceButton.EnableBoxNotify(false, activityType, iGUID);
+            SWDApplication.instance.activitySystem.entranceButton.EnableBoxNotify(false, activityType, iGUID);
         }
     }
 
@@ -377,7 +377,7 @@ public class ActivityWheelSystem : ActivityBase
         }
         else
         {
-            VELDAVELApplication.UniDebug("ActivityWheel: _GUID, 沒有資料");
+            SWDApplication.UniDebug("ActivityWheel: _GUID, 沒有資料");
         }
     }
 
@@ -475,8 +475,8 @@ public class ActivityWheelSystem : ActivityBase
         executeMode     = ENUM_WheelMode.Once;
         m_IsOverflow    = false;
 
-        VELDAVELApplication.instance.soundSetting.PlayDefaultBGM();
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.instance.soundSetting.PlayDefaultBGM();
+        SWDApplication.ReleaseUnusedMemory();
     }
 
     public void OnChangeCostType()
@@ -726,12 +726,12 @@ public class ActivityWheelSystem : ActivityBase
                 iTimes = m_UIManager.TenTurn;
             }
 
-            int iDiamond = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iDayDiamondCount - iTimes;
+            int iDiamond = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iDayDiamondCount - iTimes;
             if (iDiamond < 0)
             {
                 if (iIsShowRemindUI)
                 {
-                    VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(15206));
+                    SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(15206));
                 }
 
                 return false;
@@ -751,10 +751,10 @@ public class ActivityWheelSystem : ActivityBase
         switch (executeType)
         {
             case ENUM_ActivityWheelCostType.ENUM_ActivityWheelCostType_Money:
-                m_CurrentValue = VELDAVELApplication.instance.roleSystem.GetAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
+                m_CurrentValue = SWDApplication.instance.roleSystem.GetAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
                 break;
             case ENUM_ActivityWheelCostType.ENUM_ActivityWheelCostType_Diamond:
-                m_CurrentValue = VELDAVELApplication.instance.roleSystem.GetRole_AP();
+                m_CurrentValue = SWDApplication.instance.roleSystem.GetRole_AP();
                 break;
             default:
                 break;

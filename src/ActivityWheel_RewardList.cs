@@ -36,13 +36,13 @@ public class ActivityWheel_RewardList : MonoBehaviour
     {
         if (rewardListBoxPrefabTop == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:創建獎勵表失敗!未設置列表用獎勵預製物。");
+            SWDApplication.UniWarningDebug("ERROR:創建獎勵表失敗!未設置列表用獎勵預製物。");
             return;
         }
 
         if (ActivityWheelSystem.ActivityTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:創建獎勵表失敗!活動樣版空值。");
+            SWDApplication.UniWarningDebug("ERROR:創建獎勵表失敗!活動樣版空值。");
             return;
         }
 

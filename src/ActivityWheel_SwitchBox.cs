@@ -251,7 +251,7 @@ public class ActivityWheel_SwitchBox : MonoBehaviour
                 }
                 else
                 {
-                    VELDAVELApplication.UniErrorDebug("ERROR:未設置摩天輪活動樣版!");
+                    SWDApplication.UniErrorDebug("ERROR:未設置摩天輪活動樣版!");
                 }
 
                 break;
@@ -270,7 +270,7 @@ public class ActivityWheel_SwitchBox : MonoBehaviour
                 }
                 else
                 {
-                    VELDAVELApplication.UniErrorDebug("ERROR:未設置摩天輪活動樣版!");
+                    SWDApplication.UniErrorDebug("ERROR:未設置摩天輪活動樣版!");
                 }
 
                 break;

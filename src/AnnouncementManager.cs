@@ -45,7 +45,7 @@ public class AnnouncementManager : MonoBehaviour
 
         var _dataDictionary = GameDataDB.AnnouncementDB.GetDataDictionary();
 
-        foreach (S_Announcement data in VELDAVELApplication.instance.tempDataSystem.serverAnnouncement)
+        foreach (S_Announcement data in SWDApplication.instance.tempDataSystem.serverAnnouncement)
         {
             var announcement = Instantiate(announcementItem) as GameObject;
 

@@ -42,8 +42,8 @@ public class ArtistTitleRoulette : MonoBehaviour
 
         // Marks the quest done only when the player holds it and it is not yet accomplished, so
         // repeat turns send nothing.
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(122) &&
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[122].emState !=
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(122) &&
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[122].emState !=
             ENUM_QuestState.ENUM_QuestState_Accomplish)
         {
             JsonSlot_Quest.SetQuest(122, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);

@@ -41,14 +41,14 @@ public class AuthorizeButtonEvent : MonoBehaviour
 
     public void OpenAuthorize()
     {
-        VELDAVELApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>().OpenAuthorize(false);
+        SWDApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>().OpenAuthorize(false);
 
         FixDynamicLabel();
     }
 
     public void OpenPrivacyPolicy()
     {
-        VELDAVELApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>().OpenPrivacyPolicy();
+        SWDApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>().OpenPrivacyPolicy();
 
         FixDynamicLabel();
     }

@@ -53,14 +53,14 @@ public class AuthorizeManager : MonoBehaviour
     {
         if (autoOpen)
         {
-            if (VELDAVELApplication.instance.gsScript.LoadUserPrefInt("AcceptStardomMobileAuthorize") == 1)
+            if (SWDApplication.instance.gsScript.LoadUserPrefInt("AcceptStardomMobileAuthorize") == 1)
             {
                 return;
             }
         }
 
         // Once accepted, only Close is offered; otherwise Accept and Reject, with no Close.
-        if (VELDAVELApplication.instance.gsScript.LoadUserPrefInt("AcceptStardomMobileAuthorize") == 1)
+        if (SWDApplication.instance.gsScript.LoadUserPrefInt("AcceptStardomMobileAuthorize") == 1)
         {
             acceptButton.SetActive(false);
 
@@ -88,7 +88,7 @@ public class AuthorizeManager : MonoBehaviour
             scrollBar.value = 0;
         }
 
-        VELDAVELApplication.instance.tempDataSystem.fixLabels.Fix();
+        SWDApplication.instance.tempDataSystem.fixLabels.Fix();
     }
 
 
@@ -117,14 +117,14 @@ public class AuthorizeManager : MonoBehaviour
 
     public void AcceptAuthorize()
     {
-        VELDAVELApplication.instance.gsScript.SaveUserPrefInt("AcceptStardomMobileAuthorize", 1);
+        SWDApplication.instance.gsScript.SaveUserPrefInt("AcceptStardomMobileAuthorize", 1);
 
         authorize.SetActive(false);
     }
 
     public void RejectAuthorize()
     {
-        VELDAVELApplication.instance.gsScript.SaveUserPrefInt("AcceptStardomMobileAuthorize", 0);
+        SWDApplication.instance.gsScript.SaveUserPrefInt("AcceptStardomMobileAuthorize", 0);
 
         authorize.SetActive(false);
     }
@@ -137,11 +137,11 @@ public class AuthorizeManager : MonoBehaviour
         // Closing the privacy policy on the main scene goes back to the settings screen.
         if (authorizeType == AuthorizeType.PrivacyPolicy && Application.loadedLevelName.Equals("Star_Main"))
         {
-            VELDAVELApplication.instance.userGuideSystem.OpenSystemSetUI();
+            SWDApplication.instance.userGuideSystem.OpenSystemSetUI();
         }
 
         authorize.SetActive(false);
 
-        VELDAVELApplication.instance.tempDataSystem.fixLabels.Fix();
+        SWDApplication.instance.tempDataSystem.fixLabels.Fix();
     }
 }

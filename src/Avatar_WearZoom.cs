@@ -36,7 +36,7 @@ public class Avatar_WearZoom : MonoBehaviour
 
         if (wearMode != WearMode.ScrollMode)
         {
-            VELDAVELApplication.UniDebug("Not Scorll mode");
+            SWDApplication.UniDebug("Not Scorll mode");
             return;
         }
 
@@ -45,14 +45,14 @@ public class Avatar_WearZoom : MonoBehaviour
         if (activeScale)
         {
             activeScale = false;
-            VELDAVELApplication.UniDebug("Now activeScale");
+            SWDApplication.UniDebug("Now activeScale");
             return;
         }
 
         if (isPress)
         {
-            mode = VELDAVELApplication.instance.avatarSystem.avatarScrollMode;
-            VELDAVELApplication.UniDebug("Current mode : " + mode);
+            mode = SWDApplication.instance.avatarSystem.avatarScrollMode;
+            SWDApplication.UniDebug("Current mode : " + mode);
             pressPoint = UICamera.currentTouch.pos.y;
         }
         else
@@ -110,19 +110,19 @@ public class Avatar_WearZoom : MonoBehaviour
                 {
                     scaleValue += scaleAddition;
                     Vector3 scaleVec3 = new Vector3(scaleValue, scaleValue, avatarSize.z);
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarScale(scaleVec3);
+                    SWDApplication.instance.avatarSystem.SetAvatarScale(scaleVec3);
 
                     // Growing moves the avatar down and shrinking moves it up, since targets with
                     // larger scale have lower Y.
                     positionValue -= positionAddition;
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(1, positionValue);
+                    SWDApplication.instance.avatarSystem.SetAvatarPosition(1, positionValue);
                 }
                 else
                 {
                     // The last step can overshoot the target, so the exact target scale and Y are
                     // applied before stopping.
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarScale(avatarSize);
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(1, avatarPositionY);
+                    SWDApplication.instance.avatarSystem.SetAvatarScale(avatarSize);
+                    SWDApplication.instance.avatarSystem.SetAvatarPosition(1, avatarPositionY);
                     activeScale = false;
                 }
             }
@@ -132,15 +132,15 @@ public class Avatar_WearZoom : MonoBehaviour
                 {
                     scaleValue -= scaleAddition;
                     Vector3 scaleVec3 = new Vector3(scaleValue, scaleValue, avatarSize.z);
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarScale(scaleVec3);
+                    SWDApplication.instance.avatarSystem.SetAvatarScale(scaleVec3);
 
                     positionValue += positionAddition;
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(1, positionValue);
+                    SWDApplication.instance.avatarSystem.SetAvatarPosition(1, positionValue);
                 }
                 else
                 {
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarScale(avatarSize);
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(1, avatarPositionY);
+                    SWDApplication.instance.avatarSystem.SetAvatarScale(avatarSize);
+                    SWDApplication.instance.avatarSystem.SetAvatarPosition(1, avatarPositionY);
                     activeScale = false;
                 }
             }
@@ -182,7 +182,7 @@ public class Avatar_WearZoom : MonoBehaviour
                 avatarSize = new Vector3(1.1f, 1.1f, 1f);
                 // The shoes view adds a per-account Y offset stored in preferences to its base
                 // height.
-                avatarPositionY = -0.99f + VELDAVELApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub);
+                avatarPositionY = -0.99f + SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub);
                 break;
             case WearMode.CreateRole:
                 avatarSize = new Vector3(3.5f, 3.5f, 1f);
@@ -195,13 +195,13 @@ public class Avatar_WearZoom : MonoBehaviour
 
                 // Role creation also moves the avatar horizontally, which the other modes leave
                 // unchanged.
-                VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(0, 0.7f);
+                SWDApplication.instance.avatarSystem.SetAvatarPosition(0, 0.7f);
                 break;
         }
 
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(1, avatarPositionY);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarScale(avatarSize);
-        VELDAVELApplication.UniWarningDebug("Set Avatar Y : " + avatarPositionY);
+        SWDApplication.instance.avatarSystem.SetAvatarPosition(1, avatarPositionY);
+        SWDApplication.instance.avatarSystem.SetAvatarScale(avatarSize);
+        SWDApplication.UniWarningDebug("Set Avatar Y : " + avatarPositionY);
     }
 
     /// <summary>
@@ -210,15 +210,15 @@ public class Avatar_WearZoom : MonoBehaviour
     /// </summary>
     void SetZoom()
     {
-        mode = VELDAVELApplication.instance.avatarSystem.avatarScrollMode;
+        mode = SWDApplication.instance.avatarSystem.avatarScrollMode;
 
         activeScale = true;
-        originSize = VELDAVELApplication.instance.avatarSystem.GetAvatarSize();
+        originSize = SWDApplication.instance.avatarSystem.GetAvatarSize();
         scaleValue = originSize.x;
 
-        positionValue = VELDAVELApplication.instance.avatarSystem.GetAvatarPostion().y;
+        positionValue = SWDApplication.instance.avatarSystem.GetAvatarPostion().y;
 
-        mode = VELDAVELApplication.instance.avatarSystem.avatarScrollMode;
+        mode = SWDApplication.instance.avatarSystem.avatarScrollMode;
         // The stored mode is always 0 to 3, so after the increment mode % 4 gives the next view,
         // e.g. 3 becomes 4 and wraps to 0.
         mode++;
@@ -239,17 +239,17 @@ public class Avatar_WearZoom : MonoBehaviour
                 break;
             case 3:
                 avatarSize = new Vector3(1.1f, 1.1f, 1f);
-                avatarPositionY = -0.99f + VELDAVELApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub);
+                avatarPositionY = -0.99f + SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub);
                 break;
         }
 
         // Per-frame step sized for scaleDuration * 60 frames; e.g. going from 1.5 to 2.5 over 0.5
         // s gives 1.0 / 30 ≈ 0.033 per frame.
         scaleAddition = Mathf.Abs((avatarSize.x - originSize.x) / (scaleDuration * 60));
-        positionAddition = Mathf.Abs((VELDAVELApplication.instance.avatarSystem.GetAvatarPostion().y - avatarPositionY) / (scaleDuration * 60));
-        VELDAVELApplication.instance.avatarSystem.avatarScrollMode = mode % 4;
+        positionAddition = Mathf.Abs((SWDApplication.instance.avatarSystem.GetAvatarPostion().y - avatarPositionY) / (scaleDuration * 60));
+        SWDApplication.instance.avatarSystem.avatarScrollMode = mode % 4;
 
-        VELDAVELApplication.UniDebug("Change mode : " + mode);
+        SWDApplication.UniDebug("Change mode : " + mode);
     }   
 
     /// <summary>
@@ -259,10 +259,10 @@ public class Avatar_WearZoom : MonoBehaviour
     void SetZoom(int zoom)
     {
         activeScale = true;
-        originSize = VELDAVELApplication.instance.avatarSystem.GetAvatarSize();
+        originSize = SWDApplication.instance.avatarSystem.GetAvatarSize();
         scaleValue = originSize.x;
 
-        positionValue = VELDAVELApplication.instance.avatarSystem.GetAvatarPostion().y;
+        positionValue = SWDApplication.instance.avatarSystem.GetAvatarPostion().y;
 
         mode = zoom;
 
@@ -282,15 +282,15 @@ public class Avatar_WearZoom : MonoBehaviour
                 break;
             case 3:
                 avatarSize = new Vector3(1.1f, 1.1f, 1f);
-                avatarPositionY = -0.99f + VELDAVELApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub);
+                avatarPositionY = -0.99f + SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub);
                 break;
         }
 
         scaleAddition = Mathf.Abs((avatarSize.x - originSize.x) / (scaleDuration * 60));
-        positionAddition = Mathf.Abs((VELDAVELApplication.instance.avatarSystem.GetAvatarPostion().y - avatarPositionY) / (scaleDuration * 60));
-        VELDAVELApplication.instance.avatarSystem.avatarScrollMode = mode % 4;
+        positionAddition = Mathf.Abs((SWDApplication.instance.avatarSystem.GetAvatarPostion().y - avatarPositionY) / (scaleDuration * 60));
+        SWDApplication.instance.avatarSystem.avatarScrollMode = mode % 4;
 
-        VELDAVELApplication.UniDebug("Change mode : " + mode);
+        SWDApplication.UniDebug("Change mode : " + mode);
     }
 
     public void ActiveOnClick()
@@ -302,6 +302,6 @@ public class Avatar_WearZoom : MonoBehaviour
     {
         wearMode = changeMode;
         SetWearModeZoom();
-        VELDAVELApplication.UniWarningDebug("Change Avatar Zoom Mode : " + changeMode);
+        SWDApplication.UniWarningDebug("Change Avatar Zoom Mode : " + changeMode);
     }
 }

@@ -42,8 +42,8 @@ public class Avatar_WorkModelController : MonoBehaviour
         {
             workAvatars[i].transform.localRotation = defaultRotate;
         }
-        int currentSelectedWork = VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID;
-        int currentSelectedNotice = VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID;
+        int currentSelectedWork = SWDApplication.instance.tempDataSystem.selectedWorkGUID;
+        int currentSelectedNotice = SWDApplication.instance.tempDataSystem.selectedNoticeGUID;
         ENUM_WorkModelType selectModelType = ENUM_WorkModelType.ENUM_WorkModelType_LeisureDress;
         // If neither branch matches, for example when both a work and a notice are selected, no
         // animation plays and Leisure is recorded.
@@ -75,16 +75,16 @@ public class Avatar_WorkModelController : MonoBehaviour
             }
         }
 
-        VELDAVELApplication.instance.avatarSystem.currentWorkModelType = selectModelType;
+        SWDApplication.instance.avatarSystem.currentWorkModelType = selectModelType;
     }
 
     void Update()
     {
         // Registers with the avatar system once it exists, then hides itself until it is shown for
         // a job.
-        if (isInitial == false && VELDAVELApplication.instance.avatarSystem != null)
+        if (isInitial == false && SWDApplication.instance.avatarSystem != null)
         {
-            VELDAVELApplication.instance.avatarSystem.InitialWorkModel(this);
+            SWDApplication.instance.avatarSystem.InitialWorkModel(this);
             isInitial = true;
             gameObject.SetActive(false);
         }
@@ -132,7 +132,7 @@ public class Avatar_WorkModelController : MonoBehaviour
             avatarAnimator[(int)currentModelType].Play(animationStr);
             activeAnimation = true;
             WorkAnimationSuccess = false;
-            VELDAVELApplication.UniDebug("重置工作模型動畫 : " + animationStr);
+            SWDApplication.UniDebug("重置工作模型動畫 : " + animationStr);
         }
     }
 }

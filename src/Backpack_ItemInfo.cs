@@ -127,10 +127,10 @@ public class Backpack_ItemInfo : MonoBehaviour
         itemSprite.spriteName = itemTmp.IconSprite;
         itemCount.text = count.ToString();
 
-        string combinationKey = VELDAVELApplication.instance.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.GetNewItem_.ToString() + itemGUID.ToString());
+        string combinationKey = SWDApplication.instance.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.GetNewItem_.ToString() + itemGUID.ToString());
         // A stored value of zero or less means the item has not been seen yet, so it gets the new
         // mark.
-        if (VELDAVELApplication.instance.gsScript.LoadUserPrefInt(combinationKey) <= 0)
+        if (SWDApplication.instance.gsScript.LoadUserPrefInt(combinationKey) <= 0)
         {
             newItemMark.enabled = true;
         }

@@ -50,7 +50,7 @@ public class Backpack_LotteryResult : MonoBehaviour
 		// The louder clip plays when any of the drawn prizes is a main prize.
 		AudioClip iClip = iIsHasGigReward ? m_GetGigItem : m_GetItem;
 		
-		VELDAVELApplication.instance.soundSetting.PlayEffectSound(iClip, 1f);
+		SWDApplication.instance.soundSetting.PlayEffectSound(iClip, 1f);
 	}
 
     /// <summary>

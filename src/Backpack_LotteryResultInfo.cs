@@ -52,7 +52,7 @@ public class Backpack_LotteryResultInfo : MonoBehaviour
                     S_Item_Tmp iItemTmp = GameDataDB.ItemDB.GetData(iItemLotteryData_Tmp.AwardGUID);
                     if (iItemTmp == null)
                     {
-                        VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" + iItemLotteryData_Tmp.AwardGUID);
+                        SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" + iItemLotteryData_Tmp.AwardGUID);
                         return null;
                     }
                     SetICON(ResourceManager.Instance.GetUI(iItemTmp.IconAtlas), iItemTmp.IconSprite);
@@ -66,13 +66,13 @@ public class Backpack_LotteryResultInfo : MonoBehaviour
                     S_Clothes_Tmp iClothesTmp = GameDataDB.ClothesDB.GetData(iItemLotteryData_Tmp.AwardGUID);
                     if (iClothesTmp == null)
                     {
-                        VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾樣版! 樣版編號:" + iItemLotteryData_Tmp.AwardGUID);
+                        SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾樣版! 樣版編號:" + iItemLotteryData_Tmp.AwardGUID);
                         return null;
                     }
                     S_GirlClothesType_Tmp iPositionTmp = GameDataDB.GirlClothesTypeDB.GetData(iClothesTmp.GetGirlClothesTypeGUID());
                     if (iPositionTmp == null)
                     {
-                        VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾部位樣版! 樣版編號:" + iClothesTmp.GetGirlClothesTypeGUID());
+                        SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾部位樣版! 樣版編號:" + iClothesTmp.GetGirlClothesTypeGUID());
                         return null;
                     }
                     // The clothes icon name is the clothes icon path joined to the icon name of
@@ -85,7 +85,7 @@ public class Backpack_LotteryResultInfo : MonoBehaviour
                 break;
             default:
                 {
-                    VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，獎勵type錯誤" + iItemLotteryData_Tmp.AwardGUID + ": " + iItemLotteryData_Tmp.ToString());
+                    SWDApplication.UniWarningDebug("Warning:設置圖標失敗，獎勵type錯誤" + iItemLotteryData_Tmp.AwardGUID + ": " + iItemLotteryData_Tmp.ToString());
                 }
                 break;
         }

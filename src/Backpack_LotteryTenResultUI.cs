@@ -179,7 +179,7 @@ public class Backpack_LotteryTenResultUI : MonoBehaviour
     /// </summary>
     public void PlayShowItemAudio()
     {
-        VELDAVELApplication.instance.soundSetting.PlayEffectSound(m_Clip, 1f);
+        SWDApplication.instance.soundSetting.PlayEffectSound(m_Clip, 1f);
     }
 
     /// <summary>

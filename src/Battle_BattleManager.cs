@@ -1050,9 +1050,9 @@ public class Battle_BattleManager : MonoBehaviour
 
     public void CloseBattleUI()
     {
-        VELDAVELApplication.instance.battleSystem.RemoveBattleUI();
+        SWDApplication.instance.battleSystem.RemoveBattleUI();
 
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.ReleaseUnusedMemory();
 
     }
 

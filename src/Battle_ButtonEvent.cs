@@ -29,10 +29,10 @@ public class Battle_ButtonEvent : MonoBehaviour {
         switch (eventType)
         { 
             case ENUM_BattleButtonEvent.OpenBattleUI:
-                VELDAVELApplication.instance.battleSystem.AddPVPBattleUI();
+                SWDApplication.instance.battleSystem.AddPVPBattleUI();
                 break;
             case ENUM_BattleButtonEvent.OpenArenaUI:
-                VELDAVELApplication.instance.battleSystem.RequestBattleOpenUI();
+                SWDApplication.instance.battleSystem.RequestBattleOpenUI();
                 break;
         }
     }

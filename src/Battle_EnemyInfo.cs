@@ -55,7 +55,7 @@ public class Battle_EnemyInfo : MonoBehaviour {
             }
             else
             {
-                VELDAVELApplication.UniWarningDebug("Hair Color : " + colorID + " Null");
+                SWDApplication.UniWarningDebug("Hair Color : " + colorID + " Null");
             }
         }
     }
@@ -86,9 +86,9 @@ public class Battle_EnemyInfo : MonoBehaviour {
     /// </summary>
     public void ExecuteBattle()
     {
-        if (VELDAVELApplication.instance.battleSystem.GetCountdown() > 0)
+        if (SWDApplication.instance.battleSystem.GetCountdown() > 0)
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(16012));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(16012));
             return;
         }
 

@@ -45,9 +45,9 @@ public class Battle_RankUpBattle : MonoBehaviour {
     /// </summary>
     public void ExcuteRankUpBattle()
     {
-        if (VELDAVELApplication.instance.battleSystem.GetCountdown() > 0)
+        if (SWDApplication.instance.battleSystem.GetCountdown() > 0)
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(16012));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(16012));
             return;
         }
 

@@ -39,7 +39,7 @@ public class BroadcastManager : MonoBehaviour
         {
             defaultPos = broadcastContent.gameObject.transform.localPosition;
 
-            VELDAVELApplication.instance.OfflineMessagetSystem.InitialBroadcastManager(this);
+            SWDApplication.instance.OfflineMessagetSystem.InitialBroadcastManager(this);
 
             initialDone = true;
         }
@@ -113,6 +113,6 @@ public class BroadcastManager : MonoBehaviour
     {
         broadcastContent.text = string.Empty;
 
-        VELDAVELApplication.instance.OfflineMessagetSystem.BroadcastPlayMarquee();
+        SWDApplication.instance.OfflineMessagetSystem.BroadcastPlayMarquee();
     }
 }

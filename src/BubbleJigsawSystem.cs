@@ -155,7 +155,7 @@ public class BubbleJigsawSystem : IGameStage
         // building a board.
         if (setting == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置參照:小遊戲設定腳本");
+            SWDApplication.UniWarningDebug("ERROR:未設置參照:小遊戲設定腳本");
             if (onFinished != null)
             {
                 onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_Quit, currScore, false, null);
@@ -164,7 +164,7 @@ public class BubbleJigsawSystem : IGameStage
         }
         if (uiManager == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置參照:介面管理實例");
+            SWDApplication.UniWarningDebug("ERROR:未設置參照:介面管理實例");
             if (onFinished != null)
             {
                 onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_Quit, currScore, false, null);
@@ -177,7 +177,7 @@ public class BubbleJigsawSystem : IGameStage
         UIAtlas atlas = GetRandomAtlas();
         if (atlas == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:找不到樣版圖集！");
+            SWDApplication.UniWarningDebug("ERROR:找不到樣版圖集！");
             if (onFinished != null)
             {
                 onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_Quit, currScore, false, null);
@@ -286,7 +286,7 @@ public class BubbleJigsawSystem : IGameStage
         }
         if (atlasNames.Count == 0)
         {
-            VELDAVELApplication.UniWarningDebug("Error : 未設置題庫，必須在路徑Resources/Assetbundles/Atlas/UI 處放置Atlas!");
+            SWDApplication.UniWarningDebug("Error : 未設置題庫，必須在路徑Resources/Assetbundles/Atlas/UI 處放置Atlas!");
             return null;
         }
         List<string> _atlasNames = new List<string>();
@@ -319,7 +319,7 @@ public class BubbleJigsawSystem : IGameStage
 
     private void Play()
     {
-        VELDAVELApplication.instance.StartCoroutine(TipFlow());
+        SWDApplication.instance.StartCoroutine(TipFlow());
     }
 
     IEnumerator TipFlow()
@@ -391,7 +391,7 @@ public class BubbleJigsawSystem : IGameStage
         randomTimes--;
         if (randomTimes <= 0)
         {
-            VELDAVELApplication.instance.StartCoroutine(StartOpera());
+            SWDApplication.instance.StartCoroutine(StartOpera());
             // The counter is reset here so the next picture again runs four shuffle passes.
             randomTimes = 4;
         }
@@ -626,7 +626,7 @@ public class BubbleJigsawSystem : IGameStage
                     allCards[i].Proper(false);
                 }
                 successTimes++;
-                VELDAVELApplication.instance.StartCoroutine(RestartReady());
+                SWDApplication.instance.StartCoroutine(RestartReady());
                 break;
             default:
                 break;
@@ -756,7 +756,7 @@ public class BubbleJigsawSystem : IGameStage
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("Warning:未設置介面管理參照實例!");
+            SWDApplication.UniWarningDebug("Warning:未設置介面管理參照實例!");
         }
         //---------------------------------------------
         if (m_CurrMultipleTime > 0)

@@ -234,7 +234,7 @@ public class BubbleLineSystem : IGameStage
 
 		if (ball == null)
 		{
-			VELDAVELApplication.UniWarningDebug("ERROR:ball is null!");
+			SWDApplication.UniWarningDebug("ERROR:ball is null!");
 			return;
 		}
 
@@ -290,7 +290,7 @@ public class BubbleLineSystem : IGameStage
 		
 		if (ball == null)
 		{
-			VELDAVELApplication.UniWarningDebug("ERROR:ball is null!");
+			SWDApplication.UniWarningDebug("ERROR:ball is null!");
 			return;
 		}
 		
@@ -693,7 +693,7 @@ public class BubbleLineSystem : IGameStage
 		}
 		else
 		{
-			VELDAVELApplication.UniWarningDebug("未設置介面管理參照實例!");
+			SWDApplication.UniWarningDebug("未設置介面管理參照實例!");
 		}
 
 		// 特殊球反向移動

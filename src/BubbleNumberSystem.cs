@@ -112,7 +112,7 @@ public class BubbleNumberSystem : IGameStage
     {
         if (setting == null)
         {
-            VELDAVELApplication.UniWarningDebug("未設置參照:小遊戲設定腳本");
+            SWDApplication.UniWarningDebug("未設置參照:小遊戲設定腳本");
 
             if (onFinished != null)
             {
@@ -122,7 +122,7 @@ public class BubbleNumberSystem : IGameStage
         }
         if (uiManager == null)
         {
-            VELDAVELApplication.UniWarningDebug("未設置參照:介面管理實例");
+            SWDApplication.UniWarningDebug("未設置參照:介面管理實例");
             if (onFinished != null)
             {
                 onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_Quit, currScore, false, null);
@@ -412,7 +412,7 @@ public class BubbleNumberSystem : IGameStage
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("未設置介面管理參照實例!");
+            SWDApplication.UniWarningDebug("未設置介面管理參照實例!");
         }
 
         if (m_CurrMultipleTime > 0f)

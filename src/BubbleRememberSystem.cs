@@ -131,7 +131,7 @@ public class BubbleRememberSystem : IGameStage
     /// </summary>
     private void Play()
     {
-        VELDAVELApplication.instance.StartCoroutine(TipFlow());
+        SWDApplication.instance.StartCoroutine(TipFlow());
     }
     /// <summary>
     /// 開始提示流
@@ -194,14 +194,14 @@ public class BubbleRememberSystem : IGameStage
     {
         if (setting == null)
         {
-            VELDAVELApplication.UniWarningDebug("未設置參照:小遊戲設定腳本");
+            SWDApplication.UniWarningDebug("未設置參照:小遊戲設定腳本");
             if (onFinished != null)
                 onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_Quit, currScore, false, null);
             return;
         }
         if (uiManager == null)
         {
-            VELDAVELApplication.UniWarningDebug("未設置參照:介面管理實例");
+            SWDApplication.UniWarningDebug("未設置參照:介面管理實例");
             if (onFinished != null)
                 onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_Quit, currScore, false, null);
             return;
@@ -330,14 +330,14 @@ public class BubbleRememberSystem : IGameStage
         {
             m_FlopTime = card.Flop(true);
             card.isSuccess = true;
-            VELDAVELApplication.instance.StartCoroutine(RandomExecuteEffect(m_FlopTime, card, true));
+            SWDApplication.instance.StartCoroutine(RandomExecuteEffect(m_FlopTime, card, true));
             return;
         }
         if (card.groupGuid == JOKER_CARD_N)
         {
             m_FlopTime = card.Flop(true);
             card.isSuccess = true;
-            VELDAVELApplication.instance.StartCoroutine(RandomExecuteEffect(m_FlopTime, card, false));
+            SWDApplication.instance.StartCoroutine(RandomExecuteEffect(m_FlopTime, card, false));
             return;
         }
         if (m_Card_1 == null)
@@ -536,7 +536,7 @@ public class BubbleRememberSystem : IGameStage
         if (uiManager != null)
             uiManager.SetCurrSec(m_CurrSec);
         else
-            VELDAVELApplication.UniWarningDebug("未設置介面管理參照實例!");
+            SWDApplication.UniWarningDebug("未設置介面管理參照實例!");
         //倍數
         if (m_CurrMultipleTime > 0)
         {

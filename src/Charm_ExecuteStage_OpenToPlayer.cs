@@ -126,9 +126,9 @@ public class Charm_ExecuteStage_OpenToPlayer : ICharm_ExecuteStage{
 		//請除身上裝飾品
 		uiManager.ResetRoleWear(false);
 		//設定化身座標
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(m_AvatarPosition);
+		SWDApplication.instance.avatarSystem.SetAvatarPosition(m_AvatarPosition);
 		//設定化身大小
-		VELDAVELApplication.instance.avatarSystem.SetAvatarScale(m_AvatarScale);
+		SWDApplication.instance.avatarSystem.SetAvatarScale(m_AvatarScale);
 	}
 
 	//開啟按鈕亂序

@@ -56,9 +56,9 @@ public class Charm_ExecuteStage_OpenToTeacter : ICharm_ExecuteStage{
 		//設定衣服
 		SetClothes();
 		//設定化身座標
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(m_AvatarPosition);
+		SWDApplication.instance.avatarSystem.SetAvatarPosition(m_AvatarPosition);
 		//設定化身大小
-		VELDAVELApplication.instance.avatarSystem.SetAvatarScale(m_AvatarScale);
+		SWDApplication.instance.avatarSystem.SetAvatarScale(m_AvatarScale);
 	}
 
 	//設定衣服
@@ -73,96 +73,96 @@ public class Charm_ExecuteStage_OpenToTeacter : ICharm_ExecuteStage{
 
 		// All wear is cleared and positions 8, 9 and 14 are reset to 0, so no earlier outfit stays
 		// on.
-		VELDAVELApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
-		VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_8, 0);
-		VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_9, 0);
-		VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_14, 0);
+		SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+		SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_8, 0);
+		SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_9, 0);
+		SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_14, 0);
 
 		//上
 		S_Clothes_Tmp clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_1);
 		// Each of the ten level clothes IDs goes through the same check: an ID with no data is
 		// skipped, and only items whose wear position is 8, 9 or 14 are set as a part here.
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//下
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_2);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//襪
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_3);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//鞋
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_4);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//帽
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_5);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//首飾0
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_6);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//首飾一
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_7);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//首飾二
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_8);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//首飾三
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_9);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 		//腳上裝飾品
 		clothesData = GameDataDB.ClothesDB.GetData(uiManager.noticeGame3LevelDataTmp.ClothesID_10);
 		if(clothesData != null){
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
-			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
+			if(clothesData.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14){ SWDApplication.instance.avatarSystem.SetTmpPart(clothesData.WearPosition, clothesData.GUID); }
 		}
 
 		// Textures are applied for all ten IDs, whatever their wear position, after the part setup
 		// above.
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_1, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_2, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_3, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_4, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_5, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_6, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_7, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_8, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_9, false);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_10, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_1, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_2, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_3, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_4, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_5, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_6, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_7, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_8, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_9, false);
+		SWDApplication.instance.avatarSystem.SetAvatarPartTexture(uiManager.noticeGame3LevelDataTmp.ClothesID_10, false);
     }
 
 	//取得是否允許暫停

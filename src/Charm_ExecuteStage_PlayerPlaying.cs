@@ -97,7 +97,7 @@ public class Charm_ExecuteStage_PlayerPlaying : ICharm_ExecuteStage{
 		//開啟正確答案提示(關閉)
 		OpenAnswerTipSwitch(false, false);
 		//播放動作
-		VELDAVELApplication.instance.avatarSystem.ChangeAnimation(button.actionNumber);
+		SWDApplication.instance.avatarSystem.ChangeAnimation(button.actionNumber);
 		//檢查按鈕答案
 		CheckAnswer(button);
 	}
@@ -123,7 +123,7 @@ public class Charm_ExecuteStage_PlayerPlaying : ICharm_ExecuteStage{
 			CreateGetScoreEffect(button.transform.position, score, evaluation);
 			
 			//下一題
-			VELDAVELApplication.instance.StartCoroutine(PlayCombo(button));
+			SWDApplication.instance.StartCoroutine(PlayCombo(button));
 		}
 		else{
 			uiManager.PlaySound(CharmUIManager.EClipType.Error);
@@ -143,14 +143,14 @@ public class Charm_ExecuteStage_PlayerPlaying : ICharm_ExecuteStage{
 		yield return new WaitForSeconds(0.8f);
 		int score = uiManager.GetComboScore(m_Timer, m_ComboTimes);
 		if(score <= 0){
-			VELDAVELApplication.instance.StartCoroutine(PlayTakeEffect(0.7f));
+			SWDApplication.instance.StartCoroutine(PlayTakeEffect(0.7f));
 		}
 		else{
 			uiManager.PlaySound(CharmUIManager.EClipType.Combo);
 			uiManager.AddScore(score);
 			CreateGetComboEffect(button.transform.position, score);
 
-			VELDAVELApplication.instance.StartCoroutine(PlayTakeEffect(1.5f));
+			SWDApplication.instance.StartCoroutine(PlayTakeEffect(1.5f));
 		}
 	}
 
@@ -266,7 +266,7 @@ public class Charm_ExecuteStage_PlayerPlaying : ICharm_ExecuteStage{
 	void SetSubject(){
 		// Shows a 1-based number, so question 0 displays as 1.
 		SetTitle(m_CurrTitle + 1);
-		VELDAVELApplication.instance.StartCoroutine(PlayTitleEffect());
+		SWDApplication.instance.StartCoroutine(PlayTitleEffect());
 		//允許點擊按鈕
 		m_Selecting = true;
 	}
@@ -426,7 +426,7 @@ public class Charm_ExecuteStage_PlayerPlaying : ICharm_ExecuteStage{
 	void CreateGetScoreEffect(Vector3 pos, int score, ENUM_GameEvaluation evaluation){
 
 		if(m_UILabScore == null){
-			VELDAVELApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
+			SWDApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
 			return;
 		}
 
@@ -460,7 +460,7 @@ public class Charm_ExecuteStage_PlayerPlaying : ICharm_ExecuteStage{
 	//建立錯誤效果
 	void CreateErrorEffect(Vector3 pos){
 		if(m_UILabError == null){
-			VELDAVELApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
+			SWDApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
 			return;
 		}
 
@@ -481,7 +481,7 @@ public class Charm_ExecuteStage_PlayerPlaying : ICharm_ExecuteStage{
 	void CreateGetComboEffect(Vector3 pos, int score){
 
 		if(m_UILabComboScore == null){
-			VELDAVELApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
+			SWDApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
 			return;
 		}
 

@@ -27,7 +27,7 @@ public class ClientEvaluation
     {
         this.m_Prefs = _prefs;
 
-        string value = VELDAVELApplication.instance.gsScript.RoleGetString(_prefs);
+        string value = SWDApplication.instance.gsScript.RoleGetString(_prefs);
 
         if (string.IsNullOrEmpty(value))
         {
@@ -56,7 +56,7 @@ public class ClientEvaluation
     {
         string value = LitJson.JsonMapper.ToJson(this);
 
-        VELDAVELApplication.instance.gsScript.RoleSetString(_prefs, value);
+        SWDApplication.instance.gsScript.RoleSetString(_prefs, value);
     }
 
     // 检查数据

@@ -58,7 +58,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
         // it for this template; any other switch value hides it.
         if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_53) == 1)
         {
-            SetExplainIcon(VELDAVELApplication.instance.craftSystem.IsShowExplain(craftTmp));
+            SetExplainIcon(SWDApplication.instance.craftSystem.IsShowExplain(craftTmp));
         }
         else
         {
@@ -83,7 +83,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
             return;
         if (m_AllMaterialBoxs == null || m_AllMaterialBoxs.Length <= 0)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置所有材料區介面失敗，未正確設置材料區介面參照!");
+            SWDApplication.UniWarningDebug("ERROR:設置所有材料區介面失敗，未正確設置材料區介面參照!");
             return;
         }
         // Holds the material GUIDs already shown, so a GUID that repeats in allMaterial fills only
@@ -120,7 +120,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
     {
         if (box == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置材料介面失敗，介面實例空值!");
+            SWDApplication.UniWarningDebug("ERROR:設置材料介面失敗，介面實例空值!");
             return;
         }
         //設置圖片
@@ -173,7 +173,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
                 }
                 else
                 {
-                    VELDAVELApplication.UniWarningDebug("ERROR:取群組失敗，找不到道具樣版! 編號:" + GUID);
+                    SWDApplication.UniWarningDebug("ERROR:取群組失敗，找不到道具樣版! 編號:" + GUID);
                     // A missing item template falls through to the shared warning and the MAX
                     // return below.
                     break;
@@ -181,7 +181,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
             case ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes:
                 return ENUM_CraftGroup.ENUM_CraftGroup_Clothes;
         }
-        VELDAVELApplication.UniWarningDebug("ERROR:找不到歸屬群組!");
+        SWDApplication.UniWarningDebug("ERROR:找不到歸屬群組!");
         return ENUM_CraftGroup.MAX;
     }
 
@@ -192,7 +192,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
             return;
         if (m_AllMaterialBoxs == null || m_AllMaterialBoxs.Length <= 0)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置所有材料區介面失敗，未正確設置材料區介面參照!");
+            SWDApplication.UniWarningDebug("ERROR:設置所有材料區介面失敗，未正確設置材料區介面參照!");
             return;
         }
         // Counts go by slot index and skip the duplicate check, so a slot blanked as a repeated
@@ -216,7 +216,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
     {
         if (box == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置材料介面失敗，介面實例空值!");
+            SWDApplication.UniWarningDebug("ERROR:設置材料介面失敗，介面實例空值!");
             return;
         }
         //設置數量
@@ -231,7 +231,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
             return;
         if (m_ProductBox == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置成品介面失敗，介面實例空值!");
+            SWDApplication.UniWarningDebug("ERROR:設置成品介面失敗，介面實例空值!");
             return;
         }
         //設置圖片
@@ -248,7 +248,7 @@ public class Craft_DetailPageBoxManager : MonoBehaviour
             return;
         if (m_ProductBox == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置成品介面失敗，介面實例空值!");
+            SWDApplication.UniWarningDebug("ERROR:設置成品介面失敗，介面實例空值!");
             return;
         }
         //設置數量

@@ -63,7 +63,7 @@ public class Craft_DetailPage_Remark : MonoBehaviour
                 S_Item_Tmp item = GameDataDB.ItemDB.GetData(GUID);
                 if (item == null)
                 {
-                    VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" + GUID);
+                    SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" + GUID);
                     return;
                 }
                 SetItemName(item.Name);
@@ -73,7 +73,7 @@ public class Craft_DetailPage_Remark : MonoBehaviour
                 S_Clothes_Tmp clothes = GameDataDB.ClothesDB.GetData(GUID);
                 if (clothes == null)
                 {
-                    VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾樣版! 樣版編號:" + GUID);
+                    SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾樣版! 樣版編號:" + GUID);
                     return;
                 }
                 // A clothes entry with no part template returns before the name is set, so the old
@@ -81,7 +81,7 @@ public class Craft_DetailPage_Remark : MonoBehaviour
                 S_GirlClothesType_Tmp girlClothesType = GameDataDB.GirlClothesTypeDB.GetData(clothes.GetGirlClothesTypeGUID());
                 if (girlClothesType == null)
                 {
-                    VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾部位樣版! 樣版編號:" + clothes.GetGirlClothesTypeGUID());
+                    SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾部位樣版! 樣版編號:" + clothes.GetGirlClothesTypeGUID());
                     return;
                 }
                 SetItemName(clothes.Name);

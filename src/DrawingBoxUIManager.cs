@@ -158,39 +158,39 @@ public class DrawingBoxUIManager : MonoBehaviour
         go.Add(m_TitleGO_Furniture);
         // The background of the current page fades with the rest. Closing depends on currIndex
         // being a valid index into m_AllBGs.
-        go.Add(m_AllBGs[VELDAVELApplication.instance.drawingBoxSystem.currIndex].gameObject);
+        go.Add(m_AllBGs[SWDApplication.instance.drawingBoxSystem.currIndex].gameObject);
         UIFade.FadeOutFadeIn(go.ToArray(), null, OnUIFadeOutFinished, null, 0f, true);
 
         // The saved outfit and hair go back on before the exit slide starts, replacing the
         // activity clothes.
         ResetRoleWear();
 
-        VELDAVELApplication.instance.StartCoroutine(MoveAvatarPosition(false));
+        SWDApplication.instance.StartCoroutine(MoveAvatarPosition(false));
     }
 
     public void ResetRoleWear(bool wearPartical = false)
     {
         //穿戴
-        VELDAVELApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
-        VELDAVELApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
+        SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+        SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
 
         //服飾
-        List<int> wearData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData;
+        List<int> wearData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData;
         for (int i = 0; i < wearData.Count; i++)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(wearData[i], wearPartical);
+            SWDApplication.instance.avatarSystem.SetAvatarPartTexture(wearData[i], wearPartical);
         }
 
 
         //美髮
-        List<int> salonData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData;
+        List<int> salonData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData;
         for (int i = 0; i < salonData.Count; i++)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(salonData[i], wearPartical);
+            SWDApplication.instance.avatarSystem.SetAvatarPartTexture(salonData[i], wearPartical);
         }
 
-        VELDAVELApplication.instance.avatarSystem.PartSelector.SetHairColor(
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
+        SWDApplication.instance.avatarSystem.PartSelector.SetHairColor(
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
     }
 
     Color ConvertColor(string colorStr)
@@ -202,7 +202,7 @@ public class DrawingBoxUIManager : MonoBehaviour
         }
         if (colorStr.Length != 6)
         {
-            VELDAVELApplication.UniWarningDebug("轉換顏色失敗，字母數必須為6碼!");
+            SWDApplication.UniWarningDebug("轉換顏色失敗，字母數必須為6碼!");
             return Color.white;
         }
 
@@ -221,7 +221,7 @@ public class DrawingBoxUIManager : MonoBehaviour
     {
         //Set GUID
         //------------------//
-        S_DrawingBox_Tmp temp_0 = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp temp_0 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         drawingBoxGUID = temp_0.GUID;
         S_DrawingBox_Tmp temp_1 = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
         showNpc = temp_1.ShowNPC;
@@ -262,37 +262,37 @@ public class DrawingBoxUIManager : MonoBehaviour
         go.Add(m_AwardsGO);
         go.Add(m_TitleGO_R);
         go.Add(m_TitleGO_Furniture);
-        go.Add(m_AllBGs[VELDAVELApplication.instance.drawingBoxSystem.currIndex].gameObject);
+        go.Add(m_AllBGs[SWDApplication.instance.drawingBoxSystem.currIndex].gameObject);
         UIFade.FadeInFadeOut(go.ToArray(), null, OnUIFadeInFinished, null, true);
 
         CheckChangeButtonSwitch();
 
         //Avatar
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(data.drawingBoxTmp.ShowNPC == 1);
+        SWDApplication.instance.avatarSystem.SetAvatarActive(data.drawingBoxTmp.ShowNPC == 1);
     }
 
     void OnUIFadeInFinished(System.Object obj)
     {
         m_Operable = true;
-        m_CurrBGIndex = VELDAVELApplication.instance.drawingBoxSystem.currIndex;
+        m_CurrBGIndex = SWDApplication.instance.drawingBoxSystem.currIndex;
     }
 
     void OnUIFadeOutFinished(System.Object obj)
     {
-        VELDAVELApplication.instance.drawingBoxSystem.UIFadeOutFinished();
+        SWDApplication.instance.drawingBoxSystem.UIFadeOutFinished();
     }
 
     void CreateAllBGs()
     {
         if (m_UISprBGPrefab == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:創建所有背景失敗，未設置背景預製物參照!");
+            SWDApplication.UniWarningDebug("Warning:創建所有背景失敗，未設置背景預製物參照!");
             return;
         }
 
         m_AllBGs = new List<UISprite>();
 
-        int count = VELDAVELApplication.instance.drawingBoxSystem.totalDataCount;
+        int count = SWDApplication.instance.drawingBoxSystem.totalDataCount;
         for (int i = 0; i < count; ++i)
         {
             UISprite objSwitch = Instantiate(m_UISprBGPrefab) as UISprite;
@@ -311,7 +311,7 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             return;
         }
-        int index = VELDAVELApplication.instance.drawingBoxSystem.currIndex;
+        int index = SWDApplication.instance.drawingBoxSystem.currIndex;
         if (index < 0 || index >= m_AllBGs.Count)
         {
             return;
@@ -327,7 +327,7 @@ public class DrawingBoxUIManager : MonoBehaviour
         UIAtlas atlas = ResourceManager.Instance.GetUI(atlasName);
         if (atlas == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:載入Atlas失敗，找不到此名稱的Atlas:" + atlasName);
+            SWDApplication.UniWarningDebug("Warning:載入Atlas失敗，找不到此名稱的Atlas:" + atlasName);
             return;
         }
 
@@ -345,7 +345,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         // Direction compares the new index with the page shown last. On first open m_CurrBGIndex
         // is -1, so the slide always comes in as "next".
-        bool next = VELDAVELApplication.instance.drawingBoxSystem.currIndex > m_CurrBGIndex;
+        bool next = SWDApplication.instance.drawingBoxSystem.currIndex > m_CurrBGIndex;
 
         for (int i = 0; i < m_AllBGs.Count; ++i)
         {
@@ -354,7 +354,7 @@ public class DrawingBoxUIManager : MonoBehaviour
                 continue;
             }
 
-            if (i == VELDAVELApplication.instance.drawingBoxSystem.currIndex)
+            if (i == SWDApplication.instance.drawingBoxSystem.currIndex)
             {
                 TweenPosition tp = m_AllBGs[i].GetComponent<TweenPosition>();
                 if (next)
@@ -414,7 +414,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         // The lottery buttons are reset before the time info and costs are shown again, so a page
         // switch never shows the previous box's draw state.
-        VELDAVELApplication.instance.drawingBoxSystem.ResetLottery();
+        SWDApplication.instance.drawingBoxSystem.ResetLottery();
         SetTimeInfor(data.drawingBoxTmp.Begin_Date, data.drawingBoxTmp.End_Date);
         SetTitle(data.drawingBoxTmp.Name);
 
@@ -493,7 +493,7 @@ public class DrawingBoxUIManager : MonoBehaviour
         go.Add(m_AwardsGO);
         go.Add(m_TitleGO_R);
         go.Add(m_TitleGO_Furniture);
-        go.Add(m_AllBGs[VELDAVELApplication.instance.drawingBoxSystem.currIndex].gameObject);
+        go.Add(m_AllBGs[SWDApplication.instance.drawingBoxSystem.currIndex].gameObject);
         UIFade.FadeOutFadeIn(go.ToArray(), null, OnChangeing, data, 0f, true);
 
         CheckChangeButtonSwitch();
@@ -502,7 +502,7 @@ public class DrawingBoxUIManager : MonoBehaviour
         // after the new data is in place.
         if (data.drawingBoxTmp.ShowNPC == 0)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(false);
         }
     }
 
@@ -545,7 +545,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         go.Add(m_TitleGO_R);
         go.Add(m_TitleGO_Furniture);
-        go.Add(m_AllBGs[VELDAVELApplication.instance.drawingBoxSystem.currIndex].gameObject);
+        go.Add(m_AllBGs[SWDApplication.instance.drawingBoxSystem.currIndex].gameObject);
         // m_CurrBGIndex still holds the previous page here, because OnUIFadeInFinished updates it
         // only after the fade in.
         go.Add(m_AllBGs[m_CurrBGIndex].gameObject);
@@ -554,7 +554,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         if (data.drawingBoxTmp.ShowNPC == 1)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(true);
         }
 
 
@@ -603,13 +603,13 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         starCamera.orthographicSize = 1f;
 
-        VELDAVELApplication.instance.drawingBoxSystem.OnReturnSystem();
+        SWDApplication.instance.drawingBoxSystem.OnReturnSystem();
     }
 
     void CheckChangeButtonSwitch()
     {
-        ChangeButtonSwitch_Next(VELDAVELApplication.instance.drawingBoxSystem.IsChangeNext());
-        ChangeButtonSwitch_Prev(VELDAVELApplication.instance.drawingBoxSystem.IsChangePrev());
+        ChangeButtonSwitch_Next(SWDApplication.instance.drawingBoxSystem.IsChangeNext());
+        ChangeButtonSwitch_Prev(SWDApplication.instance.drawingBoxSystem.IsChangePrev());
     }
 
     void ChangeButtonSwitch_Next(bool sw)
@@ -635,7 +635,7 @@ public class DrawingBoxUIManager : MonoBehaviour
             return;
         }
 
-        VELDAVELApplication.instance.drawingBoxSystem.OnChangeNext();
+        SWDApplication.instance.drawingBoxSystem.OnChangeNext();
     }
 
     public void OnClickPrev()
@@ -645,7 +645,7 @@ public class DrawingBoxUIManager : MonoBehaviour
             return;
         }
 
-        VELDAVELApplication.instance.drawingBoxSystem.OnChangePrev();
+        SWDApplication.instance.drawingBoxSystem.OnChangePrev();
     }
 
     void SetTimeInfor(int Begin, int end)
@@ -678,7 +678,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
     void Update()
     {
-        if (VELDAVELApplication.instance.drawingBoxSystem.CheckCurrTimeOut())
+        if (SWDApplication.instance.drawingBoxSystem.CheckCurrTimeOut())
         {
             SetTimeBar(0f);
             SetTimeText(0, 0, 0, 0);
@@ -709,7 +709,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         // The current box and its FreeType are read again every frame, so the free-draw cooldown
         // display follows page changes without a separate refresh.
-        S_DrawingBox_Tmp temp_9 = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp temp_9 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         drawingBoxGUID = temp_9.GUID;
         S_DrawingBox_Tmp temp_10 = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
         drawingFreetype = temp_10.FreeType;
@@ -720,7 +720,7 @@ public class DrawingBoxUIManager : MonoBehaviour
             {
                 if (temp_9.FreeType != 0)
                 {
-                    int cooldownSeconds = VELDAVELApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawingBoxGUID);
+                    int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawingBoxGUID);
 
                     if (cooldownSeconds > 0)
                     {
@@ -748,11 +748,11 @@ public class DrawingBoxUIManager : MonoBehaviour
                             // ResetLottery runs every frame once the cooldown has expired, on both
                             // branches, so the buttons can offer the free draw again as soon as it
                             // is available.
-                            VELDAVELApplication.instance.drawingBoxSystem.ResetLottery();
+                            SWDApplication.instance.drawingBoxSystem.ResetLottery();
                         }
                         else
                         {
-                            VELDAVELApplication.instance.drawingBoxSystem.ResetLottery();
+                            SWDApplication.instance.drawingBoxSystem.ResetLottery();
                         }
                     }
                 }
@@ -798,7 +798,7 @@ public class DrawingBoxUIManager : MonoBehaviour
     {
         if (m_UILsbTime_R == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置時間顯示介面實力參照!");
+            SWDApplication.UniWarningDebug("ERROR:未設置時間顯示介面實力參照!");
             return;
         }
 
@@ -899,9 +899,9 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         //Avatar Init
         //--------------------------//
-        S_DrawingBox_Tmp temp_2 = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp temp_2 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         drawingBoxGUID = temp_2.GUID;
-        int cooldownSeconds = VELDAVELApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawingBoxGUID);//免費物開啟
+        int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawingBoxGUID);//免費物開啟
         S_DrawingBox_Tmp temp_3 = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
         showNpc = temp_3.ShowNPC;
         drawingFreetype = temp_3.FreeType;
@@ -917,7 +917,7 @@ public class DrawingBoxUIManager : MonoBehaviour
     {
         if (m_LotteryButton == null)
         {
-            VELDAVELApplication.UniErrorDebug("ERROR:按鈕實例空值");
+            SWDApplication.UniErrorDebug("ERROR:按鈕實例空值");
             return;
         }
 
@@ -934,7 +934,7 @@ public class DrawingBoxUIManager : MonoBehaviour
     {
         if (m_LotteryButton == null)
         {
-            VELDAVELApplication.UniErrorDebug("ERROR:按鈕實例空值");
+            SWDApplication.UniErrorDebug("ERROR:按鈕實例空值");
             return;
         }
 
@@ -964,9 +964,9 @@ public class DrawingBoxUIManager : MonoBehaviour
             return;
         }
 
-        if (VELDAVELApplication.instance.drawingBoxSystem.CheckCurrTimeOut())
+        if (SWDApplication.instance.drawingBoxSystem.CheckCurrTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.DrawingBox_TimeOver);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.DrawingBox_TimeOver);
             return;
         }
 
@@ -974,19 +974,19 @@ public class DrawingBoxUIManager : MonoBehaviour
         // SetCheckBox.
         m_Operable = false;
 
-        S_DrawingBox_Tmp temp_4 = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp temp_4 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         int drawBoxGUID = temp_4.GUID;
         S_DrawingBox_Tmp temp_5 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
         ENUM_DrawingBoxFreeType freetype = temp_5.FreeType;
-        int cooldownSeconds = VELDAVELApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
+        int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
 
         SetCheckBox(lottery.raffleMode);
-        VELDAVELApplication.instance.drawingBoxSystem.ResetLottery();
+        SWDApplication.instance.drawingBoxSystem.ResetLottery();
     }
 
     void Awake()
     {
-        avatarCamera = VELDAVELApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
+        avatarCamera = SWDApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
         if (avatarCamera != null)
         {
             // The avatar camera is set to depth 2 while this screen is open. The reveal raises it
@@ -994,11 +994,11 @@ public class DrawingBoxUIManager : MonoBehaviour
             avatarCamera.depth = 2f;
         }
 
-        initPosition = VELDAVELApplication.instance.avatarSystem.GetAvatarPostion();
-        initScale = VELDAVELApplication.instance.avatarSystem.GetAvatarSize();
+        initPosition = SWDApplication.instance.avatarSystem.GetAvatarPostion();
+        initScale = SWDApplication.instance.avatarSystem.GetAvatarSize();
 
         SetActivityClothes();
-        VELDAVELApplication.instance.StartCoroutine(MoveAvatarPosition(true));
+        SWDApplication.instance.StartCoroutine(MoveAvatarPosition(true));
     }
 
     IEnumerator MoveAvatarPosition(bool enter)
@@ -1027,13 +1027,13 @@ public class DrawingBoxUIManager : MonoBehaviour
 
             if (!enter)
             {
-                VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(targetPosition, initPosition, t));
-                VELDAVELApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, initScale, t));
+                SWDApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(targetPosition, initPosition, t));
+                SWDApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, initScale, t));
             }
             else if (enter == true)
             {
-                VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(initPosition, targetPosition, t));
-                VELDAVELApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, targetScale, t));
+                SWDApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(initPosition, targetPosition, t));
+                SWDApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(realInitScale, targetScale, t));
             }
 
             yield return null;
@@ -1049,24 +1049,24 @@ public class DrawingBoxUIManager : MonoBehaviour
             }
         }
         if (!enter)
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(true);
 
     }
 
     private void SetActivityClothes()
     {
-        S_DrawingBox_Tmp box = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp box = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         if (box == null)
         {
             return;
         }
 
-        VELDAVELApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+        SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
         // The three wear slots used by activity clothes are cleared first, so slots from a
         // previous box do not carry over to the next one.
-        VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_8, 0);
-        VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_9, 0);
-        VELDAVELApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_14, 0);
+        SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_8, 0);
+        SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_9, 0);
+        SWDApplication.instance.avatarSystem.SetTmpPart(ENUM_WearPosition.ENUM_WearPosition_14, 0);
 
         // Only clothes for slots 8, 9 and 14 are put into temp parts. The textures for all ten IDs
         // are still applied below.
@@ -1075,15 +1075,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1092,15 +1092,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1109,15 +1109,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1126,15 +1126,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1143,15 +1143,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1160,15 +1160,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1177,15 +1177,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1194,15 +1194,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1211,15 +1211,15 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
@@ -1228,33 +1228,33 @@ public class DrawingBoxUIManager : MonoBehaviour
         {
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
             if (clothTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
             {
-                VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
+                SWDApplication.instance.avatarSystem.SetTmpPart(clothTmp.WearPosition, clothTmp.GUID);
             }
         }
 
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_1, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_2, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_3, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_4, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_5, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_6, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_7, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_8, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_9, false);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_10, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_1, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_2, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_3, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_4, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_5, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_6, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_7, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_8, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_9, false);
+        SWDApplication.instance.avatarSystem.SetAvatarPartTexture(box.ClothesID_10, false);
     }
 
     public void ResetMustTimes()
     {
-        int prizePoint = VELDAVELApplication.instance.drawingBoxSystem.GetCurrPrizePoint();
+        int prizePoint = SWDApplication.instance.drawingBoxSystem.GetCurrPrizePoint();
 
         if (prizePoint <= 0)
         {
@@ -1262,13 +1262,13 @@ public class DrawingBoxUIManager : MonoBehaviour
             return;
         }
 
-        int cost = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
-        int difference = prizePoint - VELDAVELApplication.instance.drawingBoxSystem.cumScore;
+        int cost = SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
+        int difference = prizePoint - SWDApplication.instance.drawingBoxSystem.cumScore;
         // Ceiling division of the points still missing by the per-draw diamond cost, e.g.
         // prizePoint 100, cumScore 35, cost 30 gives 65/30 = 2 plus 1 for the remainder 5, so 3.
         // The guard above only covers prizePoint <= 0, so a cost of 0 from GetCurrCostDiamond
         // throws DivideByZeroException here.
-        int remainTimes = (prizePoint - VELDAVELApplication.instance.drawingBoxSystem.cumScore) / cost + ((difference % cost) > 0 ? 1 : 0);
+        int remainTimes = (prizePoint - SWDApplication.instance.drawingBoxSystem.cumScore) / cost + ((difference % cost) > 0 ? 1 : 0);
         // When cumScore already exceeds prizePoint the difference is negative and integer division
         // rounds toward zero, so the count is clamped at 0 before adding one.
         remainTimes = Mathf.Max(0, remainTimes);
@@ -1311,13 +1311,13 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         string icon = null;
         int have = 0;
-        int coupon = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
+        int coupon = SWDApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
         int count = 0;
         string tip = null;
 
         bool free = false;
 
-        S_DrawingBox_Tmp temp = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp temp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         int drawBoxGUID = temp.GUID;
         S_DrawingBox_Tmp temp_2 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
         ENUM_DrawingBoxFreeType freetype = temp_2.FreeType;
@@ -1325,9 +1325,9 @@ public class DrawingBoxUIManager : MonoBehaviour
         switch (mode)
         {
             case ENUM_WheelMode.Once:
-                have = VELDAVELApplication.instance.roleSystem.GetItemCount(19);
-                free = VELDAVELApplication.instance.drawingBoxSystem.CanDrawingBoxFree(freetype);
-                int cooldownSeconds = VELDAVELApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
+                have = SWDApplication.instance.roleSystem.GetItemCount(19);
+                free = SWDApplication.instance.drawingBoxSystem.CanDrawingBoxFree(freetype);
+                int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
                 // A free draw needs three things: the box's FreeType allows it, the cooldown has
                 // run out, and function switch 42 is on. The confirm box is then skipped and the
                 // draw goes through OnClickCheckBox_Yes, which is why m_Operable is set back to
@@ -1358,12 +1358,12 @@ public class DrawingBoxUIManager : MonoBehaviour
                 else
                 {
                     icon = "Title_Gem";
-                    count = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
-                    tip = string.Format(SentenceManager.GetSystemSentence(26008), SentenceManager.GetSystemSentence(5), VELDAVELApplication.instance.roleSystem.GetRole_Diamond());
+                    count = SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
+                    tip = string.Format(SentenceManager.GetSystemSentence(26008), SentenceManager.GetSystemSentence(5), SWDApplication.instance.roleSystem.GetRole_Diamond());
                 }
                 break;
             case ENUM_WheelMode.TenTimes:
-                have = VELDAVELApplication.instance.roleSystem.GetItemCount(20);
+                have = SWDApplication.instance.roleSystem.GetItemCount(20);
                 if (coupon > 0 && have >= coupon)
                 {
                     icon = "Item_20";
@@ -1383,8 +1383,8 @@ public class DrawingBoxUIManager : MonoBehaviour
                     icon = "Title_Gem";
                     // Ten diamond draws cost the single price times define value 2101, and the
                     // confirm, the check and the request all use the same product.
-                    count = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101);
-                    tip = string.Format(SentenceManager.GetSystemSentence(26008), SentenceManager.GetSystemSentence(5), VELDAVELApplication.instance.roleSystem.GetRole_Diamond());
+                    count = SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101);
+                    tip = string.Format(SentenceManager.GetSystemSentence(26008), SentenceManager.GetSystemSentence(5), SWDApplication.instance.roleSystem.GetRole_Diamond());
                 }
                 break;
             default:
@@ -1436,26 +1436,26 @@ public class DrawingBoxUIManager : MonoBehaviour
             return;
         }
 
-        if (VELDAVELApplication.instance.drawingBoxSystem.CheckCurrTimeOut())
+        if (SWDApplication.instance.drawingBoxSystem.CheckCurrTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.DrawingBox_TimeOver);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.DrawingBox_TimeOver);
             return;
         }
 
         int have = 0;
-        int coupon = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
+        int coupon = SWDApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
 
-        S_DrawingBox_Tmp temp = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp temp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         int drawBoxGUID = temp.GUID;
         bool free = false;
         S_DrawingBox_Tmp temp_2 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
         ENUM_DrawingBoxFreeType freetype = temp_2.FreeType;
-        free = VELDAVELApplication.instance.drawingBoxSystem.CanDrawingBoxFree(freetype);
-        int cooldownSeconds = VELDAVELApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
+        free = SWDApplication.instance.drawingBoxSystem.CanDrawingBoxFree(freetype);
+        int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
         switch (m_ChooseMode)
         {
             case ENUM_WheelMode.Once:
-                have = VELDAVELApplication.instance.roleSystem.GetItemCount(19);
+                have = SWDApplication.instance.roleSystem.GetItemCount(19);
                 if (!free || cooldownSeconds > 0)
                 {
                     // With coupon == 0 or too few coupons the draw falls back to diamonds and is
@@ -1463,23 +1463,23 @@ public class DrawingBoxUIManager : MonoBehaviour
                     // because coupon == 0 fails and coupon >= 0 fails.
                     if (coupon == 0 || (coupon >= 0 && have < coupon))
                     {
-                        if (VELDAVELApplication.instance.roleSystem.GetRole_Diamond() <
-                            VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond())
+                        if (SWDApplication.instance.roleSystem.GetRole_Diamond() <
+                            SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond())
                         {
-                            VELDAVELApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore, 0);
+                            SWDApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore, 0);
                             return;
                         }
                     }
                 }
                 break;
             case ENUM_WheelMode.TenTimes:
-                have = VELDAVELApplication.instance.roleSystem.GetItemCount(20);
+                have = SWDApplication.instance.roleSystem.GetItemCount(20);
                 if (coupon == 0 || (coupon >= 0 && have < coupon))
                 {
-                    if (VELDAVELApplication.instance.roleSystem.GetRole_Diamond() <
-                        VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101))
+                    if (SWDApplication.instance.roleSystem.GetRole_Diamond() <
+                        SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101))
                     {
-                        VELDAVELApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore, 0);
+                        SWDApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore, 0);
                         return;
                     }
                 }
@@ -1519,7 +1519,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         ENUM_ActivityDrawingBoxCostType emType = ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Diamond;
         int have = 0;
-        int coupon = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
+        int coupon = SWDApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
         int cost = 0;
 
         switch (m_ChooseMode)
@@ -1530,7 +1530,7 @@ public class DrawingBoxUIManager : MonoBehaviour
                 CraeteObtainAndPlay();
                 return;
             case ENUM_WheelMode.TenTimes:
-                have = VELDAVELApplication.instance.roleSystem.GetItemCount(20);
+                have = SWDApplication.instance.roleSystem.GetItemCount(20);
                 if (coupon > 0 && have >= coupon)
                 {
                     emType = ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Item;
@@ -1539,7 +1539,7 @@ public class DrawingBoxUIManager : MonoBehaviour
                 else
                 {
                     emType = ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Diamond;
-                    cost = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101);
+                    cost = SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101);
                 }
                 break;
             default:
@@ -1556,13 +1556,13 @@ public class DrawingBoxUIManager : MonoBehaviour
             // currSpend holds the diamond price whatever cost type is actually sent, so it
             // reflects the list price and not the coupon spend. Ten draws multiply it by define
             // value 2101.
-            currSpend = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
+            currSpend = SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
         }
         else if (bRunning == true)
         {
-            currSpend = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101);
+            currSpend = SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond() * SentenceManager.GetDefineValueInt(2101);
         }
-        S_DrawingBox_Tmp temp = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp temp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         if (temp == null)
         {
             return;
@@ -1576,15 +1576,15 @@ public class DrawingBoxUIManager : MonoBehaviour
     {
         ENUM_ActivityDrawingBoxCostType emType = ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Diamond;
         int have = 0;
-        int coupon = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
+        int coupon = SWDApplication.instance.drawingBoxSystem.GetCurrCostCoupon();
         int cost = 0;
 
-        have = VELDAVELApplication.instance.roleSystem.GetItemCount(19);
-        S_DrawingBox_Tmp temp = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        have = SWDApplication.instance.roleSystem.GetItemCount(19);
+        S_DrawingBox_Tmp temp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         int drawBoxGUID = temp.GUID;
         S_DrawingBox_Tmp temp_2 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
         ENUM_DrawingBoxFreeType freetype = temp_2.FreeType;
-        int cooldownSeconds = VELDAVELApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
+        int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
         // A single draw picks free first when the cooldown is zero, then coupons, then diamonds.
         // The free check here does not look at FreeType or switch 42, unlike SetCheckBox.
         if (cooldownSeconds <= 0)
@@ -1599,7 +1599,7 @@ public class DrawingBoxUIManager : MonoBehaviour
         else
         {
             emType = ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Diamond;
-            cost = VELDAVELApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
+            cost = SWDApplication.instance.drawingBoxSystem.GetCurrCostDiamond();
         }
 
         PostDraw(emType, cost, m_ChooseMode == ENUM_WheelMode.TenTimes);
@@ -1654,7 +1654,7 @@ public class DrawingBoxUIManager : MonoBehaviour
             case ENUM_WheelMode.Once:
                 if (m_ObtainUI != null)
                 {
-                    m_ObtainUI.play(VELDAVELApplication.instance.drawingBoxSystem.GetAppendGUID(), VELDAVELApplication.instance.drawingBoxSystem.GetAppendCount());
+                    m_ObtainUI.play(SWDApplication.instance.drawingBoxSystem.GetAppendGUID(), SWDApplication.instance.drawingBoxSystem.GetAppendCount());
                 }
                 break;
             case ENUM_WheelMode.TenTimes:
@@ -1663,7 +1663,7 @@ public class DrawingBoxUIManager : MonoBehaviour
                     // temp_1 and m_Alternates are filled by PlayObtain before this reveal UI is
                     // built, so the ten-draw reveal plays results already received. The append
                     // count is scaled by a fixed 10 rather than define 2101.
-                    m_ObtainUI.play(temp_1, m_Alternates, VELDAVELApplication.instance.drawingBoxSystem.GetAppendGUID(), VELDAVELApplication.instance.drawingBoxSystem.GetAppendCount() * 10);
+                    m_ObtainUI.play(temp_1, m_Alternates, SWDApplication.instance.drawingBoxSystem.GetAppendGUID(), SWDApplication.instance.drawingBoxSystem.GetAppendCount() * 10);
                 }
                 break;
             default:
@@ -1763,7 +1763,7 @@ public class DrawingBoxUIManager : MonoBehaviour
 
     public void MoveAvatarPositionToObtainUI(bool enter, int a)
     {
-        VELDAVELApplication.instance.StartCoroutine(MoveAvatarPositionToObtainUI(enter));
+        SWDApplication.instance.StartCoroutine(MoveAvatarPositionToObtainUI(enter));
 
     }
 
@@ -1792,11 +1792,11 @@ public class DrawingBoxUIManager : MonoBehaviour
 
             if (!enter)
             {
-                VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(obtainPosition, targetPosition, t));
+                SWDApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(obtainPosition, targetPosition, t));
             }
             else if (enter == true)
             {
-                VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(targetPosition, obtainPosition, t));
+                SWDApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(targetPosition, obtainPosition, t));
             }
 
             yield return null;

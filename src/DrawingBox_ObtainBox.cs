@@ -262,7 +262,7 @@ public class DrawingBox_ObtainBox : MonoBehaviour
         // info display.
         if (itemTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" +  GUID);
+            SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" +  GUID);
             m_IsNull = true;
             return;
         }
@@ -313,7 +313,7 @@ public class DrawingBox_ObtainBox : MonoBehaviour
                 // previous data in place.
                 if (itemTmp == null)
                 {
-                    VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" + drawingBoxDataTmp.AwardGUID);
+                    SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到道具樣版! 樣版編號:" + drawingBoxDataTmp.AwardGUID);
                     return;
                 }
 
@@ -325,14 +325,14 @@ public class DrawingBox_ObtainBox : MonoBehaviour
                 S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(drawingBoxDataTmp.AwardGUID);
                 if (clothesTmp == null)
                 {
-                    VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾樣版! 樣版編號:" + drawingBoxDataTmp.AwardGUID);
+                    SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾樣版! 樣版編號:" + drawingBoxDataTmp.AwardGUID);
                     return;
                 }
 
                 S_GirlClothesType_Tmp girlClothesTypeTmp =  GameDataDB.GirlClothesTypeDB.GetData(clothesTmp.GetGirlClothesTypeGUID() );
                 if (girlClothesTypeTmp == null)
                 {
-                    VELDAVELApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾部位樣版! 樣版編號:" + clothesTmp.GetGirlClothesTypeGUID());
+                    SWDApplication.UniWarningDebug("Warning:設置圖標失敗，找不到服飾部位樣版! 樣版編號:" + clothesTmp.GetGirlClothesTypeGUID());
                     return;
                 }
 
@@ -353,7 +353,7 @@ public class DrawingBox_ObtainBox : MonoBehaviour
         m_OnPlayFinished = onFinished;
         // The coroutine runs on the application object, so it keeps running even if this box is
         // disabled mid-animation.
-        VELDAVELApplication.instance.StartCoroutine(Play());
+        SWDApplication.instance.StartCoroutine(Play());
     }
 
     /// <summary>

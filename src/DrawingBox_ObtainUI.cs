@@ -104,7 +104,7 @@ public class DrawingBox_ObtainUI : MonoBehaviour
     /// <param name="alternate"></param>
     public void playContinue( int GUID_1 , bool alternate )
     {
-        bool isMost = VELDAVELApplication.instance.drawingBoxSystem.CheckMost(GUID_1);
+        bool isMost = SWDApplication.instance.drawingBoxSystem.CheckMost(GUID_1);
 
         List<int> guids = new List<int>();
         // t falls between 1 and 10, so the odd-one-out box is never the bonus box; it may match
@@ -123,21 +123,21 @@ public class DrawingBox_ObtainUI : MonoBehaviour
                 // make sure only one
                 if (isMost)
                 {
-                    guids.Add(VELDAVELApplication.instance.drawingBoxSystem.GetRandomAwardsGUID());
+                    guids.Add(SWDApplication.instance.drawingBoxSystem.GetRandomAwardsGUID());
                 }
                 else
                 {
-                    guids.Add(VELDAVELApplication.instance.drawingBoxSystem.GetRandomAwardsGUIDMost());
+                    guids.Add(SWDApplication.instance.drawingBoxSystem.GetRandomAwardsGUIDMost());
                 }
             }
             else
             {
-                guids.Add(VELDAVELApplication.instance.drawingBoxSystem.GetRandomAwardsGUID());
+                guids.Add(SWDApplication.instance.drawingBoxSystem.GetRandomAwardsGUID());
             }
         }
 
         // 一個一個開
-        VELDAVELApplication.instance.StartCoroutine(PlayOneByOne(guids, alternate));
+        SWDApplication.instance.StartCoroutine(PlayOneByOne(guids, alternate));
 
         m_ReplaceDrawingBoxDataGUIDs = new List<int>();
 
@@ -259,7 +259,7 @@ public class DrawingBox_ObtainUI : MonoBehaviour
     /// </summary>
     private void PlayFirst()
     {
-        VELDAVELApplication.instance.drawingBoxSystem.MoveAvatarPositionToObtainUI(true, 0);
+        SWDApplication.instance.drawingBoxSystem.MoveAvatarPositionToObtainUI(true, 0);
 
         // The boxes only start animating once the center fade calls OnFirstFinished.
         UIFade.FadeInFadeOut(m_Manager_Center, null, OnFirstFinished, null, true);
@@ -279,7 +279,7 @@ public class DrawingBox_ObtainUI : MonoBehaviour
                 break;
             case ENUM_WheelMode.TenTimes:
                 // 一個一個開
-                VELDAVELApplication.instance.StartCoroutine(PlayOneByOne());
+                SWDApplication.instance.StartCoroutine(PlayOneByOne());
                 break;
         }
     }
@@ -323,7 +323,7 @@ public class DrawingBox_ObtainUI : MonoBehaviour
         m_Over = true;
 
         // 伺服器請求
-        VELDAVELApplication.instance.drawingBoxSystem.OnUserChoosed();
+        SWDApplication.instance.drawingBoxSystem.OnUserChoosed();
     }
 
     /// <summary>
@@ -334,7 +334,7 @@ public class DrawingBox_ObtainUI : MonoBehaviour
         if (m_ReturnButtonGO != null)
             m_ReturnButtonGO.SetActive(false);
 
-        VELDAVELApplication.instance.drawingBoxSystem.CloseObtainUI();
+        SWDApplication.instance.drawingBoxSystem.CloseObtainUI();
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ public class DrawingBox_Trade : MonoBehaviour
     private void Update()
     {
         // Refreshed every frame so a click always opens the store of the current draw box.
-        S_DrawingBox_Tmp drawingBoxTemp = VELDAVELApplication.instance.drawingBoxSystem.GetCurrTmp();
+        S_DrawingBox_Tmp drawingBoxTemp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         drawingBoxGUID = drawingBoxTemp.GUID;
 
         //取得sotreGUID

@@ -27,10 +27,10 @@ public class DreamBubbleParabola : MonoBehaviour
     {
         if (m_CamPath == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置路徑!");
+            SWDApplication.UniWarningDebug("ERROR:未設置路徑!");
             return;
         }
-        VELDAVELApplication.instance.StartCoroutine(test());
+        SWDApplication.instance.StartCoroutine(test());
     }
     private IEnumerator test()
     {

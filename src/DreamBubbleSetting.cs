@@ -112,7 +112,7 @@ public class DreamBubbleSetting : MonoBehaviour
         DreamBubbleKind kind = GetRandomKind(kindCount);
         if (kind == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:隨機取失敗!");
+            SWDApplication.UniWarningDebug("Warning:隨機取失敗!");
             return null;
         }
 

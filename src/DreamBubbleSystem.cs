@@ -212,7 +212,7 @@ public class DreamBubbleSystem : IGameStage
         if (uiManager != null)
             uiManager.SetCurrSec(m_CurrSec, 0f);
         else
-            VELDAVELApplication.UniWarningDebug("未設置介面管理參照實例!");
+            SWDApplication.UniWarningDebug("未設置介面管理參照實例!");
 
         if (m_PublicGeneration) 
         {
@@ -361,13 +361,13 @@ public class DreamBubbleSystem : IGameStage
     {
          if (setting == null)
         {
-            VELDAVELApplication.UniErrorDebug("ERROR:未設置實例!");
+            SWDApplication.UniErrorDebug("ERROR:未設置實例!");
             return;
         }
 
         if (uiManager == null)
         {
-            VELDAVELApplication.UniErrorDebug("ERROR:未設置實例!");
+            SWDApplication.UniErrorDebug("ERROR:未設置實例!");
             return;
         }
 
@@ -389,7 +389,7 @@ public class DreamBubbleSystem : IGameStage
                 kind.Ball.CreateNewData(GetClickTimes());
             }
             else
-                VELDAVELApplication.UniWarningDebug("取得預備泡泡球失敗!");
+                SWDApplication.UniWarningDebug("取得預備泡泡球失敗!");
         }
 
         uiManager.SetReadyPosition(m_ReadyKinds.ToArray());
@@ -409,7 +409,7 @@ public class DreamBubbleSystem : IGameStage
     {
         if (uiManager == null)
         {
-            VELDAVELApplication.UniErrorDebug("ERROR:未設置介面管理參照!");
+            SWDApplication.UniErrorDebug("ERROR:未設置介面管理參照!");
             return;
         }
 
@@ -469,7 +469,7 @@ public class DreamBubbleSystem : IGameStage
 
         // Only in non-timed mode: a replacement appears after this bubble's own delay.
         if (!m_PublicGeneration && isPlaying)
-            VELDAVELApplication.instance.StartCoroutine(GetBall(ball.delayTime));
+            SWDApplication.instance.StartCoroutine(GetBall(ball.delayTime));
 
 
         if (uiManager != null){
@@ -681,7 +681,7 @@ public class DreamBubbleSystem : IGameStage
             m_CurrBalls.Remove(ball);
 
         if (!m_PublicGeneration)
-            VELDAVELApplication.instance.StartCoroutine(GetBall(ball.delayTime));
+            SWDApplication.instance.StartCoroutine(GetBall(ball.delayTime));
 
         ball.transform.parent = null;
         ObjectPool.PutObject(ball.gameObject);
@@ -698,13 +698,13 @@ public class DreamBubbleSystem : IGameStage
     {
         if (m_ReadyKinds == null)
         {
-            VELDAVELApplication.UniWarningDebug("趕快創建隊列!");
+            SWDApplication.UniWarningDebug("趕快創建隊列!");
             return;
         }
 
         if (m_ReadyKinds.Count < READY_COUNT)
         {
-            VELDAVELApplication.UniWarningDebug("趕快補滿隊列!");
+            SWDApplication.UniWarningDebug("趕快補滿隊列!");
         }
 
         if (m_CurrBalls == null)

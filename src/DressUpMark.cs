@@ -5,6 +5,6 @@ public class DressUpMark : MonoBehaviour {
 	void Start ()
 	{
         // Registers this object as the parent that the rename window attaches itself to.
-        VELDAVELApplication.instance.userGuideSystem.dressUpMark = this;
+        SWDApplication.instance.userGuideSystem.dressUpMark = this;
 	}
 }

@@ -97,12 +97,12 @@ public class DyeHouseCheck : IDye_Page
         S_Clothes_Tmp data = GameDataDB.ClothesDB.GetData(iClothesGUID);
         if (data == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:找不到服飾樣版! 編號:" + iClothesGUID);
+            SWDApplication.UniWarningDebug("ERROR:找不到服飾樣版! 編號:" + iClothesGUID);
         }
         else
         {
             // m_Items needs at least two entries: 0 for the original and 1 for the result.
-            this.m_Items[1].Initial(data, VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sClothesData[iRequestGUID]);
+            this.m_Items[1].Initial(data, SWDApplication.instance.roleSystem.m_PlayerRoleData.sClothesData[iRequestGUID]);
         }
     }
 
@@ -111,11 +111,11 @@ public class DyeHouseCheck : IDye_Page
         S_Clothes_Tmp data = GameDataDB.ClothesDB.GetData(iClothesGUID);
         if (data == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:找不到服飾樣版! 編號:" + iClothesGUID);
+            SWDApplication.UniWarningDebug("ERROR:找不到服飾樣版! 編號:" + iClothesGUID);
         }
         else
         {
-            this.m_Items[0].Initial(data, VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sClothesData[iRequestGUID]);
+            this.m_Items[0].Initial(data, SWDApplication.instance.roleSystem.m_PlayerRoleData.sClothesData[iRequestGUID]);
         }
     }
 

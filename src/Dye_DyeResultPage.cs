@@ -72,13 +72,13 @@ public class Dye_DyeResultPage : IDye_Page {
 		if(e_GroupType == DyeGroup.DyeHouse) {
 			S_Clothes_Tmp tmpClothesTmp = GameDataDB.ClothesDB.GetData(iGUID);
 			if(tmpClothesTmp == null) {
-				VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + iGUID);
+				SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + iGUID);
 				return;
 			}
 
 			S_GirlClothesType_Tmp tmpClothesTypeTmp  = GameDataDB.GirlClothesTypeDB.GetData(tmpClothesTmp.GetGirlClothesTypeGUID());
 			if(tmpClothesTypeTmp == null) {
-				VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到S_GirlClothesType_Tmp樣版! 編號:" + tmpClothesTmp.GetGirlClothesTypeGUID());
+				SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到S_GirlClothesType_Tmp樣版! 編號:" + tmpClothesTmp.GetGirlClothesTypeGUID());
 				return;
 			}
 

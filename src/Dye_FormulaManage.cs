@@ -98,7 +98,7 @@ public class Dye_FormulaManage : MonoBehaviour {
 	protected void FormulaItemSelect(IScrollViewElement iElement) {
 		Dye_FormulaItem tmpItem = iElement as Dye_FormulaItem;
 		if(tmpItem != null && tmpItem.Data != null) {
-			VELDAVELApplication.instance.dyeSystem.OpenDetailPage(tmpItem.Data);
+			SWDApplication.instance.dyeSystem.OpenDetailPage(tmpItem.Data);
 		}
 	}
 

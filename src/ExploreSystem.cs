@@ -204,7 +204,7 @@ public class ExploreSystem  {
 
 		UnityEngine.GameObject UIRoot = UnityEngine.Object.Instantiate(m_tmp) as UnityEngine.GameObject;
 		UIRoot.name = "MeetArtistUI";
-		VELDAVELApplication.UniWarningDebug("Add MeetArtistUI success");
+		SWDApplication.UniWarningDebug("Add MeetArtistUI success");
 		return UIRoot;
 	}
 
@@ -221,7 +221,7 @@ public class ExploreSystem  {
 
 		UnityEngine.GameObject UIRoot = UnityEngine.Object.Instantiate(m_tmp) as UnityEngine.GameObject;
 		UIRoot.name = "MeetUserUI";
-		VELDAVELApplication.UniWarningDebug("Add MeetUserUI success");
+		SWDApplication.UniWarningDebug("Add MeetUserUI success");
 		return UIRoot;
 	}
 	

@@ -19,7 +19,7 @@ public class Explore_Entrance : MonoBehaviour
 
 	void Awake(){
 		// Registers itself so the explore system can call back into this instance.
-		VELDAVELApplication.instance.exploreSystem.entrance = this;
+		SWDApplication.instance.exploreSystem.entrance = this;
 		rootTrans = transform;
 	}
 
@@ -47,7 +47,7 @@ public class Explore_Entrance : MonoBehaviour
 	
 	private void OpenUI() {
         // If the quest gate is closed, this returns before the map status switch below.
-        if (!VELDAVELApplication.instance.questSystem.CheckMainQuestOpenFunction(ENUM_MainQuestOpenFunction.ENUM_MainQuestOpenFunction_11))
+        if (!SWDApplication.instance.questSystem.CheckMainQuestOpenFunction(ENUM_MainQuestOpenFunction.ENUM_MainQuestOpenFunction_11))
 		    return;
 
 		// The UI is created on first use. CloseUI destroys it, so the next open builds a fresh
@@ -81,10 +81,10 @@ public class Explore_Entrance : MonoBehaviour
 		}
 		
 		// 引導開啟角色
-		VELDAVELApplication.instance.mastersSystem.newsManager.ChangeWear();
+		SWDApplication.instance.mastersSystem.newsManager.ChangeWear();
 
         // 釋放額外使用的記憶體
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.ReleaseUnusedMemory();
 	}
 	
 	private void OthersGOSwitch(bool sw) {

@@ -56,7 +56,7 @@ public class Explore_MeetArtistManager : MonoBehaviour
 			SetFavorabilityValue(npcID);
 			SetMeetBackground();
 			
-			S_Scene_Tmp tTmp = GameDataDB.SceneDB.GetData(VELDAVELApplication.instance.exploreSystem.exploreSceneID);
+			S_Scene_Tmp tTmp = GameDataDB.SceneDB.GetData(SWDApplication.instance.exploreSystem.exploreSceneID);
 			string sceneName = string.Empty;
 			string dateDay = string.Empty;
 			string time = string.Empty;
@@ -86,7 +86,7 @@ public class Explore_MeetArtistManager : MonoBehaviour
 				}
 			}
 		}else {
-			VELDAVELApplication.UniWarningDebug("NPC Null : "+npcID);
+			SWDApplication.UniWarningDebug("NPC Null : "+npcID);
 		}
 		
 		UIFade.FadeOutFadeIn(null, npcPortrait.gameObject, null, null, 0.5f);
@@ -119,9 +119,9 @@ public class Explore_MeetArtistManager : MonoBehaviour
 				UILabel  tLabel = optionButtons[iValue].GetComponentInChildren<UILabel>();
 				if (tLabel != null) {
 					tLabel.text = "[464646]"+tmp.Subject;
-					VELDAVELApplication.UniWarningDebug("topicTmp "+tmp.GUID+" "+tmp.Subject);
+					SWDApplication.UniWarningDebug("topicTmp "+tmp.GUID+" "+tmp.Subject);
 				}else {
-					VELDAVELApplication.UniWarningDebug("Label Null : "+iValue);
+					SWDApplication.UniWarningDebug("Label Null : "+iValue);
 				}
 			}
 			
@@ -130,7 +130,7 @@ public class Explore_MeetArtistManager : MonoBehaviour
 	}
 	
 	private void SetMeetBackground() {
-		S_Scene_Tmp  tTmp = GameDataDB.SceneDB.GetData(VELDAVELApplication.instance.exploreSystem.exploreSceneID);
+		S_Scene_Tmp  tTmp = GameDataDB.SceneDB.GetData(SWDApplication.instance.exploreSystem.exploreSceneID);
 		if (tTmp != null) {
 			sceneBackground.atlas = ResourceManager.Instance.GetSceneMap(tTmp.ImagePath);
 			sceneBackground.spriteName = tTmp.ImagePath;
@@ -140,7 +140,7 @@ public class Explore_MeetArtistManager : MonoBehaviour
 	private void SetFavorabilityValue(int npcID) {
 
 		int  maxValue = 0;
-		int  curValue = VELDAVELApplication.instance.roleSystem.GetFavorabilityValue(npcID);
+		int  curValue = SWDApplication.instance.roleSystem.GetFavorabilityValue(npcID);
 		
 		if (m_FavorabilityBar != null) {
 			m_FavorabilityBar.SetValue(npcID);
@@ -198,7 +198,7 @@ public class Explore_MeetArtistManager : MonoBehaviour
 	
 	public void ShowRewardPoint(int iPoint) {
 		addPointLabel.text = "+"+iPoint;
-		subPressureLabel.text = changePressure+" = "+VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
+		subPressureLabel.text = changePressure+" = "+SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
 		// SetSubPressure must be called first. With no pressure change, the whole pressure row is
 		// hidden.
 		if (changePressure == 0) {

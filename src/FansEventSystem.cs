@@ -80,14 +80,14 @@ public class FansEventSystem
 
     public void OnReceiveRefreshSuccess()
     {
-        if (!VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(612))
+        if (!SWDApplication.instance.roleSystem.GetRole_EventFlag(612))
         {
             JsonSlot_Event.TriggerEventFlag(612, 0);
         }
 
         if (m_UIManaget == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:重新創件粉絲信件資料失敗，未設置介面管理參照!");
+            SWDApplication.UniWarningDebug("ERROR:重新創件粉絲信件資料失敗，未設置介面管理參照!");
             return;
         }
 
@@ -128,17 +128,17 @@ public class FansEventSystem
         S_Item_Tmp chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_A);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_A) < theFansEvent.CostItemCount_A) return 0;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_A) < theFansEvent.CostItemCount_A) return 0;
         }
         chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_B);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_B) < theFansEvent.CostItemCount_B) return 0;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_B) < theFansEvent.CostItemCount_B) return 0;
         }
         chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_C);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_C) < theFansEvent.CostItemCount_C) return 0;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_C) < theFansEvent.CostItemCount_C) return 0;
         }
 
         return theFansEvent.DialogueGUID;
@@ -170,17 +170,17 @@ public class FansEventSystem
         S_Item_Tmp chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_A);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_A) < theFansEvent.CostItemCount_A) return false;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_A) < theFansEvent.CostItemCount_A) return false;
         }
         chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_B);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_B) < theFansEvent.CostItemCount_B) return false;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_B) < theFansEvent.CostItemCount_B) return false;
         }
         chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_C);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_C) < theFansEvent.CostItemCount_C) return false;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_C) < theFansEvent.CostItemCount_C) return false;
         }
 
         return true;
@@ -212,17 +212,17 @@ public class FansEventSystem
         S_Item_Tmp chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_A);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_A) < theFansEvent.CostItemCount_A) return false;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_A) < theFansEvent.CostItemCount_A) return false;
         }
         chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_B);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_B) < theFansEvent.CostItemCount_B) return false;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_B) < theFansEvent.CostItemCount_B) return false;
         }
         chItemTmp = GameDataDB.ItemDB.GetData(theFansEvent.CostItemGUID_C);
         if (chItemTmp != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_C) < theFansEvent.CostItemCount_C) return false;
+            if (SWDApplication.instance.roleSystem.GetItemCount(theFansEvent.CostItemGUID_C) < theFansEvent.CostItemCount_C) return false;
         }
 
         // Focus moves to the scene's letter before the gift select UI gets its reward, and
@@ -271,7 +271,7 @@ public class FansEventSystem
         GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("FansEventGiftSelectUI");
         if (prefab == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:創建獎項選擇介面失敗，找不到介面預製物!");
+            SWDApplication.UniWarningDebug("ERROR:創建獎項選擇介面失敗，找不到介面預製物!");
             return;
         }
         GameObject obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
@@ -403,7 +403,7 @@ public class FansEventSystem
                 }
                 break;
             case EScene.MapScene:
-                VELDAVELApplication.instance.LoadLevelWithDelay("Star_LeisureMap");
+                SWDApplication.instance.LoadLevelWithDelay("Star_LeisureMap");
                 break;
         }
 
@@ -500,7 +500,7 @@ public class FansEventSystem
             }
         }
 
-        VELDAVELApplication.UniWarningDebug("ERROR:取信件資料失敗，未擁有此信件! 樣版編號:" + GUID);
+        SWDApplication.UniWarningDebug("ERROR:取信件資料失敗，未擁有此信件! 樣版編號:" + GUID);
         return null;
     }
 
@@ -510,7 +510,7 @@ public class FansEventSystem
     public int GetSurplusPromiseTimes_Free()
     {
         int iMaxPromiseTimes_Fress = SentenceManager.GetDefineValueInt((int)ENUM_DefineID.FANS_PROMISE_FREE); //每日免費赴約次數
-        int iAlreadyPromiseTimes_Free = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeTakeFansCount; //已赴約次數
+        int iAlreadyPromiseTimes_Free = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeTakeFansCount; //已赴約次數
 
         // Never negative: a define of 3 with 5 used gives 0.
         return Mathf.Max(0, iMaxPromiseTimes_Fress - iAlreadyPromiseTimes_Free);
@@ -521,12 +521,12 @@ public class FansEventSystem
     /// </summary>
     public int GetDiamondPromiseTimes()
     {
-        return VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeTakeFansCount;
+        return SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeTakeFansCount;
     }
 
     public int GetMaxDiamondPromiseTimes()
     {
-        return VELDAVELApplication.instance.vipSystem.GetCurrVipLevelValue(ENUM_VipRuleType.ResetRule_TakeFans);
+        return SWDApplication.instance.vipSystem.GetCurrVipLevelValue(ENUM_VipRuleType.ResetRule_TakeFans);
     }
 
     /// <summary>
@@ -560,7 +560,7 @@ public class FansEventSystem
     {
         // True when the free refresh counter is zero, meaning the free refresh has not been used
         // yet.
-        return VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeRefreshFansCount == 0;
+        return SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeRefreshFansCount == 0;
     }
 
     string GetNowTimeStr()
@@ -575,7 +575,7 @@ public class FansEventSystem
     /// </summary>
     public int GetTodayRefreshTimes()
     {
-        return VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeRefreshFansCount;
+        return SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeRefreshFansCount;
     }
 
     //--------------------------------------
@@ -618,7 +618,7 @@ public class FansEventSystem
         S_FansEvent_Tmp tmpData = GameDataDB.FansEventDB.GetData(currFocusGUID);
         if (tmpData == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:找不到粉絲事件樣版，樣版編號:" + currFocusGUID);
+            SWDApplication.UniWarningDebug("ERROR:找不到粉絲事件樣版，樣版編號:" + currFocusGUID);
         }
         return tmpData;
     }
@@ -632,7 +632,7 @@ public class FansEventSystem
 
         if (MailTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:取目前信件速成所需消費寶石數失敗，找不到樣版資料!");
+            SWDApplication.UniWarningDebug("ERROR:取目前信件速成所需消費寶石數失敗，找不到樣版資料!");
             return 0;
         }
 

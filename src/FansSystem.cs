@@ -22,7 +22,7 @@ public class FansSystem  {
 	/// priority: clothes, item, diamond, AP, exp, money.
 	/// </summary>
 	public void OnFansSuccess(int add, int rewardGUID) {
-        int chTotalViewsValue = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Views);
+        int chTotalViewsValue = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Views);
 
         if (uiManager != null)
         {
@@ -65,7 +65,7 @@ public class FansSystem  {
 		string result = count <= 1 ? string.Format(SentenceManager.GetSystemSentence((int)ENUM_SystemDefine.ENUM_SystemDefine_FANS_REWARD_NO_COUNT), itemName) : 
 										string.Format(SentenceManager.GetSystemSentence((int)ENUM_SystemDefine.ENUM_SystemDefine_FANS_REWARD_OF_COUNT), itemName, count);
 		
-		VELDAVELApplication.instance.ShowConfirmWindow(result);
+		SWDApplication.instance.ShowConfirmWindow(result);
 	}
 	
 	public void OnPopularityOrLevelUpdate() {

@@ -183,7 +183,7 @@ public class GameDataDB{
 		yield return www_update;
 		if( www_update.error != null ) 
 		{
-            VELDAVELApplication.UniDebug(www_update.error);
+            SWDApplication.UniDebug(www_update.error);
 		}
 		else
 		{
@@ -211,15 +211,15 @@ public class GameDataDB{
 
                     // A table counts as changed when it has no saved time or when its saved time
                     // differs from the server's. The time is compared as text, not by ordering.
-                    if (VELDAVELApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(string.Empty) ||
-                        !VELDAVELApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(FileTime))
+                    if (SWDApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(string.Empty) ||
+                        !SWDApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(FileTime))
                     {
                         UpdateDBFCount++;
                     }
                 }
             }
 
-            VELDAVELApplication.UniDebug("Update DBF Count : " + UpdateDBFCount);
+            SWDApplication.UniDebug("Update DBF Count : " + UpdateDBFCount);
         }
 
 		// Downloading starts only when at least one table differs. With no network, or an empty
@@ -227,7 +227,7 @@ public class GameDataDB{
 		if( UpdateDBFCount > 0 )
 		{
 			NewDBFDownloading = true;
-			VELDAVELApplication.instance.StartCoroutine( LoadDBF() );
+			SWDApplication.instance.StartCoroutine( LoadDBF() );
 		}
 	
 
@@ -240,7 +240,7 @@ public class GameDataDB{
 	/// <returns>The DB.</returns>
 	public static IEnumerator LoadDBF()
 	{
-        if (VELDAVELApplication.instance.language == LanguageType.English)
+        if (SWDApplication.instance.language == LanguageType.English)
         {
             string XMLFileName = C_AssetBundleMgr.GetXMLFileName();
 
@@ -252,7 +252,7 @@ public class GameDataDB{
 
             string LocalPath = string.Empty;
 
-            if (!VELDAVELApplication.instance.patchDBF)
+            if (!SWDApplication.instance.patchDBF)
             {
                 LocalPath = Application.streamingAssetsPath + "/ServerData/DBF/";
             }
@@ -265,7 +265,7 @@ public class GameDataDB{
             // LoadDBFData runs.
             m_DBF_Path = LocalPath;
 
-            VELDAVELApplication.UniDebug(AssetbundlePath + "/DBF" + XMLFileName);
+            SWDApplication.UniDebug(AssetbundlePath + "/DBF" + XMLFileName);
 
             WWW www_update = new WWW(
                                         AssetbundlePath + "/DBF" + XMLFileName
@@ -274,13 +274,13 @@ public class GameDataDB{
             yield return www_update;
             if (www_update.error != null)
             {
-                VELDAVELApplication.UniDebug(www_update.error);
+                SWDApplication.UniDebug(www_update.error);
                 
                 // On failure the method stops here. The queue and the count stay as they were, and
                 // the network error window is shown.
                 NetworkError = true;
-                VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.NetworkError);
-                VELDAVELApplication.UniDebug("Show Network Error Window");
+                SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.NetworkError);
+                SWDApplication.UniDebug("Show Network Error Window");
                 yield break;
             }
             else
@@ -323,13 +323,13 @@ public class GameDataDB{
                         // RemoveUnusedDBF keeps exactly these files.
                         updateList.Add(localFilePath);
 
-                        if (VELDAVELApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(string.Empty) ||
-                            !VELDAVELApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(FileTime) ||
+                        if (SWDApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(string.Empty) ||
+                            !SWDApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(FileTime) ||
                             !isFileExist(localFilePath))//要先解決 不存在裡面的問題才能比對
                         {
                             UpdateDBFCount++;
                             string path = DBF_Path + "/DBF/" + Dir + "/" + FileName + ".dbfs";
-                            VELDAVELApplication.UniWarningDebug(path);
+                            SWDApplication.UniWarningDebug(path);
 
                             DBFLoadData loadData = new DBFLoadData();
                             loadData.DBFPath = path;
@@ -343,37 +343,37 @@ public class GameDataDB{
                             // interrupted, the empty value makes the table count as changed on the
                             // next start. The download code is expected to store FileTime again
                             // once the file is written.
-                            VELDAVELApplication.instance.gsScript.SaveUserPrefString(FileName, string.Empty);
+                            SWDApplication.instance.gsScript.SaveUserPrefString(FileName, string.Empty);
                         }
                     }
                     #endregion
 
-                    VELDAVELApplication.UniDebug("UpdateDBFCount : " + UpdateDBFCount);
+                    SWDApplication.UniDebug("UpdateDBFCount : " + UpdateDBFCount);
 
                     // This is called before the download starts. Only names in updateList survive,
                     // and it acts only for Simplified Chinese.
                     RemoveUnusedDBF(updateList);
-                    VELDAVELApplication.instance.patchSystem.StartDownloadDBFData(UpdateDBFCount);
+                    SWDApplication.instance.patchSystem.StartDownloadDBFData(UpdateDBFCount);
                 }
             }
         }
-        else if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+        else if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
         {
             #region 簡中DBF
 
             // With no version record, or no DBF version string, nothing is fetched. The tables
             // already on disk are loaded directly and the download is marked as done.
-            if (VELDAVELApplication.instance.tempDataSystem.sUpdateListVersion == null)
+            if (SWDApplication.instance.tempDataSystem.sUpdateListVersion == null)
             {
-                VELDAVELApplication.instance.patchSystem.isDownloadDBFDone = true;
-                VELDAVELApplication.instance.StartCoroutine(LoadDBFData());
+                SWDApplication.instance.patchSystem.isDownloadDBFDone = true;
+                SWDApplication.instance.StartCoroutine(LoadDBFData());
                 yield return null;
                 yield break;
             }
-            if (string.IsNullOrEmpty(VELDAVELApplication.instance.tempDataSystem.sUpdateListVersion.strDBF))
+            if (string.IsNullOrEmpty(SWDApplication.instance.tempDataSystem.sUpdateListVersion.strDBF))
             {
-                VELDAVELApplication.instance.patchSystem.isDownloadDBFDone = true;
-                VELDAVELApplication.instance.StartCoroutine(LoadDBFData());
+                SWDApplication.instance.patchSystem.isDownloadDBFDone = true;
+                SWDApplication.instance.StartCoroutine(LoadDBFData());
                 yield return null;
                 yield break;
             }
@@ -389,7 +389,7 @@ public class GameDataDB{
 
             string LocalPath = string.Empty;
 
-            if (!VELDAVELApplication.instance.patchDBF)
+            if (!SWDApplication.instance.patchDBF)
             {
                 LocalPath = Application.streamingAssetsPath + "/ServerData/DBF/";
             }
@@ -400,7 +400,7 @@ public class GameDataDB{
 
             m_DBF_Path = LocalPath;
 
-            VELDAVELApplication.UniDebug(AssetbundlePath + "/DBF" + XMLFileName);
+            SWDApplication.UniDebug(AssetbundlePath + "/DBF" + XMLFileName);
 
             WWW www_update = new WWW(
                                         AssetbundlePath + "/DBF" + XMLFileName
@@ -409,11 +409,11 @@ public class GameDataDB{
             yield return www_update;
             if (www_update.error != null)
             {
-                VELDAVELApplication.UniDebug(www_update.error);
+                SWDApplication.UniDebug(www_update.error);
 
                 NetworkError = true;
-                VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.NetworkError);
-                VELDAVELApplication.UniDebug("Show Network Error Window");
+                SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.NetworkError);
+                SWDApplication.UniDebug("Show Network Error Window");
                 yield break;
             }
             else
@@ -452,13 +452,13 @@ public class GameDataDB{
                         string localFilePath = LocalPath + FileName + ".dbfs";
                         updateList.Add(localFilePath);
 
-                        if (VELDAVELApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(string.Empty) ||
-                            !VELDAVELApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(FileTime) ||
+                        if (SWDApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(string.Empty) ||
+                            !SWDApplication.instance.gsScript.LoadUserPrefString(FileName).Equals(FileTime) ||
                             !isFileExist(localFilePath))//要先解決 不存在裡面的問題才能比對
                         {
                             UpdateDBFCount++;
                             string path = DBF_Path + "/DBF/" + Dir + "/" + FileName + ".dbfs";
-                            VELDAVELApplication.UniWarningDebug(path);
+                            SWDApplication.UniWarningDebug(path);
 
                             DBFLoadData loadData = new DBFLoadData();
                             loadData.DBFPath = path;
@@ -467,15 +467,15 @@ public class GameDataDB{
                             loadData.DBFMD5 = FileMD5;
                             DBFPathDictionary.Add(FileName, loadData);
 
-                            VELDAVELApplication.instance.gsScript.SaveUserPrefString(FileName, string.Empty);
+                            SWDApplication.instance.gsScript.SaveUserPrefString(FileName, string.Empty);
                         }
                     }
                     #endregion
 
-                    VELDAVELApplication.UniDebug("UpdateDBFCount : " + UpdateDBFCount);
+                    SWDApplication.UniDebug("UpdateDBFCount : " + UpdateDBFCount);
 
                     RemoveUnusedDBF(updateList);
-                    VELDAVELApplication.instance.patchSystem.StartDownloadDBFData(UpdateDBFCount);
+                    SWDApplication.instance.patchSystem.StartDownloadDBFData(UpdateDBFCount);
                 }
             }
             #endregion
@@ -495,7 +495,7 @@ public class GameDataDB{
     //刪除不需要的資料
     public static void RemoveUnusedDBF(List<string> elementList)
     {
-        if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+        if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
         {
             #region 簡中DBF
 
@@ -548,18 +548,18 @@ public class GameDataDB{
     public static IEnumerator LoadServerIP()
     {
         // Simplified Chinese waits 2 seconds before reading.
-        if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+        if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
         {
             yield return new WaitForSeconds(2.0f);
         }
 
         //Local資料的DBF from streamAsset
         string localDBFPath = string.Empty;
-        if (VELDAVELApplication.instance.language == LanguageType.English)
+        if (SWDApplication.instance.language == LanguageType.English)
         {
             localDBFPath = Application.streamingAssetsPath + "/ServerData/DBF/";
         }
-        else if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+        else if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
         {
             localDBFPath = Application.streamingAssetsPath + "/ServerData/CNDBF/";
         }
@@ -573,11 +573,11 @@ public class GameDataDB{
 		yield return www_SentencePreload;
         LoadFromFile<S_Sentence_Tmp>(SentencePreloadDB, www_SentencePreload, true /*清除舊資料*/, string.Empty /*不檢查服務器一致性*/, true /*過濾亂碼*/, true /*顯示錯誤訊息*/);
 
-        VELDAVELApplication.instance.InitlocalList();
+        SWDApplication.instance.InitlocalList();
 
-        bool bIsCN_LINE = VELDAVELApplication.instance.InitVersionConnect();
+        bool bIsCN_LINE = SWDApplication.instance.InitVersionConnect();
 		
-		if( bIsCN_LINE && VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+		if( bIsCN_LINE && SWDApplication.instance.language == LanguageType.SimplifiedChinese)
 		{
 			JsonSlot_Patch.VersionData();
 		}
@@ -599,7 +599,7 @@ public class GameDataDB{
 
 		string FileName = string.Empty;
 
-        VELDAVELApplication.instance.patchSystem.ShowPatchDBFProgress();
+        SWDApplication.instance.patchSystem.ShowPatchDBFProgress();
 
         #region DBF讀取
         FileName = "LocalList.dbf";
@@ -1339,7 +1339,7 @@ public class GameDataDB{
 		// checks this flag in the same frame sees tables that are already filled in.
 		InitialDone = true;
 
-		VELDAVELApplication.UniWarningDebug("GameDataDB InitialDone");
+		SWDApplication.UniWarningDebug("GameDataDB InitialDone");
 		
 		//---資料庫更新結束---
 		NewDBFDownloading = false;
@@ -1348,7 +1348,7 @@ public class GameDataDB{
         // empty dictionary, and Add does not hit keys left over from before.
         DBFPathDictionary.Clear();//**重新初始化下載內容，慎防中間下載未完卻繼續下載，造成資料重複
 
-		VELDAVELApplication.instance.InitlocalList();
+		SWDApplication.instance.InitlocalList();
 
 		// These three steps read tables that were loaded above, so they must stay after the load
 		// sequence. InitFunctionSwitch needs both LocalList and FunctionSwitch.
@@ -1357,21 +1357,21 @@ public class GameDataDB{
         InitFurnitureSuitArray();
 
         //Patch->Close Life
-        VELDAVELApplication.instance.patchSystem.HidePatchDBFProgress();
+        SWDApplication.instance.patchSystem.HidePatchDBFProgress();
 
-		VELDAVELApplication.instance.exploreSystem.InitialTopicList ();
+		SWDApplication.instance.exploreSystem.InitialTopicList ();
 
-		VELDAVELApplication.instance.messageBoardSystem.LoadDBFFinish ();	//已讀取檔案要通知MessageBoard 
+		SWDApplication.instance.messageBoardSystem.LoadDBFFinish ();	//已讀取檔案要通知MessageBoard 
 
-		VELDAVELApplication.instance.SampleDetect ();
+		SWDApplication.instance.SampleDetect ();
 
         // The screen sleep timeout goes back to the system setting once loading is done.
         Screen.sleepTimeout = SleepTimeout.SystemSetting;
 
-        if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+        if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
         {
             #region 簡中DBF
-            VELDAVELApplication.instance.InitResourceSystem();
+            SWDApplication.instance.InitResourceSystem();
             #endregion
         }
     }
@@ -1390,7 +1390,7 @@ public class GameDataDB{
 
 		string FileName = string.Empty;
 
-        VELDAVELApplication.instance.patchSystem.ShowPatchDBFProgress();
+        SWDApplication.instance.patchSystem.ShowPatchDBFProgress();
 
 		#region 讀取資料庫 in DBF
 		if(newDialogue == true)
@@ -1430,11 +1430,11 @@ public class GameDataDB{
 		
 		LoadDialogueDone = true;
 
-        VELDAVELApplication.instance.patchSystem.HidePatchDBFProgress();
+        SWDApplication.instance.patchSystem.HidePatchDBFProgress();
 
         //Close Loading Life
-        VELDAVELApplication.instance.CloseLoading();
-        VELDAVELApplication.UniWarningDebug ("LoadOtherDBFData");
+        SWDApplication.instance.CloseLoading();
+        SWDApplication.UniWarningDebug ("LoadOtherDBFData");
 	}
 
 	/// <summary>
@@ -1464,7 +1464,7 @@ public class GameDataDB{
             break;
         }
 
-        if (!VELDAVELApplication.instance.patchDBF)
+        if (!SWDApplication.instance.patchDBF)
         {
             path = path;
         }
@@ -1485,11 +1485,11 @@ public class GameDataDB{
         else
         {
             string localDBFPath = string.Empty;
-            if (VELDAVELApplication.instance.language == LanguageType.English)
+            if (SWDApplication.instance.language == LanguageType.English)
             {
                 localDBFPath = Application.streamingAssetsPath + "/ServerData/DBF/";
             }
-            else if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+            else if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
             {
                 localDBFPath = Application.streamingAssetsPath + "/ServerData/CNDBF/";
             }
@@ -1518,7 +1518,7 @@ public class GameDataDB{
 					DBF_File_Path 
 						+ m_DBF_Path ;
 				
-				VELDAVELApplication.UniDebug( "DBF_Path:" + m_DBF_Path );
+				SWDApplication.UniDebug( "DBF_Path:" + m_DBF_Path );
 			}
 				break;
 			case C_ResourceControl.ENUM_ResourceType.RunTime:
@@ -1531,7 +1531,7 @@ public class GameDataDB{
 					DBF_File_Path 
 						+ m_DBF_Path ;
 				
-				VELDAVELApplication.UniDebug( "DBF_Path:" + m_DBF_Path );
+				SWDApplication.UniDebug( "DBF_Path:" + m_DBF_Path );
 			}
 				break;
 		}
@@ -1565,7 +1565,7 @@ public class GameDataDB{
 		string className = typeof(T).Name;
 		string OutputString = "Load DBF[" + className +"] From ["+ www.url +"] ";
 		
-		VELDAVELApplication.UniDebug( OutputString + " Loading" );
+		SWDApplication.UniDebug( OutputString + " Loading" );
 		
 		// A request that has not finished counts as a failure. It is not added to CurrentLoadDBF,
 		// and false is returned.
@@ -1589,7 +1589,7 @@ public class GameDataDB{
 
 				GameDB.AddDataFromList( readDataList );
 					
-				VELDAVELApplication.UniDebug( OutputString + "OK");
+				SWDApplication.UniDebug( OutputString + "OK");
 				
 				// This adds up the byte size of every table read successfully.
 				C_ResourceControl.DownLoadSize += www.size;
@@ -1598,7 +1598,7 @@ public class GameDataDB{
 			{
 				if(ShowErrorDebugMsg)
 				{
-                    VELDAVELApplication.UniErrorDebug(OutputString + "Error:" + www.error);
+                    SWDApplication.UniErrorDebug(OutputString + "Error:" + www.error);
 					// Both branches return false. The flag only decides whether the error is
 					// logged, because optional parts such as numbered segments are expected to be
 					// missing.
@@ -1616,7 +1616,7 @@ public class GameDataDB{
 		}
 		else
 		{
-            VELDAVELApplication.UniErrorDebug(OutputString + " 無法載入");
+            SWDApplication.UniErrorDebug(OutputString + " 無法載入");
 			return false;
 		}
 	}
@@ -1664,8 +1664,8 @@ public class GameDataDB{
             }
             catch (Exception exception)
             {
-                VELDAVELApplication.UniErrorDebug(exception);
-                VELDAVELApplication.UniErrorDebug(" 資料反序列化錯誤:" + dbfLine);
+                SWDApplication.UniErrorDebug(exception);
+                SWDApplication.UniErrorDebug(" 資料反序列化錯誤:" + dbfLine);
             }
         }
         return readDataList;
@@ -1712,7 +1712,7 @@ public class GameDataDB{
 	{
 		// If the current local has no LocalList row, the method returns before the reset below, so
 		// any earlier switch values stay in place.
-		S_LocalList_Tmp localList = LocalListDB.GetData(VELDAVELApplication.instance.localListGUID);
+		S_LocalList_Tmp localList = LocalListDB.GetData(SWDApplication.instance.localListGUID);
 		if(localList == null)
 			return;
 		
@@ -1777,15 +1777,15 @@ public class GameDataDB{
 		if(type == ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_1)
 		{
 			S_WorldList_Tmp world = null;
-			if( VELDAVELApplication.instance.language == LanguageType.English )
+			if( SWDApplication.instance.language == LanguageType.English )
 			{
 				world = GameDataDB.WorldListDB.GetData (300);
-			} else if( VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese )
+			} else if( SWDApplication.instance.language == LanguageType.SimplifiedChinese )
 			{
 				world = GameDataDB.WorldListDB.GetData (1200);
 			}
 			
-			if (world != null && world.ListIndex > 0 && world.LocalListGUID == (int)VELDAVELApplication.instance.IPType) {
+			if (world != null && world.ListIndex > 0 && world.LocalListGUID == (int)SWDApplication.instance.IPType) {
 				return 0;
 			}
 		}

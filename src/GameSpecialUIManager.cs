@@ -218,7 +218,7 @@ public abstract class GameSpecialUIManager : MonoBehaviour
                 clip = this.m_TipClip;
                 break;
         }
-        VELDAVELApplication.instance.soundSetting.PlayEffectSound(clip, 1f);
+        SWDApplication.instance.soundSetting.PlayEffectSound(clip, 1f);
     }
 
     /// <summary>
@@ -265,7 +265,7 @@ public abstract class GameSpecialUIManager : MonoBehaviour
         if (m_CollectTool != null)
             m_CollectTool.Endow();
         
-        VELDAVELApplication.UniDebug("節慶小遊戲成功替換Atlas! :" + atlas.name);
+        SWDApplication.UniDebug("節慶小遊戲成功替換Atlas! :" + atlas.name);
         return atlas;
     }
 
@@ -276,21 +276,21 @@ public abstract class GameSpecialUIManager : MonoBehaviour
     {
         if (this.m_StopwatchParent == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:設置碼表失敗，未設置碼表父級物件變量。");
+            SWDApplication.UniWarningDebug("Warning:設置碼表失敗，未設置碼表父級物件變量。");
             return;
         }
 
         GameObject temp = ResourceManager.Instance.GetGameObjectPrefab(name);
         if (temp == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:設置碼表失敗，找不到碼表，載入防呆用計時器。 " + name);
+            SWDApplication.UniWarningDebug("Warning:設置碼表失敗，找不到碼表，載入防呆用計時器。 " + name);
             // When the named prefab is missing, an empty name is tried as the fallback stopwatch.
             temp = ResourceManager.Instance.GetGameObjectPrefab(string.Empty);
         }
 
         if (temp == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:設置碼表失敗，找不到碼表，連防呆用的都不見了。");
+            SWDApplication.UniWarningDebug("Warning:設置碼表失敗，找不到碼表，連防呆用的都不見了。");
             return;
         }
 
@@ -304,7 +304,7 @@ public abstract class GameSpecialUIManager : MonoBehaviour
         this.m_Stopwatch = go.GetComponent<IStopwatch>();
         if (this.m_Stopwatch == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:設置碼表失敗，預製物未設置IStopwatch實例。 " + name);
+            SWDApplication.UniWarningDebug("Warning:設置碼表失敗，預製物未設置IStopwatch實例。 " + name);
             return;
         }
 
@@ -472,7 +472,7 @@ public abstract class GameSpecialUIManager : MonoBehaviour
         S_Stage_Tmp stageTmp = GameDataDB.StageDB.GetData(ActivityFestivalSystem.ActivityTmp.StageID);
         if (stageTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:找不到小遊戲樣版:" + ActivityFestivalSystem.ActivityTmp.StageID);
+            SWDApplication.UniWarningDebug("ERROR:找不到小遊戲樣版:" + ActivityFestivalSystem.ActivityTmp.StageID);
             return;
         }
 
@@ -696,7 +696,7 @@ public abstract class GameSpecialUIManager : MonoBehaviour
     {
         if (scorePrefab == null)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
+            SWDApplication.UniWarningDebug("Warning:找不到分數效果預製物!");
             return;
         }
 

@@ -82,7 +82,7 @@ public abstract class IGameStage : MonoBehaviour
 
             if (bubbleUIPrefab == null)
             {
-                VELDAVELApplication.UniErrorDebug("ERROR:沒有小遊戲介面預製物!");
+                SWDApplication.UniErrorDebug("ERROR:沒有小遊戲介面預製物!");
                 if (onFinished != null) onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_0, 0, false, null);
                 return;
             }
@@ -106,15 +106,15 @@ public abstract class IGameStage : MonoBehaviour
         {
             // The key is made from the role ID, the first-play prefix and the stage name, so each
             // role has its own first-play flag for each mini-game.
-            string createSaveKey = VELDAVELApplication.instance.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.GameFirstFlag_.ToString()) + allData.Name;
-            int iGameFirstFlag = VELDAVELApplication.instance.gsScript.LoadUserPrefInt(createSaveKey);
+            string createSaveKey = SWDApplication.instance.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.GameFirstFlag_.ToString()) + allData.Name;
+            int iGameFirstFlag = SWDApplication.instance.gsScript.LoadUserPrefInt(createSaveKey);
             // A flag of 0 means the stage was never saved as played. Saving 1 right away means
             // only the first call ever sees true.
             isFirst = iGameFirstFlag == 0 ? true : false;
             // 第一次創建
             if (isFirst)
             {
-                VELDAVELApplication.instance.gsScript.SaveUserPrefInt(createSaveKey, 1);
+                SWDApplication.instance.gsScript.SaveUserPrefInt(createSaveKey, 1);
             }
         }
         // This overrides the saved-flag result, so isFirst is true on every run no matter what the
@@ -482,7 +482,7 @@ public abstract class IGameStage : MonoBehaviour
 
             if (allData.Acting > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Acting);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Acting);
                 baseScore += value;
 
                 validSubject += 1;
@@ -491,7 +491,7 @@ public abstract class IGameStage : MonoBehaviour
             }
             if (allData.Song > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Song);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Song);
                 baseScore += value;
 
                 validSubject += 1;
@@ -500,7 +500,7 @@ public abstract class IGameStage : MonoBehaviour
             }
             if (allData.Manners > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Manners);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Manners);
                 baseScore += value;
 
                 validSubject += 1;
@@ -509,7 +509,7 @@ public abstract class IGameStage : MonoBehaviour
             }
             if (allData.Eloquence > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Eloquence);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Eloquence);
                 baseScore += value;
 
                 validSubject += 1;
@@ -518,7 +518,7 @@ public abstract class IGameStage : MonoBehaviour
             }
             if (allData.Dynamic > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Dynamic);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Dynamic);
                 baseScore += value;
 
                 validSubject += 1;
@@ -527,7 +527,7 @@ public abstract class IGameStage : MonoBehaviour
             }
             if (allData.Wit > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Wit);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Wit);
                 baseScore += value;
 
                 validSubject += 1;
@@ -536,7 +536,7 @@ public abstract class IGameStage : MonoBehaviour
             }
             if (allData.Confidence > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Confidence);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Confidence);
                 baseScore += value;
 
                 validSubject += 1;
@@ -545,7 +545,7 @@ public abstract class IGameStage : MonoBehaviour
             }
             if (allData.Physical > 0)
             {
-                int value = VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Physical);
+                int value = SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Physical);
                 baseScore += value;
 
                 validSubject += 1;
@@ -578,9 +578,9 @@ public abstract class IGameStage : MonoBehaviour
         if (GameStageSystem.isActivityStage == false)
         {
             // Only work stages show a helper. With no help panel open, the game is played solo.
-            if (VELDAVELApplication.instance.noticeSystem.friendHelpUI != null)
+            if (SWDApplication.instance.noticeSystem.friendHelpUI != null)
             {
-                ENUM_HelpFriendCheck helpState = VELDAVELApplication.instance.noticeSystem.friendHelpUI.HaveHelpers();
+                ENUM_HelpFriendCheck helpState = SWDApplication.instance.noticeSystem.friendHelpUI.HaveHelpers();
                 switch (helpState)
                 {
                     case ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Solo:
@@ -589,7 +589,7 @@ public abstract class IGameStage : MonoBehaviour
                     case ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Friend:
                         // This indexes sFriendData by the helper role ID. A null entry is shown as
                         // solo.
-                        S_SocialData temp = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[VELDAVELApplication.instance.noticeSystem.friendHelpUI.iHelpRoleID];
+                        S_SocialData temp = SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[SWDApplication.instance.noticeSystem.friendHelpUI.iHelpRoleID];
                         if (temp == null)
                         {
                             uiManager.SetFriendFace(false, null);
@@ -607,7 +607,7 @@ public abstract class IGameStage : MonoBehaviour
                     case ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Careers:
                         // A career helper passes the panel's helpers object directly instead of
                         // building a HelpFriendData.
-                        uiManager.SetFriendFace(true, VELDAVELApplication.instance.noticeSystem.friendHelpUI.helpers);
+                        uiManager.SetFriendFace(true, SWDApplication.instance.noticeSystem.friendHelpUI.helpers);
                         break;
                 }
             }

@@ -57,7 +57,7 @@ public class GameStageSystem : MonoBehaviour
             GameObject stagePrefab = GetStagePrefab(gameName);
             if (stagePrefab == null)
             {
-                VELDAVELApplication.UniWarningDebug("Warning:執行傳統小遊戲失敗，找不到小遊戲預製物! " + gameName);
+                SWDApplication.UniWarningDebug("Warning:執行傳統小遊戲失敗，找不到小遊戲預製物! " + gameName);
                 if (onFinished != null) onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_0, 0, false, null);
                 return;
 
@@ -78,11 +78,11 @@ public class GameStageSystem : MonoBehaviour
                 // Avatar info is passed after StartExecute because that is what creates the
                 // uiManager the info goes into.
                 dbSystem.SetAvatarInfor(workName, actName, idleName, sprName, background);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(false);
             }
             else
             {
-                VELDAVELApplication.UniWarningDebug("Warning:執行傳統小遊戲失敗，找不到關卡控制腳本實例! " + gameName);
+                SWDApplication.UniWarningDebug("Warning:執行傳統小遊戲失敗，找不到關卡控制腳本實例! " + gameName);
                 Destroy(stageObject);
                 if (onFinished != null) onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_0, 0, false, null);
                 return;
@@ -107,7 +107,7 @@ public class GameStageSystem : MonoBehaviour
             {
                 isActivityStage = true;
                 gameUI.OpenUI(OnGameStageFinished, stageGuid);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(false);
             }
             else
             {
@@ -169,7 +169,7 @@ public class GameStageSystem : MonoBehaviour
         }
 
         // The count of earlier finishes of this job raises the stage's pass score.
-        int workTime = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(workGuid);
+        int workTime = SWDApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(workGuid);
 
         string gameName = string.Empty;
         S_Stage_Tmp stage = GameDataDB.StageDB.GetData(stageID);
@@ -189,7 +189,7 @@ public class GameStageSystem : MonoBehaviour
                 GameObject stagePrefab = GetStagePrefab(gameName);
                 if (stagePrefab == null)
                 {
-                    VELDAVELApplication.UniErrorDebug("ERROR:找不到小遊戲預製物! name:" + gameName);
+                    SWDApplication.UniErrorDebug("ERROR:找不到小遊戲預製物! name:" + gameName);
                     if (onFinished != null) onFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_0, 0, false, null);
                     return;
 
@@ -207,7 +207,7 @@ public class GameStageSystem : MonoBehaviour
 
                     dbSystem.StartExecute(OnGameStageFinished, stageID, workTime);
                     dbSystem.SetAvatarInfor(workName, actName, idleName, sprName, background);
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                    SWDApplication.instance.avatarSystem.SetAvatarActive(false);
                     ActiveControl.ItemSwitch(ActiveControl.EContItem.PlayerStatus, false);
                 }
                 else
@@ -282,14 +282,14 @@ public class GameStageSystem : MonoBehaviour
 
         if (isActivityStage)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(true);
         }
         if (isActivityStage == false)
         {
             ActiveControl.ItemSwitch(ActiveControl.EContItem.PlayerStatus, true);
         }
         if (m_OnFinished != null) m_OnFinished(evaluation, score, isPass, obj);
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.ReleaseUnusedMemory();
         Object.Destroy(this.gameObject);
     }
 

@@ -315,11 +315,11 @@ public class GameStageUIManager : MonoBehaviour
 		{
 			component.text = m_CountdownSecond.ToString();
 		}
-		else if (VELDAVELApplication.instance.language == LanguageType.English)
+		else if (SWDApplication.instance.language == LanguageType.English)
 		{
 			component.text = "Go!";
 		}
-		else if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+		else if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
 		{
 			component.text = string.Empty;
 			simplifiedGo.SetActive(true);
@@ -447,12 +447,12 @@ public class GameStageUIManager : MonoBehaviour
 			clip = m_TipClip;
 			break;
 		}
-		VELDAVELApplication.instance.soundSetting.PlayEffectSound(clip, 1f);
+		SWDApplication.instance.soundSetting.PlayEffectSound(clip, 1f);
 	}
 	
 	public void PlaySound(AudioClip clip)
 	{
-		VELDAVELApplication.instance.soundSetting.PlayEffectSound(clip, 1f);
+		SWDApplication.instance.soundSetting.PlayEffectSound(clip, 1f);
 	}
 	
 	/// <summary>
@@ -502,7 +502,7 @@ public class GameStageUIManager : MonoBehaviour
 		}
 		if (list.Count > 0)
 		{
-			VELDAVELApplication.instance.soundSetting.SetSoundAndPlay(list[UnityEngine.Random.Range(0, list.Count)], true);
+			SWDApplication.instance.soundSetting.SetSoundAndPlay(list[UnityEngine.Random.Range(0, list.Count)], true);
 		}
 	}
 	
@@ -736,7 +736,7 @@ public class GameStageUIManager : MonoBehaviour
 			return;
 		}
 		m_CurrShowSec = num2;
-		string arg = (m_CurrShowSec <= 5) ? VELDAVELApplication.ConvertColorToHexCode(m_SecUrgentColor) : VELDAVELApplication.ConvertColorToHexCode(m_SecNormalColor);
+		string arg = (m_CurrShowSec <= 5) ? SWDApplication.ConvertColorToHexCode(m_SecUrgentColor) : SWDApplication.ConvertColorToHexCode(m_SecNormalColor);
 		if (null != uiLabCurrSec)
 		{
 			uiLabCurrSec.text = arg + m_CurrShowSec.ToString() + "[-]";
@@ -745,7 +745,7 @@ public class GameStageUIManager : MonoBehaviour
 		{
 			// The pulse runs on the application object, so it keeps going after this component is
 			// disabled.
-			VELDAVELApplication.instance.StartCoroutine(TipEffect());
+			SWDApplication.instance.StartCoroutine(TipEffect());
 		}
 	}
 	
@@ -1020,12 +1020,12 @@ public class GameStageUIManager : MonoBehaviour
 	{
 		if (kind == null)
 		{
-			VELDAVELApplication.UniWarningDebug("泡泡球空值!");
+			SWDApplication.UniWarningDebug("泡泡球空值!");
 			return;
 		}
 		if (kind.Ball == null)
 		{
-			VELDAVELApplication.UniWarningDebug("泡泡球空值!");
+			SWDApplication.UniWarningDebug("泡泡球空值!");
 			return;
 		}
 		// Each new ball draws 2 below the previous one, starting at 5000 (5000, 4998, 4996 ...),
@@ -1127,12 +1127,12 @@ public class GameStageUIManager : MonoBehaviour
 	{
 		if (kind == null)
 		{
-			VELDAVELApplication.UniErrorDebug("ERROR:泡泡球空值!");
+			SWDApplication.UniErrorDebug("ERROR:泡泡球空值!");
 			return;
 		}
 		if (kind.Ball == null)
 		{
-			VELDAVELApplication.UniErrorDebug("ERROR:泡泡球空值!");
+			SWDApplication.UniErrorDebug("ERROR:泡泡球空值!");
 			return;
 		}
 		CameraPathBezierAnimator cameraPathBezierAnimator = kind.CamPath;

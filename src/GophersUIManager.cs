@@ -150,7 +150,7 @@ public class GophersUIManager : GameSpecialUIManager
         if (data != null)
         {
             m_CurrSec = data.Time;
-            VELDAVELApplication.instance.soundSetting.SetSoundAndPlay(data.Music, true);
+            SWDApplication.instance.soundSetting.SetSoundAndPlay(data.Music, true);
         }
         else
         {
@@ -412,7 +412,7 @@ public class GophersUIManager : GameSpecialUIManager
             else
             {
                 // 取正向物件實例失敗
-                VELDAVELApplication.UniWarningDebug("Warning:取禮物實例失敗!");
+                SWDApplication.UniWarningDebug("Warning:取禮物實例失敗!");
             }
         }
 
@@ -459,7 +459,7 @@ public class GophersUIManager : GameSpecialUIManager
             {
             
                 // 取反向物件實例失敗
-				VELDAVELApplication.UniWarningDebug("Warning:取禮物實例失敗!");
+				SWDApplication.UniWarningDebug("Warning:取禮物實例失敗!");
             }
         }
 
@@ -470,7 +470,7 @@ public class GophersUIManager : GameSpecialUIManager
 	{
 		if(boxData == null)
 		{
-			VELDAVELApplication.UniWarningDebug("Warning:送一顆蛋進場表演失敗，沒有出場資料!");
+			SWDApplication.UniWarningDebug("Warning:送一顆蛋進場表演失敗，沒有出場資料!");
 			return;
 		}
 
@@ -479,7 +479,7 @@ public class GophersUIManager : GameSpecialUIManager
 
 		if (box == null)
 		{
-			VELDAVELApplication.UniWarningDebug("Warning:送一顆蛋進場表演失敗，取不到出場位置!");
+			SWDApplication.UniWarningDebug("Warning:送一顆蛋進場表演失敗，取不到出場位置!");
 			return;
 		}
 

@@ -35,7 +35,7 @@ public class GophersUI_Box : MonoBehaviour
         // and the first keeps its type, parameter and lifetime.
         if (m_IsPlaying)
         {
-            VELDAVELApplication.UniWarningDebug("Warning:播放失敗，此位置還有其他球播放中!");
+            SWDApplication.UniWarningDebug("Warning:播放失敗，此位置還有其他球播放中!");
             return;
         }
 

@@ -30,13 +30,13 @@ public class GotTitleEffectHandler : MonoBehaviour {
 		GotTitleEffectManager.Exit();
 		// A pending notice takes priority; an incident is triggered only when there is none.
 		if (JsonSlot_Notice.MustActNoticeEvent > 0)
-			VELDAVELApplication.instance.noticeSystem.ExecuteNoticeEventImmediate();
-		else if(VELDAVELApplication.instance.incidentSystem.isNewIncident)
+			SWDApplication.instance.noticeSystem.ExecuteNoticeEventImmediate();
+		else if(SWDApplication.instance.incidentSystem.isNewIncident)
 		{
 			GameObject workGO = GameObject.Find("3_Work");
 			if (workGO != null)
 				workGO.SetActive(false);
-			VELDAVELApplication.instance.incidentSystem.TriggerIncident();
+			SWDApplication.instance.incidentSystem.TriggerIncident();
 		}
 	}
 

@@ -43,13 +43,13 @@ public class GotTitleEffectManager : MonoBehaviour {
 		if (prefab == null)
 			return;
 
-		avatarInit = VELDAVELApplication.instance.avatarSystem.GetAvatarActive();
-		VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+		avatarInit = SWDApplication.instance.avatarSystem.GetAvatarActive();
+		SWDApplication.instance.avatarSystem.SetAvatarActive(true);
 		// Temporary avatar placement for the effect; ExecuteMove then records this as the start
 		// position to restore.
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(0.6f,-1.66f,1));
-		VELDAVELApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.5f,1.5f,1));
-		avatarCamera = VELDAVELApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
+		SWDApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(0.6f,-1.66f,1));
+		SWDApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.5f,1.5f,1));
+		avatarCamera = SWDApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
 		if (avatarCamera != null)
 			avatarCamera.depth = 10;
 		playFinished = false;
@@ -99,9 +99,9 @@ public class GotTitleEffectManager : MonoBehaviour {
 
 	private void Recover()
 	{
-		VELDAVELApplication.instance.avatarSystem.SetAvatarActive(avatarInit);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(m_InitPosition);
-		VELDAVELApplication.instance.avatarSystem.SetAvatarScale(m_InitScale);
+		SWDApplication.instance.avatarSystem.SetAvatarActive(avatarInit);
+		SWDApplication.instance.avatarSystem.SetAvatarPosition(m_InitPosition);
+		SWDApplication.instance.avatarSystem.SetAvatarScale(m_InitScale);
 
 		if (disableGOs != null)
 		{
@@ -129,8 +129,8 @@ public class GotTitleEffectManager : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.6f);
 
-		m_InitPosition = VELDAVELApplication.instance.avatarSystem.GetAvatarPostion();
-		m_InitScale = VELDAVELApplication.instance.avatarSystem.GetAvatarSize();
+		m_InitPosition = SWDApplication.instance.avatarSystem.GetAvatarPostion();
+		m_InitScale = SWDApplication.instance.avatarSystem.GetAvatarSize();
 
 		Vector3 destPosition = new Vector3(0,-3.12f,1);
 		Vector3 destScale = new Vector3(2.4f,2.4f,1);
@@ -141,11 +141,11 @@ public class GotTitleEffectManager : MonoBehaviour {
 			// t grows at 2 per second, so the move lasts about 0.5 s; the last frame may pass 1,
 			// and Lerp clamps it.
 			t+= Time.deltaTime*2;
-			VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(m_InitPosition, destPosition, t));
-			VELDAVELApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(m_InitScale, destScale, t));
+			SWDApplication.instance.avatarSystem.SetAvatarPosition(Vector3.Lerp(m_InitPosition, destPosition, t));
+			SWDApplication.instance.avatarSystem.SetAvatarScale(Vector3.Lerp(m_InitScale, destScale, t));
 			yield return 0;
 		}
 		
-		VELDAVELApplication.instance.soundSetting.PlayEffectSound(levelUpClip, 1);
+		SWDApplication.instance.soundSetting.PlayEffectSound(levelUpClip, 1);
 	}
 }

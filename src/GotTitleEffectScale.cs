@@ -19,7 +19,7 @@ public class GotTitleEffectScale : MonoBehaviour {
 
 		// Runs on the application object so the coroutine outlives this object; a non-positive
 		// duration skips it and OnPlayFinished is never sent.
-		VELDAVELApplication.instance.StartCoroutine(ExecuteScale());
+		SWDApplication.instance.StartCoroutine(ExecuteScale());
 	}
 
 	private IEnumerator ExecuteScale()

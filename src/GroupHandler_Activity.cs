@@ -18,7 +18,7 @@ public class GroupHandler_Activity : IGroupHandler
     {
         if (craftTmp.ProductItemType == ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes)
         {
-            if (VELDAVELApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID))
+            if (SWDApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID))
             {
                 return CraftSystem.ENUM_MakeStatus.Already;
             }
@@ -35,7 +35,7 @@ public class GroupHandler_Activity : IGroupHandler
                 return CraftSystem.ENUM_MakeStatus.Shortage;
             }
             if (itemTmp.Type == ENUM_ItemType.ENUM_AbilityType_Furniture &&
-                VELDAVELApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0)
+                SWDApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0)
             {
                 return CraftSystem.ENUM_MakeStatus.Already;
             }
@@ -56,13 +56,13 @@ public class GroupHandler_Activity : IGroupHandler
             S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(GUID);
             if (clothesTmp == null)
             {
-                VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
+                SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
                 return true;
             }
             S_GirlClothesType_Tmp girlClothesTmp = GameDataDB.GirlClothesTypeDB.GetData(clothesTmp.GetGirlClothesTypeGUID());
             if (girlClothesTmp == null)
             {
-                VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到S_GirlClothesType_Tmp樣版! 編號:" + clothesTmp.GetGirlClothesTypeGUID());
+                SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到S_GirlClothesType_Tmp樣版! 編號:" + clothesTmp.GetGirlClothesTypeGUID());
                 return true;
             }
             uiSpr.atlas = ResourceManager.Instance.GetUI(clothesTmp.IconAtlas);
@@ -74,7 +74,7 @@ public class GroupHandler_Activity : IGroupHandler
             S_Item_Tmp item = GameDataDB.ItemDB.GetData(GUID);
             if (item == null)
             {
-                VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
+                SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
                 return true;
             }
             uiSpr.atlas = ResourceManager.Instance.GetUI(item.IconAtlas);
@@ -92,14 +92,14 @@ public class GroupHandler_Activity : IGroupHandler
     {
         if (craftTmp.ProductItemType == ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes)
         {
-            return VELDAVELApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID) ? 0 : 1;
+            return SWDApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID) ? 0 : 1;
         }
         else if (craftTmp.ProductItemType == ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Item)
         {
             S_Item_Tmp itemTmp = GameDataDB.ItemDB.GetData(craftTmp.ProductItemGUID);
             if (itemTmp.Type == ENUM_ItemType.ENUM_AbilityType_Furniture)
             {
-                return VELDAVELApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0 ? 0 : 1;
+                return SWDApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0 ? 0 : 1;
             }
             int total = Mathf.FloorToInt((float)SentenceManager.GetDefineValueInt(5) / (float)craftTmp.ProductValue);
             return total;
@@ -114,7 +114,7 @@ public class GroupHandler_Activity : IGroupHandler
             S_Clothes_Tmp clothes = GameDataDB.ClothesDB.GetData(GUID);
             if (clothes == null)
             {
-                VELDAVELApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
+                SWDApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
                 return string.Empty;
             }
             return clothes.Name;
@@ -124,7 +124,7 @@ public class GroupHandler_Activity : IGroupHandler
             S_Item_Tmp item = GameDataDB.ItemDB.GetData(GUID);
             if (item == null)
             {
-                VELDAVELApplication.UniWarningDebug("ERROR:取道具名稱，找不到道具樣版! 樣版編號:" + GUID);
+                SWDApplication.UniWarningDebug("ERROR:取道具名稱，找不到道具樣版! 樣版編號:" + GUID);
                 return string.Empty;
             }
             return item.Name;
@@ -156,7 +156,7 @@ public class GroupHandler_Activity : IGroupHandler
     {
         if (eType == ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes)
         {
-            return VELDAVELApplication.instance.roleSystem.CheckHaveClothes(GUID) ? 1 : 0;
+            return SWDApplication.instance.roleSystem.CheckHaveClothes(GUID) ? 1 : 0;
         }
         else if (eType == ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Item)
         {
@@ -167,9 +167,9 @@ public class GroupHandler_Activity : IGroupHandler
             }
             if (item.Type == ENUM_ItemType.ENUM_AbilityType_Furniture)
             {
-                return VELDAVELApplication.instance.roleSystem.GetItemCount(GUID) > 0 ? 1 : 0;
+                return SWDApplication.instance.roleSystem.GetItemCount(GUID) > 0 ? 1 : 0;
             }
-            return VELDAVELApplication.instance.roleSystem.GetItemCount(GUID);
+            return SWDApplication.instance.roleSystem.GetItemCount(GUID);
         }
         return 0;
     }
@@ -181,7 +181,7 @@ public class GroupHandler_Activity : IGroupHandler
             S_Clothes_Tmp clothes = GameDataDB.ClothesDB.GetData(GUID);
             if (clothes == null)
             {
-                VELDAVELApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
+                SWDApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
                 return 0;
             }
             return clothes.ClothesLv;

@@ -15,7 +15,7 @@ public class GroupHandler_Clothes : IGroupHandler
     /// </summary>
     public override CraftSystem.ENUM_MakeStatus CheckMakeStatus(S_Craft_Tmp craftTmp, int amount = 1)
     {
-        if (VELDAVELApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID))
+        if (SWDApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID))
         {
             return CraftSystem.ENUM_MakeStatus.Already;
         }
@@ -37,13 +37,13 @@ public class GroupHandler_Clothes : IGroupHandler
         S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(GUID);
         if (clothesTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
+            SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
             return true;
         }
         S_GirlClothesType_Tmp girlClothesTmp = GameDataDB.GirlClothesTypeDB.GetData(clothesTmp.GetGirlClothesTypeGUID());
         if (girlClothesTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到S_GirlClothesType_Tmp樣版! 編號:" + clothesTmp.GetGirlClothesTypeGUID());
+            SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到S_GirlClothesType_Tmp樣版! 編號:" + clothesTmp.GetGirlClothesTypeGUID());
             return true;
         }
         uiSpr.atlas = ResourceManager.Instance.GetUI(clothesTmp.IconAtlas);
@@ -56,7 +56,7 @@ public class GroupHandler_Clothes : IGroupHandler
     /// </summary>
     public override int CheckMaxAmountRange(S_Craft_Tmp craftTmp, int amount)
     {
-       return  VELDAVELApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID) ? 0 : 1;
+       return  SWDApplication.instance.roleSystem.CheckHaveClothes(craftTmp.ProductItemGUID) ? 0 : 1;
     }
 
     public override string GetItemName(ENUM_DrawingBoxDataAwardType eType, int GUID)
@@ -64,7 +64,7 @@ public class GroupHandler_Clothes : IGroupHandler
         S_Clothes_Tmp clothes = GameDataDB.ClothesDB.GetData(GUID);
         if (clothes == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
+            SWDApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
             return string.Empty;
         }
         return clothes.Name;
@@ -80,7 +80,7 @@ public class GroupHandler_Clothes : IGroupHandler
 
     public override int GetHoldCount(ENUM_DrawingBoxDataAwardType eType, int GUID)
     {
-        return VELDAVELApplication.instance.roleSystem.CheckHaveClothes(GUID)? 1 : 0;
+        return SWDApplication.instance.roleSystem.CheckHaveClothes(GUID)? 1 : 0;
     }
 
     public override int GetNeedLevel(ENUM_DrawingBoxDataAwardType eType, int GUID)
@@ -88,7 +88,7 @@ public class GroupHandler_Clothes : IGroupHandler
         S_Clothes_Tmp clothes = GameDataDB.ClothesDB.GetData(GUID);
         if (clothes == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
+            SWDApplication.UniWarningDebug("ERROR:取道具名稱，找不到服飾樣版! 樣版編號:" + GUID);
             return 0;
         }
         return clothes.ClothesLv;

@@ -15,7 +15,7 @@ public class GroupHandler_Furniture : IGroupHandler
     /// </summary>
     public override CraftSystem.ENUM_MakeStatus CheckMakeStatus(S_Craft_Tmp craftTmp, int amount = 1)
     {
-        if (VELDAVELApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0)
+        if (SWDApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0)
         {
             return CraftSystem.ENUM_MakeStatus.Already;
         }
@@ -32,7 +32,7 @@ public class GroupHandler_Furniture : IGroupHandler
         S_Item_Tmp item = GameDataDB.ItemDB.GetData(GUID);
         if (item == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
+            SWDApplication.UniWarningDebug("ERROR:設置介面顯示失敗，找不到道具樣版! 編號:" + GUID);
             return true;
         }
         uiSpr.atlas = ResourceManager.Instance.GetUI(item.IconAtlas);
@@ -45,7 +45,7 @@ public class GroupHandler_Furniture : IGroupHandler
     /// </summary>
     public override int CheckMaxAmountRange(S_Craft_Tmp craftTmp, int amount)
     {
-        return VELDAVELApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0 ? 0 : 1;
+        return SWDApplication.instance.roleSystem.GetItemCount(craftTmp.ProductItemGUID) > 0 ? 0 : 1;
     }
 
     public override string GetItemName(ENUM_DrawingBoxDataAwardType eType, int GUID)
@@ -53,7 +53,7 @@ public class GroupHandler_Furniture : IGroupHandler
         S_Item_Tmp item = GameDataDB.ItemDB.GetData(GUID);
         if (item == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:取道具名稱，找不到道具樣版! 樣版編號:" + GUID);
+            SWDApplication.UniWarningDebug("ERROR:取道具名稱，找不到道具樣版! 樣版編號:" + GUID);
             return string.Empty;
         }
         return item.Name;
@@ -69,6 +69,6 @@ public class GroupHandler_Furniture : IGroupHandler
     /// </summary>
     public override int GetHoldCount(ENUM_DrawingBoxDataAwardType eType, int GUID)
     {
-        return VELDAVELApplication.instance.roleSystem.GetItemCount(GUID) > 0 ? 1 : 0;
+        return SWDApplication.instance.roleSystem.GetItemCount(GUID) > 0 ? 1 : 0;
     }
 }

@@ -98,7 +98,7 @@ public class GuessWhichCupManage : GameSpecialUIManager
         m_OnFinished = onFinished;
         if (stageInfo != null)
         {
-            VELDAVELApplication.instance.soundSetting.SetSoundAndPlay(stageInfo.Music);
+            SWDApplication.instance.soundSetting.SetSoundAndPlay(stageInfo.Music);
         }
  
         if (stageInfo != null)

@@ -48,7 +48,7 @@ public abstract class IDye_FormulaButton : MonoBehaviour {
 
 	public virtual void SetFocus(bool iIsFocus) {
 		if (m_BtnSprite == null) {
-			VELDAVELApplication.UniDebug("Dye_GroupButton_Item.FocuceSwitch m_BtnSprite is Null");
+			SWDApplication.UniDebug("Dye_GroupButton_Item.FocuceSwitch m_BtnSprite is Null");
 			return;
 		}
 

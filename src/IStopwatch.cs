@@ -111,7 +111,7 @@ public abstract class IStopwatch : MonoBehaviour {
 
         // Colour switches at 5 seconds or fewer, the same threshold that turns on the flicker and
         // the pulse.
-        string secColor = m_CurrShowSec > SEC_COLOR ? VELDAVELApplication.ConvertColorToHexCode(m_SecNormalColor) : VELDAVELApplication.ConvertColorToHexCode(m_SecUrgentColor);
+        string secColor = m_CurrShowSec > SEC_COLOR ? SWDApplication.ConvertColorToHexCode(m_SecNormalColor) : SWDApplication.ConvertColorToHexCode(m_SecUrgentColor);
 
         if (m_UILabTime != null)
         {
@@ -120,7 +120,7 @@ public abstract class IStopwatch : MonoBehaviour {
         // Runs on the application object, so one pulse starts per new second shown in the last
         // five, including 0.
         if (m_CurrShowSec <= SEC_COLOR)
-            VELDAVELApplication.instance.StartCoroutine(TipEffect());
+            SWDApplication.instance.StartCoroutine(TipEffect());
     }
 
 #region set Function
@@ -139,7 +139,7 @@ public abstract class IStopwatch : MonoBehaviour {
     /// <param name="atlas">圖集</param>
     void SetAtlas(UIAtlas atlas) {
         if (atlas == null) {
-            VELDAVELApplication.UniWarningDebug("Warning:設置圖集失敗，圖集空值!");
+            SWDApplication.UniWarningDebug("Warning:設置圖集失敗，圖集空值!");
             return;
         }
         AtlasHandler(atlas);
@@ -166,7 +166,7 @@ public abstract class IStopwatch : MonoBehaviour {
                 continue;
             arrSprite[i].atlas = atlas;
         }
-        VELDAVELApplication.UniDebug("碼表成功替換Atlas! :" + atlas.name);
+        SWDApplication.UniDebug("碼表成功替換Atlas! :" + atlas.name);
     }
 
     #endregion

@@ -80,48 +80,48 @@ public class Incident_CloseUpBox : MonoBehaviour
             return;
         if (closeUpType == MessageType.ShortMessage)
         {
-			VELDAVELApplication.instance.incidentSystem.incidentMager.shortMessageTable.SetupShoreMessageTable(sender, headSprite, content);
-            VELDAVELApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
-            VELDAVELApplication.instance.incidentSystem.incidentMager.shortMessageTable.gameObject.SetActive(true);
+			SWDApplication.instance.incidentSystem.incidentMager.shortMessageTable.SetupShoreMessageTable(sender, headSprite, content);
+            SWDApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
+            SWDApplication.instance.incidentSystem.incidentMager.shortMessageTable.gameObject.SetActive(true);
             // The message is removed from storage and from the role data as soon as it is opened,
             // so it shows only once; the table was filled first from cached strings, so it still
             // has the text.
             JsonSlot_Event.DelShortMessage(shortMessageID);
-            VELDAVELApplication.instance.roleSystem.DeleteShortMessage(shortMessageID);
+            SWDApplication.instance.roleSystem.DeleteShortMessage(shortMessageID);
         }
         //1603 點特寫
         else if (closeUpType == MessageType.CloseUp)
         {
 			// The GUID and SMID are stored before the table is shown because the table's close-up
 			// button reads them from closeUpSystem instead of from this row.
-			VELDAVELApplication.instance.closeUpSystem.CloseUpGUID = incidentGUID;
-			VELDAVELApplication.instance.closeUpSystem.CloseUpSMID = shortMessageID;
-			VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.SetupCloseUpTable(sender, headSprite, content);
-			VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.OpenCloseUpButton();
-            VELDAVELApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
-            VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.gameObject.SetActive(true);
+			SWDApplication.instance.closeUpSystem.CloseUpGUID = incidentGUID;
+			SWDApplication.instance.closeUpSystem.CloseUpSMID = shortMessageID;
+			SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.SetupCloseUpTable(sender, headSprite, content);
+			SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.OpenCloseUpButton();
+            SWDApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
+            SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.gameObject.SetActive(true);
         }
         else if (closeUpType == MessageType.LoveDate)
         {
-            VELDAVELApplication.instance.closeUpSystem.CloseUpGUID = incidentGUID;
-            VELDAVELApplication.instance.closeUpSystem.CloseUpSMID = shortMessageID;
-            VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.SetupCloseUpTable(sender, headSprite, content);
+            SWDApplication.instance.closeUpSystem.CloseUpGUID = incidentGUID;
+            SWDApplication.instance.closeUpSystem.CloseUpSMID = shortMessageID;
+            SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.SetupCloseUpTable(sender, headSprite, content);
             // The same table serves close-ups and date invitations; only the visible button is
             // different.
-            VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.OpenLoveDateButton();
-            VELDAVELApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
-            VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.gameObject.SetActive(true);
+            SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.OpenLoveDateButton();
+            SWDApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
+            SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.gameObject.SetActive(true);
         }
         else if (closeUpType == MessageType.LoveDateFail)
         {
-            VELDAVELApplication.instance.closeUpSystem.CloseUpGUID = incidentGUID;
-            VELDAVELApplication.instance.closeUpSystem.CloseUpSMID = shortMessageID;
-            VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.SetupCloseUpTable(sender, headSprite, content);
+            SWDApplication.instance.closeUpSystem.CloseUpGUID = incidentGUID;
+            SWDApplication.instance.closeUpSystem.CloseUpSMID = shortMessageID;
+            SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.SetupCloseUpTable(sender, headSprite, content);
             // The failed-date table shows apologize and neglect choices and does not delete the
             // message here.
-            VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.OpenLoveDateFailButton();
-            VELDAVELApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
-            VELDAVELApplication.instance.incidentSystem.incidentMager.closeUpTable.gameObject.SetActive(true);
+            SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.OpenLoveDateFailButton();
+            SWDApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(false);
+            SWDApplication.instance.incidentSystem.incidentMager.closeUpTable.gameObject.SetActive(true);
         }
     }
 
@@ -234,7 +234,7 @@ public class Incident_CloseUpBox : MonoBehaviour
     {
         // The sender comes from the love-date system's current hero, not from the message, so
         // every failed-date row shows the same hero.
-        S_NpcLoveDate_Tmp npcLoveDate = GameDataDB.NpcLoveDateDB.GetData(VELDAVELApplication.instance.loveDateSystem.m_DateData.iHeroID);
+        S_NpcLoveDate_Tmp npcLoveDate = GameDataDB.NpcLoveDateDB.GetData(SWDApplication.instance.loveDateSystem.m_DateData.iHeroID);
 
         // Falls back to the generic date-sender sentence when either lookup misses.
         S_NpcData_Tmp npc = npcLoveDate != null ? GameDataDB.NpcDataDB.GetData(npcLoveDate.GUID) : null;

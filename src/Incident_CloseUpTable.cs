@@ -36,13 +36,13 @@ public class Incident_CloseUpTable : MonoBehaviour
     {
 		// The fade plays before the next UI is added, so the button popup is dismissed first.
 		fadeOut.PlayForward();//退出彈出鈕
-		VELDAVELApplication.instance.closeUpSystem.AddCloseUpUI();
+		SWDApplication.instance.closeUpSystem.AddCloseUpUI();
 	}
 
     public void OpenLoveDateView()
     {
         fadeOut.PlayForward();//退出彈出鈕
-        VELDAVELApplication.instance.loveDateSystem.AddLoveDateUI();
+        SWDApplication.instance.loveDateSystem.AddLoveDateUI();
     }
 
     public void LoveDateFailApologize()

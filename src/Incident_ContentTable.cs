@@ -144,10 +144,10 @@ public class Incident_ContentTable : MonoBehaviour
 
         // The friend list is rebuilt before the fade, so the ticks from any earlier pick are
         // cleared.
-        VELDAVELApplication.instance.incidentSystem.incidentMager.friendTable.ResetList();
+        SWDApplication.instance.incidentSystem.incidentMager.friendTable.ResetList();
 
-        UIFade.FadeOutFadeIn(VELDAVELApplication.instance.incidentSystem.incidentMager.contentTable.gameObject,
-            VELDAVELApplication.instance.incidentSystem.incidentMager.friendTable.gameObject,
+        UIFade.FadeOutFadeIn(SWDApplication.instance.incidentSystem.incidentMager.contentTable.gameObject,
+            SWDApplication.instance.incidentSystem.incidentMager.friendTable.gameObject,
             null);
     }
 
@@ -167,12 +167,12 @@ public class Incident_ContentTable : MonoBehaviour
     {
         checkBoxGO.SetActive(false);
         // Confirming the dialog pays with diamonds instead of friend help.
-        VELDAVELApplication.instance.incidentSystem.incidentMager.OnConditionReach(ENUM_CloseSupportType.ENUM_CloseSupportType_CostDiamond);
+        SWDApplication.instance.incidentSystem.incidentMager.OnConditionReach(ENUM_CloseSupportType.ENUM_CloseSupportType_CostDiamond);
     }
 
     public void OnClickReturn()
     {
         gameObject.SetActive(false);
-        VELDAVELApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(true);
+        SWDApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject.SetActive(true);
     }
 }

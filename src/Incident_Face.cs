@@ -39,7 +39,7 @@ public class Incident_Face : MonoBehaviour
             }
             else
             {
-                VELDAVELApplication.UniWarningDebug("Hair Color : " + colorID + " Null");
+                SWDApplication.UniWarningDebug("Hair Color : " + colorID + " Null");
             }
         }
     }

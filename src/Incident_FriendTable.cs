@@ -44,7 +44,7 @@ public class Incident_FriendTable : MonoBehaviour
         choosedFriends = new List<int>();
         this.choosedCount = 0;  this.SetChoosedCount();
         friendBoxs = new List<Incident_FriendBox>();
-        Dictionary<int, S_SocialData> friends = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData;
+        Dictionary<int, S_SocialData> friends = SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData;
         int index = 0;
         foreach (S_SocialData data in friends.Values)
         {
@@ -85,7 +85,7 @@ public class Incident_FriendTable : MonoBehaviour
 
     void OnEnable()
     {
-        VELDAVELApplication.instance.StartCoroutine(this.ResetPosition());
+        SWDApplication.instance.StartCoroutine(this.ResetPosition());
     }
 
     IEnumerator ResetPosition()
@@ -120,7 +120,7 @@ public class Incident_FriendTable : MonoBehaviour
                     // unticked.
                     if (this.choosedCount >= MAX_CHOOSE)
                     {
-                        VELDAVELApplication.UniWarningDebug("已經選擇三個了！");
+                        SWDApplication.UniWarningDebug("已經選擇三個了！");
                         break;
                     }
                     if (this.choosedFriends.Contains(box.guid) == false)
@@ -153,7 +153,7 @@ public class Incident_FriendTable : MonoBehaviour
         // Nothing is sent when no friend is picked.
         if (this.choosedCount > 0)
         {
-            VELDAVELApplication.instance.incidentSystem.OnClickFriendsHelp(choosedFriends.ToArray());
+            SWDApplication.instance.incidentSystem.OnClickFriendsHelp(choosedFriends.ToArray());
         }
     }
 

@@ -62,10 +62,10 @@ public class Incident_GetAssistanceTable : MonoBehaviour
         // lock.
         if (friendGuid != 0 && iFace != null)
         {
-            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(friendGuid))
+            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(friendGuid))
             {
                 iFace.SetLockStatus(false);
-                S_SocialData data = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[friendGuid];
+                S_SocialData data = SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[friendGuid];
                 iFace.SetHairPartTexture(data.sSalonID[0], data.iHairColor);
                 iFace.SetHeadPartTexture(data.sSalonID[4]);
                 iFace.SetEyesPartTexture(data.sSalonID[1]);
@@ -81,7 +81,7 @@ public class Incident_GetAssistanceTable : MonoBehaviour
 
     void OnEnable()
     {
-        VELDAVELApplication.instance.StartCoroutine(this.ResetPosition());
+        SWDApplication.instance.StartCoroutine(this.ResetPosition());
     }
 
     public void OnClickConfirm()
@@ -90,12 +90,12 @@ public class Incident_GetAssistanceTable : MonoBehaviour
         {
             // Posted replies are reported as browsed using offlineMsgID, which must be set before
             // confirm is clicked.
-            VELDAVELApplication.instance.incidentSystem.incidentMager.OnReplyBrowsed(offlineMsgID);
+            SWDApplication.instance.incidentSystem.incidentMager.OnReplyBrowsed(offlineMsgID);
         }
         else
         {
-            UIFade.FadeOutFadeIn(VELDAVELApplication.instance.incidentSystem.incidentMager.replyTable.gameObject,
-                VELDAVELApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject,
+            UIFade.FadeOutFadeIn(SWDApplication.instance.incidentSystem.incidentMager.replyTable.gameObject,
+                SWDApplication.instance.incidentSystem.incidentMager.incidentListTable.gameObject,
                 null);
         }
     }

@@ -91,7 +91,7 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
     /// </summary>
     public class JsonSlot_Account : BaseHandler
     {
-        public JsonSlot_Account(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType)
+        public JsonSlot_Account(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType)
         : base(gameApplication, registerServerListenerType)
     {
     }
@@ -105,11 +105,11 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
         //註冊收封包類型與解析Fun.(listener為收到封包後解析用)
 
         registerServerListener(PacketID.ENUM_JSONPG_GtoC_AccountRoleDataResult, typeof(JSONPG_GtoC_AccountRoleDataResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_GtoC_AccountRoleDataResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_GtoC_AccountRoleDataResult));
         registerServerListener(PacketID.ENUM_JSONPG_GtoC_PingResult, typeof(JSONPG_GtoC_PingResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_GtoC_PingResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_GtoC_PingResult));
         registerServerListener(PacketID.ENUM_JSONPG_GtoC_ConnectionsFull, typeof(JSONPG_GtoC_ConnectionsFull),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_GtoC_ConnectionsFull));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_GtoC_ConnectionsFull));
 
     }
         #endregion
@@ -121,24 +121,24 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
             if (!BaseHandler.CheckPacketUnlockTime(ID))    //確認此封包可否發送
                 return;
             JSONPG_CtoG_AccountRoleData SendJson = new JSONPG_CtoG_AccountRoleData((int)PacketID.ENUM_JSONPG_CtoG_AccountRoleData, 0, 0, 0);
-            SendJson.strGuid = VELDAVELApplication.instance.tempDataSystem.strGuid;
-            SendJson.strToken = VELDAVELApplication.instance.tempDataSystem.strToken;
+            SendJson.strGuid = SWDApplication.instance.tempDataSystem.strGuid;
+            SendJson.strToken = SWDApplication.instance.tempDataSystem.strToken;
             char[] separator = new char[1] { '.' };
             // The version must have at least two dot-separated numeric parts. For example, "1.7"
             // gives iA1=1 and iA2=7, while a single part throws IndexOutOfRangeException and a
             // non-numeric part throws FormatException.
-            string[] strVersions = VELDAVELApplication.instance.version.Split(separator);
+            string[] strVersions = SWDApplication.instance.version.Split(separator);
             SendJson.iA1 = int.Parse(strVersions[0]);
             SendJson.iA2 = int.Parse(strVersions[1]);
-            SendJson.iP1 = VELDAVELApplication.instance.versionTmp.P1;
-            SendJson.emDeviceType = VELDAVELApplication.instance.deviceType;
+            SendJson.iP1 = SWDApplication.instance.versionTmp.P1;
+            SendJson.emDeviceType = SWDApplication.instance.deviceType;
 
-            SendJson.emSDKType = VELDAVELApplication.instance.sdkType;
+            SendJson.emSDKType = SWDApplication.instance.sdkType;
 
             // Binding code by SDK: None is -1, ZALRANEX is 0, iqiyi is 33, and quicksdk uses the
             // channel type it reports. Any other SDK gets 90000 plus its enum value, for example
             // enum 5 gives 90005.
-            switch (VELDAVELApplication.instance.sdkType)
+            switch (SWDApplication.instance.sdkType)
             {
                 case ENUM_SDKType.ENUM_SDKType_None:
                     SendJson.emBindingAccount = -1;
@@ -153,11 +153,11 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
                     SendJson.emBindingAccount = quicksdk.QuickSDK.getInstance().channelType();
                     break;
                 default:
-                    SendJson.emBindingAccount = 90000 + (int)VELDAVELApplication.instance.sdkType;
+                    SendJson.emBindingAccount = 90000 + (int)SWDApplication.instance.sdkType;
                     break;
             }
 
-            VELDAVELApplication.instance.gatewayServerService.send(SendJson);
+            SWDApplication.instance.gatewayServerService.send(SendJson);
         }
 
         private void _JSONPG_GtoC_AccountRoleDataResult(object data)
@@ -167,55 +167,55 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
             // disconnected before the result is even checked. Both success and failure end the
             // gateway session.
             result.SetBase(false, 0);
-            VELDAVELApplication.instance.DisconnectGatewayServer();
+            SWDApplication.instance.DisconnectGatewayServer();
 
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful)
             {
-                VELDAVELApplication.instance.tempDataSystem.iMainServerID = result.iMainServerID;
-                VELDAVELApplication.instance.tempDataSystem.iRoleID = result.iRoleID;
-                VELDAVELApplication.instance.tempDataSystem.iRolePassword = result.iRolePassword;
-                VELDAVELApplication.instance.tempDataSystem.strMainIP = result.strMainIP;
-                VELDAVELApplication.instance.tempDataSystem.iMainPort = result.iMainPort;
-                VELDAVELApplication.instance.tempDataSystem.strChatIP = result.strChatIP;
-                VELDAVELApplication.instance.tempDataSystem.iChatPort = result.iChatPort;
+                SWDApplication.instance.tempDataSystem.iMainServerID = result.iMainServerID;
+                SWDApplication.instance.tempDataSystem.iRoleID = result.iRoleID;
+                SWDApplication.instance.tempDataSystem.iRolePassword = result.iRolePassword;
+                SWDApplication.instance.tempDataSystem.strMainIP = result.strMainIP;
+                SWDApplication.instance.tempDataSystem.iMainPort = result.iMainPort;
+                SWDApplication.instance.tempDataSystem.strChatIP = result.strChatIP;
+                SWDApplication.instance.tempDataSystem.iChatPort = result.iChatPort;
 
                 // An account id or token is copied only when the reply has a non-empty one.
                 // Otherwise the values sent in the request are kept.
                 if (result.strAccountID != null && result.strAccountID != string.Empty)
                 {
-                    VELDAVELApplication.instance.tempDataSystem.strGuid = result.strAccountID;
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.strAccountID = result.strAccountID;
+                    SWDApplication.instance.tempDataSystem.strGuid = result.strAccountID;
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.strAccountID = result.strAccountID;
                 }
                 if (result.strAccessToken != null && result.strAccessToken != string.Empty)
                 {
-                    VELDAVELApplication.instance.tempDataSystem.strToken = result.strAccessToken;
-                    VELDAVELApplication.instance.tempDataSystem.coolpadAccessToken = result.strAccessToken;
-                    VELDAVELApplication.instance.tempDataSystem.coolpadExpiresIn = result.strExpiresIn;
-                    VELDAVELApplication.instance.tempDataSystem.coolpadPayKey = result.strPayKey;
-                    VELDAVELApplication.instance.tempDataSystem.coolpadRefrestoken = result.strRefrestoken;
+                    SWDApplication.instance.tempDataSystem.strToken = result.strAccessToken;
+                    SWDApplication.instance.tempDataSystem.coolpadAccessToken = result.strAccessToken;
+                    SWDApplication.instance.tempDataSystem.coolpadExpiresIn = result.strExpiresIn;
+                    SWDApplication.instance.tempDataSystem.coolpadPayKey = result.strPayKey;
+                    SWDApplication.instance.tempDataSystem.coolpadRefrestoken = result.strRefrestoken;
                     Debug.Log("accessToken received, expiresIn : " + result.strExpiresIn);
                 }
 
                 // Setting this state moves login on to connecting to the main server, using the
                 // endpoints stored above.
-                VELDAVELApplication.instance.tempDataSystem.loginState = ENUM_LoginState.ENUM_LoginState_InitMainConnect;
+                SWDApplication.instance.tempDataSystem.loginState = ENUM_LoginState.ENUM_LoginState_InitMainConnect;
 
-                VELDAVELApplication.UniDebug("Assign Success : iMainServerID(" + result.iMainServerID + "), iRoleID(" + result.iRoleID + ")");
+                SWDApplication.UniDebug("Assign Success : iMainServerID(" + result.iMainServerID + "), iRoleID(" + result.iRoleID + ")");
             }
             else
             {
                 // On failure the state goes back to Init, the server's description is shown if
                 // there is one, and the close-system scene is loaded.
-                VELDAVELApplication.instance.tempDataSystem.loginState = ENUM_LoginState.ENUM_LoginState_Init;
-                VELDAVELApplication.UniDebug("Assign Fail");
+                SWDApplication.instance.tempDataSystem.loginState = ENUM_LoginState.ENUM_LoginState_Init;
+                SWDApplication.UniDebug("Assign Fail");
                 if (result.strDesc != null && result.strDesc != string.Empty)
                 {
-                    VELDAVELApplication.instance.ShowConfirmWindow(result.strDesc);
+                    SWDApplication.instance.ShowConfirmWindow(result.strDesc);
                 }
                 Application.LoadLevel("Star_CloseSystem");
             }
 
-            VELDAVELApplication.UniWarningDebug("_JSONPG_GtoC_AccountRoleDataResult");
+            SWDApplication.UniWarningDebug("_JSONPG_GtoC_AccountRoleDataResult");
         }
         #endregion
 
@@ -227,7 +227,7 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
                 return;
             JSONPG_CtoG_Ping SendJson = new JSONPG_CtoG_Ping((int)PacketID.ENUM_JSONPG_CtoG_Ping, 0, 0, 0);
             SendJson.strSerial = strSerial;
-            VELDAVELApplication.instance.gatewayServerService.send(SendJson);
+            SWDApplication.instance.gatewayServerService.send(SendJson);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
         {
             JSONPG_GtoC_PingResult result = data as JSONPG_GtoC_PingResult;
             result.SetBase(false, 0);
-            VELDAVELApplication.instance.roleSystem.GatewayServerPingResult(result.strSerial);
+            SWDApplication.instance.roleSystem.GatewayServerPingResult(result.strSerial);
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ public class JSONPG_GtoC_ConnectionsFull : JSONPG_ResultBase
             JSONPG_GtoC_ConnectionsFull result = data as JSONPG_GtoC_ConnectionsFull;
             result.SetBase(true, 0);
 
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1017));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1017));
             Application.LoadLevel("Star_CloseSystem");
         }
     }

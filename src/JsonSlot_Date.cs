@@ -151,7 +151,7 @@ public class JSONPG_MtoC_MissPunishResult : JSONPG_ResultBase
 /// </summary>
 public class JsonSlot_Date : BaseHandler
 {
-    public JsonSlot_Date(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType) :
+    public JsonSlot_Date(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType) :
         base(gameApplication, registerServerListenerType)
     {
     }
@@ -169,12 +169,12 @@ public class JsonSlot_Date : BaseHandler
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_DateSettle);
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_MissPunish);
 
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateEnterResult, typeof(JSONPG_MtoC_DateEnterResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateEnterResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateInvitationResult, typeof(JSONPG_MtoC_DateInvitationResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateInvitationResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DatePresentResult, typeof(JSONPG_MtoC_DatePresentResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DatePresentResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateDatingResult, typeof(JSONPG_MtoC_DateDatingResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateDatingResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateSettleResult, typeof(JSONPG_MtoC_DateSettleResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateSettleResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_MissPunishResult, typeof(JSONPG_MtoC_MissPunishResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_MissPunishResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateEnterResult, typeof(JSONPG_MtoC_DateEnterResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateEnterResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateInvitationResult, typeof(JSONPG_MtoC_DateInvitationResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateInvitationResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DatePresentResult, typeof(JSONPG_MtoC_DatePresentResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DatePresentResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateDatingResult, typeof(JSONPG_MtoC_DateDatingResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateDatingResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DateSettleResult, typeof(JSONPG_MtoC_DateSettleResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DateSettleResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_MissPunishResult, typeof(JSONPG_MtoC_MissPunishResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_MissPunishResult));
     }
 
     /// <summary>
@@ -188,9 +188,9 @@ public class JsonSlot_Date : BaseHandler
         {
             return;
         }
-		JSONPG_CtoM_DateEnter Request = new JSONPG_CtoM_DateEnter((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+		JSONPG_CtoM_DateEnter Request = new JSONPG_CtoM_DateEnter((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iCostDiamond = iCostDiamond;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ public class JsonSlot_Date : BaseHandler
         if (PG.Result == 0)
         {
             // 先設定片場式樣之後再顯示戀愛約會
-            VELDAVELApplication.instance.loveDateSystem.AddLoveDateUI();
+            SWDApplication.instance.loveDateSystem.AddLoveDateUI();
         }
         else if (PG.Result == 220102)
         {
@@ -223,7 +223,7 @@ public class JsonSlot_Date : BaseHandler
         else if (PG.Result == 220106)
         {
             // 説謊(未跟該異性約會)
-            VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.DateRejected, GameDataDB.DefineValueIntDB.GetData(1405).ValueInt);
+            SWDApplication.instance.ShowCheckWindow(CheckWindowType.DateRejected, GameDataDB.DefineValueIntDB.GetData(1405).ValueInt);
         }
     }
 
@@ -238,10 +238,10 @@ public class JsonSlot_Date : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_DateInvitation Request = new JSONPG_CtoM_DateInvitation((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_DateInvitation Request = new JSONPG_CtoM_DateInvitation((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iHeroDBFID = iHero;
         Request.iSceneDBFID = iScene;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -257,11 +257,11 @@ public class JsonSlot_Date : BaseHandler
             string heroName = string.Empty;
             // npcInvite picks sentence 20005 or 20006. Both get the hero's ArtsName as their only
             // format argument.
-            if (VELDAVELApplication.instance.loveDateSystem.npcInvite)
-                heroName = string.Format(SentenceManager.GetSystemSentence(20005), GameDataDB.NpcDataDB.GetData(VELDAVELApplication.instance.loveDateSystem.m_DateData.iHeroID).ArtsName);
+            if (SWDApplication.instance.loveDateSystem.npcInvite)
+                heroName = string.Format(SentenceManager.GetSystemSentence(20005), GameDataDB.NpcDataDB.GetData(SWDApplication.instance.loveDateSystem.m_DateData.iHeroID).ArtsName);
             else
-                heroName = string.Format(SentenceManager.GetSystemSentence(20006), GameDataDB.NpcDataDB.GetData(VELDAVELApplication.instance.loveDateSystem.m_DateData.iHeroID).ArtsName);
-            VELDAVELApplication.instance.loveDateSystem.ShowOkWindows(LoveDateConfirmType.SetupFinish, heroName);
+                heroName = string.Format(SentenceManager.GetSystemSentence(20006), GameDataDB.NpcDataDB.GetData(SWDApplication.instance.loveDateSystem.m_DateData.iHeroID).ArtsName);
+            SWDApplication.instance.loveDateSystem.ShowOkWindows(LoveDateConfirmType.SetupFinish, heroName);
         }
         else if(PG.Result == 220307)
         {
@@ -269,12 +269,12 @@ public class JsonSlot_Date : BaseHandler
             string targetName = string.Empty;
             // The lookup may return null. The name then stays empty, and sentence 20007 is shown
             // without it.
-            S_NpcData_Tmp targetNpcTemp = GameDataDB.NpcDataDB.GetData(VELDAVELApplication.instance.loveDateSystem.selectTargetGUID);
+            S_NpcData_Tmp targetNpcTemp = GameDataDB.NpcDataDB.GetData(SWDApplication.instance.loveDateSystem.selectTargetGUID);
             if (targetNpcTemp != null)
                 targetName = targetNpcTemp.ArtsName;
 
             string showConfirmWord = string.Format(SentenceManager.GetSystemSentence(20007), targetName);
-            VELDAVELApplication.instance.loveDateSystem.ShowOkWindows(LoveDateConfirmType.InviteFail, showConfirmWord);
+            SWDApplication.instance.loveDateSystem.ShowOkWindows(LoveDateConfirmType.InviteFail, showConfirmWord);
         }
     }
 
@@ -289,9 +289,9 @@ public class JsonSlot_Date : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_DatePresent Request = new JSONPG_CtoM_DatePresent((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_DatePresent Request = new JSONPG_CtoM_DatePresent((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iPresentItem = giftID;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     void _JSONPG_MtoC_DatePresentResult(System.Object data)
@@ -301,7 +301,7 @@ public class JsonSlot_Date : BaseHandler
         if (PG.Result == 0)
         {
             // 刷新文本
-            VELDAVELApplication.instance.loveDateSystem.UpdateTargetDateInfo();
+            SWDApplication.instance.loveDateSystem.UpdateTargetDateInfo();
         }
     }
 
@@ -315,10 +315,10 @@ public class JsonSlot_Date : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_DateDating Request = new JSONPG_CtoM_DateDating((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_DateDating Request = new JSONPG_CtoM_DateDating((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iGuid = iGuid;
         Request.iParam = iParam;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     void _JSONPG_MtoC_DateDatingResult(System.Object data)
@@ -341,8 +341,8 @@ public class JsonSlot_Date : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_DateSettle Request = new JSONPG_CtoM_DateSettle((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        JSONPG_CtoM_DateSettle Request = new JSONPG_CtoM_DateSettle((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     void _JSONPG_MtoC_DateSettleResult(System.Object data)
@@ -352,7 +352,7 @@ public class JsonSlot_Date : BaseHandler
         if (PG.Result == 0)
         {
             // 結束戀愛約會
-            VELDAVELApplication.instance.loveDateSystem.EndLoveDateDialogue(PG.iDateFavor,PG.iPresentFavor);
+            SWDApplication.instance.loveDateSystem.EndLoveDateDialogue(PG.iDateFavor,PG.iPresentFavor);
         }
     }
 
@@ -363,9 +363,9 @@ public class JsonSlot_Date : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_MissPunish Request = new JSONPG_CtoM_MissPunish((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_MissPunish Request = new JSONPG_CtoM_MissPunish((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.emMissReply = emMissReply;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -380,11 +380,11 @@ public class JsonSlot_Date : BaseHandler
 			// Agree shows the hero name and the favour gained in sentence 20026. Any other reply
 			// shows the fixed sentence 20027.
 			if (PG.emMissReply == ENUM_MissReply.ENUM_MissReply_Agree)
-                VELDAVELApplication.instance.ShowConfirmWindow(string.Format(SentenceManager.GetSystemSentence(20026)
-                                                                        , GameDataDB.NpcDataDB.GetData(VELDAVELApplication.instance.loveDateSystem.m_DateData.iHeroID).ArtsName
+                SWDApplication.instance.ShowConfirmWindow(string.Format(SentenceManager.GetSystemSentence(20026)
+                                                                        , GameDataDB.NpcDataDB.GetData(SWDApplication.instance.loveDateSystem.m_DateData.iHeroID).ArtsName
                                                                         , PG.iAddFavorability));
             else
-                VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(20027));
+                SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(20027));
         }
     }
 }

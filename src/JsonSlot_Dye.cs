@@ -82,7 +82,7 @@ public class JSONPG_MtoC_DyeHouseResult : JSONPG_ResultBase
 /// </summary>
 public class JsonSlot_Dye : BaseHandler
 {
-    public JsonSlot_Dye(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType) :
+    public JsonSlot_Dye(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType) :
         base(gameApplication, registerServerListenerType)
     {
     }
@@ -92,8 +92,8 @@ public class JsonSlot_Dye : BaseHandler
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_DyeMake);            
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_DyeHouse);           
         
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DyeMakeResult, typeof(JSONPG_MtoC_DyeMakeResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DyeMakeResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DyeHouseResult, typeof(JSONPG_MtoC_DyeHouseResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DyeHouseResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DyeMakeResult, typeof(JSONPG_MtoC_DyeMakeResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DyeMakeResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DyeHouseResult, typeof(JSONPG_MtoC_DyeHouseResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DyeHouseResult));
     }
 
     /// <summary>
@@ -107,12 +107,12 @@ public class JsonSlot_Dye : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_DyeMake Request = new JSONPG_CtoM_DyeMake((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_DyeMake Request = new JSONPG_CtoM_DyeMake((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iDyeMakeGUID = iDyeMakeGUID;
         Request.iBaseGUID = iBaseGUID;
         Request.iNeutralizer = iNeutralizer;
         Request.iCollectionGUID = iCollectionGUID;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -125,11 +125,11 @@ public class JsonSlot_Dye : BaseHandler
         if (PG.Result == 0)
         {
             // On success the system gets the main reward and a side item, each with its count.
-            VELDAVELApplication.instance.dyeSystem.SetDyeMaskResult(PG.iRewardGUID, PG.iRewardCount, PG.iSubItemGUID, PG.iSubItemCount);
+            SWDApplication.instance.dyeSystem.SetDyeMaskResult(PG.iRewardGUID, PG.iRewardCount, PG.iSubItemGUID, PG.iSubItemCount);
         }
         else
         {
-            VELDAVELApplication.instance.dyeSystem.ResultPackgfailure();
+            SWDApplication.instance.dyeSystem.ResultPackgfailure();
         }
     }
 
@@ -143,9 +143,9 @@ public class JsonSlot_Dye : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_DyeHouse Request = new JSONPG_CtoM_DyeHouse((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_DyeHouse Request = new JSONPG_CtoM_DyeHouse((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iDyeHouseGUID = iDyeHouseGUID;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -157,11 +157,11 @@ public class JsonSlot_Dye : BaseHandler
         PG.SetBase(true, 0);
         if (PG.Result == 0)
         {
-            VELDAVELApplication.instance.dyeSystem.SetDyeHouseResult(PG.iClothesGUID);
+            SWDApplication.instance.dyeSystem.SetDyeHouseResult(PG.iClothesGUID);
         }
         else
         {
-            VELDAVELApplication.instance.dyeSystem.ResultPackgfailure();
+            SWDApplication.instance.dyeSystem.ResultPackgfailure();
         }
     }
 }

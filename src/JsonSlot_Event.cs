@@ -102,7 +102,7 @@ public class JSONPG_MtoC_TriggerEventFlagResult : JSONPG_ResultBase
 /// </summary>
 public class JsonSlot_Event : BaseHandler
 {
-    public JsonSlot_Event(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType) :
+    public JsonSlot_Event(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType) :
         base(gameApplication, registerServerListenerType)
     {
     }
@@ -120,9 +120,9 @@ public class JsonSlot_Event : BaseHandler
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_DelShortMessage);
 		registerServerSender(PacketID.ENUM_JSONPG_CtoM_TriggerEventFlag); 
                 
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TriggerEventResult, typeof(JSONPG_MtoC_TriggerEventResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_TriggerEventResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DelShortMessageResult, typeof(JSONPG_MtoC_DelShortMessageResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_DelShortMessageResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TriggerEventFlagResult, typeof(JSONPG_MtoC_TriggerEventFlagResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_TriggerEventFlagResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TriggerEventResult, typeof(JSONPG_MtoC_TriggerEventResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_TriggerEventResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DelShortMessageResult, typeof(JSONPG_MtoC_DelShortMessageResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_DelShortMessageResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TriggerEventFlagResult, typeof(JSONPG_MtoC_TriggerEventFlagResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_TriggerEventFlagResult));
     }
 
     /// <summary>
@@ -137,9 +137,9 @@ public class JsonSlot_Event : BaseHandler
         {
             return false;
         }
-        JSONPG_CtoM_TriggerEvent Request = new JSONPG_CtoM_TriggerEvent((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_TriggerEvent Request = new JSONPG_CtoM_TriggerEvent((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iEvent = iEvent;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
         return true;
     }
 
@@ -166,13 +166,13 @@ public class JsonSlot_Event : BaseHandler
                     case ENUM_EventDisplay.ENUM_EventDisplay_Speak:                         // 對話
                         {
                             // 舉手對話流程須判斷是否為事件對話
-                            VELDAVELApplication.instance.dialogueSystem.triggerType = DialogueSystem.TriggerType.TriggerType_Event;
-                            VELDAVELApplication.instance.dialogueSystem.ReceiveSpeakEvent(pEvent);
+                            SWDApplication.instance.dialogueSystem.triggerType = DialogueSystem.TriggerType.TriggerType_Event;
+                            SWDApplication.instance.dialogueSystem.ReceiveSpeakEvent(pEvent);
                         }
                         break;
                     case ENUM_EventDisplay.ENUM_EventDisplay_News:                         // 新聞推送
                         {
-                            VELDAVELApplication.instance.eventSystem.ReceiveNewsEvent(PG.iEvent);
+                            SWDApplication.instance.eventSystem.ReceiveNewsEvent(PG.iEvent);
                         }
                         break;
                     case ENUM_EventDisplay.ENUM_EventDisplay_ArtsAwards:                   // 藝術學科獎勵
@@ -180,7 +180,7 @@ public class JsonSlot_Event : BaseHandler
                             IsReceiveAwardsResult = true;
                             // The awards system receives both server arrays and the table's
                             // Awards. The arrays are passed as received and may be null.
-                            VELDAVELApplication.instance.awardsSystem.SetAward(PG.sArtsAwardsList, PG.sGetAwards, pEvent.Awards);                                                
+                            SWDApplication.instance.awardsSystem.SetAward(PG.sArtsAwardsList, PG.sGetAwards, pEvent.Awards);                                                
                         }
                         break;
                 }
@@ -196,9 +196,9 @@ public class JsonSlot_Event : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_DelShortMessage Request = new JSONPG_CtoM_DelShortMessage((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_DelShortMessage Request = new JSONPG_CtoM_DelShortMessage((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iSMID = iSMID;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -226,10 +226,10 @@ public class JsonSlot_Event : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_TriggerEventFlag Request = new JSONPG_CtoM_TriggerEventFlag((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_TriggerEventFlag Request = new JSONPG_CtoM_TriggerEventFlag((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iEvent = iEvent;
         Request.iDialogueOption = iDialogueOption;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
         UnityEngine.Debug.LogWarning("Open Flag : " + iEvent);
 
         // 以下不等待Server回覆，避免Server回覆較慢影響遊戲流程，直接在客戶端開啟旗標。
@@ -239,9 +239,9 @@ public class JsonSlot_Event : BaseHandler
         if (pEvent != null)
         {
             // 開啟旗標
-            VELDAVELApplication.instance.roleSystem.SetRole_EventFlagOn(pEvent.EventFlag_Set);
+            SWDApplication.instance.roleSystem.SetRole_EventFlagOn(pEvent.EventFlag_Set);
             // 判斷是否可以觸發場景特寫
-            VELDAVELApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
+            SWDApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
         }
     }
 
@@ -256,9 +256,9 @@ public class JsonSlot_Event : BaseHandler
         if (PG.Result == 0)
         {
             // 判斷對話獎勵
-            VELDAVELApplication.instance.dialogueSystem.SetRewardAfterDialogue(PG.emAddAbilityType, PG.iAddAbilityValue, PG.iAddFavorabilityNpc, PG.iAddFavorabilityValue, PG.iReward);
+            SWDApplication.instance.dialogueSystem.SetRewardAfterDialogue(PG.emAddAbilityType, PG.iAddAbilityValue, PG.iAddFavorabilityNpc, PG.iAddFavorabilityValue, PG.iReward);
             // 判斷里程碑
-            VELDAVELApplication.instance.questSystem.CheckAccomplish();
+            SWDApplication.instance.questSystem.CheckAccomplish();
         }
     }
 }

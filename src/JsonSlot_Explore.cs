@@ -126,7 +126,7 @@ public class JSONPG_MtoC_TopicAnswerResult : JSONPG_ResultBase
 /// </summary>
 public class JsonSlot_Explore : BaseHandler
 {
-    public JsonSlot_Explore(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType) :
+    public JsonSlot_Explore(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType) :
         base(gameApplication, registerServerListenerType)
     {
     }
@@ -137,9 +137,9 @@ public class JsonSlot_Explore : BaseHandler
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_Gift);                 
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_TopicAnswer);
 
-		registerServerListener(PacketID.ENUM_JSONPG_MtoC_ExploreResult, typeof(JSONPG_MtoC_ExploreResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_ExploreResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_GiftResult, typeof(JSONPG_MtoC_GiftResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_GiftResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TopicAnswerResult, typeof(JSONPG_MtoC_TopicAnswerResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_TopicAnswerResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_ExploreResult, typeof(JSONPG_MtoC_ExploreResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_ExploreResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_GiftResult, typeof(JSONPG_MtoC_GiftResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GiftResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TopicAnswerResult, typeof(JSONPG_MtoC_TopicAnswerResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_TopicAnswerResult));
     }
 
     /// <summary>
@@ -153,10 +153,10 @@ public class JsonSlot_Explore : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_Explore Request = new JSONPG_CtoM_Explore((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_Explore Request = new JSONPG_CtoM_Explore((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iSceneDBFID = iSceneDBFID;
-        VELDAVELApplication.instance.exploreSystem.exploreSceneID = iSceneDBFID;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.exploreSystem.exploreSceneID = iSceneDBFID;
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -182,9 +182,9 @@ public class JsonSlot_Explore : BaseHandler
             playerInfo.sSalonID = PG.sSalonID;
             playerInfo.sWearID = PG.sWearID;
 
-            VELDAVELApplication.instance.exploreSystem.OnExploreSuccess(PG.emRewardType, PG.iRewardValue, PG.sTopicQuestionsType, playerInfo, PG.iChangePressure);
+            SWDApplication.instance.exploreSystem.OnExploreSuccess(PG.emRewardType, PG.iRewardValue, PG.sTopicQuestionsType, playerInfo, PG.iChangePressure);
             // 判斷里程碑
-            VELDAVELApplication.instance.questSystem.CheckAccomplish();
+            SWDApplication.instance.questSystem.CheckAccomplish();
             // 刷新右上角燈塔的星號
             if (MapSystem.instance != null)
                 MapSystem.instance.mapTableSystem.ResetValue();
@@ -202,11 +202,11 @@ public class JsonSlot_Explore : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_Gift Request = new JSONPG_CtoM_Gift((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_Gift Request = new JSONPG_CtoM_Gift((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iNpcDBFID = iNpcDBFID;
         Request.sItemDBFID = sItemDBFID;
         Request.sItemCount = sItemCount;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -219,8 +219,8 @@ public class JsonSlot_Explore : BaseHandler
         PG.SetBase(true, 0);
         if (PG.Result == 0)
         {
-            VELDAVELApplication.instance.noticeSystem.gifting.OnGiftSuccess(PG.sAddValue);
-            VELDAVELApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Gift);
+            SWDApplication.instance.noticeSystem.gifting.OnGiftSuccess(PG.sAddValue);
+            SWDApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Gift);
         }
     }
 
@@ -235,11 +235,11 @@ public class JsonSlot_Explore : BaseHandler
         {
             return;
         }
-        JSONPG_CtoM_TopicAnswer Request = new JSONPG_CtoM_TopicAnswer((int)pkt_id, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_TopicAnswer Request = new JSONPG_CtoM_TopicAnswer((int)pkt_id, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         Request.iNpcDBFID = iNpcDBFID;
         Request.iRoleID = iRoleID;
         Request.emType = emType;
-        VELDAVELApplication.instance.mainServerService.send(Request);
+        SWDApplication.instance.mainServerService.send(Request);
     }
 
     /// <summary>
@@ -252,8 +252,8 @@ public class JsonSlot_Explore : BaseHandler
         PG.SetBase(true, 0);
         if (PG.Result == 0)
         {
-            VELDAVELApplication.instance.exploreSystem.OnArtistTopicAnswerSuccess(PG.iNpcDBFID, PG.emType, PG.iPoint);
-            VELDAVELApplication.instance.exploreSystem.OnUserTopicAnswerSuccess(PG.iNpcDBFID, PG.emType, PG.iViews);
+            SWDApplication.instance.exploreSystem.OnArtistTopicAnswerSuccess(PG.iNpcDBFID, PG.emType, PG.iPoint);
+            SWDApplication.instance.exploreSystem.OnUserTopicAnswerSuccess(PG.iNpcDBFID, PG.emType, PG.iViews);
 
             // 刷新右上角燈塔的星號
             if (MapSystem.instance != null)

@@ -7,7 +7,7 @@ using UnityEngine;
 public class JsonSlot_Fans : BaseHandler
     {
         // Use this for initialization
-        public JsonSlot_Fans(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType)
+        public JsonSlot_Fans(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType)
         : base(gameApplication, registerServerListenerType)
     {
     }
@@ -26,19 +26,19 @@ public class JsonSlot_Fans : BaseHandler
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_FansChargeReward, 0);
         //註冊收封包類型與解析Fun.(listener為收到封包後解析用)
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetFansInfoResult, typeof(JSONPG_MtoC_GetFansInfoResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetFansInfoResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetFansInfoResult));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_TakeFansResult, typeof(JSONPG_MtoC_TakeFansResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_TakeFansResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_TakeFansResult));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RefreshFansListResult, typeof(JSONPG_MtoC_RefreshFansListResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RefreshFansListResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RefreshFansListResult));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RunFansResult, typeof(JSONPG_MtoC_RunFansResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RunFansResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RunFansResult));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_FansChargeRewardResult, typeof(JSONPG_MtoC_FansChargeRewardResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_FansChargeRewardResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_FansChargeRewardResult));
     }
         #endregion
         #region GetFansInfo
@@ -55,10 +55,10 @@ public class JsonSlot_Fans : BaseHandler
                 return;
             JSONPG_CtoM_GetFansInfo SendJson = new JSONPG_CtoM_GetFansInfo
                 ((int)PacketID.ENUM_JSONPG_CtoM_GetFansInfo,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
-			VELDAVELApplication.instance.mainServerService.send(SendJson);
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+			SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ public class JsonSlot_Fans : BaseHandler
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful) //失敗的話由serversystem統一處理
             {
 
-                VELDAVELApplication.instance.fansEventSystem.OnGetFansInfoSuccess();
+                SWDApplication.instance.fansEventSystem.OnGetFansInfoSuccess();
             }
         }
         #endregion
@@ -89,15 +89,15 @@ public class JsonSlot_Fans : BaseHandler
                 return;
             JSONPG_CtoM_TakeFans SendJson = new JSONPG_CtoM_TakeFans
                 ((int)PacketID.ENUM_JSONPG_CtoM_TakeFans,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
 
             SendJson.iFansEventGUID = fansEventGUID;
             SendJson.emType = type;
             SendJson.iCostDiamond = costDiamond;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_TakeFansResult(object data)
@@ -108,7 +108,7 @@ public class JsonSlot_Fans : BaseHandler
             // handlers. Other codes fall through to the shared error handling.
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_FansPromiseSuccess) //失敗的話由serversystem統一處理
             {
-                VELDAVELApplication.instance.fansEventSystem.OnPromiseSuccess();
+                SWDApplication.instance.fansEventSystem.OnPromiseSuccess();
             }
         }
         #endregion
@@ -124,14 +124,14 @@ public class JsonSlot_Fans : BaseHandler
                 return;
             JSONPG_CtoM_RefreshFansList SendJson = new JSONPG_CtoM_RefreshFansList
                 ((int)PacketID.ENUM_JSONPG_CtoM_RefreshFansList,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
 
             SendJson.emType = type;
             SendJson.iCostDiamond = iCostDiamond;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_RefreshFansListResult(object data)
@@ -142,7 +142,7 @@ public class JsonSlot_Fans : BaseHandler
             // callback.
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_FansRefreshListSuccess || result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_FansClearListSuccess) //失敗的話由serversystem統一處理
             {
-                VELDAVELApplication.instance.fansEventSystem.OnReceiveRefreshSuccess();
+                SWDApplication.instance.fansEventSystem.OnReceiveRefreshSuccess();
             }
         }
         #endregion
@@ -158,15 +158,15 @@ public class JsonSlot_Fans : BaseHandler
                 return;
             JSONPG_CtoM_RunFans SendJson = new JSONPG_CtoM_RunFans
                 ((int)PacketID.ENUM_JSONPG_CtoM_RunFans,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
 
             SendJson.iFansEventGUID = fansEventGUID;
             SendJson.emType = type;
             SendJson.iCostDiamond = costDiamond;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_RunFansResult(object data)
@@ -176,7 +176,7 @@ public class JsonSlot_Fans : BaseHandler
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful) //失敗的話由serversystem統一處理
             {
                 //以下代表送禮物成功了
-                VELDAVELApplication.instance.fansEventSystem.OnGiftSelectSuccess(result.iRewardIndex);
+                SWDApplication.instance.fansEventSystem.OnGiftSelectSuccess(result.iRewardIndex);
             }
         }
         #endregion
@@ -192,13 +192,13 @@ public class JsonSlot_Fans : BaseHandler
                 return;
             JSONPG_CtoM_FansChargeReward SendJson = new JSONPG_CtoM_FansChargeReward
                 ((int)PacketID.ENUM_JSONPG_CtoM_FansChargeReward,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
 
             SendJson.iFansEventGUID = fansEventGUID;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_FansChargeRewardResult(object data)
@@ -210,7 +210,7 @@ public class JsonSlot_Fans : BaseHandler
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful) //失敗的話由serversystem統一處理
             {
                 //以下代表送禮物成功了
-                VELDAVELApplication.instance.fansEventSystem.OnGiftSelectSuccess(result.iRewardIndex);
+                SWDApplication.instance.fansEventSystem.OnGiftSelectSuccess(result.iRewardIndex);
             }
         }
         #endregion

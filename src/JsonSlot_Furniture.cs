@@ -108,7 +108,7 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
     public class JsonSlot_Furniture : BaseHandler
     {
         // Use this for initialization
-        public JsonSlot_Furniture(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType)
+        public JsonSlot_Furniture(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType)
         : base(gameApplication, registerServerListenerType)
     {
     }
@@ -124,13 +124,13 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
 
         //註冊收封包類型與解析Fun.(listener為收到封包後解析用)
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetFurnitureDataResult, typeof(JSONPG_MtoC_GetFurnitureDataResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetFurnitureDataResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetFurnitureDataResult));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_ChangeFurnitureResult, typeof(JSONPG_MtoC_ChangeFurnitureResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_ChangeFurnitureResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_ChangeFurnitureResult));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RemoveFurnitureResult, typeof(JSONPG_MtoC_RemoveFurnitureResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RemoveFurnitureResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RemoveFurnitureResult));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_FurnitureSuitRewardResult, typeof(JSONPG_MtoC_FurnitureSuitRewardResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_FurnitureSuitRewardResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_FurnitureSuitRewardResult));
     }
         #endregion
 
@@ -146,10 +146,10 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
             // Both hold only the common header, so only the id tells the two apart.
             JSONPG_CtoM_GetFansInfo SendJson = new JSONPG_CtoM_GetFansInfo
                 ((int)PacketID.ENUM_JSONPG_CtoM_GetFurnitureData,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_GetFurnitureDataResult(object data)
@@ -160,8 +160,8 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
             {
                 // Furniture is shown first, then the load-result cleanup runs. This order is kept
                 // on every successful reply.
-                VELDAVELApplication.instance.roomSystem.m_RoomManager.ShowFurniture();
-                VELDAVELApplication.instance.roomSystem.m_RoomManager.GetFurnitureDataResult_Destory();
+                SWDApplication.instance.roomSystem.m_RoomManager.ShowFurniture();
+                SWDApplication.instance.roomSystem.m_RoomManager.GetFurnitureDataResult_Destory();
             }
         }
         #endregion
@@ -177,15 +177,15 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
                 return;
             JSONPG_CtoM_ChangeFurniture SendJson = new JSONPG_CtoM_ChangeFurniture
                 ((int)PacketID.ENUM_JSONPG_CtoM_ChangeFurniture,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
 
             // The caller's array is sent as it is, not copied. Later changes to it by the caller
             // before serialization would show up in the packet.
             SendJson.sItemDBFID = sItemDBFID;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_ChangeFurnitureResult(object data)
@@ -196,7 +196,7 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
             {
                 // A successful change starts the room screenshot coroutine on the application
                 // object, so it outlives this handler call.
-                VELDAVELApplication.instance.StartCoroutine(VELDAVELApplication.instance.roomSystem.TakeShot());
+                SWDApplication.instance.StartCoroutine(SWDApplication.instance.roomSystem.TakeShot());
                 Debug.Log(" 測試拍照");
             }
         }
@@ -212,12 +212,12 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
                 return;
             JSONPG_CtoM_RemoveFurniture SendJson = new JSONPG_CtoM_RemoveFurniture
                 ((int)PacketID.ENUM_JSONPG_CtoM_RemoveFurniture,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
             SendJson.emFurntureType = type;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_RemoveFurnitureResult(object data)
@@ -245,12 +245,12 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
                 return;
             JSONPG_CtoM_FurnitureSuitReward SendJson = new JSONPG_CtoM_FurnitureSuitReward
                 ((int)PacketID.ENUM_JSONPG_CtoM_FurnitureSuitReward,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
             SendJson.iSuitDBFID = iSuitDBFID;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_FurnitureSuitRewardResult(object data)
@@ -261,9 +261,9 @@ internal class JSONPG_MtoC_FurnitureSuitRewardResult : JSONPG_ResultBase
             {
 				// Shows the confirm window with system sentence 1283, then lets the suit list
 				// recheck its reward state.
-				VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1283));
+				SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1283));
 
-                VELDAVELApplication.instance.roomSystem.m_SetFurnitureSuitItemList.CheckReward();
+                SWDApplication.instance.roomSystem.m_SetFurnitureSuitItemList.CheckReward();
 
             }
         }

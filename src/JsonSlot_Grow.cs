@@ -95,7 +95,7 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
         public static bool GrowGameSuccess = false;
         public static int MustActGrowEvent = 0;
         // Use this for initialization
-        public JsonSlot_Grow(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType)
+        public JsonSlot_Grow(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType)
         : base(gameApplication, registerServerListenerType)
     {
     }
@@ -110,13 +110,13 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
 
         //註冊收封包類型與解析Fun.(listener為收到封包後解析用)
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetGrowDataResult, typeof(JSONPG_MtoC_GetGrowDataResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetGrowDataResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetGrowDataResult));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_SignUpGrowResult, typeof(JSONPG_MtoC_SignUpGrowResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_SignUpGrowResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_SignUpGrowResult));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_GrowRewardResult, typeof(JSONPG_MtoC_GrowRewardResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_GrowRewardResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GrowRewardResult));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetGrowRankingResult, typeof(JSONPG_MtoC_GetGrowRankingResult),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetGrowRankingResult));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetGrowRankingResult));
     }
         #endregion
 
@@ -130,11 +130,11 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
             PacketID ID = PacketID.ENUM_JSONPG_CtoM_GetGrowData;
             JSONPG_CtoM_GetGrowData SendJson = new JSONPG_CtoM_GetGrowData
                 ((int)PacketID.ENUM_JSONPG_CtoM_GetGrowData,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
             SendJson.iGrowGUID = growGUID;
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_GetGrowDataResult(object data)
@@ -143,7 +143,7 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
             result.SetBase(true, 0);
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful) //失敗的話由serversystem統一處理
             {
-                VELDAVELApplication.instance.growSystem.ServerGetGrowDataResult();
+                SWDApplication.instance.growSystem.ServerGetGrowDataResult();
             }
         }
         #endregion
@@ -158,13 +158,13 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
                 return;
             JSONPG_CtoM_SignUpGrow SendJson = new JSONPG_CtoM_SignUpGrow
                 ((int)PacketID.ENUM_JSONPG_CtoM_SignUpGrow,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
 
             SendJson.iGrowGUID = growGUID;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_SignUpGrowResult(object data)
@@ -173,7 +173,7 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
             result.SetBase(true, 0);
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful) //失敗的話由serversystem統一處理
             {
-                VELDAVELApplication.instance.growSystem.ServerSignUpGrowResult();
+                SWDApplication.instance.growSystem.ServerSignUpGrowResult();
             }
         }
         #endregion
@@ -188,11 +188,11 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
                 return;
             JSONPG_CtoM_GrowReward SendJson = new JSONPG_CtoM_GrowReward
                 ((int)PacketID.ENUM_JSONPG_CtoM_GrowReward,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
             SendJson.iGrowGUID = growGUID;
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_GrowRewardResult(object data)
@@ -203,7 +203,7 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
             result.SetBase(true, 0);
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful) //失敗的話由serversystem統一處理
             {
-                VELDAVELApplication.instance.growSystem.ServerGrowRewardResult(result.iItemGUID, result.iItemCount);
+                SWDApplication.instance.growSystem.ServerGrowRewardResult(result.iItemGUID, result.iItemCount);
             }
         }
         #endregion
@@ -220,14 +220,14 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
                 return;
             JSONPG_CtoM_GetGrowRanking SendJson = new JSONPG_CtoM_GetGrowRanking
                 ((int)PacketID.ENUM_JSONPG_CtoM_GetGrowRanking,
-                VELDAVELApplication.instance.gsScript.GetRID(),  //角色編號
-                VELDAVELApplication.instance.gsScript.GetSID(),  //S連線碼
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
+                SWDApplication.instance.gsScript.GetRID(),  //角色編號
+                SWDApplication.instance.gsScript.GetSID(),  //S連線碼
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());    //時間戳  
 
             SendJson.iGrowGUID = growGUID;
             SendJson.iLastRefreshTS = lastRefreshTS;
 
-            VELDAVELApplication.instance.mainServerService.send(SendJson);
+            SWDApplication.instance.mainServerService.send(SendJson);
         }
 
         private void _JSONPG_MtoC_GetGrowRankingResult(object data)
@@ -236,7 +236,7 @@ public class JSONPG_MtoC_GetGrowRankingResult : JSONPG_ResultBase
             result.SetBase(true, 0);
             if (result.Result == (int)ENUM_Error_Code.ENUM_Error_Code_Suceeful) //失敗的話由serversystem統一處理
             {
-                VELDAVELApplication.instance.growSystem.ServerGetGrowRankingResult();
+                SWDApplication.instance.growSystem.ServerGetGrowRankingResult();
             }
         }
         #endregion

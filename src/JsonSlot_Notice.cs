@@ -35,7 +35,7 @@ public class JsonSlot_Notice : BaseHandler
     private static int ExtendNoticeGUID;
 
     /* ========== 建構式 ========== */
-    public JsonSlot_Notice(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType) :
+    public JsonSlot_Notice(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType) :
         base(gameApplication, registerServerListenerType)
     {
     }
@@ -53,14 +53,14 @@ public class JsonSlot_Notice : BaseHandler
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_TakeNotice, 0);
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_RefreshNoticeList, 0);
 
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_SetNoticeResult, typeof(JSONPG_MtoC_SetNoticeResult),new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_SetNoticeResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RunNoticeResult, typeof(JSONPG_MtoC_RunNoticeResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RunNoticeResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RunMoreNoticeResult, typeof(JSONPG_MtoC_RunMoreNoticeResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RunMoreNoticeResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_NoticeGameResult, typeof(JSONPG_MtoC_NoticeGameResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_NoticeGameResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_NoticeExtendTimeLimitResult, typeof(JSONPG_MtoC_NoticeExtendTimeLimitResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_NoticeExtendTimeLimitResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetNoticeInfoResult, typeof(JSONPG_MtoC_GetNoticeInfoResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetNoticeInfoResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TakeNoticeResult, typeof(JSONPG_MtoC_TakeNoticeResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_TakeNoticeResult));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RefreshNoticeListResult, typeof(JSONPG_MtoC_RefreshNoticeListResult), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RefreshNoticeListResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_SetNoticeResult, typeof(JSONPG_MtoC_SetNoticeResult),new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_SetNoticeResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RunNoticeResult, typeof(JSONPG_MtoC_RunNoticeResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RunNoticeResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RunMoreNoticeResult, typeof(JSONPG_MtoC_RunMoreNoticeResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RunMoreNoticeResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_NoticeGameResult, typeof(JSONPG_MtoC_NoticeGameResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_NoticeGameResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_NoticeExtendTimeLimitResult, typeof(JSONPG_MtoC_NoticeExtendTimeLimitResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_NoticeExtendTimeLimitResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetNoticeInfoResult, typeof(JSONPG_MtoC_GetNoticeInfoResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetNoticeInfoResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_TakeNoticeResult, typeof(JSONPG_MtoC_TakeNoticeResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_TakeNoticeResult));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RefreshNoticeListResult, typeof(JSONPG_MtoC_RefreshNoticeListResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RefreshNoticeListResult));
     }
 
     /* ========== 主要流程 ========== */
@@ -75,26 +75,26 @@ public class JsonSlot_Notice : BaseHandler
         // 是否解鎖 _PacketUnlockTime 判斷
         if (!CheckPacketUnlockTime(eProtocol))
         {
-            VELDAVELApplication.UniWarningDebug("CheckPacketUnlockTime false: " + iDBFID);
+            SWDApplication.UniWarningDebug("CheckPacketUnlockTime false: " + iDBFID);
             return;
         }
 
         JSONPG_CtoM_SetNotice requestData = new JSONPG_CtoM_SetNotice((int)eProtocol,
-                                                                      VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                      VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                      VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                      SWDApplication.instance.gsScript.GetRID(),
+                                                                      SWDApplication.instance.gsScript.GetSID(),
+                                                                      SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iDBFID = iDBFID;
         requestData.emStage = emStage;
 
-        VELDAVELApplication.instance.mainServerService.send(requestData);
-        VELDAVELApplication.UniWarningDebug("Set Notice : " + iDBFID + " emStage: " + emStage);
+        SWDApplication.instance.mainServerService.send(requestData);
+        SWDApplication.UniWarningDebug("Set Notice : " + iDBFID + " emStage: " + emStage);
         // 場景事件: 演出中
         S_Notice_Tmp tmpData = GameDataDB.NoticeDB.GetData(iDBFID);
         if (tmpData != null)
         {
-            if (VELDAVELApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID) > 0)
+            if (SWDApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID) > 0)
             {
-                VELDAVELApplication.instance.eventSystem.workScene = VELDAVELApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
+                SWDApplication.instance.eventSystem.workScene = SWDApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
             }
         }
     }
@@ -115,14 +115,14 @@ public class JsonSlot_Notice : BaseHandler
             // gigs keep a saved rating.
             ClientEvaluation clientEvaluation = new ClientEvaluation();
             clientEvaluation.GetSavaData(ENUM_RolePrefsString.NoticeEvaluation);
-            List<int> tmpList = VELDAVELApplication.instance.roleSystem.GetNoticeGUIDs();
+            List<int> tmpList = SWDApplication.instance.roleSystem.GetNoticeGUIDs();
             clientEvaluation.CheckData(tmpList);
         }
         // Logged and the scene cleared even when Result is not 0, so a failed reply still ends the
         // performing scene.
-        VELDAVELApplication.UniWarningDebug("Set Notice : " + subData.iDBFID + " Success");
+        SWDApplication.UniWarningDebug("Set Notice : " + subData.iDBFID + " Success");
         // 場景事件: 演出中
-        VELDAVELApplication.instance.eventSystem.workScene = 0;
+        SWDApplication.instance.eventSystem.workScene = 0;
     }
 
     /// <summary>
@@ -140,22 +140,22 @@ public class JsonSlot_Notice : BaseHandler
             return;
         }
         JSONPG_CtoM_RunNotice requestData = new JSONPG_CtoM_RunNotice((int)eProtocol,
-                                                                      VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                      VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                     VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                      SWDApplication.instance.gsScript.GetRID(),
+                                                                      SWDApplication.instance.gsScript.GetSID(),
+                                                                     SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iDBFID = iDBFID;
         requestData.emType = emType;
 
-        VELDAVELApplication.instance.mainServerService.send(requestData);
-        VELDAVELApplication.UniWarningDebug("Run Notice : " + iDBFID);
+        SWDApplication.instance.mainServerService.send(requestData);
+        SWDApplication.UniWarningDebug("Run Notice : " + iDBFID);
 
         /* 這邊的下場景事件是因為包含多次下報包的方法，故不使用場景節點進行 */
         S_Notice_Tmp tmpData = GameDataDB.NoticeDB.GetData(iDBFID);
         if (tmpData != null)
         {
-            if (VELDAVELApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID) > 0)
+            if (SWDApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID) > 0)
             {
-                VELDAVELApplication.instance.eventSystem.workScene = VELDAVELApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
+                SWDApplication.instance.eventSystem.workScene = SWDApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
             }
         }
     }
@@ -176,8 +176,8 @@ public class JsonSlot_Notice : BaseHandler
             // perfect rating straight away.
             if (subData.emType == ENUM_RunSchedulesType.ENUM_RunSchedulesType_Facility)
             {
-                GameObject tmpObj = VELDAVELApplication.instance.noticeSystem.noticeGameParent;
-                VELDAVELApplication.instance.noticeSystem.AddGameStagetStystem(NoticeSystem.ScheduleType.ShceduleType_Notice, subData.iDBFID, tmpObj);
+                GameObject tmpObj = SWDApplication.instance.noticeSystem.noticeGameParent;
+                SWDApplication.instance.noticeSystem.AddGameStagetStystem(NoticeSystem.ScheduleType.ShceduleType_Notice, subData.iDBFID, tmpObj);
             }
             else if (subData.emType == ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond ||
                      subData.emType == ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostItem )
@@ -192,7 +192,7 @@ public class JsonSlot_Notice : BaseHandler
             }
         }
         // 場景事件: 演出中
-        VELDAVELApplication.instance.eventSystem.workScene = 0;
+        SWDApplication.instance.eventSystem.workScene = 0;
     }
 
     // 多次執行接口
@@ -207,28 +207,28 @@ public class JsonSlot_Notice : BaseHandler
             return;
         }
         JSONPG_CtoM_RunMoreNotice requestData = new JSONPG_CtoM_RunMoreNotice((int)eProtocol,
-                                                                      VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                      VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                      VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                      SWDApplication.instance.gsScript.GetRID(),
+                                                                      SWDApplication.instance.gsScript.GetSID(),
+                                                                      SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iDBFID = iDBFID;
         requestData.emType = emType;
         requestData.iCount = iCount;
 
-        VELDAVELApplication.instance.mainServerService.send(requestData);
-        VELDAVELApplication.UniWarningDebug("Run Notice : " + iDBFID);
+        SWDApplication.instance.mainServerService.send(requestData);
+        SWDApplication.UniWarningDebug("Run Notice : " + iDBFID);
         // Success is set before any reply arrives, so it stays true even if the server later
         // rejects the run.
         JsonSlot_Notice.ExcuteSuccess = true;
         // 場景事件: 演出中
-        VELDAVELApplication.instance.eventSystem.workScene = 0;
+        SWDApplication.instance.eventSystem.workScene = 0;
 
         /* 這邊的下場景事件是因為包含多次下報包的方法，故不使用場景節點進行 */
         S_Notice_Tmp tmpData = GameDataDB.NoticeDB.GetData(iDBFID);
         if (tmpData != null)
         {
-            if (VELDAVELApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID) > 0)
+            if (SWDApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID) > 0)
             {
-                VELDAVELApplication.instance.eventSystem.workScene = VELDAVELApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
+                SWDApplication.instance.eventSystem.workScene = SWDApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
             }
         }
     }
@@ -244,11 +244,11 @@ public class JsonSlot_Notice : BaseHandler
             iNewPersonalBest = (subData.iNewPersonalBest == 1);
 
             // 取出原始資料(多次求最低)
-            VELDAVELApplication.instance.noticeSystem.oriGameEvaluation = (ENUM_GameEvaluation)Mathf.Min((int)VELDAVELApplication.instance.noticeSystem.oriGameEvaluation, (int)subData.emGameEvaluation);
+            SWDApplication.instance.noticeSystem.oriGameEvaluation = (ENUM_GameEvaluation)Mathf.Min((int)SWDApplication.instance.noticeSystem.oriGameEvaluation, (int)subData.emGameEvaluation);
 
             ClientEvaluation clientEvaluation = new ClientEvaluation();
             clientEvaluation.GetSavaData(ENUM_RolePrefsString.NoticeEvaluation);
-            List<int> tmpList = VELDAVELApplication.instance.roleSystem.GetNoticeGUIDs();
+            List<int> tmpList = SWDApplication.instance.roleSystem.GetNoticeGUIDs();
             clientEvaluation.CheckData(tmpList);
 
 
@@ -266,21 +266,21 @@ public class JsonSlot_Notice : BaseHandler
                         // A gig that has an event flag triggers that event directly and skips the
                         // general working check and the close-up for the gig type.
                         MustActNoticeEvent = tmpData.OpenEventFlag;
-                        VELDAVELApplication.instance.eventSystem.TriggerEvent(MustActNoticeEvent);
+                        SWDApplication.instance.eventSystem.TriggerEvent(MustActNoticeEvent);
                     }
                     else
                     {
                         MustActNoticeEvent = 0;
-                        VELDAVELApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Working);
+                        SWDApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Working);
                     }
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.AddNoticeFinishCount(tmpData.NoteObject); // 演出任務完成次數
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.AddNoticeFinishCount(tmpData.NoteObject); // 演出任務完成次數
                     if (tmpData.OpenEventFlag <= 0)
                     {
-                        VELDAVELApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_NoticeTargetType);
+                        SWDApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_NoticeTargetType);
                     }
                     // Cleared first so a finish without server wage data shows no leftover wages
                     // from an earlier gig.
-                    VELDAVELApplication.instance.noticeSystem.NoticeFinishWage = null;
+                    SWDApplication.instance.noticeSystem.NoticeFinishWage = null;
                     if (subData.iReferenceServerData > 0)
                     {
                         S_NoticeFinishWage tmpWageData = new S_NoticeFinishWage();
@@ -289,20 +289,20 @@ public class JsonSlot_Notice : BaseHandler
                         tmpWageData.iWageStarAgencyViews = subData.iWageStarAgencyViews;
                         tmpWageData.iWageViews = subData.iWageViews;
                         tmpWageData.iReferenceServerData = subData.iReferenceServerData;
-                        VELDAVELApplication.instance.noticeSystem.NoticeFinishWage = tmpWageData;
+                        SWDApplication.instance.noticeSystem.NoticeFinishWage = tmpWageData;
                     }
                 }
             }
 
-            VELDAVELApplication.instance.questSystem.CheckAccomplish();
-            VELDAVELApplication.instance.titleSystem.CheckChangeTitle(false);
+            SWDApplication.instance.questSystem.CheckAccomplish();
+            SWDApplication.instance.titleSystem.CheckChangeTitle(false);
             JsonSlot_Notice.noticeGameSuccess = true;
-            VELDAVELApplication.instance.noticeSystem.SetDemote(subData.iDemote, true);
-            VELDAVELApplication.instance.noticeSystem.gameEvaluation = subData.emGameEvaluation;
-            VELDAVELApplication.UniWarningDebug("Run Notice Success");
+            SWDApplication.instance.noticeSystem.SetDemote(subData.iDemote, true);
+            SWDApplication.instance.noticeSystem.gameEvaluation = subData.emGameEvaluation;
+            SWDApplication.UniWarningDebug("Run Notice Success");
 
             // 取出屬性
-            VELDAVELApplication.instance.noticeSystem.noticeAbilityUp.Clear();
+            SWDApplication.instance.noticeSystem.noticeAbilityUp.Clear();
             // The bonus item is appended last, so the item lists are one longer than the server
             // lists; for example 3 items plus the bonus make 4 entries.
             List<int> itemGUIDs = new List<int>(subData.iItemGUID);
@@ -315,30 +315,30 @@ public class JsonSlot_Notice : BaseHandler
             // even if it is empty.
             for (int j = 0; j < subData.sAbility.Length; j++)
             {
-                VELDAVELApplication.instance.noticeSystem.noticeAbilityUp.Add(subData.sAbility[j]);
+                SWDApplication.instance.noticeSystem.noticeAbilityUp.Add(subData.sAbility[j]);
             }
-            VELDAVELApplication.instance.noticeSystem.noticeExpUp = subData.iArtsExp;
-            VELDAVELApplication.instance.noticeSystem.BonusAbility.Clear();
+            SWDApplication.instance.noticeSystem.noticeExpUp = subData.iArtsExp;
+            SWDApplication.instance.noticeSystem.BonusAbility.Clear();
             // The bonus list stays empty and the bonus experience keeps its old value when there
             // is no activity bonus.
             if (subData.sActivityBonusAbility != null)
             {
                 for (int j = 0; j < subData.sActivityBonusAbility.Length; j++)
                 {
-                    VELDAVELApplication.instance.noticeSystem.BonusAbility.Add(subData.sActivityBonusAbility[j]);
+                    SWDApplication.instance.noticeSystem.BonusAbility.Add(subData.sActivityBonusAbility[j]);
                 }
-                VELDAVELApplication.instance.noticeSystem.NoticeExpUpBonus = subData.iActivityBonusArtsExp;
+                SWDApplication.instance.noticeSystem.NoticeExpUpBonus = subData.iActivityBonusArtsExp;
             }
-            VELDAVELApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
+            SWDApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
             // The score screen is shown after a delay so the progress bar can finish before the
             // result appears.
-            VELDAVELApplication.instance.StartCoroutine(OnExecuteSuccess());
+            SWDApplication.instance.StartCoroutine(OnExecuteSuccess());
 
         }
         // Set on every reply, failures included, so the waiting side is never left hanging.
         Work_PressureDetect.serverResult = true;
         // 場景事件: 演出中
-        VELDAVELApplication.instance.eventSystem.workScene = 0;
+        SWDApplication.instance.eventSystem.workScene = 0;
     }
 
     // 等待動態條動完才顯示分數成功
@@ -347,25 +347,25 @@ public class JsonSlot_Notice : BaseHandler
         // 0.77 seconds matches the bar animation; if the score UI is missing when it ends, only a
         // warning is logged.
         yield return new WaitForSeconds(0.77f);
-        if (VELDAVELApplication.instance.noticeSystem.scoreUI != null)
+        if (SWDApplication.instance.noticeSystem.scoreUI != null)
         {
-            VELDAVELApplication.instance.noticeSystem.scoreUI.OnExecuteSuccess(iNewPersonalBest);
+            SWDApplication.instance.noticeSystem.scoreUI.OnExecuteSuccess(iNewPersonalBest);
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
+            SWDApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
         }
     }
     IEnumerator OnExecuteFailure()
     {
         yield return new WaitForSeconds(0.77f);
-        if (VELDAVELApplication.instance.noticeSystem.scoreUI != null)
+        if (SWDApplication.instance.noticeSystem.scoreUI != null)
         {
-            VELDAVELApplication.instance.noticeSystem.scoreUI.OnExecuteFailure();
+            SWDApplication.instance.noticeSystem.scoreUI.OnExecuteFailure();
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
+            SWDApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
         }
     }
 
@@ -388,9 +388,9 @@ public class JsonSlot_Notice : BaseHandler
         }
 
         JSONPG_CtoM_NoticeGame requestData = new JSONPG_CtoM_NoticeGame((int)eProtocol,
-                                                                        VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                        VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                        SWDApplication.instance.gsScript.GetRID(),
+                                                                        SWDApplication.instance.gsScript.GetSID(),
+                                                                        SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iDBFID = iDBFID;
         requestData.emType = emType;
         requestData.emGameEvaluation = emGameEvaluation;
@@ -399,18 +399,18 @@ public class JsonSlot_Notice : BaseHandler
         requestData.empPBType = empPBType;
         requestData.iEnablePersonalBes = 1;
 
-        VELDAVELApplication.instance.mainServerService.send(requestData);
+        SWDApplication.instance.mainServerService.send(requestData);
         // 場景事件: 演出中
         S_Notice_Tmp tmpData = GameDataDB.NoticeDB.GetData(iDBFID);
         // The null check below this return can never fail, since a missing gig already returned.
         if (tmpData == null)
             return;
-        int companyScene = VELDAVELApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
+        int companyScene = SWDApplication.instance.noticeSystem.GetNoticeScene(tmpData.CompanyGUID);
         if (tmpData != null)
         {
             if (companyScene > 0)
             {
-                VELDAVELApplication.instance.eventSystem.workScene = companyScene;
+                SWDApplication.instance.eventSystem.workScene = companyScene;
             }
         }
     }
@@ -424,11 +424,11 @@ public class JsonSlot_Notice : BaseHandler
             iNewPersonalBest = (subData.iNewPersonalBest == 1);
 
             // 取出原始資料(最低)
-            VELDAVELApplication.instance.noticeSystem.oriGameEvaluation = (ENUM_GameEvaluation)Mathf.Min((int)VELDAVELApplication.instance.noticeSystem.oriGameEvaluation, (int)subData.emGameEvaluation);
+            SWDApplication.instance.noticeSystem.oriGameEvaluation = (ENUM_GameEvaluation)Mathf.Min((int)SWDApplication.instance.noticeSystem.oriGameEvaluation, (int)subData.emGameEvaluation);
 
             ClientEvaluation clientEvaluation = new ClientEvaluation();
             clientEvaluation.GetSavaData(ENUM_RolePrefsString.NoticeEvaluation);
-            List<int> tmpList = VELDAVELApplication.instance.roleSystem.GetNoticeGUIDs();
+            List<int> tmpList = SWDApplication.instance.roleSystem.GetNoticeGUIDs();
             clientEvaluation.CheckData(tmpList);
 
             if (subData.iFinish > 0)
@@ -439,19 +439,19 @@ public class JsonSlot_Notice : BaseHandler
                     if (tmpData.OpenEventFlag > 0)
                     {
                         MustActNoticeEvent = tmpData.OpenEventFlag;
-                        VELDAVELApplication.instance.eventSystem.TriggerEvent(MustActNoticeEvent);
+                        SWDApplication.instance.eventSystem.TriggerEvent(MustActNoticeEvent);
                     }
                     else
                     {
                         MustActNoticeEvent = 0;
-                        VELDAVELApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Working);
+                        SWDApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Working);
                     }
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.AddNoticeFinishCount(tmpData.NoteObject); // 演出任務完成次數
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.AddNoticeFinishCount(tmpData.NoteObject); // 演出任務完成次數
                     if (tmpData.OpenEventFlag <= 0)
                     {
-                        VELDAVELApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_NoticeTargetType);
+                        SWDApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_NoticeTargetType);
                     }
-                    VELDAVELApplication.instance.noticeSystem.NoticeFinishWage = null;
+                    SWDApplication.instance.noticeSystem.NoticeFinishWage = null;
                     if (subData.iReferenceServerData > 0)
                     {
                         S_NoticeFinishWage tmpWageData = new S_NoticeFinishWage();
@@ -460,45 +460,45 @@ public class JsonSlot_Notice : BaseHandler
                         tmpWageData.iWageStarAgencyViews = subData.iWageStarAgencyViews;
                         tmpWageData.iWageViews = subData.iWageViews;
                         tmpWageData.iReferenceServerData = subData.iReferenceServerData;
-                        VELDAVELApplication.instance.noticeSystem.NoticeFinishWage = tmpWageData;
+                        SWDApplication.instance.noticeSystem.NoticeFinishWage = tmpWageData;
                     }
                 }
             }
 
-            VELDAVELApplication.instance.questSystem.CheckAccomplish();
-            VELDAVELApplication.instance.titleSystem.CheckChangeTitle(false);
+            SWDApplication.instance.questSystem.CheckAccomplish();
+            SWDApplication.instance.titleSystem.CheckChangeTitle(false);
             JsonSlot_Notice.noticeGameSuccess = true;
-            VELDAVELApplication.instance.noticeSystem.SetDemote(subData.iDemote, true);
-            VELDAVELApplication.instance.noticeSystem.gameEvaluation = subData.emGameEvaluation;
-            VELDAVELApplication.UniWarningDebug("Run Notice Success");
+            SWDApplication.instance.noticeSystem.SetDemote(subData.iDemote, true);
+            SWDApplication.instance.noticeSystem.gameEvaluation = subData.emGameEvaluation;
+            SWDApplication.UniWarningDebug("Run Notice Success");
 
             // 取出屬性
-            VELDAVELApplication.instance.noticeSystem.noticeAbilityUp.Clear();
+            SWDApplication.instance.noticeSystem.noticeAbilityUp.Clear();
             // Unlike the repeated run, this reply carries single item values, so the arrays always
             // have exactly two entries: the item and the bonus.
             Work_WorkExcuteInfo.itemGUIDs = new int[] { subData.iItemGUID, subData.iBonusItemGUID };
             Work_WorkExcuteInfo.itemCounts = new int[] { subData.iItemCount, subData.iBonusItemCount };
             for (int j = 0; j < subData.sAbility.Length; j++)
             {
-                VELDAVELApplication.instance.noticeSystem.noticeAbilityUp.Add(subData.sAbility[j]);
+                SWDApplication.instance.noticeSystem.noticeAbilityUp.Add(subData.sAbility[j]);
             }
-            VELDAVELApplication.instance.noticeSystem.noticeExpUp = subData.iArtsExp;
-            VELDAVELApplication.instance.noticeSystem.BonusAbility.Clear();
+            SWDApplication.instance.noticeSystem.noticeExpUp = subData.iArtsExp;
+            SWDApplication.instance.noticeSystem.BonusAbility.Clear();
             if (subData.sActivityBonusAbility != null)
             {
                 for (int j = 0; j < subData.sActivityBonusAbility.Length; j++)
                 {
-                    VELDAVELApplication.instance.noticeSystem.BonusAbility.Add(subData.sActivityBonusAbility[j]);
+                    SWDApplication.instance.noticeSystem.BonusAbility.Add(subData.sActivityBonusAbility[j]);
                 }
-                VELDAVELApplication.instance.noticeSystem.NoticeExpUpBonus = subData.iActivityBonusArtsExp;
+                SWDApplication.instance.noticeSystem.NoticeExpUpBonus = subData.iActivityBonusArtsExp;
             }
-            VELDAVELApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
-            VELDAVELApplication.instance.StartCoroutine(OnExecuteSuccess());
+            SWDApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
+            SWDApplication.instance.StartCoroutine(OnExecuteSuccess());
 
         }
         Work_PressureDetect.serverResult = true;
         // 場景事件: 演出中
-        VELDAVELApplication.instance.eventSystem.workScene = 0;
+        SWDApplication.instance.eventSystem.workScene = 0;
     }
 
     /* ========== 延長檢查流程 單商演出 ========== */
@@ -515,13 +515,13 @@ public class JsonSlot_Notice : BaseHandler
         // reply replaces it.
         ExtendNoticeGUID = iNoticeDBFID;
         JSONPG_CtoM_NoticeExtendTimeLimit requestData = new JSONPG_CtoM_NoticeExtendTimeLimit((int)eProtocol,
-                                                                                              VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                                              VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                                              VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                                              SWDApplication.instance.gsScript.GetRID(),
+                                                                                              SWDApplication.instance.gsScript.GetSID(),
+                                                                                              SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iNoticeDBFID = iNoticeDBFID;
         requestData.iCostDiamond = iCostDiamond;
 
-        VELDAVELApplication.instance.mainServerService.send(requestData);
+        SWDApplication.instance.mainServerService.send(requestData);
     }
     private void _JSONPG_MtoC_NoticeExtendTimeLimitResult(object data)
     {
@@ -530,8 +530,8 @@ public class JsonSlot_Notice : BaseHandler
 
         if (subData.Result == 0)
         {
-            VELDAVELApplication.instance.noticeSystem.breachNotice.SetNoticeGUID(ExtendNoticeGUID);
-            VELDAVELApplication.instance.noticeSystem.breachNotice.ActiveOnClick();
+            SWDApplication.instance.noticeSystem.breachNotice.SetNoticeGUID(ExtendNoticeGUID);
+            SWDApplication.instance.noticeSystem.breachNotice.ActiveOnClick();
             // Reset only on success; a failed reply leaves the old ID in place.
             ExtendNoticeGUID = 0;
         }
@@ -548,11 +548,11 @@ public class JsonSlot_Notice : BaseHandler
             return;
         }
         JSONPG_CtoM_GetNoticeInfo requestData = new JSONPG_CtoM_GetNoticeInfo((int)eProtocol,
-                                                                              VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                              VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                              VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                              SWDApplication.instance.gsScript.GetRID(),
+                                                                              SWDApplication.instance.gsScript.GetSID(),
+                                                                              SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iCompanyGUID = companyGUID;
-        VELDAVELApplication.instance.mainServerService.send(requestData);
+        SWDApplication.instance.mainServerService.send(requestData);
     }
     private void _JSONPG_MtoC_GetNoticeInfoResult(object data)
     {
@@ -567,9 +567,9 @@ public class JsonSlot_Notice : BaseHandler
             }
             // Company 9 also rebuilds the star agency gig list; other companies only refresh the
             // entry scene.
-            if (VELDAVELApplication.instance.tempDataSystem.selectedCompany == 9)
+            if (SWDApplication.instance.tempDataSystem.selectedCompany == 9)
             {
-                VELDAVELApplication.instance.starAgencySystem.m_StarAgencyManager.SetupNoticeList();
+                SWDApplication.instance.starAgencySystem.m_StarAgencyManager.SetupNoticeList();
             }
         }
     }
@@ -585,15 +585,15 @@ public class JsonSlot_Notice : BaseHandler
             return;
         }
         JSONPG_CtoM_TakeNotice requestData = new JSONPG_CtoM_TakeNotice((int)eProtocol,
-                                                                        VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                        VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                        SWDApplication.instance.gsScript.GetRID(),
+                                                                        SWDApplication.instance.gsScript.GetSID(),
+                                                                        SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iCompanyGUID = companyGUID;
         requestData.iNoticeGUID = noticeGUID;
         requestData.emType = type;
         requestData.iCostDiamond = costDiamond;
 
-        VELDAVELApplication.instance.mainServerService.send(requestData);
+        SWDApplication.instance.mainServerService.send(requestData);
     }
     private void _JSONPG_MtoC_TakeNoticeResult(object data)
     {
@@ -602,7 +602,7 @@ public class JsonSlot_Notice : BaseHandler
 
         if (subData.Result == 0)
         {
-            VELDAVELApplication.instance.noticeSystem.RefreshNoticeList();
+            SWDApplication.instance.noticeSystem.RefreshNoticeList();
             // Never cleared in this class; whoever reads it has to reset it.
             setNoticeSuccess = true;
         }
@@ -619,13 +619,13 @@ public class JsonSlot_Notice : BaseHandler
             return;
         }
         JSONPG_CtoM_RefreshNoticeList requestData = new JSONPG_CtoM_RefreshNoticeList((int)eProtocol,
-                                                                                      VELDAVELApplication.instance.gsScript.GetRID(),
-                                                                                      VELDAVELApplication.instance.gsScript.GetSID(),
-                                                                                      VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+                                                                                      SWDApplication.instance.gsScript.GetRID(),
+                                                                                      SWDApplication.instance.gsScript.GetSID(),
+                                                                                      SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         requestData.iCompanyGUID = iCompanyGUID;
         requestData.iCostDiamond = iCostDiamond;
 
-        VELDAVELApplication.instance.mainServerService.send(requestData);
+        SWDApplication.instance.mainServerService.send(requestData);
 
     }
     private void _JSONPG_MtoC_RefreshNoticeListResult(object data)
@@ -635,7 +635,7 @@ public class JsonSlot_Notice : BaseHandler
 
         if (subData.Result == 0)
         {
-            VELDAVELApplication.instance.noticeSystem.RefreshNoticeList();
+            SWDApplication.instance.noticeSystem.RefreshNoticeList();
         }
     }
 }

@@ -10,8 +10,8 @@ using UnityEngine.UI;
 /// </summary>
 public class JsonSlot_RoleSync : BaseHandler
 {
-    public JsonSlot_RoleSync(VELDAVELApplication gameApplication
-        , VELDAVELApplication.RegisterServerListenerType registerServerListenerType)
+    public JsonSlot_RoleSync(SWDApplication gameApplication
+        , SWDApplication.RegisterServerListenerType registerServerListenerType)
         : base(gameApplication, registerServerListenerType)
     {
     }
@@ -27,352 +27,352 @@ public class JsonSlot_RoleSync : BaseHandler
         // setter shares its ID with the lower bound of the range.
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_MinPacketID, 
             typeof(JSONPG_MtoC_RoleSync_SetValueForInt),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SetValueForInt));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SetValueForInt));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForUINT, 
             typeof(JSONPG_MtoC_RoleSync_SetValueForUINT),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SetValueForUINT));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SetValueForUINT));
         
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_BaseRoleData, 
             typeof(JSONPG_MtoC_RoleSync_BaseRoleData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_BaseRoleData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_BaseRoleData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_SyncFinish, 
             typeof(JSONPG_MtoC_RoleSync_SyncFinish),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SyncFinish));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SyncFinish));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData, 
             typeof(JSONPG_MtoC_RoleSync_UpdateClothesData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateClothesData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateClothesData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelClothesData, 
             typeof(JSONPG_MtoC_RoleSync_DelClothesData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelClothesData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelClothesData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateRewardData, 
             typeof(JSONPG_MtoC_RoleSync_UpdateRewardData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateRewardData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateRewardData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelRewardData, 
             typeof(JSONPG_MtoC_RoleSync_DelRewardData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelRewardData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelRewardData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSocialData, 
             typeof(JSONPG_MtoC_RoleSync_UpdateSocialData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateSocialData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateSocialData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelFriendData, 
             typeof(JSONPG_MtoC_RoleSync_DelFriendData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelFriendData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelFriendData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelApplyData, 
             typeof(JSONPG_MtoC_RoleSync_DelApplyData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelApplyData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelApplyData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateEntertain, 
             typeof(JSONPG_MtoC_RoleSync_UpdateEntertain),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateEntertain));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateEntertain));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearClothesData, 
             typeof(JSONPG_MtoC_RoleSync_ClearClothesData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearClothesData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearClothesData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearRewardData, 
             typeof(JSONPG_MtoC_RoleSync_ClearRewardData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearRewardData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearRewardData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearSocialData, 
             typeof(JSONPG_MtoC_RoleSync_ClearSocialData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearSocialData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearSocialData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateWearData,
             typeof(JSONPG_MtoC_RoleSync_UpdateWearData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateWearData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateWearData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSalonData,
             typeof(JSONPG_MtoC_RoleSync_UpdateSalonData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateSalonData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateSalonData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOutfitData,
             typeof(JSONPG_MtoC_RoleSync_UpdateOutfitData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateOutfitData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateOutfitData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage,
             typeof(JSONPG_MtoC_RoleSync_UpdateClothesStorage),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateClothesStorage));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateClothesStorage));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_WearAbilityData,
             typeof(JSONPG_MtoC_RoleSync_WearAbilityData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_WearAbilityData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_WearAbilityData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_SuitAbilityData,
             typeof(JSONPG_MtoC_RoleSync_SuitAbilityData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SuitAbilityData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SuitAbilityData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureAbilityData,
             typeof(JSONPG_MtoC_RoleSync_FurnitureAbilityData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_FurnitureAbilityData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_FurnitureAbilityData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateEventFlag,
             typeof(JSONPG_MtoC_RoleSync_UpdateEventFlag),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateEventFlag));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateEventFlag));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeFlag,
             typeof(JSONPG_MtoC_RoleSync_UpdateNoticeFlag),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateNoticeFlag));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateNoticeFlag));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_WorkFinishRecord,
             typeof(JSONPG_MtoC_RoleSync_WorkFinishRecord),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_WorkFinishRecord));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_WorkFinishRecord));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_NoticeFinishRecord,
             typeof(JSONPG_MtoC_RoleSync_NoticeFinishRecord),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_NoticeFinishRecord));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_NoticeFinishRecord));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_NoticeBreachRecord,
             typeof(JSONPG_MtoC_RoleSync_NoticeBreachRecord),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_NoticeBreachRecord));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_NoticeBreachRecord));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdatePortraitFlag,
             typeof(JSONPG_MtoC_RoleSync_UpdatePortraitFlag),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdatePortraitFlag));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdatePortraitFlag));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCGMemoriesFlag,
             typeof(JSONPG_MtoC_RoleSync_UpdateCGMemoriesFlag),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateCGMemoriesFlag));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateCGMemoriesFlag));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag,
             typeof(JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag,
             typeof(JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearQuestData,
             typeof(JSONPG_MtoC_RoleSync_ClearQuestData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearQuestData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearQuestData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateQuestData,
             typeof(JSONPG_MtoC_RoleSync_UpdateQuestData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateQuestData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateQuestData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelQuestData,
             typeof(JSONPG_MtoC_RoleSync_DelQuestData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelQuestData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelQuestData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearNoticeData,
             typeof(JSONPG_MtoC_RoleSync_ClearNoticeData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearNoticeData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearNoticeData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData,
             typeof(JSONPG_MtoC_RoleSync_UpdateNoticeData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateNoticeData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateNoticeData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelNoticeData,
             typeof(JSONPG_MtoC_RoleSync_DelNoticeData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelNoticeData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelNoticeData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearCloseUpData,
             typeof(JSONPG_MtoC_RoleSync_ClearCloseUpData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearCloseUpData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearCloseUpData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCloseUpData,
             typeof(JSONPG_MtoC_RoleSync_UpdateCloseUpData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateCloseUpData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateCloseUpData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelCloseUpData,
             typeof(JSONPG_MtoC_RoleSync_DelCloseUpData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelCloseUpData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelCloseUpData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearOfflineMessage,
             typeof(JSONPG_MtoC_RoleSync_ClearOfflineMessage),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearOfflineMessage));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearOfflineMessage));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOfflineMessage,
             typeof(JSONPG_MtoC_RoleSync_UpdateOfflineMessage),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateOfflineMessage));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateOfflineMessage));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelOfflineMessage,
             typeof(JSONPG_MtoC_RoleSync_DelOfflineMessage),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelOfflineMessage));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelOfflineMessage));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearanceEvent,
             typeof(JSONPG_MtoC_RoleSync_ClearanceEvent),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearanceEvent));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearanceEvent));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_SupportEvent,
             typeof(JSONPG_MtoC_RoleSync_SupportEvent),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SupportEvent));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_SupportEvent));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearAwardsData,
             typeof(JSONPG_MtoC_RoleSync_ClearAwardsData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearAwardsData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearAwardsData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateAwardsData,
             typeof(JSONPG_MtoC_RoleSync_UpdateAwardsData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateAwardsData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateAwardsData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelAwardsData,
             typeof(JSONPG_MtoC_RoleSync_DelAwardsData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelAwardsData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelAwardsData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClothesExchange,
             typeof(JSONPG_MtoC_RoleSync_ClothesExchange),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClothesExchange));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClothesExchange));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ItemExchange,
             typeof(JSONPG_MtoC_RoleSync_ItemExchange),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ItemExchange));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ItemExchange));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearShortMessage,
             typeof(JSONPG_MtoC_RoleSync_ClearShortMessage),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearShortMessage));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearShortMessage));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateShortMessage,
             typeof(JSONPG_MtoC_RoleSync_UpdateShortMessage),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateShortMessage));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateShortMessage));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelShortMessage,
             typeof(JSONPG_MtoC_RoleSync_DelShortMessage),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelShortMessage));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelShortMessage));
 
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_MastersVoter,
             typeof(JSONPG_MtoC_RoleSync_MastersVoter),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersVoter));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersVoter));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_MastersBallot,
             typeof(JSONPG_MtoC_RoleSync_MastersBallot),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersBallot));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersBallot));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_MastersRankingCommon,
             typeof(JSONPG_MtoC_RoleSync_MastersRankingCommon),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersRankingCommon));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersRankingCommon));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_MastersRanking,
             typeof(JSONPG_MtoC_RoleSync_MastersRanking),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersRanking));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MastersRanking));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFansData,
            typeof(JSONPG_MtoC_RoleSync_UpdateFansData),
-           new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateFansData));
+           new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateFansData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearItemData,
             typeof(JSONPG_MtoC_RoleSync_ClearItemData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearItemData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearItemData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateItemData,
             typeof(JSONPG_MtoC_RoleSync_UpdateItemData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateItemData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateItemData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelItemData,
             typeof(JSONPG_MtoC_RoleSync_DelItemData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelItemData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelItemData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearExploreData,
             typeof(JSONPG_MtoC_RoleSync_ClearExploreData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearExploreData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearExploreData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateExploreData,
             typeof(JSONPG_MtoC_RoleSync_UpdateExploreData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateExploreData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateExploreData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearFavorabilityData,
             typeof(JSONPG_MtoC_RoleSync_ClearFavorabilityData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearFavorabilityData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearFavorabilityData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFavorabilityData,
             typeof(JSONPG_MtoC_RoleSync_UpdateFavorabilityData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateFavorabilityData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateFavorabilityData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearAchievementData,
             typeof(JSONPG_MtoC_RoleSync_ClearAchievementData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearAchievementData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearAchievementData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateAchievementData,
             typeof(JSONPG_MtoC_RoleSync_UpdateAchievementData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateAchievementData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateAchievementData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearLeaderboard,
             typeof(JSONPG_MtoC_RoleSync_ClearLeaderboard),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearLeaderboard));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearLeaderboard));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateLeaderboardData,
             typeof(JSONPG_MtoC_RoleSync_UpdateLeaderboardData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateLeaderboardData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateLeaderboardData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateTargetAvatarData,
             typeof(JSONPG_MtoC_RoleSync_UpdateTargetAvatarData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateTargetAvatarData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateTargetAvatarData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearBattleTarget,
             typeof(JSONPG_MtoC_RoleSync_ClearBattleTarget),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearBattleTarget));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearBattleTarget));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleTarget,
             typeof(JSONPG_MtoC_RoleSync_UpdateBattleTarget),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleTarget));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleTarget));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelBattleTarget,
             typeof(JSONPG_MtoC_RoleSync_DelBattleTarget),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelBattleTarget));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelBattleTarget));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleData,
             typeof(JSONPG_MtoC_RoleSync_UpdateBattleData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleReport,
             typeof(JSONPG_MtoC_RoleSync_UpdateBattleReport),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleReport));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleReport));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleRecord,
             typeof(JSONPG_MtoC_RoleSync_UpdateBattleRecord),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleRecord));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateBattleRecord));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGoodsStoreData,
             typeof(JSONPG_MtoC_RoleSync_UpdateGoodsStoreData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateGoodsStoreData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateGoodsStoreData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCompanyData,
             typeof(JSONPG_MtoC_RoleSync_UpdateCompanyData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateCompanyData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateCompanyData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_Notify,
             typeof(JSONPG_MtoC_RoleSync_Notify),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_Notify));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_Notify));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_LoginRewardInfo,
             typeof(JSONPG_MtoC_RoleSync_LoginRewardInfo),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_LoginRewardInfo));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_LoginRewardInfo));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_Broadcast,
             typeof(JSONPG_MtoC_RoleSync_Broadcast),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_Broadcast));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_Broadcast));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_NotifyMessages,
             typeof(JSONPG_MtoC_RoleSync_NotifyMessages),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_NotifyMessages));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_NotifyMessages));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_QuestDailyCount,
             typeof(JSONPG_MtoC_RoleSync_QuestDailyCount),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_QuestDailyCount));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_QuestDailyCount));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DateData,
             typeof(JSONPG_MtoC_RoleSync_DateData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DateData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DateData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_MissPunish,
             typeof(JSONPG_MtoC_RoleSync_MissPunish),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MissPunish));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_MissPunish));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ConnectionsFull,
             typeof(JSONPG_MtoC_RoleSync_ConnectionsFull),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ConnectionsFull));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ConnectionsFull));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData, 
             typeof(JSONPG_MtoC_RoleSync_FurnitureData), 
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_FurnitureData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_FurnitureData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_TargetAwards,
             typeof(JSONPG_MtoC_RoleSync_TargetAwards),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_TargetAwards));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_TargetAwards));
 
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGrowData, typeof(JSONPG_MtoC_RoleSync_UpdateGrowData), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateGrowData));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelGrowData, typeof(JSONPG_MtoC_RoleSync_DelGrowData), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelGrowData));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRankingCommon, typeof(JSONPG_MtoC_RoleSync_GrowRankingCommon), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_GrowRankingCommon));
-        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRanking, typeof(JSONPG_MtoC_RoleSync_GrowRanking), new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_GrowRanking));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGrowData, typeof(JSONPG_MtoC_RoleSync_UpdateGrowData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateGrowData));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_DelGrowData, typeof(JSONPG_MtoC_RoleSync_DelGrowData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_DelGrowData));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRankingCommon, typeof(JSONPG_MtoC_RoleSync_GrowRankingCommon), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_GrowRankingCommon));
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRanking, typeof(JSONPG_MtoC_RoleSync_GrowRanking), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_GrowRanking));
 
         // The handler name here drops the "Update" that the packet and type names carry; the
         // pairing is by delegate, not by name.
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdatePayDoubleFlag,
             typeof(JSONPG_MtoC_RoleSync_UpdatePayDoubleFlag),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_PayDoubleFlag));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_PayDoubleFlag));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearOperationalRewardData,
             typeof(JSONPG_MtoC_RoleSync_ClearOperationalRewardData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearOperationalRewardData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_ClearOperationalRewardData));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData,
             typeof(JSONPG_MtoC_RoleSync_UpdateOperationalRewardData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateWorkPersonalBest,
             typeof(JSONPG_MtoC_RoleSync_UpdateWorkPersonalBest),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateWorkPersonalBest));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateWorkPersonalBest));
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticePersonalBest,
             typeof(JSONPG_MtoC_RoleSync_UpdateNoticePersonalBest),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateNoticePersonalBest));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateNoticePersonalBest));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateActivityNpgReport,
             typeof(JSONPG_MtoC_RoleSync_UpdateActivityNpgReport),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateActivityNpgReport));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateActivityNpgReport));
 
         registerServerListener(PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateLimtedStoreData,
             typeof(JSONPG_MtoC_RoleSync_UpdateLimtedStoreData),
-            new VeldavelServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateLimtedStoreData));
+            new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RoleSync_UpdateLimtedStoreData));
     }
 
     // ###########################################################################################
@@ -393,418 +393,418 @@ public class JsonSlot_RoleSync : BaseHandler
         switch (bigData.emType)
         {
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Acting:                        //演技
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Acting);                           
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Acting);                           
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Song:                          //唱歌   
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Song);                    
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Song);                    
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Manners:                       //儀態              
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Manners);                 
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Manners);                 
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Eloquence:                     //口才            
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Eloquence);           
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Eloquence);           
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Dynamic:                       //機動          
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Dynamic);          
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Dynamic);          
                 break; 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Wit:                           //機智      
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Wit);      
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Wit);      
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Confidence:                    //自信      
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Confidence);       
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Confidence);       
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Physical:                     //體力    
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Physical);       
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Physical);       
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Sexy:                          //性感   
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Sexy);                      
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Sexy);                      
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Rebellion:                     //叛逆    
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Rebellion);    
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Rebellion);    
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Affinity:                     //人氣 
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Affinity);    
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Affinity);    
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Fashion:                      //時尚    
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Fashion);
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Fashion);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Fame:                         //名聲    
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Fame);
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Fame);
                 break;
             // Views also changes fan state, so the fans system is told after the ability is
             // stored.
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Views:                        //魅力 
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Views);
-                VELDAVELApplication.instance.fansSystem.OnPopularityOrLevelUpdate();
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Views);
+                SWDApplication.instance.fansSystem.OnPopularityOrLevelUpdate();
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Pressure:                     //抗壓性
-                VELDAVELApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Pressure);
+                SWDApplication.instance.roleSystem.SetAbility(bigData.iValue, ENUM_AbilityType.ENUM_AbilityType_Pressure);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Acting:                 //演技 
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Acting);
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Acting);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Song:                   //唱歌   
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Song);
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Song);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Manners:                //儀態   
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Manners);
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Manners);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Eloquence:              //口才   
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Eloquence);
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Eloquence);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Dynamic:                //機動   
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Dynamic); 
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Dynamic); 
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Wit:                    //機智   
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Wit);
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Wit);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Confidence:             //自信 
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Confidence);
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Confidence);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Gifts_Physical:               //體力
-                VELDAVELApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Physical);
+                SWDApplication.instance.roleSystem.SetGifts(bigData.iValue, ENUM_GiftsType.ENUM_GiftsType_Physical);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Savvy_Acting:               //演技經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Acting);                
+                SWDApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Acting);                
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Savvy_Song:                   //唱歌經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Song);
+                SWDApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Song);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Savvy_Model:                  //模特兒經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Model);
+                SWDApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Model);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Savvy_Host:                   //主持經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Host);
+                SWDApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Host);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Savvy_Dance:                  //舞蹈經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Dance);
+                SWDApplication.instance.roleSystem.SetSavvy(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Dance);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Exp_Acting:                  //演技經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Acting);
+                SWDApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Acting);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Exp_Song:                    //唱歌經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Song);
+                SWDApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Song);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Exp_Model:                   //模特兒經驗 
-                VELDAVELApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Model);
+                SWDApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Model);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Exp_Host:                    //主持經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Host);
+                SWDApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Host);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Exp_Dance:                   //舞蹈經驗
-                VELDAVELApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Dance);                   
+                SWDApplication.instance.roleSystem.SetSavvyExp(bigData.iValue, ENUM_SavvyType.ENUM_SavvyType_Dance);                   
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Status:                      //狀態
-                VELDAVELApplication.instance.roleSystem.SetRole_Status(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_Status(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Brokerage:                   //經紀等級                      
-                VELDAVELApplication.instance.roleSystem.SetRole_Brokerage(bigData.iValue);               
+                SWDApplication.instance.roleSystem.SetRole_Brokerage(bigData.iValue);               
                 break;
             // The old level must be read before SetRole_Level overwrites it; otherwise the
             // comparison could never see a rise. An equal or lower value stores the level without
             // the upgrade effect.
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Level:                       //等級                                   
                 //判斷
-                if (bigData.iValue > VELDAVELApplication.instance.roleSystem.GetRole_Level())
+                if (bigData.iValue > SWDApplication.instance.roleSystem.GetRole_Level())
                 {
-                    VELDAVELApplication.instance.roleSystem.SetIsShowUpgradeEffect(true);
+                    SWDApplication.instance.roleSystem.SetIsShowUpgradeEffect(true);
                 }       
-                VELDAVELApplication.instance.roleSystem.SetRole_Level(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_Level(bigData.iValue);
                 // Level, like Views, feeds the fans system, so it is notified after the new level
                 // is in place.
-                VELDAVELApplication.instance.fansSystem.OnPopularityOrLevelUpdate();
+                SWDApplication.instance.fansSystem.OnPopularityOrLevelUpdate();
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Money:                       //金錢   
-                VELDAVELApplication.instance.roleSystem.SetRole_Money(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_Money(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Diamond:                     //鑽石   
-                VELDAVELApplication.instance.roleSystem.SetRole_Diamond(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_Diamond(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_AP:                          //行動點數
-                VELDAVELApplication.instance.roleSystem.SetRole_AP(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_AP(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LoginDays:                   //登陸天數
-                VELDAVELApplication.instance.roleSystem.SetRole_LoginDays(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_LoginDays(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastProvideAP:               //最後一次發送行動點數
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastProvideAP = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastProvideAP = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_CareersResetCount:           //經歷重置次數
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_RewardDataCount:             //獎勵訊息數量
-                VELDAVELApplication.instance.roleSystem.SetRole_RewardDataCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_RewardDataCount(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FriendCount:                 //好友數量
-                VELDAVELApplication.instance.roleSystem.SetRole_FriendCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_FriendCount(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ApplyCount:                  //申請數量
-                VELDAVELApplication.instance.roleSystem.SetRole_ApplyCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_ApplyCount(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastAPRevertTime:            //最後AP回復時間
-                VELDAVELApplication.instance.roleSystem.SetRole_LastAPRevertTime(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_LastAPRevertTime(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Title:                       //稱號
-                VELDAVELApplication.instance.roleSystem.SetRole_Title(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_Title(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_TitleLevel:                  //稱號等級
-                VELDAVELApplication.instance.roleSystem.SetRole_TitleLevel(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_TitleLevel(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxClothesCount:             //衣櫥最大數量
-                VELDAVELApplication.instance.roleSystem.SetMaxClothesCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetMaxClothesCount(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_CupCount:                    //獎盃總數
-                VELDAVELApplication.instance.roleSystem.SetCupCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetCupCount(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ClothesCount:                    //衣櫥總數
-                VELDAVELApplication.instance.roleSystem.SetClothesCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetClothesCount(bigData.iValue);
                 break;
             // One room level update refreshes three room backgrounds, Deep, Closet and Trophy, in
             // that order.
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_RoomLevel:                   //房間等級
-                VELDAVELApplication.instance.roleSystem.SetRoomLevel(bigData.iValue);
-                VELDAVELApplication.instance.roomSystem.AddUpdateBG(bigData.iValue, ERoomBG.Deep);
-                VELDAVELApplication.instance.roomSystem.AddUpdateBG(bigData.iValue, ERoomBG.Closet);
-                VELDAVELApplication.instance.roomSystem.AddUpdateBG(bigData.iValue, ERoomBG.Trophy);
+                SWDApplication.instance.roleSystem.SetRoomLevel(bigData.iValue);
+                SWDApplication.instance.roomSystem.AddUpdateBG(bigData.iValue, ERoomBG.Deep);
+                SWDApplication.instance.roomSystem.AddUpdateBG(bigData.iValue, ERoomBG.Closet);
+                SWDApplication.instance.roomSystem.AddUpdateBG(bigData.iValue, ERoomBG.Trophy);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ClothesImage:                //選擇衣櫥光環
                 // The raw int is cast straight to the enum, so a value outside the enum's defined
                 // members is stored as is.
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage = (ENUM_ClothesImage)bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage = (ENUM_ClothesImage)bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FurnitureCount:              //家具總數
-                VELDAVELApplication.instance.roleSystem.SetFurnitureCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetFurnitureCount(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ArtsExp:
-                VELDAVELApplication.instance.roleSystem.SetRole_ArtsExp(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_ArtsExp(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_AppendGifts:
-                VELDAVELApplication.instance.roleSystem.SetAppendGifts(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetAppendGifts(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastClearanceEvent:                      //最後一次好友通關
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastClearanceEvent = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastClearanceEvent = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastSupportEvent:                           //最後一次好友站台
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastSupportEvent = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastSupportEvent = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_SalonLevel:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSalonLevel = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSalonLevel = bigData.iValue;
                 break;            
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_TakeNoticeCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iTakeNoticeCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iTakeNoticeCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ResetTakeNoticeCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iResetTakeNoticeCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iResetTakeNoticeCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ItemMallBuyApCount:                  //當日購買AP數量
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyApCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyApCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_VipLevel:                           //VIP等級
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipLevel = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipLevel = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_VipExp:                           //VIP經驗
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipExp = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipExp = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Portrait:                           //頭像
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iPortrait = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iPortrait = bigData.iValue;
                 break;            
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_StarAgency:                        //代言商
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgency = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgency = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ItemMallBuyMoneyResetCount:                  
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyMoneyResetCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyMoneyResetCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ItemMallBuyItemResetCount:                  
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ItemMallBuyApResetCount:                  
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyApResetCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyApResetCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_StarAgencyTakeNoticeCount:                  
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgencyTakeNoticeCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgencyTakeNoticeCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_StarAgencyInvestCount:                  
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgencyInvestCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgencyInvestCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Contribution:                               //代言商領取報酬次數
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iContribution = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iContribution = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_OutfitStorageUnlock:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iOutfitStorageUnlock = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iOutfitStorageUnlock = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WearStorageUnlock:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWearStorageUnlock = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWearStorageUnlock = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_OutfitStorageUse:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iOutfitStorageUse = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iOutfitStorageUse = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WearStorageUse:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWearStorageUse = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWearStorageUse = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_OutfitSlot:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iOutfitSlot = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iOutfitSlot = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WearSlot:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWearSlot = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWearSlot = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FreeTakeFansCount:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeTakeFansCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeTakeFansCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ChargeTakeFansCount:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeTakeFansCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeTakeFansCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FreeRefreshFansCount:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeRefreshFansCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iFreeRefreshFansCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ChargeRefreshFansCount:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeRefreshFansCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iChargeRefreshFansCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_DayDiamondCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iDayDiamondCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iDayDiamondCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_IqiyiVipRewardYearDay:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iIqiyiVipRewardYearDay = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iIqiyiVipRewardYearDay = bigData.iValue;
                 break;
             // Only zero and non-zero are told apart here; any non-zero value is passed on as "1".
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_IsIqiyiVip:
                 if (bigData.iValue == 0)
                 {
-                    VELDAVELApplication.instance.PPSGetVipType("0");
+                    SWDApplication.instance.PPSGetVipType("0");
                 }
                 else
                 {
-                    VELDAVELApplication.instance.PPSGetVipType("1");
+                    SWDApplication.instance.PPSGetVipType("1");
                 }
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_VisitRewardTimes:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVisitRewardTimes = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVisitRewardTimes = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ProgressFlag:
                 // The signed int is reinterpreted as uint, so negative values come out as large
                 // unsigned flag words. For example, -1 becomes 0xFFFFFFFF, which is every bit set.
-                VELDAVELApplication.instance.roleSystem.SetRole_ProgressFlag((uint)bigData.iValue);
+                SWDApplication.instance.roleSystem.SetRole_ProgressFlag((uint)bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_CorrectCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount = bigData.iValue;
                 break;
             // The state is stored before the masters system is notified, so its change handler
             // reads the new value.
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MastersState:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState = (ENUM_MastersRegistrationState)bigData.iValue;
-                VELDAVELApplication.instance.mastersSystem.OnMastersStateChange();
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState = (ENUM_MastersRegistrationState)bigData.iValue;
+                SWDApplication.instance.mastersSystem.OnMastersStateChange();
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_CanvassingCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCanvassingCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCanvassingCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_AchievementNotifyCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iAchievementNotifyCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iAchievementNotifyCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_SystemYearDay:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay = bigData.iValue;
                 break;
 
             // The server sends a count of seconds from now, not a point in time, so it is turned
             // into an absolute time based on the server clock. For example, 3600 means one hour
             // after the current server time.
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_CloseSpecialTraderTime:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCloseSpecialTraderTime = S_Tools.GetServerDateTime().AddSeconds(bigData.iValue);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCloseSpecialTraderTime = S_Tools.GetServerDateTime().AddSeconds(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxResetGoods2:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods2 = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods2 = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_CraftLevel:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCraftLevel = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCraftLevel = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_CraftExp:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCraftExp = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCraftExp = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_NowActivityLoginRewardGUID:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iNowActivityLoginRewardGUID = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ActivityLoginRewardGUIDPart:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityLoginRewardGUIDPart = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastActivityLoginRewardDay:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastActivityLoginRewardDay = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastLoginYearDay:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastLoginYearDay = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastLoginYearDay = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MainQuest:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest = bigData.iValue;
                 break;
 
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxBuyApCount:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxBuyApCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxBuyApCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxBattleTimes:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxBattleTimes = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxBattleTimes = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxVisitRewardTimes:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxVisitRewardTimes = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxVisitRewardTimes = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxTakeNoticeTimes:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxTakeNoticeTimes = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxTakeNoticeTimes = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxResetBattle:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetBattle = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetBattle = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxResetGoods:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxResetTakeNotice:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetTakeNotice = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetTakeNotice = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxFriendCount:
-                VELDAVELApplication.instance.roleSystem.SetMaxFriendCount(bigData.iValue);
+                SWDApplication.instance.roleSystem.SetMaxFriendCount(bigData.iValue);
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxAP:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxAP = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxAP = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_BattleBonus:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iBattleBonus = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iBattleBonus = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WageBonus:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWageBonus = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWageBonus = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxOutfitStorage:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxOutfitStorage = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxOutfitStorage = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxWearStorage:                       
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxWearStorage = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxWearStorage = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MaxResetTakeFans:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetTakeFans = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetTakeFans = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_iMonthly:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMonthly = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMonthly = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_iMonthlyGet:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMonthlyGet = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMonthlyGet = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_iMonthlyCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMonthlyCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMonthlyCount = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_iBuyToWinCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iBuyToWinCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iBuyToWinCount = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ActivityNpg_LastGUID:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastGUID = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastGUID = bigData.iValue;
                 break;
 
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ActivityNpg_LastCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastCount = bigData.iValue;
                 break;
             case ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_iQuestDailyCount:
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iQuestDailyCount = bigData.iValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iQuestDailyCount = bigData.iValue;
                 break;
         }
     }
@@ -825,10 +825,10 @@ public class JsonSlot_RoleSync : BaseHandler
         switch (bigData.emType)
         {
             case ENUM_SetRoleValueType_UINT.ENUM_SetRoleValueType_UINT_QuestDailyRewardFlag:                   //任務每日獎勵旗標
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.sRewardFlag.flagData = bigData.uiValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.sRewardFlag.flagData = bigData.uiValue;
                 break;
             case ENUM_SetRoleValueType_UINT.ENUM_SetRoleValueType_UINT_VIPRewardFlag:                           //VIP每日獎勵次數
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sVIPRewardFlag.flagData = bigData.uiValue;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sVIPRewardFlag.flagData = bigData.uiValue;
                 break;
         }
     }
@@ -849,10 +849,10 @@ public class JsonSlot_RoleSync : BaseHandler
         // entering the game starts.
         if (UnityEngine.Application.loadedLevelName.Equals("Star_Login"))
         {
-            VELDAVELApplication.instance.OpenLoading();
+            SWDApplication.instance.OpenLoading();
         }
 
-        S_RoleBaseData sRoleBaseData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData;
+        S_RoleBaseData sRoleBaseData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData;
 
         sRoleBaseData.iTimestamp = bigData.iTimestamp;
         sRoleBaseData.strAccountID = bigData.strAccountID;
@@ -897,7 +897,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sRoleBaseData.iHairColor = bigData.iHairColor;
         sRoleBaseData.sRoleProgressFlag.flagData = (uint)bigData.sRoleProgressFlag;
         // The star agency check runs right after the level is stored, so it sees the new level.
-        sRoleBaseData.iLevel = bigData.iLevel; VELDAVELApplication.instance.userGuideSystem.CheckStarAgencyOpen();
+        sRoleBaseData.iLevel = bigData.iLevel; SWDApplication.instance.userGuideSystem.CheckStarAgencyOpen();
         sRoleBaseData.iMoney = bigData.iMoney;
         sRoleBaseData.iDiamond = bigData.iDiamond;
         sRoleBaseData.iAP = bigData.iAP;
@@ -907,11 +907,11 @@ public class JsonSlot_RoleSync : BaseHandler
         sRoleBaseData.iApplyCount = bigData.iApplyCount;
         sRoleBaseData.iTitle = bigData.iTitle;
         sRoleBaseData.iTitleLevel = bigData.iTitleLevel;
-        VELDAVELApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Acting, bigData.iSavvyTitle_0);//演技
-        VELDAVELApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Song, bigData.iSavvyTitle_1);//唱歌
-        VELDAVELApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Model, bigData.iSavvyTitle_2);//模特
-        VELDAVELApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Host, bigData.iSavvyTitle_3);//主持
-        VELDAVELApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Dance, bigData.iSavvyTitle_4);//舞蹈
+        SWDApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Acting, bigData.iSavvyTitle_0);//演技
+        SWDApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Song, bigData.iSavvyTitle_1);//唱歌
+        SWDApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Model, bigData.iSavvyTitle_2);//模特
+        SWDApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Host, bigData.iSavvyTitle_3);//主持
+        SWDApplication.instance.roleSystem.SetRole_SavvyTitle(ENUM_SavvyType.ENUM_SavvyType_Dance, bigData.iSavvyTitle_4);//舞蹈
         sRoleBaseData.iClothesCount = bigData.iClothesCount;
         sRoleBaseData.iFurnitureCount = bigData.iFurnitureCount;
         sRoleBaseData.iMaxClothesCount = bigData.iMaxClothesCount; 
@@ -1053,7 +1053,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sRoleBaseData.sVIPRewardFlag.flagData = bigData.sVIPRewardFlag;
         sRoleBaseData.iDayDiamondCount = bigData.iDayDiamondCount;
         sRoleBaseData.iIqiyiVipRewardYearDay = bigData.iIqiyiVipRewardYearDay;
-        VELDAVELApplication.UniDebug("Sync Role Data Success ");
+        SWDApplication.UniDebug("Sync Role Data Success ");
     }
 
     // ###########################################################################################
@@ -1069,8 +1069,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.SetRoleSyncFinish();
-        VELDAVELApplication.UniDebug("Load Role Data Finish ");
+        SWDApplication.instance.roleSystem.SetRoleSyncFinish();
+        SWDApplication.UniDebug("Load Role Data Finish ");
     }
 
     // ###########################################################################################
@@ -1098,7 +1098,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sClothesData.iAddValue3 = bigData.iAddValue3;
         sClothesData.iAddValue4 = bigData.iAddValue4;
         
-        VELDAVELApplication.instance.roleSystem.UpdateClothesData(sClothesData);
+        SWDApplication.instance.roleSystem.UpdateClothesData(sClothesData);
     }
     // ###########################################################################################
     //
@@ -1111,7 +1111,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteClothesData(bigData.iDBFID);
+        SWDApplication.instance.roleSystem.DeleteClothesData(bigData.iDBFID);
     }
 
     // ###########################################################################################
@@ -1157,11 +1157,11 @@ public class JsonSlot_RoleSync : BaseHandler
 
         // The reward is stored first; the count and "got" state updates that follow read the
         // updated list.
-        VELDAVELApplication.instance.roleSystem.UpdateRewardData(sRewardData);
+        SWDApplication.instance.roleSystem.UpdateRewardData(sRewardData);
 
-        VELDAVELApplication.instance.rewardSystem.SetUncollectedCount();
-        VELDAVELApplication.instance.rewardSystem.YieldSetRewardCount();
-        VELDAVELApplication.instance.rewardSystem.SetGot(true);
+        SWDApplication.instance.rewardSystem.SetUncollectedCount();
+        SWDApplication.instance.rewardSystem.YieldSetRewardCount();
+        SWDApplication.instance.rewardSystem.SetGot(true);
 
         return;
     }
@@ -1176,7 +1176,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteRewardData(bigData.ui64Serial);
+        SWDApplication.instance.roleSystem.DeleteRewardData(bigData.ui64Serial);
     }
     // ############################################################################################
     //
@@ -1209,13 +1209,13 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             case ENUM_SocialState.ENUM_SocialState_Friend:
                 {
-                    VELDAVELApplication.instance.roleSystem.UpdateFriendData(sSocialData);
+                    SWDApplication.instance.roleSystem.UpdateFriendData(sSocialData);
                 }
                 break;
             case ENUM_SocialState.ENUM_SocialState_Apply:
             case ENUM_SocialState.ENUM_SocialState_Visit:
                 {                    
-                    VELDAVELApplication.instance.roleSystem.UpdateApplyData(sSocialData);
+                    SWDApplication.instance.roleSystem.UpdateApplyData(sSocialData);
                 }
                 break;
         }
@@ -1238,7 +1238,7 @@ public class JsonSlot_RoleSync : BaseHandler
             case ENUM_SocialState.ENUM_SocialState_Friend:
             case ENUM_SocialState.ENUM_SocialState_DeleteFriend:
                 {
-                    VELDAVELApplication.instance.roleSystem.DeleteFriendData(bigData.iTargetRoleID);
+                    SWDApplication.instance.roleSystem.DeleteFriendData(bigData.iTargetRoleID);
                 }
                 break;
         }
@@ -1261,7 +1261,7 @@ public class JsonSlot_RoleSync : BaseHandler
             case ENUM_SocialState.ENUM_SocialState_Apply:
             case ENUM_SocialState.ENUM_SocialState_Visit:
                 {                                        
-                    VELDAVELApplication.instance.roleSystem.DeleteApplyData(bigData.iID);
+                    SWDApplication.instance.roleSystem.DeleteApplyData(bigData.iID);
                 }
                 break;
         }
@@ -1292,7 +1292,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DelGroupClothesData(bigData.emGroup);
+        SWDApplication.instance.roleSystem.DelGroupClothesData(bigData.emGroup);
         return;
     }
 
@@ -1307,8 +1307,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRewardData.Clear();
-        VELDAVELApplication.UniDebug("Role Reward Datas Cleared");
+        SWDApplication.instance.roleSystem.m_PlayerRoleData.sRewardData.Clear();
+        SWDApplication.UniDebug("Role Reward Datas Cleared");
     }
     // ############################################################################################
     //
@@ -1321,9 +1321,9 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Clear();
-        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sApplyData.Clear();
-        VELDAVELApplication.UniDebug("Role Social Datas Cleared");
+        SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Clear();
+        SWDApplication.instance.roleSystem.m_PlayerRoleData.sApplyData.Clear();
+        SWDApplication.UniDebug("Role Social Datas Cleared");
     }
 
     // ###########################################################################################
@@ -1337,7 +1337,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
         
-        VELDAVELApplication.instance.roleSystem.UpdateWearData((int)bigData.emPosition, bigData.iDBFID);
+        SWDApplication.instance.roleSystem.UpdateWearData((int)bigData.emPosition, bigData.iDBFID);
     }
 
     // ###########################################################################################
@@ -1351,7 +1351,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.UpdateSalonData((int)bigData.emPosition, bigData.iDBFID);
+        SWDApplication.instance.roleSystem.UpdateSalonData((int)bigData.emPosition, bigData.iDBFID);
     }
 
     // ###########################################################################################
@@ -1365,7 +1365,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.UpdateOutfitData((int)bigData.emPosition, bigData.iDBFID);
+        SWDApplication.instance.roleSystem.UpdateOutfitData((int)bigData.emPosition, bigData.iDBFID);
     }
 
     // ###########################################################################################
@@ -1385,7 +1385,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             name = bigData.strName;
         }
-        VELDAVELApplication.instance.roleSystem.UpdateClothesStorage(bigData.emClothesImage, bigData.iSlot, bigData.sClothesDBFID, name);
+        SWDApplication.instance.roleSystem.UpdateClothesStorage(bigData.emClothesImage, bigData.iSlot, bigData.sClothesDBFID, name);
     }
     // ###########################################################################################
     //
@@ -1400,7 +1400,7 @@ public class JsonSlot_RoleSync : BaseHandler
         // A fixed length of 15 is assumed, matching the ability loop in the base data. The suit
         // and furniture handlers below assume the same.
         for( int i = 0 ; i < 15 ; i ++){
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWearAbility.Set(bigData.sAbility[i], (ENUM_AbilityType)i);    
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWearAbility.Set(bigData.sAbility[i], (ENUM_AbilityType)i);    
         }
         
     }
@@ -1417,7 +1417,7 @@ public class JsonSlot_RoleSync : BaseHandler
         bigData.SetBase(true);
         for (int i = 0; i < 15; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSuitAbility.Set(bigData.sAbility[i], (ENUM_AbilityType)i);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSuitAbility.Set(bigData.sAbility[i], (ENUM_AbilityType)i);
         }
     }
     // ###########################################################################################
@@ -1432,7 +1432,7 @@ public class JsonSlot_RoleSync : BaseHandler
         bigData.SetBase(true);
         for (int i = 0; i < 15; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureAbility.Set(bigData.sAbility[i], (ENUM_AbilityType)i);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureAbility.Set(bigData.sAbility[i], (ENUM_AbilityType)i);
         }
     }
 
@@ -1451,9 +1451,9 @@ public class JsonSlot_RoleSync : BaseHandler
         // overrun it. A shorter one leaves the higher words unchanged.
         for (int i = 0; i < bigData.sFlag.Length; i++)
         {
-            if (i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sEventFlag.GetIntSize())
+            if (i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sEventFlag.GetIntSize())
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sEventFlag.SetSlotValue(i, bigData.sFlag[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sEventFlag.SetSlotValue(i, bigData.sFlag[i]);
             }
         }
     }
@@ -1471,9 +1471,9 @@ public class JsonSlot_RoleSync : BaseHandler
 
         for (int i = 0; i < bigData.sFlag.Length; i++)
         {
-            if (i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.GetIntSize())
+            if (i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.GetIntSize())
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.SetSlotValue(i, bigData.sFlag[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.SetSlotValue(i, bigData.sFlag[i]);
             }            
         }
     }
@@ -1494,61 +1494,61 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             // Each record array must hold at least 8 entries, one per type enum value. The base
             // wage and train arrays are read with no null check and throw if missing.
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv1.Set((ENUM_WorkWageLv1Type)i, bigData.sWorkWageLv1[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv1.Set((ENUM_WorkWageLv1Type)i, bigData.sWorkWageLv1[i]);
         }
 
         //WageLv2        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv2.Set((ENUM_WorkWageLv2Type)i, bigData.sWorkWageLv2[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv2.Set((ENUM_WorkWageLv2Type)i, bigData.sWorkWageLv2[i]);
         }
 
         //WageLv3        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv3.Set((ENUM_WorkWageLv3Type)i, bigData.sWorkWageLv3[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv3.Set((ENUM_WorkWageLv3Type)i, bigData.sWorkWageLv3[i]);
         }
         
         //WageLv4        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv4.Set((ENUM_WorkWageLv4Type)i, bigData.sWorkWageLv4[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv4.Set((ENUM_WorkWageLv4Type)i, bigData.sWorkWageLv4[i]);
         }
         
         //WageLv5        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv5.Set((ENUM_WorkWageLv5Type)i, bigData.sWorkWageLv5[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv5.Set((ENUM_WorkWageLv5Type)i, bigData.sWorkWageLv5[i]);
         }
 
         //TrainLv1        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv1.Set((ENUM_WorkTrainLv1Type)i, bigData.sWorkTrainLv1[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv1.Set((ENUM_WorkTrainLv1Type)i, bigData.sWorkTrainLv1[i]);
         }
 
         //TrainLv2        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv2.Set((ENUM_WorkTrainLv2Type)i, bigData.sWorkTrainLv2[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv2.Set((ENUM_WorkTrainLv2Type)i, bigData.sWorkTrainLv2[i]);
         }
 
         //TrainLv3        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv3.Set((ENUM_WorkTrainLv3Type)i, bigData.sWorkTrainLv3[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv3.Set((ENUM_WorkTrainLv3Type)i, bigData.sWorkTrainLv3[i]);
         }
 
         //TrainLv4        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv4.Set((ENUM_WorkTrainLv4Type)i, bigData.sWorkTrainLv4[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv4.Set((ENUM_WorkTrainLv4Type)i, bigData.sWorkTrainLv4[i]);
         }
 
         //TrainLv5        
         for (int i = 0; i < 8; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv5.Set((ENUM_WorkTrainLv5Type)i, bigData.sWorkTrainLv5[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkTrainLv5.Set((ENUM_WorkTrainLv5Type)i, bigData.sWorkTrainLv5[i]);
         }
 
         // The star arrays are optional; when one is null its star records keep their previous
@@ -1557,7 +1557,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             for (int i = 0; i < 8; i++)
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv1_Star.Set((ENUM_WorkWageLv1Type)i, bigData.sWorkWageLv1_Star[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv1_Star.Set((ENUM_WorkWageLv1Type)i, bigData.sWorkWageLv1_Star[i]);
             }
         }
         
@@ -1565,7 +1565,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             for (int i = 0; i < 8; i++)
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv2_Star.Set((ENUM_WorkWageLv2Type)i, bigData.sWorkWageLv2_Star[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv2_Star.Set((ENUM_WorkWageLv2Type)i, bigData.sWorkWageLv2_Star[i]);
             }
         }
         
@@ -1573,7 +1573,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             for (int i = 0; i < 8; i++)
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv3_Star.Set((ENUM_WorkWageLv3Type)i, bigData.sWorkWageLv3_Star[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv3_Star.Set((ENUM_WorkWageLv3Type)i, bigData.sWorkWageLv3_Star[i]);
             }
         }
         
@@ -1581,7 +1581,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             for (int i = 0; i < 8; i++)
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv4_Star.Set((ENUM_WorkWageLv4Type)i, bigData.sWorkWageLv4_Star[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv4_Star.Set((ENUM_WorkWageLv4Type)i, bigData.sWorkWageLv4_Star[i]);
             }
         }
         
@@ -1589,7 +1589,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             for (int i = 0; i < 8; i++)
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv5_Star.Set((ENUM_WorkWageLv5Type)i, bigData.sWorkWageLv5_Star[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sWorkWageLv5_Star.Set((ENUM_WorkWageLv5Type)i, bigData.sWorkWageLv5_Star[i]);
             }
         }
     }
@@ -1609,7 +1609,7 @@ public class JsonSlot_RoleSync : BaseHandler
         // company entries, indexed by enum order.
         for (int i = 0; i < 14; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sNoticeTarget.Set((ENUM_NoticeTargetType)i, bigData.sNoticeTarget[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sNoticeTarget.Set((ENUM_NoticeTargetType)i, bigData.sNoticeTarget[i]);
         }
     }
     // ###########################################################################################
@@ -1625,7 +1625,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         for (int i = 0; i < 9; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sNoticeBreach.Set((ENUM_CompanyType)i, bigData.sNoticeBreach[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sNoticeBreach.Set((ENUM_CompanyType)i, bigData.sNoticeBreach[i]);
         }
 
     }
@@ -1643,9 +1643,9 @@ public class JsonSlot_RoleSync : BaseHandler
 
         for (int i = 0; i < bigData.sFlag.Length; i++)
         {
-            if (i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPortraitFlag.GetIntSize())
+            if (i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPortraitFlag.GetIntSize())
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPortraitFlag.SetSlotValue(i, bigData.sFlag[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPortraitFlag.SetSlotValue(i, bigData.sFlag[i]);
             }
         }
     }
@@ -1663,12 +1663,12 @@ public class JsonSlot_RoleSync : BaseHandler
         // The copy is capped at the smaller of the two lengths, the same as the CG memory copy in
         // the base snapshot.
         var maxlength = bigData.sFlag.Length;
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sCGMemoriesFlag.GetIntSize() < maxlength)
-            maxlength = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sCGMemoriesFlag.GetIntSize();
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sCGMemoriesFlag.GetIntSize() < maxlength)
+            maxlength = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sCGMemoriesFlag.GetIntSize();
 
         for (int i = 0; i < maxlength; i++)
         {
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sCGMemoriesFlag.SetSlotValue(i, bigData.sFlag[i]);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sCGMemoriesFlag.SetSlotValue(i, bigData.sFlag[i]);
         }
     }
 
@@ -1685,9 +1685,9 @@ public class JsonSlot_RoleSync : BaseHandler
 
         for (int i = 0; i < bigData.sFlag.Length; i++)
         {
-            if (i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSuitRewardFlag.GetIntSize())
+            if (i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSuitRewardFlag.GetIntSize())
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSuitRewardFlag.SetSlotValue(i, bigData.sFlag[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSuitRewardFlag.SetSlotValue(i, bigData.sFlag[i]);
             }
         }
     }
@@ -1704,9 +1704,9 @@ public class JsonSlot_RoleSync : BaseHandler
 
         for (int i = 0; i < bigData.sFlag.Length; i++)
         {
-            if (i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetIntSize())
+            if (i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetIntSize())
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.SetSlotValue(i, bigData.sFlag[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.SetSlotValue(i, bigData.sFlag[i]);
             }
         }
     }
@@ -1720,7 +1720,7 @@ public class JsonSlot_RoleSync : BaseHandler
     {
         JSONPG_MtoC_RoleSync_ClearQuestData bigData = data as JSONPG_MtoC_RoleSync_ClearQuestData;
         bigData.SetBase(true);
-        VELDAVELApplication.instance.roleSystem.ClearQuestData();
+        SWDApplication.instance.roleSystem.ClearQuestData();
     }
 
     // ###########################################################################################
@@ -1738,11 +1738,11 @@ public class JsonSlot_RoleSync : BaseHandler
         sQuestData.iDBFID = bigData.iDBFID;
         sQuestData.emState = bigData.emState;
         sQuestData.emSyncType = bigData.emSyncType;
-        VELDAVELApplication.instance.roleSystem.UpdateQuestData(sQuestData);
+        SWDApplication.instance.roleSystem.UpdateQuestData(sQuestData);
         // Only an Add sync can trigger quest events; state changes to existing quests do not.
         if (bigData.emSyncType == ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Add)
         {
-            VELDAVELApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Quest);
+            SWDApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Quest);
         }
     }
 
@@ -1757,7 +1757,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteQuestData(bigData.iDBFID);
+        SWDApplication.instance.roleSystem.DeleteQuestData(bigData.iDBFID);
     }
 
     // ###########################################################################################
@@ -1770,7 +1770,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_ClearNoticeData bigData = data as JSONPG_MtoC_RoleSync_ClearNoticeData;
         bigData.SetBase(true);
         
-        VELDAVELApplication.instance.roleSystem.ClearNoticeData();
+        SWDApplication.instance.roleSystem.ClearNoticeData();
     }
 
     // ###########################################################################################
@@ -1791,12 +1791,12 @@ public class JsonSlot_RoleSync : BaseHandler
 
         // The end time arrives as seconds from now and is stored as an absolute client-side time.
         sNoticeData.sEndTimeForClient = S_Tools.GetServerDateTime().AddSeconds(bigData.iEndTime);
-        VELDAVELApplication.instance.roleSystem.UpdateNoticeData(sNoticeData);
+        SWDApplication.instance.roleSystem.UpdateNoticeData(sNoticeData);
 
-        VELDAVELApplication.UniWarningDebug(" 同步 單一通告資料sNoticeData.iTimes" + sNoticeData.iTotalCount);
+        SWDApplication.UniWarningDebug(" 同步 單一通告資料sNoticeData.iTimes" + sNoticeData.iTotalCount);
         // This log indexes sNoticeData by iDBFID right after the update, so it relies on
         // UpdateNoticeData having stored the entry under that key.
-        VELDAVELApplication.UniWarningDebug("RoleData : "+VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData[bigData.iDBFID].iTotalCount);
+        SWDApplication.UniWarningDebug("RoleData : "+SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData[bigData.iDBFID].iTotalCount);
     }
 
     // ###########################################################################################
@@ -1810,8 +1810,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteNoticeData(bigData.iDBFID);
-        VELDAVELApplication.UniWarningDebug(" 刪除 單一通告資料");
+        SWDApplication.instance.roleSystem.DeleteNoticeData(bigData.iDBFID);
+        SWDApplication.UniWarningDebug(" 刪除 單一通告資料");
     }
 
     // ###########################################################################################
@@ -1825,8 +1825,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.ClearCloseUpData();
-        VELDAVELApplication.UniWarningDebug(" 清除所有特寫資料");
+        SWDApplication.instance.roleSystem.ClearCloseUpData();
+        SWDApplication.UniWarningDebug(" 清除所有特寫資料");
     }
 
     // ###########################################################################################
@@ -1847,9 +1847,9 @@ public class JsonSlot_RoleSync : BaseHandler
         sCloseUpData.sSalonID = bigData.sSalonID;
         sCloseUpData.sWearID = bigData.sWearID;
 
-        VELDAVELApplication.instance.roleSystem.UpdateCloseUpData(sCloseUpData);
+        SWDApplication.instance.roleSystem.UpdateCloseUpData(sCloseUpData);
 
-        VELDAVELApplication.UniWarningDebug(" 同步 單一特寫資料sCloseUpData.iDBFID" + sCloseUpData.iDBFID);
+        SWDApplication.UniWarningDebug(" 同步 單一特寫資料sCloseUpData.iDBFID" + sCloseUpData.iDBFID);
     }
     // ###########################################################################################
     //
@@ -1862,8 +1862,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteCloseUpData(bigData.iDBFID);
-        VELDAVELApplication.UniWarningDebug(" 刪除 單一特寫資料");
+        SWDApplication.instance.roleSystem.DeleteCloseUpData(bigData.iDBFID);
+        SWDApplication.UniWarningDebug(" 刪除 單一特寫資料");
     }
 
     // ###########################################################################################
@@ -1877,8 +1877,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.ClearOfflineMessage();
-        VELDAVELApplication.UniWarningDebug(" 清除所有離線訊息");
+        SWDApplication.instance.roleSystem.ClearOfflineMessage();
+        SWDApplication.UniWarningDebug(" 清除所有離線訊息");
     }
 
     // ###########################################################################################
@@ -1902,15 +1902,15 @@ public class JsonSlot_RoleSync : BaseHandler
         sOfflineMessage.sEndTime = S_Tools.GetServerDateTime().AddSeconds(bigData.tEndTime);
         sOfflineMessage.iDBFID = bigData.iDBFID;
 
-        VELDAVELApplication.instance.roleSystem.UpdateOfflineMessage(sOfflineMessage);
+        SWDApplication.instance.roleSystem.UpdateOfflineMessage(sOfflineMessage);
 
         // The news button is refreshed only while the incident manager exists.
-        if (VELDAVELApplication.instance.incidentSystem.incidentMager != null)
+        if (SWDApplication.instance.incidentSystem.incidentMager != null)
         {
-            VELDAVELApplication.instance.incidentSystem.ButtonNews();
+            SWDApplication.instance.incidentSystem.ButtonNews();
         }
 
-        VELDAVELApplication.UniWarningDebug(" 同步 單一離線訊息");
+        SWDApplication.UniWarningDebug(" 同步 單一離線訊息");
     }
     // ###########################################################################################
     //
@@ -1923,8 +1923,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteOfflineMessage(bigData.iID);
-        VELDAVELApplication.UniWarningDebug(" 刪除 單一離線訊息");
+        SWDApplication.instance.roleSystem.DeleteOfflineMessage(bigData.iID);
+        SWDApplication.UniWarningDebug(" 刪除 單一離線訊息");
     }
 
     // ###########################################################################################
@@ -1940,7 +1940,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         // This edits the existing shared event object in place. The loops copy up to the shorter
         // of the two arrays, so leftover local slots keep their old role IDs.
-        S_ClearanceEvent sClearanceEvent = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sClearanceEvent;
+        S_ClearanceEvent sClearanceEvent = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sClearanceEvent;
         sClearanceEvent.iDBFID = bigData.iDBFID;
         for (int i = 0; i < sClearanceEvent.sSendRoleID.Length; i++)
         {
@@ -1957,13 +1957,13 @@ public class JsonSlot_RoleSync : BaseHandler
         sClearanceEvent.iCount = bigData.iCount;
         sClearanceEvent.sEndTime = S_Tools.GetServerDateTime().AddSeconds(bigData.tEndTime);
 
-        VELDAVELApplication.UniWarningDebug(" 同步 好友通關(狗仔)");
+        SWDApplication.UniWarningDebug(" 同步 好友通關(狗仔)");
 
         //顯示事件
         if (bigData.emSyncType == ENUM_SyncClearanceEventType.ENUM_SyncClearanceEventType_Add)
         {
             S_Support_Tmp sSupport_Tmp = GameDataDB.SupportDB.GetData(bigData.iDBFID);
-            VELDAVELApplication.instance.incidentSystem.SetSupportTmp(sSupport_Tmp);
+            SWDApplication.instance.incidentSystem.SetSupportTmp(sSupport_Tmp);
         }
     }
     // ###########################################################################################
@@ -1977,7 +1977,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        S_SupportEvent sSupportEvent = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSupportEvent;
+        S_SupportEvent sSupportEvent = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSupportEvent;
         sSupportEvent.iDBFID = bigData.iDBFID;
         for ( int i = 0 ; i < sSupportEvent.sSendRoleID.Length ; i++ )
         {
@@ -1995,13 +1995,13 @@ public class JsonSlot_RoleSync : BaseHandler
         sSupportEvent.sEndTime = S_Tools.GetServerDateTime().AddSeconds(bigData.tEndTime);
         sSupportEvent.iLessenViews = bigData.iLessenViews;
 
-        VELDAVELApplication.UniWarningDebug(" 同步 好友站台(緋聞)");
+        SWDApplication.UniWarningDebug(" 同步 好友站台(緋聞)");
 
         //顯示事件
         if (bigData.emSyncType == ENUM_SyncSupportEventType.ENUM_SyncSupportEventType_Add)
         {
             S_Support_Tmp sSupport_Tmp = GameDataDB.SupportDB.GetData(bigData.iDBFID);
-            VELDAVELApplication.instance.incidentSystem.SetSupportTmp(sSupport_Tmp);
+            SWDApplication.instance.incidentSystem.SetSupportTmp(sSupport_Tmp);
         }
     }
 
@@ -2016,7 +2016,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.ClearAwardsData();
+        SWDApplication.instance.roleSystem.ClearAwardsData();
     }
 
     // ###########################################################################################
@@ -2034,7 +2034,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sAwardsData.iDBFID = bigData.iDBFID;
         sAwardsData.iCount = bigData.iCount;
 
-        VELDAVELApplication.instance.roleSystem.UpdateAwardsData(sAwardsData);
+        SWDApplication.instance.roleSystem.UpdateAwardsData(sAwardsData);
     }
     // ###########################################################################################
     //
@@ -2047,7 +2047,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteAwardsData(bigData.iDBFID);
+        SWDApplication.instance.roleSystem.DeleteAwardsData(bigData.iDBFID);
     }
 
     // ###########################################################################################
@@ -2061,7 +2061,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.ClearShortMessage();
+        SWDApplication.instance.roleSystem.ClearShortMessage();
     }
 
     // ###########################################################################################
@@ -2080,12 +2080,12 @@ public class JsonSlot_RoleSync : BaseHandler
         sShortMessage.iDBFID = bigData.iDBFID;
         sShortMessage.emType = bigData.emType;
 
-        VELDAVELApplication.instance.roleSystem.UpdateShortMessage(sShortMessage);
+        SWDApplication.instance.roleSystem.UpdateShortMessage(sShortMessage);
 
         // The news button is refreshed only for newly added messages, not for updates.
         if (bigData.emSyncType == ENUM_SyncShortMessageType.ENUM_SyncShortMessageType_Add)
         {
-            VELDAVELApplication.instance.incidentSystem.ButtonNews();
+            SWDApplication.instance.incidentSystem.ButtonNews();
         }
     }
 
@@ -2100,7 +2100,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteShortMessage(bigData.iSMID);
+        SWDApplication.instance.roleSystem.DeleteShortMessage(bigData.iSMID);
     }
 
     // ###########################################################################################
@@ -2137,7 +2137,7 @@ public class JsonSlot_RoleSync : BaseHandler
                 return;
         }
 
-        VELDAVELApplication.instance.ShowConfirmWindow(str);
+        SWDApplication.instance.ShowConfirmWindow(str);
 
         return;
     }
@@ -2158,7 +2158,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         string str = string.Format(SentenceManager.GetSystemSentence(1116), sItem_Tmp.Name, sItem_Tmp.ReturnMoney);
 
-        VELDAVELApplication.instance.ShowConfirmWindow(str);
+        SWDApplication.instance.ShowConfirmWindow(str);
         return;
     }
 
@@ -2173,7 +2173,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_MastersVoter bigData = data as JSONPG_MtoC_RoleSync_MastersVoter;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount = bigData.iCorrectCount;
+        SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount = bigData.iCorrectCount;
 
         return;
     }
@@ -2198,7 +2198,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sMastersBallot.sWearID      = bigData.sWearID;
         
 
-        VELDAVELApplication.instance.mastersSystem.ReceiveGetEntrants(sMastersBallot);
+        SWDApplication.instance.mastersSystem.ReceiveGetEntrants(sMastersBallot);
 
         return;
     }
@@ -2216,9 +2216,9 @@ public class JsonSlot_RoleSync : BaseHandler
         
         // The first packet creates the rank cache. Later packets keep the cache and clear
         // firstRequest, and they do not refresh the next refresh time stored in it.
-        if (VELDAVELApplication.instance.mastersSystem.rankTemp == null)
+        if (SWDApplication.instance.mastersSystem.rankTemp == null)
         {
-            VELDAVELApplication.instance.mastersSystem.rankTemp = new MastersSystem.RankTemp(
+            SWDApplication.instance.mastersSystem.rankTemp = new MastersSystem.RankTemp(
                 bigData.iLastRefreshTS
                 , bigData.iNextRefreshTime
                 , bigData.iOwnerRank
@@ -2226,14 +2226,14 @@ public class JsonSlot_RoleSync : BaseHandler
         }
         else
         {
-            VELDAVELApplication.instance.mastersSystem.rankTemp.firstRequest = false;
-            VELDAVELApplication.instance.mastersSystem.rankTemp.iLastRefreshTS = bigData.iLastRefreshTS;
-            VELDAVELApplication.instance.mastersSystem.rankTemp.iOwnerRank = bigData.iOwnerRank;
+            SWDApplication.instance.mastersSystem.rankTemp.firstRequest = false;
+            SWDApplication.instance.mastersSystem.rankTemp.iLastRefreshTS = bigData.iLastRefreshTS;
+            SWDApplication.instance.mastersSystem.rankTemp.iOwnerRank = bigData.iOwnerRank;
         }
 
         // The next fetch time is always reset, as seconds from now turned into an absolute server
         // time.
-        VELDAVELApplication.instance.mastersSystem.getRankTime = S_Tools.GetServerDateTime().AddSeconds(bigData.iNextRefreshTime);
+        SWDApplication.instance.mastersSystem.getRankTime = S_Tools.GetServerDateTime().AddSeconds(bigData.iNextRefreshTime);
                 
 
         return;
@@ -2258,7 +2258,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sMastersRanking.iHairColor = bigData.iHairColor;
         sMastersRanking.sSalonID = bigData.sSalonID;
 
-        VELDAVELApplication.instance.mastersSystem.AddRankData(sMastersRanking);
+        SWDApplication.instance.mastersSystem.AddRankData(sMastersRanking);
 
         return;
     }
@@ -2268,7 +2268,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
         
-        VELDAVELApplication.instance.fansEventSystem.UpdateSetFansData(bigData.uiFlag, bigData.sFansEvent);
+        SWDApplication.instance.fansEventSystem.UpdateSetFansData(bigData.uiFlag, bigData.sFansEvent);
 
         return;
     }
@@ -2284,8 +2284,8 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_ClearItemData bigData = data as JSONPG_MtoC_RoleSync_ClearItemData;
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.ClearItemData();
-        VELDAVELApplication.UniWarningDebug(" 清除所有道具資料");
+        SWDApplication.instance.roleSystem.ClearItemData();
+        SWDApplication.UniWarningDebug(" 清除所有道具資料");
     }
 
     // ############################################################################################
@@ -2302,9 +2302,9 @@ public class JsonSlot_RoleSync : BaseHandler
         S_ItemData sItemData = new S_ItemData();
         sItemData.iDBFID = bigData.iDBFID;
         sItemData.iCount = bigData.iCount;
-        VELDAVELApplication.instance.roleSystem.UpdateItemData(sItemData);
+        SWDApplication.instance.roleSystem.UpdateItemData(sItemData);
 
-        VELDAVELApplication.UniWarningDebug(" 同步 單一道具資料sItemData.iTimes" + sItemData.iDBFID);
+        SWDApplication.UniWarningDebug(" 同步 單一道具資料sItemData.iTimes" + sItemData.iDBFID);
     }
 
     // ############################################################################################
@@ -2318,8 +2318,8 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.DeleteItemData(bigData.iDBFID);
-        VELDAVELApplication.UniWarningDebug(" 刪除 單一道具資料");
+        SWDApplication.instance.roleSystem.DeleteItemData(bigData.iDBFID);
+        SWDApplication.UniWarningDebug(" 刪除 單一道具資料");
     }
 
     // ###########################################################################################
@@ -2332,7 +2332,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_ClearExploreData bigData = data as JSONPG_MtoC_RoleSync_ClearExploreData;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.roleSystem.ClearExploreData();
+        SWDApplication.instance.roleSystem.ClearExploreData();
     }
 
     // ###########################################################################################
@@ -2346,7 +2346,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.UpdateExploreData(bigData.iDBFID, bigData.iValue);
+        SWDApplication.instance.roleSystem.UpdateExploreData(bigData.iDBFID, bigData.iValue);
     }
 
     // ###########################################################################################
@@ -2359,7 +2359,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_ClearFavorabilityData bigData = data as JSONPG_MtoC_RoleSync_ClearFavorabilityData;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.roleSystem.ClearFavorabilityData();
+        SWDApplication.instance.roleSystem.ClearFavorabilityData();
     }
 
     // ###########################################################################################
@@ -2379,7 +2379,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sFavorabilityData.iValue = bigData.iValue;
         sFavorabilityData.iInviteDate = bigData.iInviteDate;
 
-        VELDAVELApplication.instance.roleSystem.UpdateFavorabilityData(sFavorabilityData);
+        SWDApplication.instance.roleSystem.UpdateFavorabilityData(sFavorabilityData);
     }
 
     // ###########################################################################################
@@ -2392,7 +2392,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_ClearAchievementData bigData = data as JSONPG_MtoC_RoleSync_ClearAchievementData;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.roleSystem.ClearAchievementData();
+        SWDApplication.instance.roleSystem.ClearAchievementData();
     }
 
     // ###########################################################################################
@@ -2412,7 +2412,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sAchievementData.emState = bigData.emState;
         sAchievementData.iValue = bigData.iValue;
 
-        VELDAVELApplication.instance.roleSystem.UpdateAchievementData(sAchievementData);
+        SWDApplication.instance.roleSystem.UpdateAchievementData(sAchievementData);
     }
 
     // ###########################################################################################
@@ -2425,7 +2425,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_ClearLeaderboard bigData = data as JSONPG_MtoC_RoleSync_ClearLeaderboard;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.roleSystem.DeleteLeaderboardType(bigData.emType);
+        SWDApplication.instance.roleSystem.DeleteLeaderboardType(bigData.emType);
     }
 
     // ###########################################################################################
@@ -2446,7 +2446,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sLeaderboardData.strRoleName = bigData.strRoleName;
         sLeaderboardData.iValue = bigData.iValue;
         sLeaderboardData.iLevel = bigData.iLevel;
-        VELDAVELApplication.instance.roleSystem.AddLeaderboardData(sLeaderboardData);
+        SWDApplication.instance.roleSystem.AddLeaderboardData(sLeaderboardData);
     }
     // ###########################################################################################
     //
@@ -2466,7 +2466,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sLeaderboardAvatar.sWearID = bigData.sWearID;
         sLeaderboardAvatar.iLastRefreshTS = bigData.iLastRefreshTS;
 
-        VELDAVELApplication.instance.roleSystem.UpdateLeaderboardAvatar(sLeaderboardAvatar);
+        SWDApplication.instance.roleSystem.UpdateLeaderboardAvatar(sLeaderboardAvatar);
     }
 
     // ###########################################################################################
@@ -2479,7 +2479,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_ClearBattleTarget bigData = data as JSONPG_MtoC_RoleSync_ClearBattleTarget;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.battleSystem.ClearBattleTarget();
+        SWDApplication.instance.battleSystem.ClearBattleTarget();
     }
 
     // ###########################################################################################
@@ -2502,7 +2502,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sBattleTarget.iHairColor = bigData.iHairColor;
         sBattleTarget.sSalonID = bigData.sSalonID;
 
-        VELDAVELApplication.instance.battleSystem.UpdateBattleTarget(sBattleTarget);
+        SWDApplication.instance.battleSystem.UpdateBattleTarget(sBattleTarget);
     }
 
     // ###########################################################################################
@@ -2516,7 +2516,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.battleSystem.DeleteBattleTarget(bigData.iRoleID);
+        SWDApplication.instance.battleSystem.DeleteBattleTarget(bigData.iRoleID);
     }
 
     // ###########################################################################################
@@ -2538,7 +2538,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sBattleData.iPower = bigData.iPower;
         sBattleData.iNpcPower = bigData.iNpcPower;
 
-        VELDAVELApplication.instance.battleSystem.UpdateBattleData(sBattleData);
+        SWDApplication.instance.battleSystem.UpdateBattleData(sBattleData);
     }
     // ###########################################################################################
     //
@@ -2565,7 +2565,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sBattleReport.iNpcGUID = bigData.iNpcGUID;
         sBattleReport.iBattlePromptDBFID = bigData.iBattlePromptDBFID;
 
-        VELDAVELApplication.instance.battleSystem.UpdateBattleReport(sBattleReport);
+        SWDApplication.instance.battleSystem.UpdateBattleReport(sBattleReport);
     }
 
     // ###########################################################################################
@@ -2585,7 +2585,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sBattleRecord.iNewRank = bigData.iNewRank;
         sBattleRecord.strTargetName = bigData.strTargetName;
         sBattleRecord.iEventTime = bigData.iEventTime;
-        VELDAVELApplication.instance.battleSystem.UpdateBattleRecord(sBattleRecord);
+        SWDApplication.instance.battleSystem.UpdateBattleRecord(sBattleRecord);
     }
 
     // ###########################################################################################
@@ -2607,7 +2607,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             sGoodsStoreData.sGoods = bigData.sGoods;
         }
-        VELDAVELApplication.instance.shoppingMallSystem.UpdateGoodsStoreData(sGoodsStoreData);
+        SWDApplication.instance.shoppingMallSystem.UpdateGoodsStoreData(sGoodsStoreData);
     }
 
     // ###########################################################################################
@@ -2629,7 +2629,7 @@ public class JsonSlot_RoleSync : BaseHandler
         {
             sCompanyData.sNotice = bigData.sNotice;
         }
-        VELDAVELApplication.instance.noticeSystem.UpdateCompanyData(sCompanyData);
+        SWDApplication.instance.noticeSystem.UpdateCompanyData(sCompanyData);
     }
 
     // ###########################################################################################
@@ -2676,13 +2676,13 @@ public class JsonSlot_RoleSync : BaseHandler
                     {
                         msg = bigData.strMsg;
                     }
-                    VELDAVELApplication.instance.ShowConfirmWindow(msg);
+                    SWDApplication.instance.ShowConfirmWindow(msg);
                 }
                 break;
             case ENUM_NotifyType.ENUM_NotifyType_SpecialTrader:
                 {
                     // The number 31 is passed to ReceiveNewsEvent as a fixed ID.
-                    VELDAVELApplication.instance.eventSystem.ReceiveNewsEvent(31);
+                    SWDApplication.instance.eventSystem.ReceiveNewsEvent(31);
                 }
                 break;
             case ENUM_NotifyType.ENUM_NotifyType_RestartApp:
@@ -2700,7 +2700,7 @@ public class JsonSlot_RoleSync : BaseHandler
                     msg = bigData.strMsg;
                 }
                 // The restart button is set only when a window was actually created.
-                UI_SetupConfirmWindow confirmTemp = VELDAVELApplication.instance.ShowConfirmWindow(msg);
+                UI_SetupConfirmWindow confirmTemp = SWDApplication.instance.ShowConfirmWindow(msg);
                 if (confirmTemp != null)
                 {
                     confirmTemp.SetButtonToRestartApp();
@@ -2725,7 +2725,7 @@ public class JsonSlot_RoleSync : BaseHandler
         // applied.
         AutoMessageSystem.ResetOrder();
         // 登入完成flag開啟
-        VELDAVELApplication.instance.dailyLodSystem.EnableLoginFlag();
+        SWDApplication.instance.dailyLodSystem.EnableLoginFlag();
 
         UI_SetupVIPItemWindows.SetVIPItemValue(bigData.sItemDBFID, bigData.sItemCount);
         UI_SetupBlessingWindows.SetBlessingValue(bigData.iAddViews);
@@ -2755,7 +2755,7 @@ public class JsonSlot_RoleSync : BaseHandler
         limitedOnSaleDate[3] = resetdDataTime.Hour;
         limitedOnSaleDate[4] = resetdDataTime.Minute;
         limitedOnSaleDate[5] = resetdDataTime.Second;
-        VELDAVELApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LimitedOnSaleDate, limitedOnSaleDate);
+        SWDApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LimitedOnSaleDate, limitedOnSaleDate);
     }
 
     // ###########################################################################################
@@ -2772,7 +2772,7 @@ public class JsonSlot_RoleSync : BaseHandler
         S_SystemMessages sSystemMessages = new S_SystemMessages();
         sSystemMessages.strContents = bigData.strContents;
         sSystemMessages.iTime = bigData.iTime;
-        VELDAVELApplication.instance.OfflineMessagetSystem.AddBroarcastContent(sSystemMessages);
+        SWDApplication.instance.OfflineMessagetSystem.AddBroarcastContent(sSystemMessages);
     }
 
     // ###########################################################################################
@@ -2786,7 +2786,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_NotifyMessages bigData = data as JSONPG_MtoC_RoleSync_NotifyMessages;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.messageBoardSystem.NotifyPersonMessagesTitle(bigData.iRoleID, bigData.strRoleName, bigData.iPortrait, bigData.iUnreadCount, bigData.iEventTime);
+        SWDApplication.instance.messageBoardSystem.NotifyPersonMessagesTitle(bigData.iRoleID, bigData.strRoleName, bigData.iPortrait, bigData.iUnreadCount, bigData.iEventTime);
     }
 
     // ###########################################################################################
@@ -2800,7 +2800,7 @@ public class JsonSlot_RoleSync : BaseHandler
         JSONPG_MtoC_RoleSync_QuestDailyCount bigData = data as JSONPG_MtoC_RoleSync_QuestDailyCount;
 
         bigData.SetBase(true);
-        VELDAVELApplication.instance.questSystem.SetQuestDailyCount(bigData.emQuestDailyType, bigData.iCount);
+        SWDApplication.instance.questSystem.SetQuestDailyCount(bigData.emQuestDailyType, bigData.iCount);
     }
 
     // ############################################################################################
@@ -2822,7 +2822,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sDateData.iSecond = bigData.iSecond;
         sDateData.iTimestamp = bigData.iTimestamp;
 
-        VELDAVELApplication.instance.loveDateSystem.SyncDateData(sDateData);
+        SWDApplication.instance.loveDateSystem.SyncDateData(sDateData);
     }
 
     // ###########################################################################################
@@ -2837,14 +2837,14 @@ public class JsonSlot_RoleSync : BaseHandler
         bigData.SetBase(true);
 
         // A GUID of 0 means no date target is chosen, so no penalty text is shown.
-        if (VELDAVELApplication.instance.loveDateSystem.selectTargetGUID != 0)
+        if (SWDApplication.instance.loveDateSystem.selectTargetGUID != 0)
         {
-            S_NpcData_Tmp sNpcData = GameDataDB.NpcDataDB.GetData(VELDAVELApplication.instance.loveDateSystem.selectTargetGUID);
+            S_NpcData_Tmp sNpcData = GameDataDB.NpcDataDB.GetData(SWDApplication.instance.loveDateSystem.selectTargetGUID);
             if (sNpcData != null)
             {
                 string str = string.Format(SentenceManager.GetSystemSentence(20022), sNpcData.ArtsName, bigData.iSubtractFavorability);
 
-                VELDAVELApplication.instance.ShowAbilityChange(str);
+                SWDApplication.instance.ShowAbilityChange(str);
             }
         }
     }
@@ -2860,7 +2860,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1017));
+        SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1017));
 
         // The notice window is shown before loading the close scene; whether it survives the scene
         // change depends on how the window is kept.
@@ -2880,10 +2880,10 @@ public class JsonSlot_RoleSync : BaseHandler
         bigData.SetBase(true);
 
         // The list is fully replaced by the packet's content, not merged with it.
-        VELDAVELApplication.instance.roomSystem.m_FurnitureDataList.Clear();
+        SWDApplication.instance.roomSystem.m_FurnitureDataList.Clear();
         foreach (int item in bigData.sFurnitureData)
         {
-            VELDAVELApplication.instance.roomSystem.m_FurnitureDataList.Add(item);
+            SWDApplication.instance.roomSystem.m_FurnitureDataList.Add(item);
         }
     }
 
@@ -2929,7 +2929,7 @@ public class JsonSlot_RoleSync : BaseHandler
             sGrowData.iTodayScore = bigData.iTodayScore;                        
             sGrowData.iTotalScore = bigData.iTotalScore;
 
-            VELDAVELApplication.instance.growSystem.SetGrowData(sGrowData);
+            SWDApplication.instance.growSystem.SetGrowData(sGrowData);
         }
     }
 
@@ -2945,7 +2945,7 @@ public class JsonSlot_RoleSync : BaseHandler
         bigData.SetBase(true);
 
         if (bigData.Result == 0){
-            VELDAVELApplication.instance.growSystem.DelGrowData(bigData.iDBFID);
+            SWDApplication.instance.growSystem.DelGrowData(bigData.iDBFID);
         }
     }
 
@@ -2961,7 +2961,7 @@ public class JsonSlot_RoleSync : BaseHandler
         bigData.SetBase(true);
 
         if (bigData.Result == 0){
-            VELDAVELApplication.instance.growSystem.SetGrowRankingCommon(bigData.iDBFID, bigData.iLastRefreshTS, bigData.iNextRefreshTime);
+            SWDApplication.instance.growSystem.SetGrowRankingCommon(bigData.iDBFID, bigData.iLastRefreshTS, bigData.iNextRefreshTime);
         }
     }
 
@@ -2986,7 +2986,7 @@ public class JsonSlot_RoleSync : BaseHandler
             sGrowRankData.iScore = bigData.iScore;
             sGrowRankData.iRank = bigData.iRank;
 
-            VELDAVELApplication.instance.growSystem.SetGrowRanking(bigData.iDBFID, sGrowRankData);
+            SWDApplication.instance.growSystem.SetGrowRanking(bigData.iDBFID, sGrowRankData);
         }
     }
 
@@ -3004,9 +3004,9 @@ public class JsonSlot_RoleSync : BaseHandler
 
         for (int i = 0; i < bigData.sFlag.Length; i++)
         {
-            if (i < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPayDoubleFlag.GetIntSize())
+            if (i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPayDoubleFlag.GetIntSize())
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPayDoubleFlag.SetSlotValue(i, bigData.sFlag[i]);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPayDoubleFlag.SetSlotValue(i, bigData.sFlag[i]);
             }
         }    
     }
@@ -3021,7 +3021,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.ClearOperationalReward();        
+        SWDApplication.instance.roleSystem.m_PlayerRoleData.ClearOperationalReward();        
     }
     void _JSONPG_MtoC_RoleSync_UpdateOperationalRewardData(System.Object data)
     {
@@ -3038,7 +3038,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sOperationalReward.sFlag.flagData = bigData.OperationalRewardFlag;    
         sOperationalReward.iToDayGet    = bigData.iToDayGet;
 
-        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.SetOperationalReward(bigData.emType,sOperationalReward);
+        SWDApplication.instance.roleSystem.m_PlayerRoleData.SetOperationalReward(bigData.emType,sOperationalReward);
     }
 
     // ###########################################################################################
@@ -3052,7 +3052,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.SetWorkPersonalBest(bigData.emType, bigData.iScore);        
+        SWDApplication.instance.roleSystem.SetWorkPersonalBest(bigData.emType, bigData.iScore);        
     }
 
     // ###########################################################################################
@@ -3066,7 +3066,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        VELDAVELApplication.instance.roleSystem.SetNoticePersonalBest(bigData.emType, bigData.iScore);
+        SWDApplication.instance.roleSystem.SetNoticePersonalBest(bigData.emType, bigData.iScore);
     }
 
     // ###########################################################################################
@@ -3087,7 +3087,7 @@ public class JsonSlot_RoleSync : BaseHandler
         sActivityNpgReport.iPayDiamond = bigData.iPayDiamond;
         sActivityNpgReport.iRewardDiamond = bigData.iRewardDiamond;
 
-        if (VELDAVELApplication.instance.gsScript.GetRID() == bigData.iRoleID)
+        if (SWDApplication.instance.gsScript.GetRID() == bigData.iRoleID)
         {
             // Subtracting int.MaxValue turns a non-negative ID into a negative one, so the
             // player's own report sorts before everyone else's. For example, an ID of 5 becomes
@@ -3113,7 +3113,7 @@ public class JsonSlot_RoleSync : BaseHandler
 
         bigData.SetBase(true);
 
-        S_LimtedStoreData sLimtedStoreData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sLimtedStoreData;
+        S_LimtedStoreData sLimtedStoreData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sLimtedStoreData;
         
         // The store data is reset first. An array that is not exactly 8 long therefore leaves the
         // counts in their initialized state instead of keeping the old ones.

@@ -21,8 +21,8 @@ public class JsonSlot_Schedule : BaseHandler
     /// </summary>
     static int m_WorkTimes;
 
-    public JsonSlot_Schedule(   VELDAVELApplication gameApplication,
-                                VELDAVELApplication.RegisterServerListenerType registerServerListenerType)
+    public JsonSlot_Schedule(   SWDApplication gameApplication,
+                                SWDApplication.RegisterServerListenerType registerServerListenerType)
         : base( gameApplication, registerServerListenerType)
     {
     }
@@ -58,9 +58,9 @@ public class JsonSlot_Schedule : BaseHandler
 
         JSONPG_CtoM_MakeSchedules tSendData = new JSONPG_CtoM_MakeSchedules(
             ( int)packetID,
-            VELDAVELApplication.instance.gsScript.GetRID(),
-            VELDAVELApplication.instance.gsScript.GetSID(),
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+            SWDApplication.instance.gsScript.GetRID(),
+            SWDApplication.instance.gsScript.GetSID(),
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         tSendData.iWageEarnersDBFID = wageEarnersDBFID;
         tSendData.emType = type;
         tSendData.emGameEvaluation = emGameEvaluation;
@@ -69,14 +69,14 @@ public class JsonSlot_Schedule : BaseHandler
         tSendData.iTimes = iTimes;
         m_WorkTimes = iTimes;
 
-        VELDAVELApplication.instance.mainServerService.send(tSendData);
+        SWDApplication.instance.mainServerService.send(tSendData);
 
         // workScene is set only after sending and only for a positive SceneGUID; the reply handler
         // always resets it to 0.
         S_WageEarners_Tmp wage_Data = GameDataDB.WageEarnersDB.GetData(wageEarnersDBFID);
         if (wage_Data != null && wage_Data.SceneGUID > 0)
         {
-            VELDAVELApplication.instance.eventSystem.workScene = wage_Data.SceneGUID;
+            SWDApplication.instance.eventSystem.workScene = wage_Data.SceneGUID;
         }
     }
 
@@ -91,8 +91,8 @@ public class JsonSlot_Schedule : BaseHandler
 
             // Keeps the lower of the stored and returned evaluations, e.g. stored 3 and returned 1
             // leaves 1.
-            VELDAVELApplication.instance.noticeSystem.oriGameEvaluation =
-            (ENUM_GameEvaluation)Mathf.Min((int)VELDAVELApplication.instance.noticeSystem.oriGameEvaluation, (int)tSendData.emGameEvaluation);
+            SWDApplication.instance.noticeSystem.oriGameEvaluation =
+            (ENUM_GameEvaluation)Mathf.Min((int)SWDApplication.instance.noticeSystem.oriGameEvaluation, (int)tSendData.emGameEvaluation);
 
             Avatar_WorkModelController.avatarIsHolding = false;
 
@@ -101,35 +101,35 @@ public class JsonSlot_Schedule : BaseHandler
             UI_GetValueWithRoleData.isPauseAdd = true;
             for (int i = 0; i < m_WorkTimes; i++)
             {
-                VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.AddWorkFinishCount(tSendData.iWageEarnersDBFID);
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.AddWorkFinishCount(tSendData.iWageEarnersDBFID);
             }
 
             if (tSendData.emType == ENUM_RunSchedulesType.ENUM_RunSchedulesType_General)
             {
-                int oriStarCount = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetWorkStarCount(tSendData.iWageEarnersDBFID);
+                int oriStarCount = SWDApplication.instance.roleSystem.m_PlayerRoleData.GetWorkStarCount(tSendData.iWageEarnersDBFID);
                 // -1 means no star record, and that record is never created here; stars only ever
                 // go up, e.g. record 2 with evaluation 3 becomes 3, while evaluation 1 leaves 2.
                 if (oriStarCount > -1 && tSendData.emGameEvaluation > (ENUM_GameEvaluation)oriStarCount)
                 {
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.SetWorkStarCount(tSendData.iWageEarnersDBFID, (int)tSendData.emGameEvaluation);
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.SetWorkStarCount(tSendData.iWageEarnersDBFID, (int)tSendData.emGameEvaluation);
                     // 工作評價如果比紀錄的評價高,那就更換紀錄的值
                 }
             }
-            VELDAVELApplication.instance.questSystem.CheckAccomplish();
-            VELDAVELApplication.instance.titleSystem.CheckChangeTitle(false);
+            SWDApplication.instance.questSystem.CheckAccomplish();
+            SWDApplication.instance.titleSystem.CheckChangeTitle(false);
 
             // Started before the notice values below are filled in; the 0.77 s delay means the
             // score screen reads them after this handler has finished.
-            VELDAVELApplication.instance.StartCoroutine(OnExecuteSuccess());
+            SWDApplication.instance.StartCoroutine(OnExecuteSuccess());
 
             // Notice
-            VELDAVELApplication.instance.noticeSystem.SetDemote(tSendData.iDemote, false);
-            VELDAVELApplication.instance.noticeSystem.salaryGet = tSendData.iAddWage;
-            VELDAVELApplication.instance.noticeSystem.gameEvaluation = tSendData.emGameEvaluation;
-            VELDAVELApplication.UniDebug("Get Money : " + tSendData.iAddWage);
+            SWDApplication.instance.noticeSystem.SetDemote(tSendData.iDemote, false);
+            SWDApplication.instance.noticeSystem.salaryGet = tSendData.iAddWage;
+            SWDApplication.instance.noticeSystem.gameEvaluation = tSendData.emGameEvaluation;
+            SWDApplication.UniDebug("Get Money : " + tSendData.iAddWage);
 
             // Cleared on every success so abilities from an earlier run are not shown again.
-            VELDAVELApplication.instance.noticeSystem.workAbilityUp.Clear();
+            SWDApplication.instance.noticeSystem.workAbilityUp.Clear();
 
             if (tSendData.iItemGUIDs != null && tSendData.iItemGUIDs.Length > 0)
             {
@@ -152,33 +152,33 @@ public class JsonSlot_Schedule : BaseHandler
 
             for (int i = 0; i < tSendData.sAbility.Length; i++)
             {
-                VELDAVELApplication.instance.noticeSystem.workAbilityUp.Add(tSendData.sAbility[i]);
-                VELDAVELApplication.UniDebug("Ability Up : " + tSendData.sAbility[i]);
+                SWDApplication.instance.noticeSystem.workAbilityUp.Add(tSendData.sAbility[i]);
+                SWDApplication.UniDebug("Ability Up : " + tSendData.sAbility[i]);
             }
 
-            VELDAVELApplication.instance.noticeSystem.noticeExpUp = tSendData.iArtsExp;
-            VELDAVELApplication.instance.noticeSystem.BonusAbility.Clear();
+            SWDApplication.instance.noticeSystem.noticeExpUp = tSendData.iArtsExp;
+            SWDApplication.instance.noticeSystem.BonusAbility.Clear();
 
             if (tSendData.sActivityBonusAbility != null)
             {
                 for (int i = 0; i < tSendData.sActivityBonusAbility.Length; i++)
-                { VELDAVELApplication.instance.noticeSystem.BonusAbility.Add(tSendData.sActivityBonusAbility[i]); }
+                { SWDApplication.instance.noticeSystem.BonusAbility.Add(tSendData.sActivityBonusAbility[i]); }
 
-                VELDAVELApplication.instance.noticeSystem.NoticeExpUpBonus = tSendData.iActivityBonusArtsExp;
+                SWDApplication.instance.noticeSystem.NoticeExpUpBonus = tSendData.iActivityBonusArtsExp;
             }
 
-            VELDAVELApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Working);
+            SWDApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_Working);
         }
         else
         {
-            VELDAVELApplication.instance.StartCoroutine(OnExecuteFailure());
-            VELDAVELApplication.UniDebug(tSendData.Result);
+            SWDApplication.instance.StartCoroutine(OnExecuteFailure());
+            SWDApplication.UniDebug(tSendData.Result);
         }
 
         // Runs on both success and failure, so the work scene is cleared and the pressure detector
         // released whatever the result.
-        VELDAVELApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
-        VELDAVELApplication.instance.eventSystem.workScene = 0;
+        SWDApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_EventFlag);
+        SWDApplication.instance.eventSystem.workScene = 0;
         Work_PressureDetect.serverResult = true;
     }
 
@@ -186,13 +186,13 @@ public class JsonSlot_Schedule : BaseHandler
     {
         // The same 0.77 s delay as the failure path, so both outcomes show up on the same timing.
         yield return new WaitForSeconds(0.77f);
-        if (VELDAVELApplication.instance.noticeSystem.scoreUI != null)
+        if (SWDApplication.instance.noticeSystem.scoreUI != null)
         {
-            VELDAVELApplication.instance.noticeSystem.scoreUI.OnExecuteSuccess(iNewPersonalBest);
+            SWDApplication.instance.noticeSystem.scoreUI.OnExecuteSuccess(iNewPersonalBest);
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
+            SWDApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
         }
     }
 
@@ -200,13 +200,13 @@ public class JsonSlot_Schedule : BaseHandler
     {
         yield return new WaitForSeconds(0.77f);
 
-        if (VELDAVELApplication.instance.noticeSystem.scoreUI != null)
+        if (SWDApplication.instance.noticeSystem.scoreUI != null)
         {
-            VELDAVELApplication.instance.noticeSystem.scoreUI.OnExecuteFailure();
+            SWDApplication.instance.noticeSystem.scoreUI.OnExecuteFailure();
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
+            SWDApplication.UniWarningDebug("Warning:得分頁面實例未參照!");
         }
     }
 
@@ -220,12 +220,12 @@ public class JsonSlot_Schedule : BaseHandler
         
         JSONPG_CtoM_EntryScene tSendData = new JSONPG_CtoM_EntryScene(
             ( int)packetID,
-            VELDAVELApplication.instance.gsScript.GetRID(),
-            VELDAVELApplication.instance.gsScript.GetSID(),
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+            SWDApplication.instance.gsScript.GetRID(),
+            SWDApplication.instance.gsScript.GetSID(),
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         tSendData.iSceneID = sceneID;
 
-        VELDAVELApplication.instance.mainServerService.send(tSendData);
+        SWDApplication.instance.mainServerService.send(tSendData);
     }
 
     void _JSONPG_MtoC_EntrySceneResult(object data)
@@ -237,32 +237,32 @@ public class JsonSlot_Schedule : BaseHandler
             // On the first login, a non-zero scene is treated as a day change: the UI is told the
             // entry failed, the scene ID is not stored, and a message leads to reloading the main
             // level.
-            if (VELDAVELApplication.instance.dailyLodSystem.isFirstLogin && tSendData.iSceneID != 0)
+            if (SWDApplication.instance.dailyLodSystem.isFirstLogin && tSendData.iSceneID != 0)
             {
                 if (Leisure_EntryScene.instance != null)
                 {
                     Leisure_EntryScene.instance.OnEntrySceneSuccess(false);
                 }
-                if (VELDAVELApplication.instance.exploreSystem.entrance != null)
+                if (SWDApplication.instance.exploreSystem.entrance != null)
                 {
-                    VELDAVELApplication.instance.exploreSystem.entrance.OnOpenUISuccess(false);
+                    SWDApplication.instance.exploreSystem.entrance.OnOpenUISuccess(false);
                 }
                 UI_SetupBlessingWindows.ShowMessage(SentenceManager.GetSystemSentence(1242), OnChangeDateFinished);
             }
             else
             {
-                VELDAVELApplication.instance.roleSystem.SetRole_SceneID(tSendData.iSceneID);
+                SWDApplication.instance.roleSystem.SetRole_SceneID(tSendData.iSceneID);
 
                 if (Leisure_EntryScene.instance != null)
                 {
                     Leisure_EntryScene.instance.OnEntrySceneSuccess(true);
                 }
-                if (VELDAVELApplication.instance.exploreSystem.entrance != null)
+                if (SWDApplication.instance.exploreSystem.entrance != null)
                 {
-                    VELDAVELApplication.instance.exploreSystem.entrance.OnOpenUISuccess(true);
+                    SWDApplication.instance.exploreSystem.entrance.OnOpenUISuccess(true);
                 }
 
-                VELDAVELApplication.instance.questSystem.CheckAccomplish();
+                SWDApplication.instance.questSystem.CheckAccomplish();
 
                 // Scene 301 needs its own avatar layout; the other scenes keep whatever position
                 // and scale was set before.
@@ -270,28 +270,28 @@ public class JsonSlot_Schedule : BaseHandler
                 {
                     Vector3 avaterSize = new Vector3(3.5f, 3.5f, 1.0f);
                     float avatarPosX = -5.2f;
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(AVATAR_TYPE.ROLE_AVATAR, 0.7f);
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(AVATAR_TYPE.CONCUBINE_AVATAR, avatarPosX);
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarScale(avaterSize);
-                    VELDAVELApplication.UniWarningDebug("Set Salon Avatar Position");
+                    SWDApplication.instance.avatarSystem.SetAvatarPosition(AVATAR_TYPE.ROLE_AVATAR, 0.7f);
+                    SWDApplication.instance.avatarSystem.SetAvatarPosition(AVATAR_TYPE.CONCUBINE_AVATAR, avatarPosX);
+                    SWDApplication.instance.avatarSystem.SetAvatarScale(avaterSize);
+                    SWDApplication.UniWarningDebug("Set Salon Avatar Position");
                 }
 
                 // The early returns skip only the event check and the log; the scene ID and UI
                 // callbacks have already been applied by this point.
-                if (VELDAVELApplication.instance.loveDateSystem.isDateProcessing)
+                if (SWDApplication.instance.loveDateSystem.isDateProcessing)
                 {
-                    VELDAVELApplication.UniDebug(" 約會進行中不檢查事件!");
+                    SWDApplication.UniDebug(" 約會進行中不檢查事件!");
                     return;
                 }
 
-                if (VELDAVELApplication.instance.fansEventSystem.isProcessing)
+                if (SWDApplication.instance.fansEventSystem.isProcessing)
                 {
-                    VELDAVELApplication.UniDebug(" 粉絲事件進行中不檢查事件!");
+                    SWDApplication.UniDebug(" 粉絲事件進行中不檢查事件!");
                     return;
                 }
 
-                VELDAVELApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_EntryScene);
-                VELDAVELApplication.UniWarningDebug("Entry Scene Success");
+                SWDApplication.instance.eventSystem.CheckTriggerEvent(ENUM_EventTriggerType.ENUM_EventTriggerType_EntryScene);
+                SWDApplication.UniWarningDebug("Entry Scene Success");
             }
         }
         else
@@ -301,11 +301,11 @@ public class JsonSlot_Schedule : BaseHandler
             {
                 Leisure_EntryScene.instance.OnEntrySceneSuccess(false);
             }
-            if (VELDAVELApplication.instance.exploreSystem.entrance != null)
+            if (SWDApplication.instance.exploreSystem.entrance != null)
             {
-                VELDAVELApplication.instance.exploreSystem.entrance.OnOpenUISuccess(false);
+                SWDApplication.instance.exploreSystem.entrance.OnOpenUISuccess(false);
             }
-            VELDAVELApplication.UniDebug(tSendData.Result);
+            SWDApplication.UniDebug(tSendData.Result);
         }
     }
 
@@ -319,13 +319,13 @@ public class JsonSlot_Schedule : BaseHandler
 
         JSONPG_CtoM_FriendSupportCareers tSendData = new JSONPG_CtoM_FriendSupportCareers(
             ( int)packetID,
-            VELDAVELApplication.instance.gsScript.GetRID(),
-            VELDAVELApplication.instance.gsScript.GetSID(),
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+            SWDApplication.instance.gsScript.GetRID(),
+            SWDApplication.instance.gsScript.GetSID(),
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
 
         tSendData.iCostDiamond = costDiamond;
 
-        VELDAVELApplication.instance.mainServerService.send(tSendData);
+        SWDApplication.instance.mainServerService.send(tSendData);
     }
 
     void _JSONPG_MtoC_FriendSupportCareersResult(object data)
@@ -345,7 +345,7 @@ public class JsonSlot_Schedule : BaseHandler
             tHelpFriendData.sSalonID= tSendData.sSalonID;
             tHelpFriendData.bFriendFull= tSendData.iFriendFull == 0 ? false : true;
 
-            VELDAVELApplication.instance.noticeSystem.friendHelpUI.OnReceiveRequireSuccess(tHelpFriendData);
+            SWDApplication.instance.noticeSystem.friendHelpUI.OnReceiveRequireSuccess(tHelpFriendData);
         }
     }
 
@@ -356,7 +356,7 @@ public class JsonSlot_Schedule : BaseHandler
     /// </summary>
     private void OnChangeDateFinished(object obj)
     {
-        VELDAVELApplication.instance.OpenLoading();
-        VELDAVELApplication.instance.LoadLevelWithDelay("Star_Main");
+        SWDApplication.instance.OpenLoading();
+        SWDApplication.instance.LoadLevelWithDelay("Star_Main");
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class JsonSlot_Social : BaseHandler
 {
-    public JsonSlot_Social(VELDAVELApplication gameApplication, VELDAVELApplication.RegisterServerListenerType registerServerListenerType) : base(gameApplication, registerServerListenerType) { }
+    public JsonSlot_Social(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType) : base(gameApplication, registerServerListenerType) { }
 
     /// <summary>
     /// Set when a friend search starts. Cleared by the search handler on failure or when skipping
@@ -63,12 +63,12 @@ public class JsonSlot_Social : BaseHandler
         // flag changes, so IsActiveSocialPacket keeps its old value here.
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_SearchRoleID SearchRoleIDPacket = new JSONPG_CtoM_SearchRoleID((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_SearchRoleID SearchRoleIDPacket = new JSONPG_CtoM_SearchRoleID((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SearchRoleIDPacket.iTargetRoleID = iTargetRoleID;
 
-        VELDAVELApplication.instance.mainServerService.send(SearchRoleIDPacket);
+        SWDApplication.instance.mainServerService.send(SearchRoleIDPacket);
 
-        VELDAVELApplication.UniWarningDebug("SearchRoleID : " + iTargetRoleID);
+        SWDApplication.UniWarningDebug("SearchRoleID : " + iTargetRoleID);
         IsActiveSocialPacket = true;
     }
 
@@ -127,24 +127,24 @@ public class JsonSlot_Social : BaseHandler
         // The target's friend list is full: system sentence 1084.
         if (bTargetFriendFull)
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1084));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1084));
             return;
         }
 
         // The player's own friend list is full: system sentence 1085.
-        if (VELDAVELApplication.instance.roleSystem.CheckFriendFull())
+        if (SWDApplication.instance.roleSystem.CheckFriendFull())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1085));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1085));
             return;
         }
 
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_ApplyForSocial;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_ApplyForSocial SendPacket = new JSONPG_CtoM_ApplyForSocial((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_ApplyForSocial SendPacket = new JSONPG_CtoM_ApplyForSocial((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SendPacket.iTargetRoleID = iTargetRoleID;
-        VELDAVELApplication.UniWarningDebug("Apply Role ID : " + iTargetRoleID);
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.UniWarningDebug("Apply Role ID : " + iTargetRoleID);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
     void _JSONPG_MtoC_ApplyForSocialResult(object data)
@@ -155,7 +155,7 @@ public class JsonSlot_Social : BaseHandler
         // "Already applied" counts as success for the visit screen.
         if (RecvPacket.Result == 0 || RecvPacket.Result == (int)ENUM_ClientPacketResult.ENUM_ApplyForSocialResult_Already)
         {
-            VELDAVELApplication.UniWarningDebug("Apply Friend Success");
+            SWDApplication.UniWarningDebug("Apply Friend Success");
             if (VisitManager.instance != null)
             {
                 VisitManager.instance.OnAddFriendSuccess();
@@ -176,9 +176,9 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_DeleteSocial;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_DeleteSocial DeleteSocialPacket = new JSONPG_CtoM_DeleteSocial((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_DeleteSocial DeleteSocialPacket = new JSONPG_CtoM_DeleteSocial((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         DeleteSocialPacket.iTargetRoleID = iTargetRoleID;
-        VELDAVELApplication.instance.mainServerService.send(DeleteSocialPacket);
+        SWDApplication.instance.mainServerService.send(DeleteSocialPacket);
     }
 
     void _JSONPG_MtoC_DeleteSocialResult(object data)
@@ -199,10 +199,10 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_ExamineSocial;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_ExamineSocial SendPacket = new JSONPG_CtoM_ExamineSocial((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_ExamineSocial SendPacket = new JSONPG_CtoM_ExamineSocial((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SendPacket.iID = iID;
         SendPacket.emType = emType;
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
     void _JSONPG_MtoC_ExamineSocialResult(object data)
@@ -217,13 +217,13 @@ public class JsonSlot_Social : BaseHandler
         {
             if (RecvPacket.emType == ENUM_ExamineSocialType.ENUM_ExamineSocialType_Yes) // 同意
             {
-                VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Social_AddSuccess);
-                VELDAVELApplication.UniWarningDebug(" 已成功加入好友");
+                SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Social_AddSuccess);
+                SWDApplication.UniWarningDebug(" 已成功加入好友");
             }
             else if (RecvPacket.emType == ENUM_ExamineSocialType.ENUM_ExamineSocialType_No) // 拒絕
             {
-                VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Social_RejcetSuccess);
-                VELDAVELApplication.UniWarningDebug(" 已拒絕加入好友");
+                SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Social_RejcetSuccess);
+                SWDApplication.UniWarningDebug(" 已拒絕加入好友");
             }
         }
     }
@@ -233,11 +233,11 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_Visit;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_Visit SendPacket = new JSONPG_CtoM_Visit((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_Visit SendPacket = new JSONPG_CtoM_Visit((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SendPacket.emType = emType;
         SendPacket.iTargetRoleID = iTargetRoleID;
         SendPacket.iPeriod = iPeriod;
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
 
@@ -253,7 +253,7 @@ public class JsonSlot_Social : BaseHandler
             // data is passed on.
             if (RecvPacket.emType == ENUM_VisitType.ENUM_VisitType_Leaderboard)
             {
-                VELDAVELApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
+                SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
             }
             S_VisitData visitData = new S_VisitData();
             visitData.visitType = RecvPacket.emType;
@@ -273,32 +273,32 @@ public class JsonSlot_Social : BaseHandler
             {
                 case ENUM_VisitType.ENUM_VisitType_Friend:
                     {
-                        VELDAVELApplication.instance.roomSystem.OnReceiveFriendRoomData(visitData);
+                        SWDApplication.instance.roomSystem.OnReceiveFriendRoomData(visitData);
                     }
                     break;
                 case ENUM_VisitType.ENUM_VisitType_CompetitionRealTime:
                     {
-                        VELDAVELApplication.instance.mastersSystem.ReceiveGetUserRoomData(visitData);
+                        SWDApplication.instance.mastersSystem.ReceiveGetUserRoomData(visitData);
                     }
                     break;
                 case ENUM_VisitType.ENUM_VisitType_HistoryRealTime:
                     {
-                        VELDAVELApplication.instance.mastersSystem.ReceiveGetWinnerRoomData(visitData);
+                        SWDApplication.instance.mastersSystem.ReceiveGetWinnerRoomData(visitData);
                     }
                     break;
                 case ENUM_VisitType.ENUM_VisitType_AppearPlayer:
                     {
-                        VELDAVELApplication.instance.exploreSystem.OnVisitSuccess(visitData);
+                        SWDApplication.instance.exploreSystem.OnVisitSuccess(visitData);
                     }
                     break;
                 case ENUM_VisitType.ENUM_VisitType_Leaderboard:
                     {
-                        VELDAVELApplication.instance.leaderboardSystem.VisitTargetRoom(visitData);
+                        SWDApplication.instance.leaderboardSystem.VisitTargetRoom(visitData);
                     }
                     break;
                 case ENUM_VisitType.ENUM_VisitType_Support:
                     {
-                        VELDAVELApplication.instance.incidentSystem.incidentMager.solveTable.OnReceiveFriendData(visitData);
+                        SWDApplication.instance.incidentSystem.incidentMager.solveTable.OnReceiveFriendData(visitData);
                     }
                     break;
                 case ENUM_VisitType.ENUM_VisitType_Grow:
@@ -310,7 +310,7 @@ public class JsonSlot_Social : BaseHandler
                     break;
                 case ENUM_VisitType.ENUM_VisitType_StarAgency:
                     {
-                        VELDAVELApplication.instance.starAgencySystem.VisitRankRoom(visitData);
+                        SWDApplication.instance.starAgencySystem.VisitRankRoom(visitData);
                     }
                     break;
             }
@@ -326,10 +326,10 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_VisitTopic;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_VisitTopic SendPacket = new JSONPG_CtoM_VisitTopic((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_VisitTopic SendPacket = new JSONPG_CtoM_VisitTopic((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SendPacket.iTargetRoleID = iTargetRoleID;
         SendPacket.emAnswer = emAnswer;
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
     void _JSONPG_MtoC_VisitTopicResult(object data)
@@ -364,10 +364,10 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_ComeToVisitReward;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_ComeToVisitReward SendPacket = new JSONPG_CtoM_ComeToVisitReward((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_ComeToVisitReward SendPacket = new JSONPG_CtoM_ComeToVisitReward((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SendPacket.iID = iID;
 
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
     void _JSONPG_MtoC_ComeToVisitRewardResult(object data)
@@ -379,7 +379,7 @@ public class JsonSlot_Social : BaseHandler
         {
             IsRefreshSocialUI = true;
 
-            VELDAVELApplication.UniWarningDebug(" 成功領取人氣 : " + RecvPacket.iAddVisit + "!");
+            SWDApplication.UniWarningDebug(" 成功領取人氣 : " + RecvPacket.iAddVisit + "!");
             // instanceApplyFriend is used without a null check.
             Friend_SetupFriendList.instanceApplyFriend.OpenVisitMessage(Friend_SetupFriendList.EExecuteMessageType.VisitFriend, RecvPacket.iTargetRoleID, RecvPacket.iAddVisit);
         }
@@ -390,10 +390,10 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_ViewingTargetAwards;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_ViewingTargetAwards SendPacket = new JSONPG_CtoM_ViewingTargetAwards((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_ViewingTargetAwards SendPacket = new JSONPG_CtoM_ViewingTargetAwards((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SendPacket.iTargetRoleID = iTargetRoleID;
 
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
     void _JSONPG_MtoC_ViewingTargetAwardsResult(object data)
@@ -418,9 +418,9 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_GetRecommendList;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_GetRecommendList SendPacket = new JSONPG_CtoM_GetRecommendList((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_GetRecommendList SendPacket = new JSONPG_CtoM_GetRecommendList((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
 
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
     void _JSONPG_MtoC_GetRecommendListResult(object data)
@@ -466,9 +466,9 @@ public class JsonSlot_Social : BaseHandler
         PacketID emPKID = PacketID.ENUM_JSONPG_CtoM_SocialShareReward;
         if (BaseHandler.CheckPacketUnlockTime(emPKID) == false) return;
 
-        JSONPG_CtoM_SocialShareReward SendPacket = new JSONPG_CtoM_SocialShareReward((int)emPKID, VELDAVELApplication.instance.gsScript.GetRID(), VELDAVELApplication.instance.gsScript.GetSID(), VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
+        JSONPG_CtoM_SocialShareReward SendPacket = new JSONPG_CtoM_SocialShareReward((int)emPKID, SWDApplication.instance.gsScript.GetRID(), SWDApplication.instance.gsScript.GetSID(), SWDApplication.instance.roleSystem.m_PlayerRoleData.GetTimestamp());
         SendPacket.emType = type;
-        VELDAVELApplication.instance.mainServerService.send(SendPacket);
+        SWDApplication.instance.mainServerService.send(SendPacket);
     }
 
     void _JSONPG_MtoC_SocialShareRewardResult(object data)

@@ -36,7 +36,7 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
     {
         // The masters button is hidden outright when the application language index is 0, so that
         // category cannot be opened in that language.
-        if (buttonEvent == ButtonEvent.Leaderboard_10Master && (int)VELDAVELApplication.instance.language == 0)
+        if (buttonEvent == ButtonEvent.Leaderboard_10Master && (int)SWDApplication.instance.language == 0)
         {
             gameObject.SetActive(false);
         }
@@ -50,7 +50,7 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
         {
             // Either flag is accepted, so a reply for one category can trigger the list of
             // whichever type this button last requested.
-            if (JsonSlot_Leaderboard.RequestLeaderboardDataSuccess || VELDAVELApplication.instance.leaderboardSystem.requestMastersDataSuccess)
+            if (JsonSlot_Leaderboard.RequestLeaderboardDataSuccess || SWDApplication.instance.leaderboardSystem.requestMastersDataSuccess)
             {
                 Leaderboard_Manager manager = eventObject.GetComponent<Leaderboard_Manager>();
                 if (manager != null)
@@ -61,7 +61,7 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
                 // Both flags and activeUpdate are cleared together so the list is built once per
                 // reply and another button polling the same flags does not build it again.
                 JsonSlot_Leaderboard.RequestLeaderboardDataSuccess = false;
-                VELDAVELApplication.instance.leaderboardSystem.requestMastersDataSuccess = false;
+                SWDApplication.instance.leaderboardSystem.requestMastersDataSuccess = false;
                 activeUpdate = false;
             }
         }
@@ -84,14 +84,14 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
         {
             case ButtonEvent.OpenUI:
                 {
-                    VELDAVELApplication.instance.leaderboardSystem.AddLeaderboardUI();
+                    SWDApplication.instance.leaderboardSystem.AddLeaderboardUI();
                     if (eventObject != null)
                     {
-                        VELDAVELApplication.instance.leaderboardSystem.InitialOptionUI(eventObject);
+                        SWDApplication.instance.leaderboardSystem.InitialOptionUI(eventObject);
                     }
                     // The player's own avatar is hidden while the leaderboard is open and brought
                     // back on CloseUI.
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                    SWDApplication.instance.avatarSystem.SetAvatarActive(false);
                 }
                 break;
 
@@ -139,21 +139,21 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
                 {
                     // The avatar is restored to its normal camera depth, outfit, position and zoom
                     // before the leaderboard UI is removed.
-                    VELDAVELApplication.instance.avatarSystem.ResetAvatarCameraDepth();
-                    VELDAVELApplication.instance.avatarSystem.SetDefaultCustom();
-                    VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
-                    VELDAVELApplication.instance.avatarSystem.ResetDefaultPosition();
-                    VELDAVELApplication.instance.avatarSystem.ChangeAvatarZoom(WearMode.Normal);
-                    VELDAVELApplication.instance.leaderboardSystem.RemoveLeaderboardUI();
+                    SWDApplication.instance.avatarSystem.ResetAvatarCameraDepth();
+                    SWDApplication.instance.avatarSystem.SetDefaultCustom();
+                    SWDApplication.instance.avatarSystem.SetAvatarActive(true);
+                    SWDApplication.instance.avatarSystem.ResetDefaultPosition();
+                    SWDApplication.instance.avatarSystem.ChangeAvatarZoom(WearMode.Normal);
+                    SWDApplication.instance.leaderboardSystem.RemoveLeaderboardUI();
                     // Run on the application object rather than this button, so the delayed
                     // main-button switch still fires if this object goes away with the UI.
-                    VELDAVELApplication.instance.StartCoroutine(DestroyLeaderboard());
+                    SWDApplication.instance.StartCoroutine(DestroyLeaderboard());
                 }
                 break;
 
             case ButtonEvent.Leaderboard_VisitTarget:
                 {
-                    JsonSlot_Social.Visit(ENUM_VisitType.ENUM_VisitType_Leaderboard, VELDAVELApplication.instance.leaderboardSystem.currentSelectRole, 0);
+                    JsonSlot_Social.Visit(ENUM_VisitType.ENUM_VisitType_Leaderboard, SWDApplication.instance.leaderboardSystem.currentSelectRole, 0);
                 }
                 break;
 
@@ -162,7 +162,7 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
                     // Masters ranking uses its own request keyed by the weekly schedule and
                     // reports through requestMastersDataSuccess instead of the leaderboard
                     // timestamp path.
-                    JsonSlot_Masters.GetMastersRanking(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), 0);
+                    JsonSlot_Masters.GetMastersRanking(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), 0);
                     leaderboardType = ENUM_LeaderboardType.ENUM_LeaderboardType_9;
                     activeUpdate = true;
                 }
@@ -183,7 +183,7 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
     void GetLeaderboard(ENUM_LeaderboardType type)
     {
         leaderboardType = type;
-        int iLastRefreshTS = VELDAVELApplication.instance.roleSystem.GetLeaderboardRefreshTS(type);
+        int iLastRefreshTS = SWDApplication.instance.roleSystem.GetLeaderboardRefreshTS(type);
         JsonSlot_Leaderboard.GetLeaderboard(type, iLastRefreshTS);
         activeUpdate = true;
     }

@@ -37,7 +37,7 @@ public class Leaderboard_ItemDetail : MonoBehaviour {
 
         // The highlight follows the shared currentSelectRole, so only the selected row shows its
         // mask.
-        if (VELDAVELApplication.instance.leaderboardSystem.currentSelectRole == targetID)
+        if (SWDApplication.instance.leaderboardSystem.currentSelectRole == targetID)
         {
             selectedMask.enabled = true;
         }
@@ -52,7 +52,7 @@ public class Leaderboard_ItemDetail : MonoBehaviour {
             {
                 requestAvatar = false;
                 JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess = false;
-                UpdateSelectTargetClothesFromServer(VELDAVELApplication.instance.roleSystem.GetLeaderboardAvatar(targetID));
+                UpdateSelectTargetClothesFromServer(SWDApplication.instance.roleSystem.GetLeaderboardAvatar(targetID));
             }
         }
 	}   
@@ -61,9 +61,9 @@ public class Leaderboard_ItemDetail : MonoBehaviour {
     {
         // The return button is disabled until the outfit is applied so the screen cannot close
         // mid-load.
-        VELDAVELApplication.instance.leaderboardSystem.currentSelectRole = targetID;
+        SWDApplication.instance.leaderboardSystem.currentSelectRole = targetID;
         SwitchClickEnable(false);
-        UpdateSelectTargetClothes(VELDAVELApplication.instance.roleSystem.GetLeaderboardAvatar(targetID));
+        UpdateSelectTargetClothes(SWDApplication.instance.roleSystem.GetLeaderboardAvatar(targetID));
     }
 
     /// <summary>
@@ -74,11 +74,11 @@ public class Leaderboard_ItemDetail : MonoBehaviour {
     {
         if (avatarData != null)
         {
-            VELDAVELApplication.instance.leaderboardSystem.UpdateLeaderboardAvatarClothes(avatarData);
+            SWDApplication.instance.leaderboardSystem.UpdateLeaderboardAvatarClothes(avatarData);
         } 
         else
         {
-            VELDAVELApplication.UniWarningDebug("無法取得資料");
+            SWDApplication.UniWarningDebug("無法取得資料");
         }
         SwitchClickEnable(true);
     }
@@ -87,18 +87,18 @@ public class Leaderboard_ItemDetail : MonoBehaviour {
     {
         if (avatarData != null)
         {
-            VELDAVELApplication.instance.leaderboardSystem.UpdateLeaderboardAvatarClothes(avatarData);
+            SWDApplication.instance.leaderboardSystem.UpdateLeaderboardAvatarClothes(avatarData);
             SwitchClickEnable(true);
-            VELDAVELApplication.ReleaseUnusedMemory();
+            SWDApplication.ReleaseUnusedMemory();
         }
         else
         {
             //要求 Leaderboard Avatar
-            VELDAVELApplication.UniWarningDebug("取Avatar資料失敗 重新向Server要求資料");
+            SWDApplication.UniWarningDebug("取Avatar資料失敗 重新向Server要求資料");
 
             // No cached avatar, so it is requested with the last refresh timestamp and Update
             // picks up the reply.
-            int iLastRefreshTS = VELDAVELApplication.instance.roleSystem.GetLeaderboardAvatarLastRefreshTS(targetID);
+            int iLastRefreshTS = SWDApplication.instance.roleSystem.GetLeaderboardAvatarLastRefreshTS(targetID);
             JsonSlot_Leaderboard.GetLeaderboardAvatar(targetID, ENUM_TargetAvatarType.ENUM_ENUM_TargetAvatarType_Leaderboard, iLastRefreshTS);
             requestAvatar = true;
         }

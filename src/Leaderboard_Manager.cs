@@ -34,7 +34,7 @@ public class Leaderboard_Manager : MonoBehaviour
 
 	void Start () 
     {
-        VELDAVELApplication.instance.avatarSystem.SetAvatarCameraDepth(leaderboardDepth);
+        SWDApplication.instance.avatarSystem.SetAvatarCameraDepth(leaderboardDepth);
         entryAnimation.Play("UIEanble_Up");
 	}
 
@@ -61,9 +61,9 @@ public class Leaderboard_Manager : MonoBehaviour
         arenaBackground.SetActive(true);
         // The avatar's animator, controller and wink script are switched on for the arena
         // background.
-        VELDAVELApplication.instance.avatarSystem.PartSelector.avatarGirl.GetComponent<Animator>().enabled = true;
-        VELDAVELApplication.instance.avatarSystem.PartSelector.avatarGirl.GetComponent<Avatar_Controller>().enabled = true;
-        VELDAVELApplication.instance.avatarSystem.PartSelector.avatarGirl.GetComponent<Avatar_TimingWink>().enabled = true;
+        SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.GetComponent<Animator>().enabled = true;
+        SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.GetComponent<Avatar_Controller>().enabled = true;
+        SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.GetComponent<Avatar_TimingWink>().enabled = true;
     }
 
     public void StartDefaultSetting()
@@ -104,7 +104,7 @@ public class Leaderboard_Manager : MonoBehaviour
     {
         // The visit button is hidden while the player's own role is selected, since the player
         // cannot visit themselves.
-        if (VELDAVELApplication.instance.leaderboardSystem.currentSelectRole == VELDAVELApplication.instance.roleSystem.GetRoleID())
+        if (SWDApplication.instance.leaderboardSystem.currentSelectRole == SWDApplication.instance.roleSystem.GetRoleID())
         {
             visitButton.SetActive(false);
         }
@@ -129,14 +129,14 @@ public class Leaderboard_Manager : MonoBehaviour
     /// </summary>
     public void CreateRankList(ENUM_LeaderboardType type)
     {
-        S_LeaderboardList leaderboardList = VELDAVELApplication.instance.roleSystem.GetLeaderboardList(type);
+        S_LeaderboardList leaderboardList = SWDApplication.instance.roleSystem.GetLeaderboardList(type);
         bool bInRank = false;
 
         // The own row comes from the list entry when the player is ranked, so the server value and
         // rank are shown.
         foreach (S_LeaderboardData data in leaderboardList.sLeaderboardData)
         {
-            if (data.iRoleID == VELDAVELApplication.instance.roleSystem.GetRoleID())
+            if (data.iRoleID == SWDApplication.instance.roleSystem.GetRoleID())
             {
                 string description = string.Empty;
 
@@ -178,7 +178,7 @@ public class Leaderboard_Manager : MonoBehaviour
                     // matching battle entry it shows "--".
                     case ENUM_LeaderboardType.ENUM_LeaderboardType_8:
                         {
-                            S_BattleData battleData = VELDAVELApplication.instance.battleSystem.GetBattleData();
+                            S_BattleData battleData = SWDApplication.instance.battleSystem.GetBattleData();
                             S_Battle_Tmp battle = GameDataDB.BattleDB.GetData(battleData.iDBFID);
                             if (battle != null)
                                 description = string.Format(SentenceManager.GetSystemSentence(17009), battle.Name, battleData.iRank.ToString());
@@ -194,9 +194,9 @@ public class Leaderboard_Manager : MonoBehaviour
                         break;
                 }
 
-                string[] details = {VELDAVELApplication.instance.roleSystem.GetRoleName(), 
+                string[] details = {SWDApplication.instance.roleSystem.GetRoleName(), 
                                     description, 
-                                    SentenceManager.GetSystemSentence(152) + VELDAVELApplication.instance.roleSystem.GetRole_Level().ToString() };
+                                    SentenceManager.GetSystemSentence(152) + SWDApplication.instance.roleSystem.GetRole_Level().ToString() };
 
                 ownLeaderboardDetail.SetRankItemDetail(data.iRoleID, data.iRank, details);
                 ownLeaderboardDetail.ShowNotInRank(false);
@@ -214,62 +214,62 @@ public class Leaderboard_Manager : MonoBehaviour
             switch (type)
             {
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_0:
-                    description = SentenceManager.GetSystemSentence(17001) + VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Views).ToString();
+                    description = SentenceManager.GetSystemSentence(17001) + SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Views).ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_1:
-                    description = SentenceManager.GetSystemSentence(17002) + VELDAVELApplication.instance.roleSystem.GetRole_Money().ToString();
+                    description = SentenceManager.GetSystemSentence(17002) + SWDApplication.instance.roleSystem.GetRole_Money().ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_2:
                     // The category value is the sum of three abilities. Example: acting 10,
                     // eloquence 20 and confidence 5 give 35.
-                    iValue = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Acting) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Eloquence) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Confidence);
+                    iValue = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Acting) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Eloquence) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Confidence);
 
                     description = SentenceManager.GetSystemSentence(17003) + iValue.ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_3:
-                    iValue = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Song) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Wit) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Confidence);
+                    iValue = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Song) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Wit) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Confidence);
 
                     description = SentenceManager.GetSystemSentence(17004) + iValue.ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_4:
-                    iValue = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Manners) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Sexy) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Fashion);
+                    iValue = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Manners) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Sexy) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Fashion);
 
                     description = SentenceManager.GetSystemSentence(17005) + iValue.ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_5:
-                    iValue = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Eloquence) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Wit) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Affinity);
+                    iValue = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Eloquence) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Wit) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Affinity);
 
                     description = SentenceManager.GetSystemSentence(17006) + iValue.ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_6:
-                    iValue = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Dynamic) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Physical) +
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Manners);
+                    iValue = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Dynamic) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Physical) +
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Get(ENUM_AbilityType.ENUM_AbilityType_Manners);
 
                     description = SentenceManager.GetSystemSentence(17007) + iValue.ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_7:
-                    description = SentenceManager.GetSystemSentence(17008) + VELDAVELApplication.instance.roleSystem.GetClothesCounte().ToString();
+                    description = SentenceManager.GetSystemSentence(17008) + SWDApplication.instance.roleSystem.GetClothesCounte().ToString();
                     break;
 
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_8:
                     {
-                        S_BattleData battleData = VELDAVELApplication.instance.battleSystem.GetBattleData();
+                        S_BattleData battleData = SWDApplication.instance.battleSystem.GetBattleData();
                         S_Battle_Tmp battle = GameDataDB.BattleDB.GetData(battleData.iDBFID);
                         if (battle != null)
                             description = string.Format(SentenceManager.GetSystemSentence(17009), battle.Name, battleData.iRank.ToString());
@@ -282,24 +282,24 @@ public class Leaderboard_Manager : MonoBehaviour
                     description = string.Format(SentenceManager.GetSystemSentence(17071), "--");
                     break;
                 case ENUM_LeaderboardType.ENUM_LeaderboardType_10:
-                    description = SentenceManager.GetSystemSentence(17014) + VELDAVELApplication.instance.roleSystem.GetFurnitureCount().ToString();
+                    description = SentenceManager.GetSystemSentence(17014) + SWDApplication.instance.roleSystem.GetFurnitureCount().ToString();
                     break;
             }
 
-            string[] champinDetails = {VELDAVELApplication.instance.roleSystem.GetRoleName(), 
+            string[] champinDetails = {SWDApplication.instance.roleSystem.GetRoleName(), 
                                 description, 
-                                SentenceManager.GetSystemSentence(152) + VELDAVELApplication.instance.roleSystem.GetRole_Level().ToString()};
+                                SentenceManager.GetSystemSentence(152) + SWDApplication.instance.roleSystem.GetRole_Level().ToString()};
 
-            ownLeaderboardDetail.SetRankItemDetail(VELDAVELApplication.instance.roleSystem.GetRoleID(), 0, champinDetails);
+            ownLeaderboardDetail.SetRankItemDetail(SWDApplication.instance.roleSystem.GetRoleID(), 0, champinDetails);
             ownLeaderboardDetail.ShowNotInRank(true);
         }
 
 
         //要求冠軍的Avatar 必須把資料解開
-        S_LeaderboardAvatar avatarData = VELDAVELApplication.instance.roleSystem.GetLeaderboardChampionAvatar(type);
+        S_LeaderboardAvatar avatarData = SWDApplication.instance.roleSystem.GetLeaderboardChampionAvatar(type);
         if (avatarData != null)
         {
-            VELDAVELApplication.instance.leaderboardSystem.UpdateLeaderboardAvatarClothes(avatarData);
+            SWDApplication.instance.leaderboardSystem.UpdateLeaderboardAvatarClothes(avatarData);
         }
 
         // Only one category list is visible at a time.

@@ -15,12 +15,12 @@ public class Leaderboard_SetupRankList : MonoBehaviour {
 	
     public void SetupRankList(ENUM_LeaderboardType type)
     {
-        S_LeaderboardList leaderboardList = VELDAVELApplication.instance.roleSystem.GetLeaderboardList(type);
+        S_LeaderboardList leaderboardList = SWDApplication.instance.roleSystem.GetLeaderboardList(type);
 
         // With no stored list the grid stays hidden and no rows are created.
         if (leaderboardList == null)
         {
-            VELDAVELApplication.UniDebug("LeaderboardList Null");
+            SWDApplication.UniDebug("LeaderboardList Null");
             return;
         }
 

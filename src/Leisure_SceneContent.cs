@@ -58,7 +58,7 @@ public class Leisure_SceneContent : MonoBehaviour
     {
         // The explore system is pointed at the most recently enabled scene view, so rewards reach
         // the visible one.
-        VELDAVELApplication.instance.exploreSystem.sceneContent = this;
+        SWDApplication.instance.exploreSystem.sceneContent = this;
         operability = true;
     }
     void OnDisable()
@@ -82,7 +82,7 @@ public class Leisure_SceneContent : MonoBehaviour
         {
             if (!string.IsNullOrEmpty(sceneTmp.MusicName))
             {
-                VELDAVELApplication.instance.soundSetting.SetSoundAndPlay(sceneTmp.MusicName, true);
+                SWDApplication.instance.soundSetting.SetSoundAndPlay(sceneTmp.MusicName, true);
             }
 
             #region 約會部分
@@ -90,7 +90,7 @@ public class Leisure_SceneContent : MonoBehaviour
             // when StartDate reports it started.
             if (sceneTmp.LoveDateType > 0)
             {
-                if (VELDAVELApplication.instance.loveDateSystem.StartDate(guid) == true)
+                if (SWDApplication.instance.loveDateSystem.StartDate(guid) == true)
                 {
                     MapSystem.instance.mapTableSystem.StatusUISwitch(false);
                     sceneBackground.atlas = ResourceManager.Instance.GetSceneMap(sceneTmp.ImagePath);
@@ -106,7 +106,7 @@ public class Leisure_SceneContent : MonoBehaviour
 
             #region 粉絲事件
             // A fan event is tried on every scene, whatever its type, once no date has started.
-            if (VELDAVELApplication.instance.fansEventSystem.StartFansEvent(guid) == true)
+            if (SWDApplication.instance.fansEventSystem.StartFansEvent(guid) == true)
             {
                 MapSystem.instance.mapTableSystem.StatusUISwitch(false);
                 sceneBackground.atlas = ResourceManager.Instance.GetSceneMap(sceneTmp.ImagePath);
@@ -115,7 +115,7 @@ public class Leisure_SceneContent : MonoBehaviour
                 salonContent.SetActive(false);
                 shopContent.SetActive(false);
                 normalContet.SetActive(false);
-                VELDAVELApplication.instance.dialogueSystem.StartDialogue(VELDAVELApplication.instance.fansEventSystem.GetSceneFansEventDialogGUID(guid));
+                SWDApplication.instance.dialogueSystem.StartDialogue(SWDApplication.instance.fansEventSystem.GetSceneFansEventDialogGUID(guid));
                 return;
             }
             #endregion
@@ -136,10 +136,10 @@ public class Leisure_SceneContent : MonoBehaviour
                         salonContent.SetActive(false);
                         shopContent.SetActive(false);
                         //隱藏模特兒
-                        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                        SWDApplication.instance.avatarSystem.SetAvatarActive(false);
                         //回場景按鈕
                         GameObject cloth_return = Instantiate(returnButtonAlign) as GameObject;
-                        cloth_return.transform.parent = VELDAVELApplication.instance.shoppingMallSystem.m_UI.transform;
+                        cloth_return.transform.parent = SWDApplication.instance.shoppingMallSystem.m_UI.transform;
                         cloth_return.transform.localScale = new Vector3(1, 1, 1);
                         cloth_return.transform.localPosition = new Vector3(returnButtonAlign.transform.localPosition.x, 220f, returnButtonAlign.transform.localPosition.z);
                         cloth_return.SetActive(true);
@@ -151,7 +151,7 @@ public class Leisure_SceneContent : MonoBehaviour
                         vip_iqiyiContent.SetActive(true);
                         MapSystem.instance.mapTableSystem.StatusUISwitch(false);
                         //隱藏模特兒
-                        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                        SWDApplication.instance.avatarSystem.SetAvatarActive(false);
                     
                     }
                     else
@@ -169,7 +169,7 @@ public class Leisure_SceneContent : MonoBehaviour
                     // setting the background.
                     if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_2) == 0)
                     {
-                       VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1000));
+                       SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1000));
                         return;
                     }
                     salonContent.SetActive(false);
@@ -208,7 +208,7 @@ public class Leisure_SceneContent : MonoBehaviour
                             // Seconds left until the special trader closes, taken as close time
                             // minus server time. A value of zero or less means the trader is
                             // closed.
-                            TimeSpan ts = new TimeSpan((VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCloseSpecialTraderTime.Ticks - S_Tools.GetServerDateTime().Ticks));
+                            TimeSpan ts = new TimeSpan((SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCloseSpecialTraderTime.Ticks - S_Tools.GetServerDateTime().Ticks));
                             int time = (int)ts.TotalSeconds;
                             // While the trader is open, the scene opens the clothing view with a
                             // return button and skips the explore panel. Once it is closed, the
@@ -218,10 +218,10 @@ public class Leisure_SceneContent : MonoBehaviour
                                 SetNPCPortrait(sceneTmp.NpcID);
 
                                 //隱藏模特兒
-                                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                                SWDApplication.instance.avatarSystem.SetAvatarActive(false);
                                 //回場景按鈕
                                 GameObject cloth_return = Instantiate(returnButtonAlign) as GameObject;
-                                cloth_return.transform.parent = VELDAVELApplication.instance.shoppingMallSystem.m_UI.transform;
+                                cloth_return.transform.parent = SWDApplication.instance.shoppingMallSystem.m_UI.transform;
                                 cloth_return.transform.localScale = new Vector3(1, 1, 1);
                                 cloth_return.transform.localPosition = new Vector3(returnButtonAlign.transform.localPosition.x, 220f, returnButtonAlign.transform.localPosition.z);
                                 cloth_return.SetActive(true);
@@ -249,11 +249,11 @@ public class Leisure_SceneContent : MonoBehaviour
 
                             #region 按鈕開關部分
                             //檢查開關條件
-                            if (VELDAVELApplication.instance.roleSystem.GetRole_Level() < sceneTmp.SceneLv)
+                            if (SWDApplication.instance.roleSystem.GetRole_Level() < sceneTmp.SceneLv)
                             {
                                 exploreScene.SetButtonStatus(false);
                             }
-                            if (sceneTmp.EventFlag > 0 && VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(sceneTmp.EventFlag) == false)
+                            if (sceneTmp.EventFlag > 0 && SWDApplication.instance.roleSystem.GetRole_EventFlag(sceneTmp.EventFlag) == false)
                             {
                                 exploreScene.SetButtonStatus(false);
                             }
@@ -267,7 +267,7 @@ public class Leisure_SceneContent : MonoBehaviour
                             // Progress is a percentage clamped to 0 to 100. For example, 30 out of
                             // a maximum of 40 gives 75. A MaxExploreValue of 0 gives Infinity or
                             // NaN before the clamp.
-                            float exploreProb = (float)VELDAVELApplication.instance.roleSystem.GetExploreData(sceneTmp.GUID) / (float)sceneTmp.MaxExploreValue;
+                            float exploreProb = (float)SWDApplication.instance.roleSystem.GetExploreData(sceneTmp.GUID) / (float)sceneTmp.MaxExploreValue;
                             exploreProb = Mathf.Clamp01(exploreProb) * 100;
                             exploreScene.SetExploreProp(string.Format(SentenceManager.GetSystemSentence(9051), Mathf.RoundToInt(exploreProb)));
                             #endregion
@@ -289,21 +289,21 @@ public class Leisure_SceneContent : MonoBehaviour
     {
         // A pending speak event runs only when its scene matches this scene. This is checked every
         // frame.
-        if (VELDAVELApplication.instance.dialogueSystem.HasSpeakEvent)
+        if (SWDApplication.instance.dialogueSystem.HasSpeakEvent)
         {
-            S_Event_Tmp speakEvent = GameDataDB.EventDB.GetData(VELDAVELApplication.instance.dialogueSystem.speakEventID);
+            S_Event_Tmp speakEvent = GameDataDB.EventDB.GetData(SWDApplication.instance.dialogueSystem.speakEventID);
             if (speakEvent.SceneGUID == sceneID)
             {
-                VELDAVELApplication.instance.dialogueSystem.ExecuteSpeakEvent();
+                SWDApplication.instance.dialogueSystem.ExecuteSpeakEvent();
             }
         }
         // In the salon (scene 301), while no dialogue is open, the zoom is clicked each frame
         // whenever the avatar width is under 3.5.
         if (salonContentSoom != null && salonContentSoom.isActiveAndEnabled && sceneTmp!=null)
         {
-            if (VELDAVELApplication.instance.dialogueSystem.isActiveDialogue == false &&  sceneTmp.Type == ENUM_SceneType.ENUM_SceneType_Special && sceneID == 301)
+            if (SWDApplication.instance.dialogueSystem.isActiveDialogue == false &&  sceneTmp.Type == ENUM_SceneType.ENUM_SceneType_Special && sceneID == 301)
             {
-                if (VELDAVELApplication.instance.avatarSystem.GetAvatarSize().x < 3.5f)
+                if (SWDApplication.instance.avatarSystem.GetAvatarSize().x < 3.5f)
                 {
                     salonContentSoom.ActiveOnClick();
                 }
@@ -331,13 +331,13 @@ public class Leisure_SceneContent : MonoBehaviour
             npcPortrait.spriteName = "Npc_Normal_" + npcID;
         }
         // Gifting uses the NPC of the player's saved scene, not the npcID passed in.
-        S_Scene_Tmp selfSceneInfoTmp = GameDataDB.SceneDB.GetData(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSceneID);
+        S_Scene_Tmp selfSceneInfoTmp = GameDataDB.SceneDB.GetData(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSceneID);
         if (selfSceneInfoTmp != null)
         {
-            if (VELDAVELApplication.instance.noticeSystem.gifting != null)
+            if (SWDApplication.instance.noticeSystem.gifting != null)
             {
-                VELDAVELApplication.instance.noticeSystem.gifting.SetNPCID(selfSceneInfoTmp.NpcID);
-                VELDAVELApplication.instance.noticeSystem.gifting.SetFriendly(VELDAVELApplication.instance.noticeSystem.gifting.GetFriendly());
+                SWDApplication.instance.noticeSystem.gifting.SetNPCID(selfSceneInfoTmp.NpcID);
+                SWDApplication.instance.noticeSystem.gifting.SetFriendly(SWDApplication.instance.noticeSystem.gifting.GetFriendly());
             }
                 
         }
@@ -384,19 +384,19 @@ public class Leisure_SceneContent : MonoBehaviour
         {
             return;
         }
-        if (VELDAVELApplication.instance.roleSystem.GetRole_Level() < sceneTmp.SceneLv)
+        if (SWDApplication.instance.roleSystem.GetRole_Level() < sceneTmp.SceneLv)
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Explore_ExploreFail_Level);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Explore_ExploreFail_Level);
             return;
         }
-        if (sceneTmp.EventFlag > 0 && VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(sceneTmp.EventFlag) == false)
+        if (sceneTmp.EventFlag > 0 && SWDApplication.instance.roleSystem.GetRole_EventFlag(sceneTmp.EventFlag) == false)
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Explore_ExploreFail_EventFlag);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Explore_ExploreFail_EventFlag);
             return;
         }
-        if (VELDAVELApplication.instance.roleSystem.GetRole_AP() < sceneTmp.CostAP)
+        if (SWDApplication.instance.roleSystem.GetRole_AP() < sceneTmp.CostAP)
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Explore_ExploreFail_AP);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Explore_ExploreFail_AP);
             return;
         }
         JsonSlot_Explore.Explore(guid);
@@ -408,7 +408,7 @@ public class Leisure_SceneContent : MonoBehaviour
 	public void ExploreAgain()
     {
         getItem.SetActive(false);
-        VELDAVELApplication.instance.avatarSystem.SetWorkAvatarEnable(false);
+        SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(false);
         // Exploring again goes through the same checks as the first click.
         OnClickScene(exploreView.GetComponentInChildren<Explore_SceneBox>());
     }
@@ -418,7 +418,7 @@ public class Leisure_SceneContent : MonoBehaviour
     /// </summary>
     public void ExploreSure()
     {
-        VELDAVELApplication.instance.avatarSystem.SetWorkAvatarEnable(false);
+        SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(false);
     }
 
 	/// <summary>
@@ -509,7 +509,7 @@ public class Leisure_SceneContent : MonoBehaviour
 			S_Scene_Tmp sceneTmp = GameDataDB.SceneDB.GetData(sceneID);
 			// Uses the same clamped percentage as InitialScene. An unknown sceneID would throw
 			// here.
-			float exploreProb = (float)VELDAVELApplication.instance.roleSystem.GetExploreData(sceneID) / (float)sceneTmp.MaxExploreValue;
+			float exploreProb = (float)SWDApplication.instance.roleSystem.GetExploreData(sceneID) / (float)sceneTmp.MaxExploreValue;
 			exploreProb = Mathf.Clamp01(exploreProb) * 100;
 			if (scene != null)
 			{
@@ -526,7 +526,7 @@ public class Leisure_SceneContent : MonoBehaviour
 			}
 		}
 
-        uiLabPressure.text = changePressure.ToString() + " = " + VELDAVELApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure).ToString();
+        uiLabPressure.text = changePressure.ToString() + " = " + SWDApplication.instance.roleSystem.GetTotalAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure).ToString();
 		if (getItem != null)
 		{
 			getItem.SetActive(true);
@@ -544,10 +544,10 @@ public class Leisure_SceneContent : MonoBehaviour
     IEnumerator ExploreShowResult(int iChangePressure)
     {
         yield return new WaitForSeconds(0.5f);
-        VELDAVELApplication.instance.avatarSystem.SetWorkAvatarEnable(true);
+        SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(true);
         
         yield return new WaitForSeconds(3.0f);
-        VELDAVELApplication.instance.avatarSystem.ChangeWorkModel(ENUM_WorkModelType.ENUM_WorkModelType_LeisureDress,"108_cheer");
+        SWDApplication.instance.avatarSystem.ChangeWorkModel(ENUM_WorkModelType.ENUM_WorkModelType_LeisureDress,"108_cheer");
 
         if (iChangePressure != 0)
         {

@@ -18,7 +18,7 @@ public class Leisure_SceneEvent_FansEvent : Leisure_SceneEvent
 {
     public override ENUM_LeisureEventType CheckHoldEvent(int sceneGUID)
     {
-        if (VELDAVELApplication.instance.fansEventSystem.HasFansEvent(sceneGUID))
+        if (SWDApplication.instance.fansEventSystem.HasFansEvent(sceneGUID))
         {
             return eventType;
         }
@@ -34,7 +34,7 @@ public class Leisure_SceneEvent_LoveDate : Leisure_SceneEvent
     public override ENUM_LeisureEventType CheckHoldEvent(int sceneGUID)
     {
         // Only the single scene reported by the love date system counts as holding a date.
-        int holdSceneID = VELDAVELApplication.instance.loveDateSystem.GetLoveDataSceneID();
+        int holdSceneID = SWDApplication.instance.loveDateSystem.GetLoveDataSceneID();
         if (holdSceneID == sceneGUID)
         {
             return eventType;
@@ -61,7 +61,7 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
     /// </summary>
     public override ENUM_LeisureEventType CheckHoldEvent(int sceneGUID)
     {
-        var related = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData;
+        var related = SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData;
         if (related == null)
         {
             return ENUM_LeisureEventType.ENUM_LeisureEventType_Null;
@@ -118,7 +118,7 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
                             {
                                 break;
                             }
-                            finishCount += VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(tmpID);
+                            finishCount += SWDApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(tmpID);
                             loopcount++;
                         }
                         if (finishCount < questTmp.FinishCount)
@@ -126,7 +126,7 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
                             return false;
                         }
                     }
-                    if (questTmp.AbilityValue > -1 && VELDAVELApplication.instance.roleSystem.GetTotalAbility(questTmp.AbilityType) < questTmp.AbilityValue)
+                    if (questTmp.AbilityValue > -1 && SWDApplication.instance.roleSystem.GetTotalAbility(questTmp.AbilityType) < questTmp.AbilityValue)
                     {
                         return false;
                     }
@@ -136,14 +136,14 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
                         // NoticeCount, so when both are set, both must reach it.
                         if ((int)questTmp.NoticeTargetType > -1)
                         {
-                            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(questTmp.NoticeTargetType) < questTmp.NoticeCount)
+                            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(questTmp.NoticeTargetType) < questTmp.NoticeCount)
                             {
                                 return false;
                             }
                         }
                         if ((int)questTmp.NoticeTargetGroup > -1)
                         {
-                            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishGroupCount(questTmp.NoticeTargetGroup) < questTmp.NoticeCount)
+                            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishGroupCount(questTmp.NoticeTargetGroup) < questTmp.NoticeCount)
                             {
                                 return false;
                             }
@@ -151,7 +151,7 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
                     }
                     if (questTmp.RoleLevel > -1)
                     {
-                        if (VELDAVELApplication.instance.roleSystem.GetRole_Level() < questTmp.RoleLevel)
+                        if (SWDApplication.instance.roleSystem.GetRole_Level() < questTmp.RoleLevel)
                         {
                             return false;
                         }
@@ -162,11 +162,11 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
                         // A TitleGroup of -1 means a title of this level in any group will do.
                         if (questTmp.TitleGroup == (ENUM_SavvyType)(-1))
                         {
-                            isFinish = VELDAVELApplication.instance.roleSystem.CheckTitleLevelByAny(questTmp.TitleLevel);
+                            isFinish = SWDApplication.instance.roleSystem.CheckTitleLevelByAny(questTmp.TitleLevel);
                         }
                         else
                         {
-                            isFinish = VELDAVELApplication.instance.roleSystem.CheckTitleLevelByGroup(questTmp.TitleGroup, questTmp.TitleLevel);
+                            isFinish = SWDApplication.instance.roleSystem.CheckTitleLevelByGroup(questTmp.TitleGroup, questTmp.TitleLevel);
                         }
                         if (isFinish == false)
                         {
@@ -175,7 +175,7 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
                     }
                     if (questTmp.CheckEventFlag > 0)
                     {
-                        if (VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(questTmp.CheckEventFlag) == false)
+                        if (SWDApplication.instance.roleSystem.GetRole_EventFlag(questTmp.CheckEventFlag) == false)
                         {
                             return false;
                         }

@@ -50,16 +50,16 @@ public class Leisure_SetMap : MonoBehaviour
     }
     private void OnEnable()
     {
-        VELDAVELApplication.instance.mastersSystem.newsManager.SetAvatarDataFollow();
+        SWDApplication.instance.mastersSystem.newsManager.SetAvatarDataFollow();
         MapSystem.instance.mapTableSystem.StatusUISwitch(true);
-        VELDAVELApplication.instance.mastersSystem.newsManager.ChangeWear();
+        SWDApplication.instance.mastersSystem.newsManager.ChangeWear();
         // On the first enable mapButtons is still empty because Start has not yet run, so this
         // marks nothing until the buttons exist.
         ChecKAllSceneEvent();
     }
     private void OnDisable()
     {
-        VELDAVELApplication.instance.avatarSystem.ResetDefaultPosition();
+        SWDApplication.instance.avatarSystem.ResetDefaultPosition();
     }
     #endregion
     private void SetPanel()
@@ -86,7 +86,7 @@ public class Leisure_SetMap : MonoBehaviour
     private void SetupLeisureMap()
     {
         SortedDictionary<string, S_Scene_Tmp> tmpDictionary = GameDataDB.SceneDB.GetDataDictionary();
-        VELDAVELApplication.UniDebug("Dictionary Count : " + tmpDictionary.Count);
+        SWDApplication.UniDebug("Dictionary Count : " + tmpDictionary.Count);
 
         foreach (KeyValuePair<string, S_Scene_Tmp> entry in tmpDictionary)
         {
@@ -102,13 +102,13 @@ public class Leisure_SetMap : MonoBehaviour
             }
             // A scene stays hidden until the role's level reaches SceneLv and, when EventFlag is
             // above zero, that story flag is set.
-            if (VELDAVELApplication.instance.roleSystem.GetRole_Level() < entry.Value.SceneLv)
+            if (SWDApplication.instance.roleSystem.GetRole_Level() < entry.Value.SceneLv)
             {
                 continue;
             }
             if (entry.Value.EventFlag > 0)
             {
-                if (!VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(entry.Value.EventFlag))
+                if (!SWDApplication.instance.roleSystem.GetRole_EventFlag(entry.Value.EventFlag))
                 {
                     continue;
                 }
@@ -175,7 +175,7 @@ public class Leisure_SetMap : MonoBehaviour
 
                 if (entry.Value.Type == ENUM_SceneType.ENUM_SceneType_Advertising)
                 {
-                    VELDAVELApplication.instance.mastersSystem.newsManager.SetAdvertisingButtonTrans(obj.transform);
+                    SWDApplication.instance.mastersSystem.newsManager.SetAdvertisingButtonTrans(obj.transform);
                 }
             }
             // Runs once per scene entry, so markers are refreshed after every button added.
@@ -184,23 +184,23 @@ public class Leisure_SetMap : MonoBehaviour
 
         // Only one auto open runs, chosen in this priority: a contacting notice, then a wardrobe
         // shop request, then Leisure_OpenShop.
-        if (VELDAVELApplication.instance.noticeSystem.ConatctingNotice != 0)
+        if (SWDApplication.instance.noticeSystem.ConatctingNotice != 0)
         {
-            int sceneGuid = VELDAVELApplication.instance.noticeSystem.GetNoticeScene(GameDataDB.NoticeDB.GetData(VELDAVELApplication.instance.noticeSystem.ConatctingNotice).CompanyGUID);
+            int sceneGuid = SWDApplication.instance.noticeSystem.GetNoticeScene(GameDataDB.NoticeDB.GetData(SWDApplication.instance.noticeSystem.ConatctingNotice).CompanyGUID);
 
             if (mapButtons.ContainsKey(sceneGuid))
             {
                 mapButtons[sceneGuid].GetComponent<Leisure_EntryScene>().ActiveOnClick();
             }
         }
-        else if (VELDAVELApplication.instance.wardrobeSystem.OpenWardrobeByShop)
+        else if (SWDApplication.instance.wardrobeSystem.OpenWardrobeByShop)
         {
             if (mapButtons.ContainsKey(302))
             {
                 mapButtons[302].GetComponent<Leisure_EntryScene>().ActiveOnClick();
                 // The flag is cleared only when button 302 exists, so the request stays pending
                 // until that scene is unlocked.
-                VELDAVELApplication.instance.wardrobeSystem.OpenWardrobeByShop = false;
+                SWDApplication.instance.wardrobeSystem.OpenWardrobeByShop = false;
             }
         }
         else if (Leisure_OpenShop == 1)
@@ -209,19 +209,19 @@ public class Leisure_SetMap : MonoBehaviour
             // (303 or 301 below) has not been unlocked yet.
             mapButtons[302].GetComponent<Leisure_EntryScene>().ActiveOnClick();
             Leisure_BackToLeisureMap.IsOpenCloseUp = true;
-            VELDAVELApplication.UniWarningDebug("開啟服飾店");
+            SWDApplication.UniWarningDebug("開啟服飾店");
         }
         else if (Leisure_OpenShop == 2)
         {
             mapButtons[303].GetComponent<Leisure_EntryScene>().ActiveOnClick();
             Leisure_BackToLeisureMap.IsOpenCloseUp = true;
-            VELDAVELApplication.UniWarningDebug("開啟服飾店");
+            SWDApplication.UniWarningDebug("開啟服飾店");
         }
         else if (Leisure_OpenShop == 3)
         {
             mapButtons[301].GetComponent<Leisure_EntryScene>().ActiveOnClick();
             Leisure_BackToLeisureMap.IsOpenCloseUp = true;
-            VELDAVELApplication.UniWarningDebug("開啟沙龍店");
+            SWDApplication.UniWarningDebug("開啟沙龍店");
         }
 
         //設定scrollbar初始為左邊位置
@@ -238,14 +238,14 @@ public class Leisure_SetMap : MonoBehaviour
 
         // The loading screen closes only here, after the buttons are built and any auto open has
         // fired.
-        VELDAVELApplication.instance.CloseLoading();
+        SWDApplication.instance.CloseLoading();
     }
 
     public void ChecKAllSceneEvent()
     {
         if (mapButtons == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:確認所有場景是否有事件失敗，所有場景資料空值!");
+            SWDApplication.UniWarningDebug("ERROR:確認所有場景是否有事件失敗，所有場景資料空值!");
             return;
         }
 
@@ -278,7 +278,7 @@ public class Leisure_SetMap : MonoBehaviour
     {
         if (m_AllSceneEvent == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:確認場景是否有事件失敗，場景事件檢查器空值!");
+            SWDApplication.UniWarningDebug("ERROR:確認場景是否有事件失敗，場景事件檢查器空值!");
             return ENUM_LeisureEventType.ENUM_LeisureEventType_Null;
         }
 
@@ -315,7 +315,7 @@ public class Leisure_SetMap : MonoBehaviour
     {
         if (m_AllSceneEvent == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:取事件觸發器實例失敗，所有場景事件檢查器空值!");
+            SWDApplication.UniWarningDebug("ERROR:取事件觸發器實例失敗，所有場景事件檢查器空值!");
             return null;
         }
 

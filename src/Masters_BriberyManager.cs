@@ -53,28 +53,28 @@ public class Masters_BriberyManager : MastersPage
         MapSystem.instance.mapTableSystem.StatusUISwitch(true);
         // Opens the poster in example mode, then dresses the avatar in the player's entry that
         // ReceiveGetEntriesMolding stored.
-        VELDAVELApplication.instance.mastersSystem.newsManager.OpenNewsPage(true);
-        VELDAVELApplication.instance.mastersSystem.SetAvatarClothes(userData, true);
-        SetVote(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCanvassingCount);
-        SetMoney(VELDAVELApplication.instance.roleSystem.GetRole_Money());
-        SetDiamond(VELDAVELApplication.instance.roleSystem.GetRole_Diamond());
+        SWDApplication.instance.mastersSystem.newsManager.OpenNewsPage(true);
+        SWDApplication.instance.mastersSystem.SetAvatarClothes(userData, true);
+        SetVote(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCanvassingCount);
+        SetMoney(SWDApplication.instance.roleSystem.GetRole_Money());
+        SetDiamond(SWDApplication.instance.roleSystem.GetRole_Diamond());
         if (particalCamera != null)
         {
             // Particles are drawn at depth 5 while this page is open; QuitFinished restores 10.
             particalCamera.depth = 5;
         }
-        VELDAVELApplication.instance.avatarSystem.FreezeSwitch(true);
+        SWDApplication.instance.avatarSystem.FreezeSwitch(true);
     }
 
     public override void QuitFinished()
     {
         base.QuitFinished();
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+        SWDApplication.instance.avatarSystem.SetAvatarActive(true);
         if (particalCamera != null)
         {
             particalCamera.depth = 10;
         }
-        VELDAVELApplication.instance.avatarSystem.FreezeSwitch(false);
+        SWDApplication.instance.avatarSystem.FreezeSwitch(false);
     }
 
     public override GameObject[] GetFadeInGOs()
@@ -90,9 +90,9 @@ public class Masters_BriberyManager : MastersPage
 
     public void OnClickReturn()
     {
-        VELDAVELApplication.instance.mastersSystem.ResetRoleWear(false);
-        VELDAVELApplication.instance.mastersSystem.PrevPage();
-        VELDAVELApplication.instance.mastersSystem.newsManager.CloseNewsPage(true);
+        SWDApplication.instance.mastersSystem.ResetRoleWear(false);
+        SWDApplication.instance.mastersSystem.PrevPage();
+        SWDApplication.instance.mastersSystem.newsManager.CloseNewsPage(true);
     }
 
     public void SetBoxData()
@@ -169,9 +169,9 @@ public class Masters_BriberyManager : MastersPage
     void OnClickBox(int guid)
     {
         // Once the contest has timed out, buying is refused before any cost check.
-        if (VELDAVELApplication.instance.mastersSystem.CheckTimeOut())
+        if (SWDApplication.instance.mastersSystem.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
             return;
         }
 
@@ -181,10 +181,10 @@ public class Masters_BriberyManager : MastersPage
         {
             // Both the gem cost (-1) and the money cost (-2) must pass. If the row is missing, the
             // confirmation is still shown.
-            bool valid = VELDAVELApplication.instance.shoppingMallSystem.CheckCostItem(-1, mct.CostDiamond);
+            bool valid = SWDApplication.instance.shoppingMallSystem.CheckCostItem(-1, mct.CostDiamond);
             if (valid)
             {
-                valid = VELDAVELApplication.instance.shoppingMallSystem.CheckCostItem(-2, mct.CostMoney);
+                valid = SWDApplication.instance.shoppingMallSystem.CheckCostItem(-2, mct.CostMoney);
             }
 
             if (!valid)
@@ -210,7 +210,7 @@ public class Masters_BriberyManager : MastersPage
     // 送：取得 歷史&詳細（Molding）
     public void PostGetEntriesMolding()
     {
-        JsonSlot_Masters.GetMastersHistory(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_Now, VELDAVELApplication.instance.roleSystem.GetRoleID());
+        JsonSlot_Masters.GetMastersHistory(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_Now, SWDApplication.instance.roleSystem.GetRoleID());
     }
 
     // 收：取得 歷史&詳細（Molding）
@@ -221,14 +221,14 @@ public class Masters_BriberyManager : MastersPage
 
     void PostBuyVote(int guid)
     {
-        JsonSlot_Masters.MastersCanvassing(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), guid);
+        JsonSlot_Masters.MastersCanvassing(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), guid);
     }
 
     public void ReceiveBuyVote()
     {
-        SetVote(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCanvassingCount);
-        SetMoney(VELDAVELApplication.instance.roleSystem.GetRole_Money());
-        SetDiamond(VELDAVELApplication.instance.roleSystem.GetRole_Diamond());
+        SetVote(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCanvassingCount);
+        SetMoney(SWDApplication.instance.roleSystem.GetRole_Money());
+        SetDiamond(SWDApplication.instance.roleSystem.GetRole_Diamond());
         // Refreshes the shown counts from role data after the server confirms the purchase.
         MapSystem.instance.mapTableSystem.ResetValue();
     }

@@ -52,7 +52,7 @@ public class Masters_FittingBox : MonoBehaviour
         {
             // Shows the lock when the player's level is below the required level, for example
             // level 8 against 10 shows sentence 152 followed by "10".
-            if (VELDAVELApplication.instance.roleSystem.GetRole_Level() < needLevel)
+            if (SWDApplication.instance.roleSystem.GetRole_Level() < needLevel)
             {
                 levelNotEnough.SetActive(true);
                 needLevelLab.text = SentenceManager.GetSystemSentence(152) + needLevel.ToString();

@@ -59,15 +59,15 @@ public class Masters_NewsManager : MonoBehaviour
 
     private void Awake()
     {
-        VELDAVELApplication.instance.mastersSystem.newsManager = this;
-        avatarCamera = VELDAVELApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
+        SWDApplication.instance.mastersSystem.newsManager = this;
+        avatarCamera = SWDApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
         // On the map, when the ad time check passes, auto-request and right-now flags are cleared
         // before asking for canvassing history with role ID 0.
-        if (scene == Scene.Map && VELDAVELApplication.instance.mastersSystem.CheckMapADTime())
+        if (scene == Scene.Map && SWDApplication.instance.mastersSystem.CheckMapADTime())
         {
-            VELDAVELApplication.instance.mastersSystem.isRequestAuto = false;
-            VELDAVELApplication.instance.mastersSystem.rightNowAD = false;
-            JsonSlot_Masters.GetMastersHistory(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_Canvassing, 0);
+            SWDApplication.instance.mastersSystem.isRequestAuto = false;
+            SWDApplication.instance.mastersSystem.rightNowAD = false;
+            JsonSlot_Masters.GetMastersHistory(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_Canvassing, 0);
         }
     }
 
@@ -79,7 +79,7 @@ public class Masters_NewsManager : MonoBehaviour
         {
             return;
         }
-        if (VELDAVELApplication.instance.dialogueSystem.isActiveDialogue)
+        if (SWDApplication.instance.dialogueSystem.isActiveDialogue)
         {
             return;
         }
@@ -97,14 +97,14 @@ public class Masters_NewsManager : MonoBehaviour
         m_IsWearADClothes = false;
         if (isResetWear == false)
         {
-            VELDAVELApplication.instance.mastersSystem.ResetRoleWear(false);
+            SWDApplication.instance.mastersSystem.ResetRoleWear(false);
             isResetWear = true;
         }
         // Undoes the freeze set by SetAvatarDataFollow once the billboard is no longer in use.
         if (isFreeze)
         {
             isFreeze = false; 
-            VELDAVELApplication.instance.avatarSystem.FreezeSwitch(false);
+            SWDApplication.instance.avatarSystem.FreezeSwitch(false);
         }
     }
 
@@ -141,7 +141,7 @@ public class Masters_NewsManager : MonoBehaviour
         // Always unfreezes on disable, so a freeze from SetAvatarDataFollow cannot outlive this
         // object.
         isFreeze = false;
-        VELDAVELApplication.instance.avatarSystem.FreezeSwitch(false);
+        SWDApplication.instance.avatarSystem.FreezeSwitch(false);
     }
 
     // 顯示 好感度 報紙
@@ -171,17 +171,17 @@ public class Masters_NewsManager : MonoBehaviour
         {
             // An empty activity name is used when MastersTmp is null, so the label then ends right
             // after the joined text.
-            string activeName = VELDAVELApplication.instance.mastersSystem.MastersTmp == null ? string.Empty : VELDAVELApplication.instance.mastersSystem.MastersTmp.Name;
+            string activeName = SWDApplication.instance.mastersSystem.MastersTmp == null ? string.Empty : SWDApplication.instance.mastersSystem.MastersTmp.Name;
             SetName(roleData.strRoleName, activeName);
             // Role ID 0 means no contestant, so the clothes are left as they are.
             if (roleData.iRoleID != 0)
             {
-                VELDAVELApplication.instance.mastersSystem.SetAvatarClothes(roleData, true);
+                SWDApplication.instance.mastersSystem.SetAvatarClothes(roleData, true);
             }
         }
         // The avatar stays hidden during the fade and is shown again in OnFadeInFinished after it
         // has been moved to the poster pose.
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+        SWDApplication.instance.avatarSystem.SetAvatarActive(false);
         this.isExample = isExample;
         if (!isExample)
         {
@@ -209,7 +209,7 @@ public class Masters_NewsManager : MonoBehaviour
             avatarCamera.depth = 7;
 
         SetAvatarPositionPoster();
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+        SWDApplication.instance.avatarSystem.SetAvatarActive(true);
     }
 
     /// <summary>
@@ -218,9 +218,9 @@ public class Masters_NewsManager : MonoBehaviour
     /// </summary>
     void SetAvatarPositionPoster()
     {
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(-0.59f, -0.8f, 1));
-        VELDAVELApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, -7.5f)));
-        VELDAVELApplication.instance.avatarSystem.SetAvatarScale(new Vector3(0.9f, 0.9f, 1));
+        SWDApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(-0.59f, -0.8f, 1));
+        SWDApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, -7.5f)));
+        SWDApplication.instance.avatarSystem.SetAvatarScale(new Vector3(0.9f, 0.9f, 1));
     }
 
     /// <summary>
@@ -245,13 +245,13 @@ public class Masters_NewsManager : MonoBehaviour
             // Looked up by name once and cached. The billboard is only shown here if map role data
             // already exists.
             adGO = GameObject.Find("MastersAD");
-            if (VELDAVELApplication.instance.mastersSystem.mapRoleData != null)
+            if (SWDApplication.instance.mastersSystem.mapRoleData != null)
             {
                 BillboardSwitch(true);
             }
         }
 
-        VELDAVELApplication.instance.avatarSystem.FreezeSwitch(true);
+        SWDApplication.instance.avatarSystem.FreezeSwitch(true);
         isFreeze = true;
 
         // Puts the billboard 0.15 units above the ad button and keeps its own depth.
@@ -262,9 +262,9 @@ public class Masters_NewsManager : MonoBehaviour
                 adButtonTrans.transform.position.y + 0.15f,
                adGO.transform.position.z);
         }
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, 0)));
-        VELDAVELApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.1f, 1.1f, 1f));
+        SWDApplication.instance.avatarSystem.SetAvatarActive(true);
+        SWDApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, 0)));
+        SWDApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.1f, 1.1f, 1f));
     }
 
     /// <summary>
@@ -294,7 +294,7 @@ public class Masters_NewsManager : MonoBehaviour
         {
             return;
         }
-        if (VELDAVELApplication.instance.leaderboardSystem.IsLeaderboardOpen())
+        if (SWDApplication.instance.leaderboardSystem.IsLeaderboardOpen())
         {
             return;
         }
@@ -304,22 +304,22 @@ public class Masters_NewsManager : MonoBehaviour
         }
         if (adButtonTrans != null)
         {
-            if (!VELDAVELApplication.instance.avatarSystem.GetAvatarActive())
+            if (!SWDApplication.instance.avatarSystem.GetAvatarActive())
             {
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(true);
             }
             // Moves the avatar to (-10, -10) so it stays active but off screen while the billboard
             // shows it.
-            VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(-10f, -10f, 0f));
+            SWDApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(-10f, -10f, 0f));
         }
 
         // The contestant's outfit is put on only once per reset cycle. isResetWear is cleared so
         // Update will restore the player's own wear later.
         if (!m_IsWearADClothes && !isOpen)
         {
-            S_MastersHistory roleData = VELDAVELApplication.instance.mastersSystem.mapRoleData;
+            S_MastersHistory roleData = SWDApplication.instance.mastersSystem.mapRoleData;
             if (roleData != null && roleData.iRoleID != 0)
-                VELDAVELApplication.instance.mastersSystem.SetAvatarClothes(roleData, true);
+                SWDApplication.instance.mastersSystem.SetAvatarClothes(roleData, true);
             m_IsWearADClothes = true;
 
             isResetWear = false;
@@ -328,21 +328,21 @@ public class Masters_NewsManager : MonoBehaviour
 
     public void ChangeWear()
     {
-        S_MastersHistory roleData = VELDAVELApplication.instance.mastersSystem.mapRoleData;
+        S_MastersHistory roleData = SWDApplication.instance.mastersSystem.mapRoleData;
         if (roleData == null || roleData.iRoleID == 0)
         {
             return;
         }
 
         if (roleData != null && roleData.iRoleID != 0)
-            VELDAVELApplication.instance.mastersSystem.SetAvatarClothes(roleData, true);
+            SWDApplication.instance.mastersSystem.SetAvatarClothes(roleData, true);
         m_IsWearADClothes = true;
 
         isResetWear = false;
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
-        VELDAVELApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, 0)));
-        VELDAVELApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.1f, 1.1f, 1f));
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(-10f, -10f, 0f));
+        SWDApplication.instance.avatarSystem.SetAvatarActive(true);
+        SWDApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, 0)));
+        SWDApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.1f, 1.1f, 1f));
+        SWDApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(-10f, -10f, 0f));
     }
 
     /// <summary>
@@ -356,17 +356,17 @@ public class Masters_NewsManager : MonoBehaviour
             if (scene == Scene.Map)
                 avatarCamera.depth = 4;
 
-            VELDAVELApplication.instance.mastersSystem.ResetRoleWear(false);
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
-            VELDAVELApplication.instance.avatarSystem.ResetDefaultPosition();
+            SWDApplication.instance.mastersSystem.ResetRoleWear(false);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(false);
+            SWDApplication.instance.avatarSystem.ResetDefaultPosition();
             UIFade.FadeOutFadeIn(new GameObject[2] { managerBGO, managerFGO }, fadeOutGOs, OnFadeOutFinished, null, 0.0f, true);
         }
         else
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(false);
             if (scene == Scene.Map)
                 avatarCamera.depth = 4;
-            VELDAVELApplication.instance.avatarSystem.ResetDefaultPosition();
+            SWDApplication.instance.avatarSystem.ResetDefaultPosition();
             UIFade.FadeOutFadeIn(exampleGO, null, null, null, 0.0f, true);
         }
 
@@ -379,20 +379,20 @@ public class Masters_NewsManager : MonoBehaviour
         // callback passed to OpenNewsPage on the map is never called here.
         if (scene == Scene.Map)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, 0)));
-            VELDAVELApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.1f, 1.1f, 1f));
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+            SWDApplication.instance.avatarSystem.SetAvatarRotation(Quaternion.Euler(new Vector3(0, 180, 0)));
+            SWDApplication.instance.avatarSystem.SetAvatarScale(new Vector3(1.1f, 1.1f, 1f));
+            SWDApplication.instance.avatarSystem.SetAvatarActive(true);
         }
         else if (scene == Scene.Room)
         {
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(true);
             if (onMessageFinished != null)
             {
                 onMessageFinished(null);
             }
         }
         AtlasSwitch(false);
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.ReleaseUnusedMemory();
     }
 
     void SetReturnButton(bool enable)
@@ -469,27 +469,27 @@ public class Masters_NewsManager : MonoBehaviour
     /// </summary>
     void ExecuteVote(bool accolade)
     {
-        VELDAVELApplication.instance.mastersSystem.gotAD = true;
+        SWDApplication.instance.mastersSystem.gotAD = true;
         int roleID = 0;
-        if (VELDAVELApplication.instance.mastersSystem.isRequestAuto)
+        if (SWDApplication.instance.mastersSystem.isRequestAuto)
         {
-            if (VELDAVELApplication.instance.mastersSystem.autoRoleData != null)
+            if (SWDApplication.instance.mastersSystem.autoRoleData != null)
             {
-                roleID = VELDAVELApplication.instance.mastersSystem.autoRoleData.iRoleID;
+                roleID = SWDApplication.instance.mastersSystem.autoRoleData.iRoleID;
             }
-            VELDAVELApplication.instance.mastersSystem.autoRoleData = null;
+            SWDApplication.instance.mastersSystem.autoRoleData = null;
         }
         else
         {
-            if (VELDAVELApplication.instance.mastersSystem.mapRoleData != null)
+            if (SWDApplication.instance.mastersSystem.mapRoleData != null)
             {
-                roleID = VELDAVELApplication.instance.mastersSystem.mapRoleData.iRoleID;
+                roleID = SWDApplication.instance.mastersSystem.mapRoleData.iRoleID;
             }
-            VELDAVELApplication.instance.mastersSystem.mapRoleData = null;
+            SWDApplication.instance.mastersSystem.mapRoleData = null;
         }
 
         ENUM_MastersVoteType eMastersVoteType = accolade ? ENUM_MastersVoteType.ENUM_MastersVoteType_Good : ENUM_MastersVoteType.ENUM_MastersVoteType_Bad;
-        JsonSlot_Masters.Vote(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), eMastersVoteType, ENUM_MastersBallotGrid.ENUM_MastersBallotGrid_Left, roleID);
+        JsonSlot_Masters.Vote(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), eMastersVoteType, ENUM_MastersBallotGrid.ENUM_MastersBallotGrid_Left, roleID);
 
     }
     public void OnClickPraise()

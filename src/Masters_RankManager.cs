@@ -182,7 +182,7 @@ public class Masters_RankManager : MastersPage
 
         // The shared avatar camera is cached here. Its depth is raised to 7 while another
         // entrant's look is shown and set to 4 when that window closes.
-        avatarCamera = VELDAVELApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
+        avatarCamera = SWDApplication.instance.avatarSystem.PartSelector.avaterMainCamera;
 
         if (particalCamera == null)
         {
@@ -216,9 +216,9 @@ public class Masters_RankManager : MastersPage
     public override void MastersStart()
     {
         base.MastersStart();
-        if (VELDAVELApplication.instance.mastersSystem.MastersTmp != null)
+        if (SWDApplication.instance.mastersSystem.MastersTmp != null)
         {
-            SetActiveName(VELDAVELApplication.instance.mastersSystem.MastersTmp.Name);
+            SetActiveName(SWDApplication.instance.mastersSystem.MastersTmp.Name);
         }
         SetHead();
         CreateGiftBox();
@@ -228,11 +228,11 @@ public class Masters_RankManager : MastersPage
         base.OnEnterPage(obj);
         MapSystem.instance.mapTableSystem.StatusUISwitch(false);
         // Any state other than None counts as joined.
-        isJoined = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersStatus.ENUM_MastersStatus_None ? false : true;
+        isJoined = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersStatus.ENUM_MastersStatus_None ? false : true;
 
         // Past getRankTime the cached boxes are stale, so they are destroyed here. EnterFinished
         // then clears the data and asks the server for a fresh list.
-        if (S_Tools.GetServerDateTime() > VELDAVELApplication.instance.mastersSystem.getRankTime)
+        if (S_Tools.GetServerDateTime() > SWDApplication.instance.mastersSystem.getRankTime)
         {
             ClearRankBox();
         }
@@ -267,14 +267,14 @@ public class Masters_RankManager : MastersPage
     public override void EnterFinished(bool isReturn)
     {
         base.EnterFinished(isReturn);
-        VELDAVELApplication.instance.mastersSystem.ResetRoleWear(false);
+        SWDApplication.instance.mastersSystem.ResetRoleWear(false);
 
         // The data is cleared before the request is sent, so ReceiveGetAllRankData rebuilds the
         // boxes from the new reply only. When the data is still fresh, boxes are built from the
         // cache only if none exist yet.
-        if (S_Tools.GetServerDateTime() > VELDAVELApplication.instance.mastersSystem.getRankTime)
+        if (S_Tools.GetServerDateTime() > SWDApplication.instance.mastersSystem.getRankTime)
         {
-            VELDAVELApplication.instance.mastersSystem.ClearRankData();
+            SWDApplication.instance.mastersSystem.ClearRankData();
             PostGetAllRankData();
         }
         else if (rankBoxs == null || rankBoxs.Count == 0)
@@ -302,7 +302,7 @@ public class Masters_RankManager : MastersPage
     public void OnClickReturn()
     {
         particalCamera.depth = particalCameraDepth;
-        VELDAVELApplication.instance.mastersSystem.PrevPage();
+        SWDApplication.instance.mastersSystem.PrevPage();
 
     }
     #endregion
@@ -314,11 +314,11 @@ public class Masters_RankManager : MastersPage
     {
         if (CheckLevelAccord())
         {
-            VELDAVELApplication.instance.mastersSystem.NextPage(MastersSystem.EPage.FittingRoom);
+            SWDApplication.instance.mastersSystem.NextPage(MastersSystem.EPage.FittingRoom);
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("等級不足");
+            SWDApplication.UniWarningDebug("等級不足");
         }
     }
 
@@ -333,8 +333,8 @@ public class Masters_RankManager : MastersPage
             return;
         }
 
-        JsonSlot_Masters.MastersCanvassing(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), 0);
-        VELDAVELApplication.instance.mastersSystem.NextPage(MastersSystem.EPage.Bribery);
+        JsonSlot_Masters.MastersCanvassing(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), 0);
+        SWDApplication.instance.mastersSystem.NextPage(MastersSystem.EPage.Bribery);
     }
     #endregion
     #region 更換服飾按鈕
@@ -344,7 +344,7 @@ public class Masters_RankManager : MastersPage
         {
             return;
         }
-        VELDAVELApplication.instance.mastersSystem.NextPage(MastersSystem.EPage.FittingRoom);
+        SWDApplication.instance.mastersSystem.NextPage(MastersSystem.EPage.FittingRoom);
     }
     #endregion
 
@@ -375,11 +375,11 @@ public class Masters_RankManager : MastersPage
         {
             return;
         }
-        face.SetHairPartTexture(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.HairStyle], VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
-        face.SetHeadPartTexture(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Head]);
-        face.SetEyesPartTexture(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Eyes]);
-        face.SetBlushPartTexture(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Blush]);
-        face.SetMouthPartTexture(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Mouth]);
+        face.SetHairPartTexture(SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.HairStyle], SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
+        face.SetHeadPartTexture(SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Head]);
+        face.SetEyesPartTexture(SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Eyes]);
+        face.SetBlushPartTexture(SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Blush]);
+        face.SetMouthPartTexture(SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)EmSalonType.Mouth]);
     }
 
     /// <summary>
@@ -499,7 +499,7 @@ public class Masters_RankManager : MastersPage
         // OnClickRank shows the empty-board panel.
         if (rankBoxPrefab == null) { return; }
         rankBoxs = new List<Masters_RankNumberBox>();
-        List<S_MastersRanking> allRankingData = VELDAVELApplication.instance.mastersSystem.rankDatas;
+        List<S_MastersRanking> allRankingData = SWDApplication.instance.mastersSystem.rankDatas;
 
         // A null list means there is no board yet, so the empty-board panel is shown instead of
         // boxes. An empty list hides that panel and builds nothing.
@@ -561,7 +561,7 @@ public class Masters_RankManager : MastersPage
                     rankNumberBox.onClick = OnClickWatch;
                     // Your own entry gets its view button turned off, since you cannot watch
                     // yourself.
-                    rankNumberBox.SetButtonStatus(allRankingData[i].iRoleID == VELDAVELApplication.instance.roleSystem.GetRoleID() ? false : true);//不能觀看自己
+                    rankNumberBox.SetButtonStatus(allRankingData[i].iRoleID == SWDApplication.instance.roleSystem.GetRoleID() ? false : true);//不能觀看自己
                 }
 
                 // A null entry is skipped and a box without the script is not added. In either
@@ -586,7 +586,7 @@ public class Masters_RankManager : MastersPage
     /// </summary>
     private void CreateRankBoxOnDrag()
     {
-        List<S_MastersRanking> allRankingData = VELDAVELApplication.instance.mastersSystem.rankDatas;
+        List<S_MastersRanking> allRankingData = SWDApplication.instance.mastersSystem.rankDatas;
 
         //如果排行榜格子數已經同於總資料數就不再繼續
         if (rankBoxs.Count >= allRankingData.Count)
@@ -632,7 +632,7 @@ public class Masters_RankManager : MastersPage
                     rankNumberBox.SetVote(allRankingData[i].iVotes);
                     rankNumberBox.SetFace(allRankingData[i].sSalonID, allRankingData[i].iHairColor);
                     rankNumberBox.onClick = OnClickWatch;
-                    rankNumberBox.SetButtonStatus(allRankingData[i].iRoleID == VELDAVELApplication.instance.roleSystem.GetRoleID() ? false : true);//不能觀看自己
+                    rankNumberBox.SetButtonStatus(allRankingData[i].iRoleID == SWDApplication.instance.roleSystem.GetRoleID() ? false : true);//不能觀看自己
                 }
 
                 rankBoxs.Add(rankNumberBox);
@@ -678,7 +678,7 @@ public class Masters_RankManager : MastersPage
     public void CreateGiftBox()
     {
         //比賽系統
-        S_Masters_Tmp competitionTemp = VELDAVELApplication.instance.mastersSystem.MastersTmp;
+        S_Masters_Tmp competitionTemp = SWDApplication.instance.mastersSystem.MastersTmp;
         if (competitionTemp != null)
         {
             int index = competitionTemp.RewardGUID;
@@ -688,7 +688,7 @@ public class Masters_RankManager : MastersPage
                 S_Reward_Tmp rewardTemp = GameDataDB.RewardDB.GetData(index);
                 if (rewardTemp == null)
                 {
-                    VELDAVELApplication.UniWarningDebug("沒有獎勵樣版了:" + index);
+                    SWDApplication.UniWarningDebug("沒有獎勵樣版了:" + index);
                     return;
                 }
                 index++;
@@ -706,7 +706,7 @@ public class Masters_RankManager : MastersPage
                 {
                     if (giftBoxPrefab == null)
                     {
-                        VELDAVELApplication.UniWarningDebug("沒有預製物！");
+                        SWDApplication.UniWarningDebug("沒有預製物！");
                         break;
                     }
                     GameObject gob = Instantiate(giftBoxPrefab) as GameObject;
@@ -723,7 +723,7 @@ public class Masters_RankManager : MastersPage
                         // A copy without the script is destroyed so no empty box is left on
                         // screen.
                         Destroy(gob);
-                        VELDAVELApplication.UniWarningDebug("沒有腳本實例！");
+                        SWDApplication.UniWarningDebug("沒有腳本實例！");
                         break;
                     }
                     giftBoxs.Add(giftBox);
@@ -887,9 +887,9 @@ public class Masters_RankManager : MastersPage
     public void OnClickCheck()
     {
         // After the contest time is over, asking for your rank only shows the time-out window.
-        if (VELDAVELApplication.instance.mastersSystem.CheckTimeOut())
+        if (SWDApplication.instance.mastersSystem.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
             return;
         }
 
@@ -903,7 +903,7 @@ public class Masters_RankManager : MastersPage
     public void OnClickCheckOK()
     {
         // The request is sent only when the cost check passes. The dialog fades out either way.
-        if (VELDAVELApplication.instance.shoppingMallSystem.CheckCostItem(-1, SentenceManager.GetDefineValueInt(808)) == true)
+        if (SWDApplication.instance.shoppingMallSystem.CheckCostItem(-1, SentenceManager.GetDefineValueInt(808)) == true)
         {
             PostCheckRank();
         }
@@ -972,14 +972,14 @@ public class Masters_RankManager : MastersPage
     /// 當點擊觀察時
     /// </summary>
     public void OnClickWatch(int roleID) {
-        if (VELDAVELApplication.instance.mastersSystem.CheckTimeOut())
+        if (SWDApplication.instance.mastersSystem.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
             return;
         }
 
         // Memory is released before another entrant's outfit is loaded onto the avatar.
-        VELDAVELApplication.ReleaseUnusedMemory();
+        SWDApplication.ReleaseUnusedMemory();
 
         // The watched role ID is kept so the visit button can open that same entrant's room.
         currWatchRoleGuid = roleID;
@@ -987,9 +987,9 @@ public class Masters_RankManager : MastersPage
     }
     public void OnClickWatchVisit()
     {
-        if (VELDAVELApplication.instance.mastersSystem.CheckTimeOut())
+        if (SWDApplication.instance.mastersSystem.CheckTimeOut())
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
+            SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
             return;
         }
         PostGetUserRoomData(currWatchRoleGuid);
@@ -999,8 +999,8 @@ public class Masters_RankManager : MastersPage
         // The avatar camera goes back to depth 4. The player's own outfit is then put back on the
         // shared avatar and it returns to its default position.
         if (avatarCamera != null) { avatarCamera.depth = 4.0f; }
-        VELDAVELApplication.instance.mastersSystem.ResetRoleWear(false);
-        VELDAVELApplication.instance.avatarSystem.ResetDefaultPosition();
+        SWDApplication.instance.mastersSystem.ResetRoleWear(false);
+        SWDApplication.instance.avatarSystem.ResetDefaultPosition();
 
         UIFade.FadeOutFadeIn(roleWindowGO, null, OnWindoeFadeOut, null, 0f, true);
     }
@@ -1033,11 +1033,11 @@ public class Masters_RankManager : MastersPage
         // The cost is checked again just before sending, using the define 806 amount shown in the
         // dialog.
         int spendGold = SentenceManager.GetDefineValueInt(806);
-        if (VELDAVELApplication.instance.shoppingMallSystem.CheckCostItem(-1, spendGold) == false)
+        if (SWDApplication.instance.shoppingMallSystem.CheckCostItem(-1, spendGold) == false)
         {
             return;
         }
-        JsonSlot_Masters.AskRank(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID());
+        JsonSlot_Masters.AskRank(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID());
     }
 
     /// <summary>
@@ -1048,7 +1048,7 @@ public class Masters_RankManager : MastersPage
         // A rank of 0 means the player has not entered. In that case the rank box is not opened.
         if (rank == 0)
         {
-            VELDAVELApplication.UniWarningDebug("未參賽！理論上不可詢問！");
+            SWDApplication.UniWarningDebug("未參賽！理論上不可詢問！");
             return;
         }
         if (currRank != null) { currRank.text = rank.ToString(); }
@@ -1062,7 +1062,7 @@ public class Masters_RankManager : MastersPage
     /// <param name="guid">玩家角色ID</param>
     private void PostGetUserRoleData(int guid)
     {
-        JsonSlot_Masters.GetMastersHistory(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_Now, guid);
+        JsonSlot_Masters.GetMastersHistory(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_Now, guid);
     }
 
     public void ReceiveGetUserRoleData(S_MastersHistory userData)
@@ -1077,7 +1077,7 @@ public class Masters_RankManager : MastersPage
         }
         // The shared avatar is dressed in the watched entrant's clothes. OnClickWatchReturn later
         // restores the player's own look.
-        VELDAVELApplication.instance.mastersSystem.SetAvatarClothes(userData, true);
+        SWDApplication.instance.mastersSystem.SetAvatarClothes(userData, true);
 
         // The avatar is moved and scaled only once the role window has faded in.
         UIFade.FadeInFadeOut(new GameObject[] { roleWindowGO, maskGO }, null, OnRoleWindowFadeIn, null, true);
@@ -1094,8 +1094,8 @@ public class Masters_RankManager : MastersPage
             avatarCamera.depth = 7.0f;
         }
         // These position and scale values fit the avatar inside the role window.
-        VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(0.0f, -0.68f, 1.0f));
-        VELDAVELApplication.instance.avatarSystem.SetAvatarScale(new Vector3(0.8f, 0.8f, 1.0f));
+        SWDApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(0.0f, -0.68f, 1.0f));
+        SWDApplication.instance.avatarSystem.SetAvatarScale(new Vector3(0.8f, 0.8f, 1.0f));
     }
 
     /// <summary>
@@ -1125,7 +1125,7 @@ public class Masters_RankManager : MastersPage
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置拜訪介面。");
+            SWDApplication.UniWarningDebug("ERROR:未設置拜訪介面。");
         }
     }
 
@@ -1134,7 +1134,7 @@ public class Masters_RankManager : MastersPage
     /// </summary>
     private void PostGetAllRankData()
     {
-        JsonSlot_Masters.GetMastersRanking(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), 0);
+        JsonSlot_Masters.GetMastersRanking(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), 0);
     }
 
     /// <summary>
@@ -1155,7 +1155,7 @@ public class Masters_RankManager : MastersPage
     /// </summary>
     public void OnMastersStateChange()
     {
-        isJoined = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersStatus.ENUM_MastersStatus_None ? false : true;
+        isJoined = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersStatus.ENUM_MastersStatus_None ? false : true;
         if (isJoined)
         {
             bool b = false;

@@ -218,8 +218,8 @@ public class Masters_ReviewManager : MastersPage
 		ballotDatasReady = false;
 
 		PostGetEntrants();
-		if (VELDAVELApplication.instance.mastersSystem.MastersTmp != null)
-			SetActiveName(VELDAVELApplication.instance.mastersSystem.MastersTmp.Name );
+		if (SWDApplication.instance.mastersSystem.MastersTmp != null)
+			SetActiveName(SWDApplication.instance.mastersSystem.MastersTmp.Name );
 	}
 	
 	public override void OnEnterPage (object obj)
@@ -231,7 +231,7 @@ public class Masters_ReviewManager : MastersPage
 		particalCamera.depth = 5f;
 		MapSystem.instance.mapTableSystem.StatusUISwitch(false);
 		
-		currTimes = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
+		currTimes = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
 		
 		// The server counter may exceed the cap or be negative. Clamping keeps the label and bar
 		// within 0..MAX_TIMES.
@@ -262,7 +262,7 @@ public class Masters_ReviewManager : MastersPage
 				partSelector.enabled = true;
 		}
 		else
-			VELDAVELApplication.instance.StartCoroutine(SetRoleClothes());
+			SWDApplication.instance.StartCoroutine(SetRoleClothes());
 		
 		SetAvatarPositionForPage();
 	}
@@ -280,21 +280,21 @@ public class Masters_ReviewManager : MastersPage
 			Destroy(partSelector.avatarGirl);
 		// Clears the shared main avatar and restores the player's own wear, hair pieces and hair
 		// color, so the contestant's clothes do not carry over.
-		VELDAVELApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
-		VELDAVELApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
+		SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+		SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
 
 		// Reset默認衣服貼圖高光
-		List<int> wears = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData;
+		List<int> wears = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData;
 		for (int i = 0 ; i < wears.Count ; i++)
-			VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(wears[i], false);
+			SWDApplication.instance.avatarSystem.SetAvatarPartTexture(wears[i], false);
 
 		//Reset髮型圖塊
-		List<int> salons = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData;
+		List<int> salons = SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData;
 		for (int i = 0 ; i < salons.Count ; i++)
-			VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(salons[i], false);
+			SWDApplication.instance.avatarSystem.SetAvatarPartTexture(salons[i], false);
 
-		VELDAVELApplication.instance.avatarSystem.PartSelector.SetHairColor(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
-		VELDAVELApplication.instance.avatarSystem.ResetDefaultPosition();
+		SWDApplication.instance.avatarSystem.PartSelector.SetHairColor(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
+		SWDApplication.instance.avatarSystem.ResetDefaultPosition();
 	}
 	
 	public override GameObject[] GetFadeInGOs ()
@@ -319,7 +319,7 @@ public class Masters_ReviewManager : MastersPage
 	public void OnClickReturn()
 	{
 		if(canReturn)
-			VELDAVELApplication.instance.mastersSystem.PrevPage();
+			SWDApplication.instance.mastersSystem.PrevPage();
 	}
 	
 	#endregion
@@ -346,8 +346,8 @@ public class Masters_ReviewManager : MastersPage
 	private void SetAvatarPositionForPage()
 	{
 		//主副替身
-		VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(0.75f,-0.95f,1f));
-		VELDAVELApplication.instance.avatarSystem.SetAvatarScale(new Vector3(0.9f,0.9f,1f));
+		SWDApplication.instance.avatarSystem.SetAvatarPosition(new Vector3(0.75f,-0.95f,1f));
+		SWDApplication.instance.avatarSystem.SetAvatarScale(new Vector3(0.9f,0.9f,1f));
 		if (partSelector != null)
 		{
 			partSelector.SetAvatarPosition(new Vector3(-0.75f,-0.95f,1f));
@@ -377,11 +377,11 @@ public class Masters_ReviewManager : MastersPage
 				if (ballot_L.sWearID != null)
 				{
 					//預設為半身裝用
-					VELDAVELApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_8 , 0 );
+					SWDApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_8 , 0 );
 					// Positions 8, 9 and 14 are reset to 0 first, so a part left from the previous
 					// contestant does not stay when the new ballot has none there.
-					VELDAVELApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_9 , 0 );
-					VELDAVELApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_14 , 0 );
+					SWDApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_9 , 0 );
+					SWDApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_14 , 0 );
 					for (int i = 0 ; i < ballot_L.sWearID.Length ; i++)
 					{
 						S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(ballot_L.sWearID[i]);
@@ -389,13 +389,13 @@ public class Masters_ReviewManager : MastersPage
 							continue ;
 						
 						if (clothesTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
-							VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
+							SWDApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
 						
 						if (clothesTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
-							VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
+							SWDApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
 						
 						if (clothesTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
-							VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
+							SWDApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
 					}
 					
 					// Textures are applied only after the temporary parts are set from the whole
@@ -414,16 +414,16 @@ public class Masters_ReviewManager : MastersPage
 			}
 			else
 			{
-				VELDAVELApplication.UniWarningDebug("Warning:左邊投票資料空值!");
+				SWDApplication.UniWarningDebug("Warning:左邊投票資料空值!");
 				// Missing data puts back the camera depth before leaving, the same as QuitFinished
 				// does.
 				particalCamera.depth = particalCameraDepth;
-				VELDAVELApplication.instance.mastersSystem.PrevPage();
+				SWDApplication.instance.mastersSystem.PrevPage();
 			}
 		}
 		else
 		{
-			VELDAVELApplication.UniErrorDebug("ERROR:左邊替身控制實例空值!");
+			SWDApplication.UniErrorDebug("ERROR:左邊替身控制實例空值!");
 		}
 
 		// ===========================================
@@ -431,14 +431,14 @@ public class Masters_ReviewManager : MastersPage
 		// ===========================================
 		if (ballot_R != null)
 		{
-			VELDAVELApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+			SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
 			//Wear
 			if (ballot_R.sWearID != null)
 			{
 				//預設為半身裝用
-				VELDAVELApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_8 , 0 );
-				VELDAVELApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_9 , 0 );
-				VELDAVELApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_14 , 0 );
+				SWDApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_8 , 0 );
+				SWDApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_9 , 0 );
+				SWDApplication.instance.avatarSystem.SetTmpPart( ENUM_WearPosition.ENUM_WearPosition_14 , 0 );
 				for (int i = 0 ; i < ballot_R.sWearID.Length ; i++)
 				{
 					S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(ballot_R.sWearID[i]);
@@ -446,35 +446,35 @@ public class Masters_ReviewManager : MastersPage
 						continue ;
 					
 					if (clothesTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_8)
-						VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
+						SWDApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
 					
 					if (clothesTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_9)
-						VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
+						SWDApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
 					
 					if (clothesTmp.WearPosition == ENUM_WearPosition.ENUM_WearPosition_14)
-						VELDAVELApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
+						SWDApplication.instance.avatarSystem.SetTmpPart(clothesTmp.WearPosition,clothesTmp.GUID);
 				}
 				for (int i = 0 ; i < ballot_R.sWearID.Length ; i++)
-					VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ballot_R.sWearID[i],true);
+					SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ballot_R.sWearID[i],true);
 			}
 			//Salon
 			if (ballot_R.sSalonID != null)
 			{
 				for (int i = 0; i < ballot_R.sSalonID.Length; i++) 
 				{
-					VELDAVELApplication.instance.avatarSystem.SetAvatarPartTexture(ballot_R.sSalonID[i],true);
+					SWDApplication.instance.avatarSystem.SetAvatarPartTexture(ballot_R.sSalonID[i],true);
 				}
 			}
 			//Hair Color
-			VELDAVELApplication.instance.avatarSystem.PartSelector.SetHairColor( ballot_R.iHairColor );
+			SWDApplication.instance.avatarSystem.PartSelector.SetHairColor( ballot_R.iHairColor );
 		}
 		else
 		{
-			VELDAVELApplication.UniWarningDebug("Warning:右邊投票資料空值!");
+			SWDApplication.UniWarningDebug("Warning:右邊投票資料空值!");
 			particalCamera.depth = particalCameraDepth;
-			VELDAVELApplication.instance.mastersSystem.PrevPage();
+			SWDApplication.instance.mastersSystem.PrevPage();
 		}
-		VELDAVELApplication.ReleaseUnusedMemory();
+		SWDApplication.ReleaseUnusedMemory();
 	}
 	#endregion
 	
@@ -547,7 +547,7 @@ public class Masters_ReviewManager : MastersPage
 	
 	public void SetBoxContent()
 	{
-		VELDAVELApplication.UniWarningDebug("看能得到什麼訊息再決定。");
+		SWDApplication.UniWarningDebug("看能得到什麼訊息再決定。");
 	}
 	#endregion
 	
@@ -593,7 +593,7 @@ public class Masters_ReviewManager : MastersPage
 	/// </summary>
 	private void PostGetEntrants()
 	{
-		JsonSlot_Masters.Vote(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(),
+		JsonSlot_Masters.Vote(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(),
 		                      ENUM_MastersVoteType.ENUM_MastersVoteType_Ballot, ENUM_MastersBallotGrid.ENUM_MastersBallotGrid_Left, 0);
 	}
 	
@@ -658,10 +658,10 @@ public class Masters_ReviewManager : MastersPage
 
 		ballotDatasReady = false;
 		
-		JsonSlot_Masters.Vote(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(),
+		JsonSlot_Masters.Vote(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(),
 		                      ENUM_MastersVoteType.ENUM_MastersVoteType_Vote, grid, roleDBFID);
 
-		VELDAVELApplication.ReleaseUnusedMemory();
+		SWDApplication.ReleaseUnusedMemory();
 	}
 	
 	/// <summary>
@@ -671,7 +671,7 @@ public class Masters_ReviewManager : MastersPage
 	public void ReceiveVoteDecide(bool isGift)
 	{
 		bool correct = false;
-		int tmpTimes = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
+		int tmpTimes = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
 
 
 		int scoreL = 0;
@@ -681,7 +681,7 @@ public class Masters_ReviewManager : MastersPage
 		// Otherwise the counter is just refreshed.
 		if (tmpTimes > currTimes)
 			correct = true;
-		currTimes = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
+		currTimes = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
 
 		scoreL = Mathf.RoundToInt(voteProb_L);
 		scoreL = Mathf.Clamp(scoreL,0,100);
@@ -708,7 +708,7 @@ public class Masters_ReviewManager : MastersPage
 		
 		// Returning is blocked from here until ChangeNewEntrants finishes and sets it true again.
 		canReturn = false;
-		VELDAVELApplication.instance.StartCoroutine(YieldCheckGift(isGift));
+		SWDApplication.instance.StartCoroutine(YieldCheckGift(isGift));
 	}
 	
 	/// <summary>
@@ -719,7 +719,7 @@ public class Masters_ReviewManager : MastersPage
 	{
 		// Spawns the effect on whichever avatar the player voted for, as recorded in
 		// PostVoteDecide.
-		Vector3 avatarPos = (isVoteLeft) ? partSelector.GetAvatarPostion() : VELDAVELApplication.instance.avatarSystem.GetAvatarPostion();
+		Vector3 avatarPos = (isVoteLeft) ? partSelector.GetAvatarPostion() : SWDApplication.instance.avatarSystem.GetAvatarPostion();
 		if (effectPrefab != null)
 			m_EffectGO = Instantiate(effectPrefab, avatarPos, Quaternion.identity) as GameObject;
 	}
@@ -741,7 +741,7 @@ public class Masters_ReviewManager : MastersPage
 		// the choice window fades in.
 		if (!c) 
 		{
-			VELDAVELApplication.instance.StartCoroutine(ChangeNewEntrants());
+			SWDApplication.instance.StartCoroutine(ChangeNewEntrants());
 		}
 		else if (c == flag)
 		{
@@ -777,7 +777,7 @@ public class Masters_ReviewManager : MastersPage
 	/// <param name="guid">Guid.</param>
 	private void PostGiftDecide(int guid)
 	{
-		JsonSlot_Masters.VoteReward(VELDAVELApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(),
+		JsonSlot_Masters.VoteReward(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(),
 			(ENUM_MastersVoteRewardGrid)guid);
 	}
 	
@@ -791,7 +791,7 @@ public class Masters_ReviewManager : MastersPage
 	{
 		// The counter is read again after the reward is given, and the gift state is set once it
 		// reaches the cap.
-		currTimes = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
+		currTimes = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCorrectCount;
 		currTimes = Mathf.Clamp(currTimes, 0, MAX_TIMES);
 		
 		if (currTimes >= MAX_TIMES)
@@ -885,7 +885,7 @@ public class Masters_ReviewManager : MastersPage
 		}
 		
 		// The choice window fades out after a delay, then new contestants are loaded.
-		VELDAVELApplication.instance.StartCoroutine(YieldReset());
+		SWDApplication.instance.StartCoroutine(YieldReset());
 	}
 	
 	/// <summary>
@@ -905,7 +905,7 @@ public class Masters_ReviewManager : MastersPage
 	/// <param name="obj">Object.</param>
 	private void OnGiftWindowFadeOut(object obj)
 	{
-		VELDAVELApplication.instance.StartCoroutine(ChangeNewEntrants());
+		SWDApplication.instance.StartCoroutine(ChangeNewEntrants());
 	}
 	
 	/// <summary>
@@ -927,7 +927,7 @@ public class Masters_ReviewManager : MastersPage
 		// Both avatars slide two units outward, left to the left and right to the right, before
 		// their clothes change.
 		Vector3 destPosL = initPosL - new Vector3(2f,0f,0f);
-		Vector3 initPosR = VELDAVELApplication.instance.avatarSystem.PartSelector.GetAvatarPostion();
+		Vector3 initPosR = SWDApplication.instance.avatarSystem.PartSelector.GetAvatarPostion();
 		Vector3 destPosR = initPosR + new Vector3(2f,0f,0f);
 		
 		float timer = 0f;
@@ -940,13 +940,13 @@ public class Masters_ReviewManager : MastersPage
 			partSelector.SetAvatarPosition(currPosL);
 			
 			Vector3 currPosR = Vector3.Lerp(initPosR, destPosR, timer);
-			VELDAVELApplication.instance.avatarSystem.PartSelector.SetAvatarPosition(currPosR);
+			SWDApplication.instance.avatarSystem.PartSelector.SetAvatarPosition(currPosR);
 			yield return 0;
 		}
 		
 		// Waits here until both new ballots have arrived and been applied, then slides the avatars
 		// back.
-		yield return VELDAVELApplication.instance.StartCoroutine(SetRoleClothes());
+		yield return SWDApplication.instance.StartCoroutine(SetRoleClothes());
 		
 		timer = 0f;
 		while(timer < 1f)
@@ -956,7 +956,7 @@ public class Masters_ReviewManager : MastersPage
 			partSelector.SetAvatarPosition(currPosL);
 			
 			Vector3 currPosR = Vector3.Lerp(destPosR, initPosR, timer);
-			VELDAVELApplication.instance.avatarSystem.PartSelector.SetAvatarPosition(currPosR);
+			SWDApplication.instance.avatarSystem.PartSelector.SetAvatarPosition(currPosR);
 			yield return 0;
 		}
 		

@@ -192,7 +192,7 @@ public class MusicRoad : MonoBehaviour
   {
     if( m_ClickSound != null )
     {
-      VELDAVELApplication.instance.soundSetting.PlayEffectSound( m_ClickSound, 1f );
+      SWDApplication.instance.soundSetting.PlayEffectSound( m_ClickSound, 1f );
     }
   }
 

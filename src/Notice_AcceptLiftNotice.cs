@@ -31,32 +31,32 @@ public class Notice_AcceptLiftNotice : MonoBehaviour
         {
             // The -1 and -2 ids select the two currencies passed to CheckCostItem. The window
             // opens only when that check passes.
-            if (VELDAVELApplication.instance.shoppingMallSystem.CheckCostItem(-1, currencyCost))
+            if (SWDApplication.instance.shoppingMallSystem.CheckCostItem(-1, currencyCost))
             {
-                VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.LIftBreach, noticeID);
+                SWDApplication.instance.ShowCheckWindow(CheckWindowType.LIftBreach, noticeID);
             }
         }
         else if (liftType == LiftType.Money)
         {
-            if (VELDAVELApplication.instance.shoppingMallSystem.CheckCostItem(-2, currencyCost))
+            if (SWDApplication.instance.shoppingMallSystem.CheckCostItem(-2, currencyCost))
             {
-                VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.TerminateBreach, noticeID);
+                SWDApplication.instance.ShowCheckWindow(CheckWindowType.TerminateBreach, noticeID);
             }
         }
         else if (liftType == LiftType.ContinueContract_Item)
         {
             // The item extension opens without a cost check here.
-            VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.ExtendNotice_UseItem, noticeID);
+            SWDApplication.instance.ShowCheckWindow(CheckWindowType.ExtendNotice_UseItem, noticeID);
         }
         else if (liftType == LiftType.ContinueContract_Daimond)
         {
-            if (VELDAVELApplication.instance.roleSystem.GetRole_Diamond() >= currencyCost)
+            if (SWDApplication.instance.roleSystem.GetRole_Diamond() >= currencyCost)
             {
-                VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.ExtendNotice_UseDiamond, noticeID);
+                SWDApplication.instance.ShowCheckWindow(CheckWindowType.ExtendNotice_UseDiamond, noticeID);
             }
             else
             {
-                VELDAVELApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore);
+                SWDApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore);
             }
         }
     }

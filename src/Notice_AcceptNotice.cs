@@ -31,7 +31,7 @@ public class Notice_AcceptNotice : MonoBehaviour
 
     void OnEnable()
     {
-        RoleSystem roleSystem = VELDAVELApplication.instance.roleSystem;
+        RoleSystem roleSystem = SWDApplication.instance.roleSystem;
 
         if (type == AcceptType.Company)
         {
@@ -60,23 +60,23 @@ public class Notice_AcceptNotice : MonoBehaviour
     void OnClick()
     {
         // At least 2 AP is needed before any other check, including an enforced take.
-        if (VELDAVELApplication.instance.roleSystem.GetRole_AP() < 2)
+        if (SWDApplication.instance.roleSystem.GetRole_AP() < 2)
         {
-            VELDAVELApplication.instance.ShowConfirmWindow(GameDataDB.StringTablePacketDB.GetData(50103).Name);
+            SWDApplication.instance.ShowConfirmWindow(GameDataDB.StringTablePacketDB.GetData(50103).Name);
             return;
         }        
 
         S_Notice_Tmp tmp = GameDataDB.NoticeDB.GetData(noticeID);
         if (tmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("Notice ID: " + noticeID + " Null");
+            SWDApplication.UniWarningDebug("Notice ID: " + noticeID + " Null");
             return;
         }
 
         // Enforced offers skip the ability, breach and count checks entirely.
         if (type == AcceptType.Enforce)
         {
-            JsonSlot_Notice.TakeNotice(VELDAVELApplication.instance.tempDataSystem.selectedCompany, noticeID, ENUM_TakeNoticeType.ENUM_TakeNoticeType_Free, 0);
+            JsonSlot_Notice.TakeNotice(SWDApplication.instance.tempDataSystem.selectedCompany, noticeID, ENUM_TakeNoticeType.ENUM_TakeNoticeType_Free, 0);
               return;
         }
 
@@ -96,33 +96,33 @@ public class Notice_AcceptNotice : MonoBehaviour
         }
         else
         {
-            if (VELDAVELApplication.instance.noticeSystem.CheckNoticeBreach())
+            if (SWDApplication.instance.noticeSystem.CheckNoticeBreach())
             {
-                VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1061));
+                SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1061));
 
                 return;
             }
 
             if (type == AcceptType.Company)
             {
-                if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgencyTakeNoticeCount >= 1)
+                if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgencyTakeNoticeCount >= 1)
                 {
-                    VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1286));
+                    SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1286));
                     return;
                 }
             }
             else
             {
-                if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iTakeNoticeCount >= VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxTakeNoticeTimes)
+                if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iTakeNoticeCount >= SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxTakeNoticeTimes)
                 {
                     // With item 12 owned, the item window opens and the diamond window is then
                     // opened as well, so both calls run.
-                    if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sItemData.ContainsKey(12))
+                    if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData.ContainsKey(12))
                     {
-                        VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.TakeNotice_Item, noticeID);
+                        SWDApplication.instance.ShowCheckWindow(CheckWindowType.TakeNotice_Item, noticeID);
                     }
 
-                    VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.TakeNotice_Diamond, noticeID);
+                    SWDApplication.instance.ShowCheckWindow(CheckWindowType.TakeNotice_Diamond, noticeID);
                     return;
                 }
             }
@@ -132,11 +132,11 @@ public class Notice_AcceptNotice : MonoBehaviour
 
             if (isNovice)
             {
-                JsonSlot_Notice.TakeNotice(VELDAVELApplication.instance.tempDataSystem.selectedCompany, noticeID, ENUM_TakeNoticeType.ENUM_TakeNoticeType_StarAgency, 0);
+                JsonSlot_Notice.TakeNotice(SWDApplication.instance.tempDataSystem.selectedCompany, noticeID, ENUM_TakeNoticeType.ENUM_TakeNoticeType_StarAgency, 0);
             }
             else
             {
-                JsonSlot_Notice.TakeNotice(VELDAVELApplication.instance.tempDataSystem.selectedCompany, noticeID, ENUM_TakeNoticeType.ENUM_TakeNoticeType_Free, 0);
+                JsonSlot_Notice.TakeNotice(SWDApplication.instance.tempDataSystem.selectedCompany, noticeID, ENUM_TakeNoticeType.ENUM_TakeNoticeType_Free, 0);
             }
             
             UnityEngine.Debug.LogWarning("符合條件");
@@ -150,7 +150,7 @@ public class Notice_AcceptNotice : MonoBehaviour
 
     private bool LessCondition(ENUM_AbilityType type, int value)
     {
-        if (VELDAVELApplication.instance.roleSystem.GetTotalAbility(type) < value)
+        if (SWDApplication.instance.roleSystem.GetTotalAbility(type) < value)
         {
             return true;
         }
@@ -175,7 +175,7 @@ public class Notice_AcceptNotice : MonoBehaviour
                 int maxValue = 0;
                 for (int i = 0; i <= 4; i++)
                 {
-                    int abilityValue = VELDAVELApplication.instance.roleSystem.GetTotalAbility((ENUM_AbilityType)i);
+                    int abilityValue = SWDApplication.instance.roleSystem.GetTotalAbility((ENUM_AbilityType)i);
                     if (abilityValue > maxValue)
                     {
                         maxValue = abilityValue;
@@ -193,7 +193,7 @@ public class Notice_AcceptNotice : MonoBehaviour
                 int totalValue = 0;
                 for (int i = 0; i <= 4; i++)
                 {
-                    totalValue += VELDAVELApplication.instance.roleSystem.GetTotalAbility((ENUM_AbilityType)i);
+                    totalValue += SWDApplication.instance.roleSystem.GetTotalAbility((ENUM_AbilityType)i);
                 }
                 if (totalValue >= value)
                 {
@@ -216,7 +216,7 @@ public class Notice_AcceptNotice : MonoBehaviour
     {
         // Clears the contacting notice so that the map and the condition panel stop treating it as
         // active.
-        VELDAVELApplication.instance.noticeSystem.ConatctingNotice = 0;
+        SWDApplication.instance.noticeSystem.ConatctingNotice = 0;
         noticeList.gameObject.SetActive(true);
         if (noticeListReturnBtn != null) noticeListReturnBtn.SetActive(true);
         noticeList.RefreshNoticeList();

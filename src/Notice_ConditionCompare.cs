@@ -20,16 +20,16 @@ public class Notice_ConditionCompare : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        VELDAVELApplication.instance.noticeSystem.InitialConditionCompare(this);
+        SWDApplication.instance.noticeSystem.InitialConditionCompare(this);
 	}
 
     void OnEnable()
     {
         // ConatctingNotice of 0 means no notice is selected, so the ability snapshot is shown
         // instead of the comparison.
-        if (VELDAVELApplication.instance.noticeSystem.ConatctingNotice != 0)
+        if (SWDApplication.instance.noticeSystem.ConatctingNotice != 0)
         {
-            noticeTmp = GameDataDB.NoticeDB.GetData(VELDAVELApplication.instance.noticeSystem.ConatctingNotice);
+            noticeTmp = GameDataDB.NoticeDB.GetData(SWDApplication.instance.noticeSystem.ConatctingNotice);
             if (noticeTmp != null)
             {
                 mainPanel.SetActive(true);
@@ -100,7 +100,7 @@ public class Notice_ConditionCompare : MonoBehaviour
     {
         // abilityTypes is filled only by SetNeedValue, so this guard keeps the indexing below off
         // a notice that was never set up.
-        if (VELDAVELApplication.instance.noticeSystem.ConatctingNotice == 0) return;
+        if (SWDApplication.instance.noticeSystem.ConatctingNotice == 0) return;
 
         for (int labelIndex = 0; labelIndex < currentValuesLabel.Length; labelIndex++)
         {
@@ -116,13 +116,13 @@ public class Notice_ConditionCompare : MonoBehaviour
                 // plus that item's own iAddValue.
                 for (int wearIndex = 0; wearIndex < 20; wearIndex++)
                 {
-                    int plusValueType = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[wearIndex];
+                    int plusValueType = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[wearIndex];
                     S_Clothes_Tmp tmp = GameDataDB.ClothesDB.GetData(plusValueType);
                     if (tmp != null)
                     {
                         // Indexed without ContainsKey. If sClothesData is a dictionary missing the
                         // worn id, this throws.
-                        S_ClothesData clothesData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sClothesData[plusValueType];
+                        S_ClothesData clothesData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sClothesData[plusValueType];
                         if (clothesData != null)
                         {
                             if (tmp.AbilityType1 == abilityTypes[labelIndex]) sumPlusValue += tmp.AbilityValue1 + clothesData.iAddValue1;
@@ -132,10 +132,10 @@ public class Notice_ConditionCompare : MonoBehaviour
                         }
                     }
                 }
-                VELDAVELApplication.UniWarningDebug(abilityTypes[labelIndex] + " : " + sumPlusValue);
+                SWDApplication.UniWarningDebug(abilityTypes[labelIndex] + " : " + sumPlusValue);
                 // Uses GetAbility plus the computed wear bonus, unlike the GetTotalAbility used
                 // when accepting the offer.
-                int value = VELDAVELApplication.instance.roleSystem.GetAbility(abilityTypes[labelIndex]) + sumPlusValue;
+                int value = SWDApplication.instance.roleSystem.GetAbility(abilityTypes[labelIndex]) + sumPlusValue;
 
                 if (value >= needValues[labelIndex])
                 {
@@ -151,7 +151,7 @@ public class Notice_ConditionCompare : MonoBehaviour
             }
         }
 
-        VELDAVELApplication.UniWarningDebug("[Notice_ConditionCompare]Update Ability Values");
+        SWDApplication.UniWarningDebug("[Notice_ConditionCompare]Update Ability Values");
     }
 
 }

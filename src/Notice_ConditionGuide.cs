@@ -22,9 +22,9 @@ public class Notice_ConditionGuide : MonoBehaviour
     void Update()
     {
         //if question can process
-        if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(questID))
+        if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(questID))
         {
-            S_QuestData tmpData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[questID];
+            S_QuestData tmpData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[questID];
 
             // In any other state of a known quest, target keeps its last active value.
             if( tmpData.emState == questState)

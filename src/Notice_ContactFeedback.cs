@@ -29,7 +29,7 @@ public class Notice_ContactFeedback : MonoBehaviour
             S_Sentence_Tmp tmp2 = null;            
             // Once quest 108 is in the quest data, the failure line is always 23106 instead of a
             // random one.
-            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(108))
+            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(108))
             {
                 //完成金主引導任務，出現系統白對話
                 tmp2 = GameDataDB.SentenceDB.GetData(23106);

@@ -189,7 +189,7 @@ public class OperationalRewardUIManage : MonoBehaviour
             // CreateTime is read as Unix seconds; the event runs from the role's creation day
             // through day N, with N taken from the define table.
             var endDateTime = new DateTime(1970, 1, 1);
-            endDateTime = endDateTime.AddSeconds(Convert.ToDouble(VELDAVELApplication.instance.activitySystem.CreateTime));
+            endDateTime = endDateTime.AddSeconds(Convert.ToDouble(SWDApplication.instance.activitySystem.CreateTime));
 
             string timeStr1 = endDateTime.Month + "/" + endDateTime.Day;
             // Adds N - 1 days, so the start day counts as day 1; e.g. N = 7 and a start of 3/1
@@ -250,10 +250,10 @@ public class OperationalRewardUIManage : MonoBehaviour
     }
     public void FadeOutFinish(System.Object iObj)
     {
-        if (VELDAVELApplication.instance.activitySystem != null)
+        if (SWDApplication.instance.activitySystem != null)
         {
             // Restores the activity entrance objects that CreateActivityScene hid.
-            UIFade.FadeOutFadeIn(null, VELDAVELApplication.instance.activitySystem.entranceButton.DisableGOs, null, null, 0f);
+            UIFade.FadeOutFadeIn(null, SWDApplication.instance.activitySystem.entranceButton.DisableGOs, null, null, 0f);
         }
         Destroy(gameObject);
 
@@ -270,7 +270,7 @@ public class OperationalRewardUIManage : MonoBehaviour
     /// </summary>
     public void OnGetRewardSuccess()
     {
-        S_OperationalReward sOperationalReward = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)nowType];
+        S_OperationalReward sOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)nowType];
         List<S_OperationalReward_Tmp> OperatoinalRewardList = S_OperationalReward_Tmp.GetOperationalRewardTmp(sOperationalReward.emType, sOperationalReward.iGroup);
 
         if (sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond ||

@@ -53,15 +53,15 @@ public class Option_SoundEnable : MonoBehaviour
     }
     private int GetSoundEnable()
     {
-        Debug.LogWarning(type + " BGM: " + VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundBGM) 
-            + "  SE: " + VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundSE));
+        Debug.LogWarning(type + " BGM: " + SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundBGM) 
+            + "  SE: " + SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundSE));
         if (type == SoundType.BGM_Off || type == SoundType.BGM_On)
         {
-            return VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundBGM);
+            return SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundBGM);
         }
         else if (type == SoundType.SE_Off || type == SoundType.SE_On)
         {
-            return VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundSE);
+            return SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundSE);
         }
         // Fallback for an unknown type; only an "off" button treats it as a match.
         return 0;
@@ -80,31 +80,31 @@ public class Option_SoundEnable : MonoBehaviour
         switch (type)
         {
             case SoundType.BGM_On:
-                VELDAVELApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundBGM, 1);
-                VELDAVELApplication.instance.soundSetting.MuteBGM(false);
+                SWDApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundBGM, 1);
+                SWDApplication.instance.soundSetting.MuteBGM(false);
                 disableButton.SetActive(true);
                 enableButton.SetActive(false);
                 break;
             case SoundType.BGM_Off:
-                VELDAVELApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundBGM, 0);
-                VELDAVELApplication.instance.soundSetting.MuteBGM(true);
+                SWDApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundBGM, 0);
+                SWDApplication.instance.soundSetting.MuteBGM(true);
                 disableButton.SetActive(false);
                 enableButton.SetActive(true);
                 break;
             case SoundType.SE_On:
-                VELDAVELApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundSE, 1);
-                VELDAVELApplication.instance.soundSetting.MuteSE(false);
+                SWDApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundSE, 1);
+                SWDApplication.instance.soundSetting.MuteSE(false);
                 disableButton.SetActive(true);
                 enableButton.SetActive(false);
                 break;
             case SoundType.SE_Off:
-                VELDAVELApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundSE, 0);
-                VELDAVELApplication.instance.soundSetting.MuteSE(true);
+                SWDApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemSoundSE, 0);
+                SWDApplication.instance.soundSetting.MuteSE(true);
                 disableButton.SetActive(false);
                 enableButton.SetActive(true);
                 break;
         }
-        Debug.LogWarning(type + " BGM: " + VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundBGM)
-            + "  SE: " + VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundSE));
+        Debug.LogWarning(type + " BGM: " + SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundBGM)
+            + "  SE: " + SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundSE));
     }
 }

@@ -21,11 +21,11 @@ public class Option_SoundVolume : MonoBehaviour
         {
             case VolumeType.BGM:
                 // Volume is read per account, while on/off in Option_SoundEnable is read globally.
-                volumeValue = VELDAVELApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundBGMVolume);
+                volumeValue = SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundBGMVolume);
                 slider.value = volumeValue;
                 break;
             case VolumeType.SE:
-                volumeValue = VELDAVELApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundSEVolume);
+                volumeValue = SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundSEVolume);
                 slider.value = volumeValue;
                 break;
         }
@@ -45,11 +45,11 @@ public class Option_SoundVolume : MonoBehaviour
         {
             case VolumeType.BGM:
                 volumeValue = slider.value;
-                VELDAVELApplication.instance.soundSetting.SetBGMVolume(volumeValue);
+                SWDApplication.instance.soundSetting.SetBGMVolume(volumeValue);
                 break;
             case VolumeType.SE:
                 volumeValue = slider.value;
-                VELDAVELApplication.instance.soundSetting.SetSEVolume(volumeValue);
+                SWDApplication.instance.soundSetting.SetSEVolume(volumeValue);
                 break;
         }
     }

@@ -51,7 +51,7 @@ public class Quest_QuestContent : MonoBehaviour
 	void Update ()
 	{
 		// Check each quest state
-		if(!VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(QuestID))
+		if(!SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(QuestID))
 		{
 			return;
 		}
@@ -60,7 +60,7 @@ public class Quest_QuestContent : MonoBehaviour
 			// Accomplish shows the finish animation once, guarded by isShow, and arms the claim
 			// button with the current QuestID. Accepted undoes both. Other states leave the view
 			// as it is.
-			if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID].emState == ENUM_QuestState.ENUM_QuestState_Accomplish)
+			if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID].emState == ENUM_QuestState.ENUM_QuestState_Accomplish)
 			{
 				if(!finishShow.isShow)
 				{
@@ -69,7 +69,7 @@ public class Quest_QuestContent : MonoBehaviour
 				receiveReward.gameObject.SetActive(true);
 				receiveReward.SetQuestGUID(QuestID);
 			}
-			else if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID].emState == ENUM_QuestState.ENUM_QuestState_Accepted)
+			else if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID].emState == ENUM_QuestState.ENUM_QuestState_Accepted)
 			{
 				finishShow.Reset();
 				receiveReward.gameObject.SetActive(false);
@@ -103,9 +103,9 @@ public class Quest_QuestContent : MonoBehaviour
 		{
 			for(int i = 0; i < questIDs.Length; i++)
 			{
-				if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(questIDs[i]))
+				if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(questIDs[i]))
 				{
-					S_QuestData qd = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[questIDs[i]];
+					S_QuestData qd = SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[questIDs[i]];
 					if(qd.emState == ENUM_QuestState.ENUM_QuestState_Accomplish)
 					{
 						// This keeps the first match, and relies on no real quest ID being 0.
@@ -283,7 +283,7 @@ public class Quest_QuestContent : MonoBehaviour
 			if(quest.SceneID > -1)
 			{
 				fcount ++;
-				if(VELDAVELApplication.instance.roleSystem.GetRole_SceneID() == quest.SceneID)
+				if(SWDApplication.instance.roleSystem.GetRole_SceneID() == quest.SceneID)
 				{
 					dcount++;
 				}
@@ -301,7 +301,7 @@ public class Quest_QuestContent : MonoBehaviour
 					{
 						break;
 					}
-					wageTotal += VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(i);
+					wageTotal += SWDApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(i);
 					counter++;
 				}
 				if(wageTotal >= quest.FinishCount)
@@ -312,7 +312,7 @@ public class Quest_QuestContent : MonoBehaviour
 			if(quest.AbilityValue > -1)
 			{
 				fcount ++;
-				if(VELDAVELApplication.instance.roleSystem.GetTotalAbility(quest.AbilityType) >= quest.AbilityValue)
+				if(SWDApplication.instance.roleSystem.GetTotalAbility(quest.AbilityType) >= quest.AbilityValue)
 				{
 					dcount++;
 				}
@@ -322,7 +322,7 @@ public class Quest_QuestContent : MonoBehaviour
 			if(quest.NoticeCount > -1 && (int)quest.NoticeTargetType > -1)
 			{
 				fcount ++;
-				if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(quest.NoticeTargetType) >= quest.NoticeCount)
+				if(SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(quest.NoticeTargetType) >= quest.NoticeCount)
 				{
 					dcount++;
 				}
@@ -330,7 +330,7 @@ public class Quest_QuestContent : MonoBehaviour
 			if(quest.NoticeCount > -1 && (int)quest.NoticeTargetGroup > -1)
 			{
 				fcount ++;
-				if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishGroupCount(quest.NoticeTargetGroup) >= quest.NoticeCount)
+				if(SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishGroupCount(quest.NoticeTargetGroup) >= quest.NoticeCount)
 				{
 					dcount++;
 				}
@@ -338,7 +338,7 @@ public class Quest_QuestContent : MonoBehaviour
 			if(quest.RoleLevel > -1)
 			{
 				fcount ++;
-				if(VELDAVELApplication.instance.roleSystem.GetRole_Level() >= quest.RoleLevel)
+				if(SWDApplication.instance.roleSystem.GetRole_Level() >= quest.RoleLevel)
 				{
 					dcount++;
 				}
@@ -350,11 +350,11 @@ public class Quest_QuestContent : MonoBehaviour
 				// EMPTY group means any title group can satisfy the level.
 				if(quest.TitleGroup == ENUM_SavvyType.EMPTY)
 				{
-					titleComplete = VELDAVELApplication.instance.roleSystem.CheckTitleLevelByAny(quest.TitleLevel);
+					titleComplete = SWDApplication.instance.roleSystem.CheckTitleLevelByAny(quest.TitleLevel);
 				}
 				else
 				{
-					titleComplete = VELDAVELApplication.instance.roleSystem.CheckTitleLevelByGroup(quest.TitleGroup, quest.TitleLevel);
+					titleComplete = SWDApplication.instance.roleSystem.CheckTitleLevelByGroup(quest.TitleGroup, quest.TitleLevel);
 				}
 				if(titleComplete)
 				{
@@ -364,7 +364,7 @@ public class Quest_QuestContent : MonoBehaviour
 			if(quest.CheckEventFlag > 0)
 			{
 				fcount ++;
-				if(VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(quest.CheckEventFlag))
+				if(SWDApplication.instance.roleSystem.GetRole_EventFlag(quest.CheckEventFlag))
 				{
 					dcount++;
 				}
@@ -411,11 +411,11 @@ public class Quest_QuestContent : MonoBehaviour
 			bool checkComplete = false;
 			if(quest.TitleGroup == ENUM_SavvyType.EMPTY)
 			{
-				checkComplete = VELDAVELApplication.instance.roleSystem.CheckTitleLevelByAny(quest.TitleLevel);
+				checkComplete = SWDApplication.instance.roleSystem.CheckTitleLevelByAny(quest.TitleLevel);
 			}
 			else
 			{
-				checkComplete = VELDAVELApplication.instance.roleSystem.CheckTitleLevelByGroup(quest.TitleGroup, quest.TitleLevel);
+				checkComplete = SWDApplication.instance.roleSystem.CheckTitleLevelByGroup(quest.TitleGroup, quest.TitleLevel);
 			}
 			if(!checkComplete)
 			{
@@ -428,7 +428,7 @@ public class Quest_QuestContent : MonoBehaviour
 			break;
 		case ENUM_QuestCompleteType.ENUM_QuestCompleteType_CheckEventFlag:
 			// A flag of 0 or less counts as complete.
-			if(quest.CheckEventFlag > 0 && !VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(quest.CheckEventFlag))
+			if(quest.CheckEventFlag > 0 && !SWDApplication.instance.roleSystem.GetRole_EventFlag(quest.CheckEventFlag))
 			{
 				strPersentage = "0/1";
 			}
@@ -455,7 +455,7 @@ public class Quest_QuestContent : MonoBehaviour
 	
 	private bool ContainQuest()
 	{
-		if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(QuestID))
+		if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(QuestID))
 		{
 			return true;
 		}
@@ -464,7 +464,7 @@ public class Quest_QuestContent : MonoBehaviour
 	
 	private S_QuestData GetQuestData()
 	{
-		return VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID];
+		return SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID];
 	}
 	
 	private int GetWageFinishCount(int wageBegin, int wageEnd)
@@ -473,28 +473,28 @@ public class Quest_QuestContent : MonoBehaviour
 		// The range is inclusive; begin greater than end gives 0.
 		for(int i = wageBegin; i <= wageEnd; i++)
 		{
-			wageTotal += VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(i);
+			wageTotal += SWDApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(i);
 		}
 		return wageTotal;
 	}
 	
 	private int GetAbilityValue(ENUM_AbilityType type)
 	{
-		return VELDAVELApplication.instance.roleSystem.GetTotalAbility(type);
+		return SWDApplication.instance.roleSystem.GetTotalAbility(type);
 	}
 	
 	private int GetNoticeTarget(ENUM_NoticeTargetType type)
 	{
-		return VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(type);
+		return SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(type);
 	}
 	
 	private int GetNoticeTargetGroup(ENUM_NoticeTargetGroup type)
 	{
-		return VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishGroupCount(type);
+		return SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishGroupCount(type);
 	}
 	
 	private int GetRoleLevel()
 	{
-		return VELDAVELApplication.instance.roleSystem.GetRole_Level();
+		return SWDApplication.instance.roleSystem.GetRole_Level();
 	}
 }

@@ -34,9 +34,9 @@ public class Quest_ReceiveQuestReward : MonoBehaviour
 				   questTmp.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom && questTmp.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_ServerEvent)
 				{
 					// go to main map and start dialogue
-					VELDAVELApplication.instance.dialogueSystem.isQuestDialogue = true;
-					VELDAVELApplication.instance.tempDataSystem.questIDTmp = questGUID;
-					VELDAVELApplication.instance.LoadLevelWithDelay("Star_Main");
+					SWDApplication.instance.dialogueSystem.isQuestDialogue = true;
+					SWDApplication.instance.tempDataSystem.questIDTmp = questGUID;
+					SWDApplication.instance.LoadLevelWithDelay("Star_Main");
 			
 					btnEvent.parentObject.SetActive(false);
 					return;
@@ -47,9 +47,9 @@ public class Quest_ReceiveQuestReward : MonoBehaviour
 				if(questTmp.FinishedDialogueID > 0 &&
 				   questTmp.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom && questTmp.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_ServerEvent )
 				{
-					VELDAVELApplication.instance.dialogueSystem.isQuestDialogue = true;
+					SWDApplication.instance.dialogueSystem.isQuestDialogue = true;
 					// The dialogue ID is read again from QuestDB by questGUID.
-					VELDAVELApplication.instance.dialogueSystem.StartDialogueWithDelay(GameDataDB.QuestDB.GetData(questGUID).FinishedDialogueID);
+					SWDApplication.instance.dialogueSystem.StartDialogueWithDelay(GameDataDB.QuestDB.GetData(questGUID).FinishedDialogueID);
 				}
 			}
 		}

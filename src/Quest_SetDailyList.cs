@@ -20,7 +20,7 @@ public class Quest_SetDailyList : MonoBehaviour
 	void OnEnable()
 	{
 		// The list is rebuilt through questSystem every time the panel is enabled.
-		VELDAVELApplication.instance.questSystem.InitialMainDailyList(this);
+		SWDApplication.instance.questSystem.InitialMainDailyList(this);
 	}
 	
 	public void CreateDailyQuestList()

@@ -23,13 +23,13 @@ public class QuickSDKEventHandler : QuickSDKListener
 	{
 		quicksdk.GameRoleInfo role = new quicksdk.GameRoleInfo();
 		
-		role.serverName = GameDataDB.WorldListDB.GetData(VELDAVELApplication.instance.gsScript.GetWorldGUID()).Name;
-		role.serverID = VELDAVELApplication.instance.gsScript.GetWorldGUID().ToString();
-		role.gameRoleName = VELDAVELApplication.instance.roleSystem.GetRoleName();
-		role.gameRoleID = VELDAVELApplication.instance.roleSystem.GetRoleID().ToString();
-		role.gameRoleBalance = VELDAVELApplication.instance.roleSystem.GetRole_Diamond().ToString();
-		role.vipLevel = VELDAVELApplication.instance.roleSystem.GetVIPLevel().ToString();
-		role.gameRoleLevel = VELDAVELApplication.instance.roleSystem.GetRole_Level().ToString();
+		role.serverName = GameDataDB.WorldListDB.GetData(SWDApplication.instance.gsScript.GetWorldGUID()).Name;
+		role.serverID = SWDApplication.instance.gsScript.GetWorldGUID().ToString();
+		role.gameRoleName = SWDApplication.instance.roleSystem.GetRoleName();
+		role.gameRoleID = SWDApplication.instance.roleSystem.GetRoleID().ToString();
+		role.gameRoleBalance = SWDApplication.instance.roleSystem.GetRole_Diamond().ToString();
+		role.vipLevel = SWDApplication.instance.roleSystem.GetVIPLevel().ToString();
+		role.gameRoleLevel = SWDApplication.instance.roleSystem.GetRole_Level().ToString();
 		role.partyName = string.Empty;
 		
 		QuickSDK.getInstance().updateRoleInfoWith(role, isCreateRole);
@@ -43,7 +43,7 @@ public class QuickSDKEventHandler : QuickSDKListener
 	
 	public override void onInitFailed(ErrorMsg errMsg)
 	{
-		VELDAVELApplication.UniWarningDebug(errMsg.errMsg);
+		SWDApplication.UniWarningDebug(errMsg.errMsg);
 	}
 	
 	public override void onLoginSuccess(UserInfo userInfo)
@@ -56,12 +56,12 @@ public class QuickSDKEventHandler : QuickSDKListener
 			return;
 		}
 		
-		VELDAVELApplication.instance.QuickSDKReceiveUserInfo(userInfo.uid, userInfo.token);
+		SWDApplication.instance.QuickSDKReceiveUserInfo(userInfo.uid, userInfo.token);
 	}
 	
 	IEnumerator ChangeAccountWithDelay()
 	{
-		VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1020));
+		SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1020));
 		// The wait keeps the notice on screen before the scene change.
 		yield return new WaitForSeconds(2.0f);
 		Application.LoadLevel("Star_CloseSystem");
@@ -70,8 +70,8 @@ public class QuickSDKEventHandler : QuickSDKListener
 	
 	public override void onLoginFailed(ErrorMsg errMsg)
 	{
-		VELDAVELApplication.instance.QuickSDKLoginError(errMsg.errMsg);
-		VELDAVELApplication.UniWarningDebug(errMsg.errMsg);
+		SWDApplication.instance.QuickSDKLoginError(errMsg.errMsg);
+		SWDApplication.UniWarningDebug(errMsg.errMsg);
 	}
 	
 	public override void onLogoutSuccess()
@@ -86,7 +86,7 @@ public class QuickSDKEventHandler : QuickSDKListener
 	
 	public override void onPaySuccess(PayResult payResult)
 	{
-		VELDAVELApplication.instance.QuickSDKPaymentResult("支付成功");
+		SWDApplication.instance.QuickSDKPaymentResult("支付成功");
 		// Success, cancel and failure all clear InAppPurchase_PayButton.instance; only success
 		// reports a message.
 		InAppPurchase_PayButton.instance = null;

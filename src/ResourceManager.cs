@@ -106,15 +106,15 @@ public class ResourceManager
 
         // The language font is skipped when either this manager or the application already holds a
         // base font.
-        if (this.m_Font == null && VELDAVELApplication.GetBaseFont() == null)
+        if (this.m_Font == null && SWDApplication.GetBaseFont() == null)
         {
             AssetBundle fontSource = null;
 
             // Only English and Simplified Chinese pick a font bundle; for any other language
             // fontSource stays null and the warning path runs.
-            if (VELDAVELApplication.instance.language == LanguageType.English)
+            if (SWDApplication.instance.language == LanguageType.English)
             { fontSource = AssetBundle.CreateFromFile(path + "/GameObjectPrefab/dftr5.unity3d"); }
-            else if (VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+            else if (SWDApplication.instance.language == LanguageType.SimplifiedChinese)
             { fontSource = AssetBundle.CreateFromFile(path + "/GameObjectPrefab/dfgbh5.unity3d"); }
 
             if (null != fontSource)
@@ -447,7 +447,7 @@ public class ResourceManager
             return null;
         }
 
-        if (VELDAVELApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_LOCAL)
+        if (SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_LOCAL)
         {
             return null;
         }

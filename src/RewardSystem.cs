@@ -40,9 +40,9 @@ public class RewardSystem
         // A count mismatch means the server has added rewards that the local table does not list
         // yet, so the reward UI is rebuilt through JsonSlot_Reward instead of reopening the cached
         // table.
-        if (VELDAVELApplication.instance.roleSystem.GetRole_RewardDataCount() > 0 && 
-            VELDAVELApplication.instance.roleSystem.GetRole_RewardDataCount() !=
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRewardData.Count)
+        if (SWDApplication.instance.roleSystem.GetRole_RewardDataCount() > 0 && 
+            SWDApplication.instance.roleSystem.GetRole_RewardDataCount() !=
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sRewardData.Count)
         {
             //資料不同，代表已增加新的獎勵
             //若是玩家的發放獎勵是有數量  且有較多期數未領取
@@ -68,7 +68,7 @@ public class RewardSystem
     {
         if (uiManager != null)
         {
-            VELDAVELApplication.instance.StartCoroutine(uiManager.YieldSetRewardCount());
+            SWDApplication.instance.StartCoroutine(uiManager.YieldSetRewardCount());
         }
     }
 
@@ -89,7 +89,7 @@ public class RewardSystem
     {
         if (label == null || sprite == null)
         {
-            VELDAVELApplication.UniErrorDebug("Label or Sprite Null");
+            SWDApplication.UniErrorDebug("Label or Sprite Null");
             return;
         }
 
@@ -171,7 +171,7 @@ public class RewardSystem
         }
         else
         {
-            VELDAVELApplication.UniErrorDebug("Reward GUID " + rewardID + " Null");
+            SWDApplication.UniErrorDebug("Reward GUID " + rewardID + " Null");
         }
     }
 
@@ -223,7 +223,7 @@ public class RewardSystem
     {
         // Redemptions are encoded as yearDay*100+GUID, for example day 45 with GUID 3 gives 4503.
         // This only orders correctly while GUIDs stay below 100, which matches the scan limit.
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastProvideAP < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay * 100 + provideAPGUID)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iLastProvideAP < SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay * 100 + provideAPGUID)
         {
             return false;
         }

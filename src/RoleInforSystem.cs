@@ -29,7 +29,7 @@ public class RoleInforSystem
 
         if (roleInforGameObject == null)
         {
-            VELDAVELApplication.UniWarningDebug( "Warning:開啟角色資訊系統失敗，找不到介面預製物!");
+            SWDApplication.UniWarningDebug( "Warning:開啟角色資訊系統失敗，找不到介面預製物!");
             return;
         }
 
@@ -42,15 +42,15 @@ public class RoleInforSystem
         {
             m_UIManager.SetDefault();
             m_UIManager.SetMainHead();
-            m_UIManager.SetRoleName(VELDAVELApplication.instance.roleSystem.GetRoleName());
+            m_UIManager.SetRoleName(SWDApplication.instance.roleSystem.GetRoleName());
             // The role ID is shown in hexadecimal, after the label sentence and a colon.
-            m_UIManager.SetRoleID(SentenceManager.GetSystemSentence(158) + ":" + VELDAVELApplication.GetHexadecimalString(VELDAVELApplication.instance.roleSystem.GetRoleID()));
+            m_UIManager.SetRoleID(SentenceManager.GetSystemSentence(158) + ":" + SWDApplication.GetHexadecimalString(SWDApplication.instance.roleSystem.GetRoleID()));
             m_UIManager.SetVIPLevel();
             m_UIManager.OpenUI();
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("Warning:開啟角色資訊系統失敗，介面預製物未設置RoleInforUIManager!");
+            SWDApplication.UniWarningDebug("Warning:開啟角色資訊系統失敗，介面預製物未設置RoleInforUIManager!");
         }
     }
 
@@ -65,7 +65,7 @@ public class RoleInforSystem
         if (m_UIManager == null)
             return;
 
-        m_UIManager.SetRoleName(VELDAVELApplication.instance.roleSystem.GetRoleName());
+        m_UIManager.SetRoleName(SWDApplication.instance.roleSystem.GetRoleName());
         m_UIManager.OnChangeNameSuccess();
     }
 

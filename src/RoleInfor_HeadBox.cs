@@ -61,7 +61,7 @@ public class RoleInfor_HeadBox : MonoBehaviour
 
         // Unowned portraits are drawn as a solid black silhouette with their price and VIP level;
         // owned ones get a white tint and all tip widgets hidden.
-        bool isGetted = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPortraitFlag.GetFlag(portraitTmp.GUID);
+        bool isGetted = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sPortraitFlag.GetFlag(portraitTmp.GUID);
         if (!isGetted) {
             if (m_UISprHead != null) {
                 m_UISprHead.color = new Color(0f, 0f, 0f, 1f);

@@ -67,7 +67,7 @@ public class RoomAvatarControl : MonoBehaviour
 
         if (tmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("Clothes Null : " + clothesGUID);
+            SWDApplication.UniWarningDebug("Clothes Null : " + clothesGUID);
             return;
         }
 
@@ -77,7 +77,7 @@ public class RoomAvatarControl : MonoBehaviour
             // characters long or Substring throws. "1" selects the flat-shoe foot textures and a Y
             // offset of -0.07, anything else the high-heel ones and 0.
             string specialDefine = tmp.IconPath.Substring(2, 1);
-            VELDAVELApplication.UniErrorDebug("specialDefine : " + specialDefine);
+            SWDApplication.UniErrorDebug("specialDefine : " + specialDefine);
             if (specialDefine.Equals("1"))
             {
                 for (int i = 0; i < avatarPart.Length; i++)
@@ -97,11 +97,11 @@ public class RoomAvatarControl : MonoBehaviour
                         else
                         {
                             if (bodyMaterial == null) {
-                                VELDAVELApplication.UniErrorDebug("Material Null");
+                                SWDApplication.UniErrorDebug("Material Null");
                             }
 
                             if (texture == null) {
-                                VELDAVELApplication.UniErrorDebug(partFilePath + "1_girl-L Foot Null");
+                                SWDApplication.UniErrorDebug(partFilePath + "1_girl-L Foot Null");
                             }
                         }
                     }
@@ -118,11 +118,11 @@ public class RoomAvatarControl : MonoBehaviour
                         else
                         {
                             if (bodyMaterial == null) {
-                                VELDAVELApplication.UniErrorDebug("Material Null");
+                                SWDApplication.UniErrorDebug("Material Null");
                             }
                         
                             if (texture == null) {
-                                VELDAVELApplication.UniErrorDebug(partFilePath + "1_girl-R Foot Null");
+                                SWDApplication.UniErrorDebug(partFilePath + "1_girl-R Foot Null");
                             }
                         }
                     }
@@ -131,18 +131,18 @@ public class RoomAvatarControl : MonoBehaviour
                 // On the first wear setup, or a forced default reset, Y is set to -1.66 and the
                 // done flag is stored, so later calls use the per-shoe heights (-1.06 flat, -0.99
                 // heel) instead.
-                if (VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone) == 0 || VELDAVELApplication.instance.avatarSystem.isResetDefaultWear)
+                if (SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone) == 0 || SWDApplication.instance.avatarSystem.isResetDefaultWear)
                 {
-                    VELDAVELApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, -0.07f);
+                    SWDApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, -0.07f);
                     avatarGirl.transform.localPosition = new Vector3(avatarGirl.transform.localPosition.x, -1.66f, avatarGirl.transform.localPosition.z);
-                    VELDAVELApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone, 1);
+                    SWDApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone, 1);
                 }
                 else
                 {
-                    VELDAVELApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, -0.07f);
+                    SWDApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, -0.07f);
                     avatarGirl.transform.localPosition = new Vector3(avatarGirl.transform.localPosition.x, -1.0600001f, avatarGirl.transform.localPosition.z);
                 }
-                VELDAVELApplication.UniWarningDebug("平底鞋");
+                SWDApplication.UniWarningDebug("平底鞋");
             }
             else
             {
@@ -161,11 +161,11 @@ public class RoomAvatarControl : MonoBehaviour
                         else
                         {
                             if (bodyMaterial == null) {
-                                VELDAVELApplication.UniErrorDebug("Material Null");
+                                SWDApplication.UniErrorDebug("Material Null");
                             }
 
                             if (texture == null) {
-                                VELDAVELApplication.UniErrorDebug(partFilePath + "0_girl-L Foot Null");
+                                SWDApplication.UniErrorDebug(partFilePath + "0_girl-L Foot Null");
                             }
                         }
                     }
@@ -182,28 +182,28 @@ public class RoomAvatarControl : MonoBehaviour
                         else
                         {
                             if (bodyMaterial == null) {
-                                VELDAVELApplication.UniErrorDebug("Material Null");
+                                SWDApplication.UniErrorDebug("Material Null");
                             }
 
                             if (texture == null) {
-                                VELDAVELApplication.UniErrorDebug(partFilePath + "0_girl-R Foot Null");
+                                SWDApplication.UniErrorDebug(partFilePath + "0_girl-R Foot Null");
                             }
                         }
                     }
                 }
 
-                if (VELDAVELApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone) == 0 || VELDAVELApplication.instance.avatarSystem.isResetDefaultWear)
+                if (SWDApplication.instance.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone) == 0 || SWDApplication.instance.avatarSystem.isResetDefaultWear)
                 {
-                    VELDAVELApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, 0f);
+                    SWDApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, 0f);
                     avatarGirl.transform.localPosition = new Vector3(avatarGirl.transform.localPosition.x, -1.66f, avatarGirl.transform.localPosition.z);
-                    VELDAVELApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone, 1);
+                    SWDApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.SystemWearInitialDone, 1);
                 }
                 else
                 {
-                    VELDAVELApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, 0f);
+                    SWDApplication.instance.gsScript.AccountSetFloat(ENUM_GlobalPrefsFloat.SystemShoesAvatarPositionYSub, 0f);
                     avatarGirl.transform.localPosition = new Vector3(avatarGirl.transform.localPosition.x, -0.99f, avatarGirl.transform.localPosition.z);
                 }
-                VELDAVELApplication.UniWarningDebug("高跟鞋");
+                SWDApplication.UniWarningDebug("高跟鞋");
             }
         }
 
@@ -211,7 +211,7 @@ public class RoomAvatarControl : MonoBehaviour
 
         if (clothesTypetmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("GirlClothesTypeTmp Null : " + tmp.GetPosition());
+            SWDApplication.UniWarningDebug("GirlClothesTypeTmp Null : " + tmp.GetPosition());
             return;
         }
 
@@ -229,7 +229,7 @@ public class RoomAvatarControl : MonoBehaviour
                     if (texture == null)
                     {
                         texture = ResourceManager.Instance.GetAvatarTexture("0_" + changeParts[i]);
-                        VELDAVELApplication.UniErrorDebug(partFilePath + tmp.IconPath + changeParts[i] + " Null");
+                        SWDApplication.UniErrorDebug(partFilePath + tmp.IconPath + changeParts[i] + " Null");
                     }
 
                     bodyMaterial = avatarPart[j].gameObject.renderer.material;
@@ -241,11 +241,11 @@ public class RoomAvatarControl : MonoBehaviour
                     else
                     {
                         if (bodyMaterial == null) {
-                            VELDAVELApplication.UniErrorDebug("Material Null");
+                            SWDApplication.UniErrorDebug("Material Null");
                         }
 
                         if (texture == null) {
-                            VELDAVELApplication.UniErrorDebug(partFilePath + "0_" + changeParts[i] + " Null");
+                            SWDApplication.UniErrorDebug(partFilePath + "0_" + changeParts[i] + " Null");
                         }
                     }
                 }
@@ -263,7 +263,7 @@ public class RoomAvatarControl : MonoBehaviour
 
         if (tmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("Clothes Null : " + clothesGUID);
+            SWDApplication.UniWarningDebug("Clothes Null : " + clothesGUID);
             return;
         }
 
@@ -271,7 +271,7 @@ public class RoomAvatarControl : MonoBehaviour
 
         if (clothesTypetmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("GirlClothesTypeTmp Null : " + tmp.GetPosition());
+            SWDApplication.UniWarningDebug("GirlClothesTypeTmp Null : " + tmp.GetPosition());
             return;
         }
 
@@ -293,11 +293,11 @@ public class RoomAvatarControl : MonoBehaviour
                     else
                     {
                         if (bodyMaterial == null) {
-                            VELDAVELApplication.UniErrorDebug("Material Null");
+                            SWDApplication.UniErrorDebug("Material Null");
                         }
 
                         if (texture == null) {
-                            VELDAVELApplication.UniErrorDebug(partFilePath + "0_" + changeParts[i] + " Null");
+                            SWDApplication.UniErrorDebug(partFilePath + "0_" + changeParts[i] + " Null");
                         }
                     }
                 }
@@ -315,7 +315,7 @@ public class RoomAvatarControl : MonoBehaviour
 
         if (clothesTypetmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("GirlClothesTypeTmp Null : " + clothesType);
+            SWDApplication.UniWarningDebug("GirlClothesTypeTmp Null : " + clothesType);
             return;
         }
 
@@ -337,11 +337,11 @@ public class RoomAvatarControl : MonoBehaviour
                     else
                     {
                         if (bodyMaterial == null) {
-                            VELDAVELApplication.UniErrorDebug("Material Null");
+                            SWDApplication.UniErrorDebug("Material Null");
                         }
 
                         if (texture == null) {
-                            VELDAVELApplication.UniErrorDebug(partFilePath + "0_" + changeParts[i] + " Null");
+                            SWDApplication.UniErrorDebug(partFilePath + "0_" + changeParts[i] + " Null");
                         }
                     }
                 }

@@ -25,7 +25,7 @@ public class RoomBGUI : MonoBehaviour {
     private void Awake()
     {
         // Registered in Awake so the room system can reach this screen before Start runs.
-        VELDAVELApplication.instance.roomSystem.roomUI = this;
+        SWDApplication.instance.roomSystem.roomUI = this;
     }
 
 	// Use this for initialization
@@ -50,7 +50,7 @@ public class RoomBGUI : MonoBehaviour {
         {
             // Unlike Start, this loop does not skip null entries; a null slot in furns throws
             // here.
-            furns[i].ChangeBGUI(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel);
+            furns[i].ChangeBGUI(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel);
         }
     }
 
@@ -63,10 +63,10 @@ public class RoomBGUI : MonoBehaviour {
     {
         if (!m_IsUpdate)
         {
-            if (VELDAVELApplication.instance.roomSystem.updateItem.Count >0)
+            if (SWDApplication.instance.roomSystem.updateItem.Count >0)
             {
                 m_IsUpdate = true;
-                RoomSystem.UpdateBuffer uB = VELDAVELApplication.instance.roomSystem.GetUpdateBG();
+                RoomSystem.UpdateBuffer uB = SWDApplication.instance.roomSystem.GetUpdateBG();
                 SetRoomBG(uB);
             }
             else
@@ -170,12 +170,12 @@ public class RoomBGUI : MonoBehaviour {
             }
             else
             {
-                VELDAVELApplication.UniWarningDebug("ERROR:拜訪資料NULL!");
+                SWDApplication.UniWarningDebug("ERROR:拜訪資料NULL!");
             }
         }
         else
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置拜訪介面。");
+            SWDApplication.UniWarningDebug("ERROR:未設置拜訪介面。");
         }
         
     }
@@ -183,7 +183,7 @@ public class RoomBGUI : MonoBehaviour {
     private void OnVisitFinished(object obj)
     {
         // After a visit, the player's own wear is put back on the avatar.
-        VELDAVELApplication.instance.mastersSystem.ResetRoleWear(false);
+        SWDApplication.instance.mastersSystem.ResetRoleWear(false);
     }
 
     public void OnClickReturn()

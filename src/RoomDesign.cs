@@ -13,21 +13,21 @@ public class RoomDesign : MonoBehaviour {
 	/// </summary>
 	void OnClick(){
 		string TempName = name;
-		mainbuttons = VELDAVELApplication.instance.userGuideSystem.m_mainButtons.uiButtons[0];
-		subbuttons = VELDAVELApplication.instance.userGuideSystem.m_mainButtons.uiButtons[1];
-		playerstatus = VELDAVELApplication.instance.userGuideSystem.m_mainButtons.uiButtons[2];
+		mainbuttons = SWDApplication.instance.userGuideSystem.m_mainButtons.uiButtons[0];
+		subbuttons = SWDApplication.instance.userGuideSystem.m_mainButtons.uiButtons[1];
+		playerstatus = SWDApplication.instance.userGuideSystem.m_mainButtons.uiButtons[2];
 
 		switch(TempName){
 		case "Button_2Room":
 			subbuttons.SetActive(false);
 			playerstatus.SetActive(false);
 			mainbuttons.SetActive(false);
-            VELDAVELApplication.instance.OfflineMessagetSystem.m_Broadcast.PauseMarquee();
+            SWDApplication.instance.OfflineMessagetSystem.m_Broadcast.PauseMarquee();
             break;
 		case "Button_back":
-            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+            SWDApplication.instance.avatarSystem.SetAvatarActive(true);
             // Going back sends the furniture layout being edited to the server.
-            JsonSlot_Furniture.ChangeFurniture(VELDAVELApplication.instance.roomSystem.m_TmpFurnitureDataList.ToArray());
+            JsonSlot_Furniture.ChangeFurniture(SWDApplication.instance.roomSystem.m_TmpFurnitureDataList.ToArray());
             break;
 		}
 	}

@@ -28,7 +28,7 @@ public class RoomDesignCreateScrollList : MonoBehaviour {
     private int[] furnitureList = new int[13];
     void Awake () {
         // Registers this list with the room system before any buttons exist.
-        VELDAVELApplication.instance.roomSystem.InitialMainCreateScroll(this);
+        SWDApplication.instance.roomSystem.InitialMainCreateScroll(this);
         // Maps each furniture type to the scene parts it dresses; the key is the type's Depth, not
         // its GUID, as used when buttons are set up.
         furnitureParts.Add(ENUM_FurnitureType.ENUM_FurnitureType_0, floorParts);
@@ -53,7 +53,7 @@ public class RoomDesignCreateScrollList : MonoBehaviour {
         }
         // Counts owned items by furniture type; items missing from the item table or with type 0
         // are not furniture and are skipped.
-        foreach( int itemGUID in VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sItemData.Keys ){
+        foreach( int itemGUID in SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData.Keys ){
             S_Item_Tmp pItemDB = GameDataDB.ItemDB.GetData(itemGUID);
             if(pItemDB == null){
                 continue;

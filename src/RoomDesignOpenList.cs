@@ -33,7 +33,7 @@ public class RoomDesignOpenList : MonoBehaviour {
         setupList.SetupItem(furnitureGUID, mainFurnitures);
         // Scrolls back to the top for the new list.
         scrollBar.value = 0;
-        VELDAVELApplication.instance.roomSystem.RefreshFurnitureSelectStatus();
+        SWDApplication.instance.roomSystem.RefreshFurnitureSelectStatus();
     }
 
     /// <summary>

@@ -33,14 +33,14 @@ public class RoomManager : MonoBehaviour{
     public List<GameObject> mainRoomDesignClone;
     public void Start(){
         // Both branches format the same way; the level is shown through system sentence 8005.
-        RoomLv = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel;
+        RoomLv = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel;
         string iRoomLevel = SentenceManager.GetSystemSentence(8005);
         if(!string.IsNullOrEmpty(iRoomLevel)){
             RoomLvLable.text = string.Format(iRoomLevel, RoomLv.ToString());
         }else{
             RoomLvLable.text = string.Format(iRoomLevel, RoomLv.ToString());
         }
-        VELDAVELApplication.UniDebug("RoomLv: " + RoomLv);
+        SWDApplication.UniDebug("RoomLv: " + RoomLv);
         // Function switch 39 set to 0 hides the room suit entry.
         if(GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_39) == 0){
             RoomSuit.SetActive(false);
@@ -82,13 +82,13 @@ public class RoomManager : MonoBehaviour{
         }
         // Keeps a working copy of the saved layout, including empty (0) slots, before anything is
         // drawn.
-        VELDAVELApplication.instance.roomSystem.m_TmpFurnitureDataList.Clear();
-        for(int i=0; i< VELDAVELApplication.instance.roomSystem.m_FurnitureDataList.Count; i++){
-            VELDAVELApplication.instance.roomSystem.m_TmpFurnitureDataList.Add(VELDAVELApplication.instance.roomSystem.m_FurnitureDataList[i]);
-            if(VELDAVELApplication.instance.roomSystem.m_FurnitureDataList[i] == 0){
+        SWDApplication.instance.roomSystem.m_TmpFurnitureDataList.Clear();
+        for(int i=0; i< SWDApplication.instance.roomSystem.m_FurnitureDataList.Count; i++){
+            SWDApplication.instance.roomSystem.m_TmpFurnitureDataList.Add(SWDApplication.instance.roomSystem.m_FurnitureDataList[i]);
+            if(SWDApplication.instance.roomSystem.m_FurnitureDataList[i] == 0){
                 continue;
             }
-            var iItem = GameDataDB.ItemDB.GetData(VELDAVELApplication.instance.roomSystem.m_FurnitureDataList[i]);
+            var iItem = GameDataDB.ItemDB.GetData(SWDApplication.instance.roomSystem.m_FurnitureDataList[i]);
             if(iItem == null){
                 continue;
             }
@@ -132,7 +132,7 @@ public class RoomManager : MonoBehaviour{
         // starting furniture for the player's room level. The caller's array is overwritten.
         if(furnitureDataList[0] == 0){
             for(int i=0; i< furnitureDataList.Length; i++){
-                if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel >= 2){
+                if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel >= 2){
                     furnitureDataList[i] = GameDataDB.CreateRoleFurnitureDB.GetData(i).ItemGUID_Lv2;
                 }else{
                     furnitureDataList[i] = GameDataDB.CreateRoleFurnitureDB.GetData(i).ItemGUID_Lv1;
@@ -180,7 +180,7 @@ public class RoomManager : MonoBehaviour{
         }
         // Render target matches the current screen size with a 24-bit depth buffer.
         CutCamera.targetTexture = new RenderTexture(Screen.width, Screen.height, 24);
-        m_CutTexture = VELDAVELApplication.instance.captureTool.GetStardomRenderTexture(CutCamera);
+        m_CutTexture = SWDApplication.instance.captureTool.GetStardomRenderTexture(CutCamera);
         CutCamera.gameObject.SetActive(false);
         gameObject.SetActive(false);
         // The room object exists only for this one shot and is destroyed straight after it.

@@ -41,7 +41,7 @@ public class RoomVisitFriends : MonoBehaviour {
     {
         boxs = new List<GameObject>();
 
-        Dictionary<int, S_SocialData> socialData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData;
+        Dictionary<int, S_SocialData> socialData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData;
 
         if (socialData != null)
         {
@@ -90,13 +90,13 @@ public class RoomVisitFriends : MonoBehaviour {
             // old text.
             uiLabFriendCount.text = socialData.Count.ToString();
 
-            uiLabFriendMaxxCount.text = VELDAVELApplication.instance.roleSystem.GetMaxFriendCount().ToString();
+            uiLabFriendMaxxCount.text = SWDApplication.instance.roleSystem.GetMaxFriendCount().ToString();
         }
 
 
         // Runs on the application object so the coroutine keeps running even if this object is
         // disabled.
-        VELDAVELApplication.instance.StartCoroutine(YieldResetPosition());
+        SWDApplication.instance.StartCoroutine(YieldResetPosition());
 
 
       SetButtonSwitch();

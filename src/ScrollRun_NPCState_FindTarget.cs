@@ -22,7 +22,7 @@ public class ScrollRun_NPCState_FindTarget : FSMState<EGiftNPCTransition, EGiftN
     public override void Reason(object obj) {        
 
         if (m_UIManager == null) {
-            VELDAVELApplication.UniWarningDebug("Warning:未設置小游戲管理腳本實例!");
+            SWDApplication.UniWarningDebug("Warning:未設置小游戲管理腳本實例!");
             return;
         }
         

@@ -27,7 +27,7 @@ public class ShowmenuButton : MonoBehaviour{
             gameObject.SetActive(false);
             showHelp.gameObject.SetActive(false);
             //初次進入佈置房間去撿沙發
-            if(!VELDAVELApplication.instance.roleSystem.GetRole_EventFlag(614)){
+            if(!SWDApplication.instance.roleSystem.GetRole_EventFlag(614)){
                 JsonSlot_Event.TriggerEventFlag(614, 0);
             }
             break;

@@ -31,7 +31,7 @@ public partial class SpellSetting : MonoBehaviour
         // level of 0 or below is not caught here.
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return 0;
         }
 
@@ -42,7 +42,7 @@ public partial class SpellSetting : MonoBehaviour
         // length of questCount.
         if (round > theLevel.questCount.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置第 " + round + " 題樣板範圍");
+            SWDApplication.UniWarningDebug("ERROR:未設置第 " + round + " 題樣板範圍");
             return 0;
         }
 
@@ -60,7 +60,7 @@ public partial class SpellSetting : MonoBehaviour
         }
         if (guids.Count == 0)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:" + range.questFloor + "到 " + range.questCell + " 範圍內沒有樣板可用!");
+            SWDApplication.UniWarningDebug("ERROR:" + range.questFloor + "到 " + range.questCell + " 範圍內沒有樣板可用!");
             return 0;
         }
         // The int overload of Random.Range excludes its max, so every collected GUID can be picked
@@ -77,7 +77,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return null;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return null;
         }
 
@@ -86,7 +86,7 @@ public partial class SpellSetting : MonoBehaviour
 
         if (round > theLevel.questCount.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置第 " + round + " 題樣板範圍");
+            SWDApplication.UniWarningDebug("ERROR:未設置第 " + round + " 題樣板範圍");
             return null;
         }
 
@@ -113,7 +113,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return 0;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return 0;
         }
 
@@ -156,7 +156,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return 0;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return 0;
         }
 
@@ -170,7 +170,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return 0;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return 0;
         }
 
@@ -183,7 +183,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return 0;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return 0;
         }
 
@@ -196,7 +196,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return 0;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return 0;
         }
 
@@ -209,7 +209,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return 0;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return 0;
         }
 
@@ -222,7 +222,7 @@ public partial class SpellSetting : MonoBehaviour
         if (m_Levels == null) return null;
         if (level > m_Levels.Length)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
+            SWDApplication.UniWarningDebug("ERROR:未設置 " + level + " 關卡難度等級資料");
             return null;
         }
 

@@ -153,7 +153,7 @@ public class SpellUIManager : IGameUI
 	public override void CloseUI(Callback callback)
     {
         //转场
-        SWFramework.SWDApplication.instance.StartCoroutine(YieldClose(callback));
+        SWDApplication.instance.StartCoroutine(YieldClose(callback));
     }
 
     IEnumerator YieldClose(Callback callback)
@@ -813,7 +813,7 @@ public class SpellUIManager : IGameUI
             {
                 // The level time bonus arrives one second later through the coroutine.
                 // GameFinished is called first, so the bonus lands after the game has ended.
-                SWFramework.SWDApplication.instance.StartCoroutine(LevelScore());
+                SWDApplication.instance.StartCoroutine(LevelScore());
 
                 m_GameSystem.GameFinished(true);
             }

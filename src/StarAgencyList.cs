@@ -52,7 +52,7 @@ public class StarAgencyList : MonoBehaviour
         {
             // The agency the player already belongs to is skipped, so it never appears as a join
             // candidate.
-            if (VELDAVELApplication.instance.roleSystem.GetStarAgency() == pIterator.Value.GetGUID())
+            if (SWDApplication.instance.roleSystem.GetStarAgency() == pIterator.Value.GetGUID())
             {
                 continue;
             }
@@ -84,7 +84,7 @@ public class StarAgencyList : MonoBehaviour
         selectAgencyID = agencyID;
         // The join button is shown only while the player's current agency ID has no data row, that
         // is, while they belong to no agency.
-        if(GameDataDB.StarAgencyDB.GetData(VELDAVELApplication.instance.roleSystem.GetStarAgency()) != null)
+        if(GameDataDB.StarAgencyDB.GetData(SWDApplication.instance.roleSystem.GetStarAgency()) != null)
         {
             joinAgencyButton.SetActive(false);
         }
@@ -98,7 +98,7 @@ public class StarAgencyList : MonoBehaviour
     {
         // Joining only opens the confirmation window with the selected ID, so selectAgencyID must
         // be set by an item click first.
-        VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.JoinStarAgency, selectAgencyID);
+        SWDApplication.instance.ShowCheckWindow(CheckWindowType.JoinStarAgency, selectAgencyID);
     }
   
 }

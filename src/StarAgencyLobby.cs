@@ -10,7 +10,7 @@ public class StarAgencyLobby : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        S_StarAgency_Tmp StarAgencyTmp = GameDataDB.StarAgencyDB.GetData(VELDAVELApplication.instance.roleSystem.GetStarAgency());
+        S_StarAgency_Tmp StarAgencyTmp = GameDataDB.StarAgencyDB.GetData(SWDApplication.instance.roleSystem.GetStarAgency());
         if (StarAgencyTmp == null)
         {
             return;

@@ -54,7 +54,7 @@ public class StarAgencyManager : MonoBehaviour
         panelDic.Add((int)ENUM_StarAgencyPanelType.StarAgencyRank, agencyRankPanel);   
         panelDic.Add((int)ENUM_StarAgencyPanelType.StarAgencyReward, agencyRewardPanel);      
      
-        starAgencyTmp = GameDataDB.StarAgencyDB.GetData(VELDAVELApplication.instance.roleSystem.GetStarAgency());
+        starAgencyTmp = GameDataDB.StarAgencyDB.GetData(SWDApplication.instance.roleSystem.GetStarAgency());
         // Players with no agency go straight to the list; members wait for the view request, or
         // open notices if that flag is set.
         if(starAgencyTmp == null)
@@ -63,13 +63,13 @@ public class StarAgencyManager : MonoBehaviour
         }
         else
         {
-            if (VELDAVELApplication.instance.starAgencySystem.NoticeContacting)
+            if (SWDApplication.instance.starAgencySystem.NoticeContacting)
             {
-                VELDAVELApplication.instance.starAgencySystem.m_StarAgencyManager.OpenAgencyPanel(ENUM_StarAgencyPanelType.StarAgencyNotice);
+                SWDApplication.instance.starAgencySystem.m_StarAgencyManager.OpenAgencyPanel(ENUM_StarAgencyPanelType.StarAgencyNotice);
             }
             else
             {
-                JsonSlot_StarAgency.ViewStarAgency(VELDAVELApplication.instance.roleSystem.GetStarAgency());
+                JsonSlot_StarAgency.ViewStarAgency(SWDApplication.instance.roleSystem.GetStarAgency());
             }
         }
 	}
@@ -95,7 +95,7 @@ public class StarAgencyManager : MonoBehaviour
         // joins during this screen.
         if (starAgencyTmp == null)
         {
-            starAgencyTmp = GameDataDB.StarAgencyDB.GetData(VELDAVELApplication.instance.roleSystem.GetStarAgency());
+            starAgencyTmp = GameDataDB.StarAgencyDB.GetData(SWDApplication.instance.roleSystem.GetStarAgency());
         }
         if (starAgencyTmp == null)
         {
@@ -119,9 +119,9 @@ public class StarAgencyManager : MonoBehaviour
     {
         // Both notice flags are cleared so the next opening does not jump straight to the notice
         // panel.
-        VELDAVELApplication.instance.noticeSystem.ConatctingNotice = 0;
-        VELDAVELApplication.instance.starAgencySystem.NoticeContacting = false;
-        VELDAVELApplication.instance.starAgencySystem.RemoveCompanyUI();
+        SWDApplication.instance.noticeSystem.ConatctingNotice = 0;
+        SWDApplication.instance.starAgencySystem.NoticeContacting = false;
+        SWDApplication.instance.starAgencySystem.RemoveCompanyUI();
     }
 
     public void OpenAgencyList()
@@ -133,7 +133,7 @@ public class StarAgencyManager : MonoBehaviour
     {
         // Closing the list returns members to their info panel, but closes the whole screen for
         // players without an agency.
-        if(GameDataDB.StarAgencyDB.GetData(VELDAVELApplication.instance.roleSystem.GetStarAgency()) == null)
+        if(GameDataDB.StarAgencyDB.GetData(SWDApplication.instance.roleSystem.GetStarAgency()) == null)
         {
             CloseAgencyUI();
         }
@@ -147,12 +147,12 @@ public class StarAgencyManager : MonoBehaviour
     {
         // The cost in value 1701 is checked against diamonds before asking to confirm, so players
         // who cannot pay see the store instead.
-        if (VELDAVELApplication.instance.roleSystem.GetRole_Diamond() < GameDataDB.DefineValueIntDB.GetData(1701).ValueInt)
+        if (SWDApplication.instance.roleSystem.GetRole_Diamond() < GameDataDB.DefineValueIntDB.GetData(1701).ValueInt)
         {
-            VELDAVELApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore, 0);
+            SWDApplication.instance.ShowShortageWindow(ShortageWindowType.DiamondStore, 0);
             return;
         }
-        VELDAVELApplication.instance.ShowCheckWindow(CheckWindowType.LiftJoinStarAgency, GameDataDB.DefineValueIntDB.GetData(1701).ValueInt);
+        SWDApplication.instance.ShowCheckWindow(CheckWindowType.LiftJoinStarAgency, GameDataDB.DefineValueIntDB.GetData(1701).ValueInt);
     }
 
     public void OpenGVG()
@@ -203,7 +203,7 @@ public class StarAgencyManager : MonoBehaviour
         ShoppingMallManager shopManager = agencyShoppingMallPanel.GetComponent<ShoppingMallManager>();
         if (shopManager != null)
         {
-            VELDAVELApplication.instance.shoppingMallSystem.itemShopType = ENUM_ItemShopType.ENUM_ItemShopType_StarAgnecy;
+            SWDApplication.instance.shoppingMallSystem.itemShopType = ENUM_ItemShopType.ENUM_ItemShopType_StarAgnecy;
             // starAgencyTmp is read without a null check, so this expects the agency data to be
             // loaded already.
             S_GoodsStore_Tmp storeTmp = GameDataDB.GoodsStoreDB.GetData(starAgencyTmp.GoodsStoreGUID);
@@ -213,19 +213,19 @@ public class StarAgencyManager : MonoBehaviour
             }
 
             //首先检查商店是否有可以购买的商品
-            S_GoodsStoreData shoppingMallData = VELDAVELApplication.instance.shoppingMallSystem.GetGoodsStoreData(-1);
+            S_GoodsStoreData shoppingMallData = SWDApplication.instance.shoppingMallSystem.GetGoodsStoreData(-1);
             // When either store list is missing, the method returns before the shop panel is
             // opened.
             if (shoppingMallData == null)   //没有可以购买的商品
             {
                 return;
             }
-            S_GoodsStoreData recycleMallData = VELDAVELApplication.instance.shoppingMallSystem.GetGoodsStoreData(-2);
+            S_GoodsStoreData recycleMallData = SWDApplication.instance.shoppingMallSystem.GetGoodsStoreData(-2);
             if (recycleMallData == null)    //没有可以回收的商品
             {
                 return;
             }
-            VELDAVELApplication.instance.shoppingMallSystem.InitialManager(shopManager, ENUM_ItemShopType.ENUM_ItemShopType_StarAgnecy);
+            SWDApplication.instance.shoppingMallSystem.InitialManager(shopManager, ENUM_ItemShopType.ENUM_ItemShopType_StarAgnecy);
             shopManager.CreateShoppingMallItemList(shoppingMallData);
             shopManager.SetShoppingMallItemMaxBuy(recycleMallData);
 
@@ -251,7 +251,7 @@ public class StarAgencyManager : MonoBehaviour
                 // The agency screen and avatar are hidden during the visit; OnVisitFinishedHandler
                 // brings them back.
                 gameObject.SetActive(false);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(false);
                 visitManager.OpenVisitRoom(data, null, OnVisitFinishedHandler);
             }
         }
@@ -368,8 +368,8 @@ public class StarAgencyManager : MonoBehaviour
 
     private void SetDateAndTimes()
     {
-        m_LoginDate = VELDAVELApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.LoginBuyToWin);
-        m_OpenTimes = VELDAVELApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BuyToWinOpenTimes);
+        m_LoginDate = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.LoginBuyToWin);
+        m_OpenTimes = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BuyToWinOpenTimes);
         System.DateTime serverTime = S_Tools.GetServerDateTime();
         // The server date is packed as yyyyMMdd so dates compare as integers; 5 March 2024 becomes
         // 20240305.
@@ -379,9 +379,9 @@ public class StarAgencyManager : MonoBehaviour
         if (m_LoginDate < loginDate)
         {
             m_LoginDate = loginDate;
-            VELDAVELApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.LoginBuyToWin, m_LoginDate);
+            SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.LoginBuyToWin, m_LoginDate);
             m_OpenTimes = 0;
-            VELDAVELApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BuyToWinOpenTimes, m_OpenTimes);
+            SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BuyToWinOpenTimes, m_OpenTimes);
         }
     }
 
@@ -390,7 +390,7 @@ public class StarAgencyManager : MonoBehaviour
         // This is set to 1, not incremented, so it only marks that the screen has been opened
         // today.
         m_OpenTimes = 1;
-        VELDAVELApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BuyToWinOpenTimes, m_OpenTimes);
+        SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BuyToWinOpenTimes, m_OpenTimes);
     }
 
     public void OnUpDateRaisingSuccess(int iRaisingCount, int iUpdateRaisingCount)

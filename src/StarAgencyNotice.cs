@@ -8,13 +8,13 @@ public class StarAgencyNotice : MonoBehaviour
     void OnEnable()
     {
         // Company value 9 is stored before the request, so the reply is read as agency notices.
-        VELDAVELApplication.instance.tempDataSystem.selectedCompany = 9;
+        SWDApplication.instance.tempDataSystem.selectedCompany = 9;
         JsonSlot_Notice.GetNoticeInfo(9);
     }
 
     public void SetupStarAgencyNoticeList()
     {
-        S_StarAgency_Tmp StarAgencyTmp = GameDataDB.StarAgencyDB.GetData(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgency);
+        S_StarAgency_Tmp StarAgencyTmp = GameDataDB.StarAgencyDB.GetData(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iStarAgency);
         if (StarAgencyTmp != null)
         {
             S_NpcData_Tmp npcDataTmp = GameDataDB.NpcDataDB.GetData(StarAgencyTmp.NpcDataGUID);

@@ -53,7 +53,7 @@ public class StorePaySys : ActivityBase
         if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26) == 0)
             return null;
 	
-		S_OperationalReward sOperationalReward = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
+		S_OperationalReward sOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
 		// OperatoinalRewardList is reloaded here before FindActivityTmp runs, so FindTmp works on
 		// fresh tiers only after this call.
 		OperatoinalRewardList.Clear();
@@ -90,7 +90,7 @@ public class StorePaySys : ActivityBase
         // notice has been built.
         if (m_OperationalRewardTmp == null)
         {
-            VELDAVELApplication.UniDebug("樣版資料不正確");
+            SWDApplication.UniDebug("樣版資料不正確");
             return;
         }
         if (iCallback != null)
@@ -120,9 +120,9 @@ public class StorePaySys : ActivityBase
     public override void BeforeOpenUI(int iGUID)
     {
         #region 重新取得所有已開起的資訊
-        if (null != VELDAVELApplication.instance.activitySystem.entranceButton)
+        if (null != SWDApplication.instance.activitySystem.entranceButton)
         {
-            VELDAVELApplication.instance.activitySystem.entranceButton.OnGetInformation();
+            SWDApplication.instance.activitySystem.entranceButton.OnGetInformation();
         }
         #endregion
     }
@@ -135,7 +135,7 @@ public class StorePaySys : ActivityBase
     {
         bool isOpen = false;
 
-		S_OperationalReward sOperationalReward = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
+		S_OperationalReward sOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
 
 		if (sOperationalReward == null)
         {
@@ -160,7 +160,7 @@ public class StorePaySys : ActivityBase
 		}
 
         // Assumes parameters has at least one entry and that entranceButton exists.
-        VELDAVELApplication.instance.activitySystem.entranceButton.EnableBoxNotify(isOpen, activityType, parameters[0]);
+        SWDApplication.instance.activitySystem.entranceButton.EnableBoxNotify(isOpen, activityType, parameters[0]);
     }
 
     public override bool IsActivityOpen(int iGUID)
@@ -169,7 +169,7 @@ public class StorePaySys : ActivityBase
         if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26) == 0)
             return false;
 
-        S_OperationalReward sOperationalReward = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
+        S_OperationalReward sOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
         if (sOperationalReward == null)
         {
             return false;
@@ -200,9 +200,9 @@ public class StorePaySys : ActivityBase
 
     public override void CreateActivityScene()
     {
-        if (VELDAVELApplication.instance.activitySystem != null)
+        if (SWDApplication.instance.activitySystem != null)
         {
-            UIFade.FadeOutFadeIn(VELDAVELApplication.instance.activitySystem.entranceButton.DisableGOs, null, null, null, 0f);
+            UIFade.FadeOutFadeIn(SWDApplication.instance.activitySystem.entranceButton.DisableGOs, null, null, null, 0f);
         }
 
         // Only one panel is made; a later call only hides the entrance. uiManager is a Unity
@@ -216,7 +216,7 @@ public class StorePaySys : ActivityBase
         GameObject uiPrefab = ResourceManager.Instance.GetGameObjectPrefab("OperationalRewardUI");
         if (null == uiPrefab)
         {
-            VELDAVELApplication.UniWarningDebug("Error:找不到營運獎勵預製物!");
+            SWDApplication.UniWarningDebug("Error:找不到營運獎勵預製物!");
             return;
         }
 
@@ -224,7 +224,7 @@ public class StorePaySys : ActivityBase
         OperationalRewardUIManage inventory = inventoryGameObject.GetComponent<OperationalRewardUIManage>();
         if (null != inventory)
         {
-            S_OperationalReward sOperationalReward = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
+            S_OperationalReward sOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
             inventory.OpenUI(sOperationalReward);
         }
 

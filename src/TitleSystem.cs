@@ -23,9 +23,9 @@ public class TitleSystem
     public int CalSavvyTitle(ENUM_SavvyType savvyType, int nextTitleLevel)
     {
         if ((int)savvyType >= 0 &&
-            (int)savvyType < VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSavvyTitle.Length)
+            (int)savvyType < SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSavvyTitle.Length)
         {
-            RoleSystem rsys = VELDAVELApplication.instance.roleSystem;
+            RoleSystem rsys = SWDApplication.instance.roleSystem;
 
             S_ArtistTitleGroup_Tmp titleGroupTmp = GameDataDB.ArtistTitleGroupDB.GetData((int)savvyType);
 
@@ -77,7 +77,7 @@ public class TitleSystem
                         // The awards condition only applies when AwardsValue is positive.
                         if (artistTitleDataTmp.AwardsValue > 0)
                         {
-                            if (!VELDAVELApplication.instance.roleSystem.TotalAwardsDataByCondition(artistTitleDataTmp))
+                            if (!SWDApplication.instance.roleSystem.TotalAwardsDataByCondition(artistTitleDataTmp))
                             {
                                 return 0;
                             }
@@ -162,7 +162,7 @@ public class TitleSystem
         //immediateShowEffect 決定是否顯示授與新稱號的演出
         immediateEffect = immediateShowEffect;
 
-        int[] savvyTitles = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSavvyTitle;
+        int[] savvyTitles = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iSavvyTitle;
 
         // The saved title array must have a slot for every savvy type, or indexing below would run
         // past its end.
@@ -176,7 +176,7 @@ public class TitleSystem
 
             if (title != 0)
             {
-                int oldTitleLevel = GetTitleLevel(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iTitle);
+                int oldTitleLevel = GetTitleLevel(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iTitle);
                 int newTitleLevel = GetTitleLevel(title);
 
                 bool hideHoldTitle = false;
@@ -201,7 +201,7 @@ public class TitleSystem
     /// </summary>
     public void CheckChangeTitleWithDelay(bool immediateShowEffect)
     {
-        VELDAVELApplication.instance.StartCoroutine(DelayCheck(immediateShowEffect));
+        SWDApplication.instance.StartCoroutine(DelayCheck(immediateShowEffect));
     }
 
     private IEnumerator DelayCheck(bool checkbool)

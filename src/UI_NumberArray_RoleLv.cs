@@ -7,6 +7,6 @@ public class UI_NumberArray_RoleLv : UI_NumberArrayBase
 {
     protected override int GetValue()
     {
-        return VELDAVELApplication.instance.roleSystem.GetRole_Level();
+        return SWDApplication.instance.roleSystem.GetRole_Level();
     }
 }

@@ -7,6 +7,6 @@ public class UI_NumberArray_VipLv : UI_NumberArrayBase
 {
     protected override int GetValue()
     {
-        return VELDAVELApplication.instance.roleSystem.GetVIPLevel();
+        return SWDApplication.instance.roleSystem.GetVIPLevel();
     }
 }

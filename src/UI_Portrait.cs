@@ -12,7 +12,7 @@ public class UI_Portrait : MonoBehaviour
 
 	private int GetGUID()
 	{
-		return VELDAVELApplication.instance.roleSystem.GetPortrait();
+		return SWDApplication.instance.roleSystem.GetPortrait();
 	}
 
 	private void Update()

@@ -42,7 +42,7 @@ public class UI_Pressure : MonoBehaviour
 
 	private int GetValue()
 	{
-		return VELDAVELApplication.instance.roleSystem.GetAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
+		return SWDApplication.instance.roleSystem.GetAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
 	}
 
 	private void Update()
@@ -52,7 +52,7 @@ public class UI_Pressure : MonoBehaviour
 			return;
 		}
 		this.m_CurrValue = this.GetValue();
-		float p = (float)this.m_CurrValue / (float)VELDAVELApplication.instance.roleSystem.GetMaxAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
+		float p = (float)this.m_CurrValue / (float)SWDApplication.instance.roleSystem.GetMaxAbility(ENUM_AbilityType.ENUM_AbilityType_Pressure);
 		this.SetPressureBar(p);
 	}
 

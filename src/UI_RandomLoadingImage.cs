@@ -28,11 +28,11 @@ public class UI_RandomLoadingImage : MonoBehaviour
 		{
 			image.atlas = uiAtlas;
 			image.spriteName = openImage;
-			VELDAVELApplication.UniDebug ("LoadingImage[" + openImage + "]");
+			SWDApplication.UniDebug ("LoadingImage[" + openImage + "]");
 		}
 		else
 		{
-			VELDAVELApplication.UniDebug ("UI Not Found [" + openImage + "]");
+			SWDApplication.UniDebug ("UI Not Found [" + openImage + "]");
 		}
 	}
 
@@ -64,7 +64,7 @@ public class UI_RandomLoadingImage : MonoBehaviour
         int randIndex = UnityEngine.Random.Range(0, imageList.Count);
         if (imageList.Count == 0)
         {
-            VELDAVELApplication.UniDebug("ImageList Null");
+            SWDApplication.UniDebug("ImageList Null");
         }
         else
         {
@@ -73,7 +73,7 @@ public class UI_RandomLoadingImage : MonoBehaviour
 			{
 				image.atlas = uiAtlas;
 				image.spriteName = imageList [randIndex];
-				VELDAVELApplication.UniDebug ("LoadingImage[" + imageList [randIndex] + "]");
+				SWDApplication.UniDebug ("LoadingImage[" + imageList [randIndex] + "]");
 			}
 			else
 			{
@@ -83,11 +83,11 @@ public class UI_RandomLoadingImage : MonoBehaviour
 				{
 					image.atlas = uiAtlas;
 					image.spriteName = imageList [0];
-					VELDAVELApplication.UniDebug ("UI Not Found [" + imageList [randIndex] + "] Use Default Image");
+					SWDApplication.UniDebug ("UI Not Found [" + imageList [randIndex] + "] Use Default Image");
 				}
 				else
 				{
-					VELDAVELApplication.UniDebug ("UI Not Found [" + imageList [randIndex] + "]");
+					SWDApplication.UniDebug ("UI Not Found [" + imageList [randIndex] + "]");
 				}
 			}
         }

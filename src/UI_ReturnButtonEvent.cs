@@ -60,7 +60,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
 	void Start()
 	{
-		VELDAVELApplication.instance.scheduleSystem.AddReturnButton (gameObject);
+		SWDApplication.instance.scheduleSystem.AddReturnButton (gameObject);
 	}
 
 	void OnEnable()
@@ -69,7 +69,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
         // changes.
         if (returnEvent == ReturnEvent.Salon || returnEvent == ReturnEvent.Leisure_Salon)
         {
-            VELDAVELApplication.instance.avatarSystem.SaveDefaultSalonData();
+            SWDApplication.instance.avatarSystem.SaveDefaultSalonData();
         }
 
 		SwitchCollider (true);
@@ -92,7 +92,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
 				if (disableParent) 
 				{
-					VELDAVELApplication.instance.StartCoroutine (DisableParent ());
+					SWDApplication.instance.StartCoroutine (DisableParent ());
 				}
 			} 
 			else if (JsonSlot_Clothes.wearClothesSuccess == ENUM_WearClothesResult.ENUM_WearClothesResult_Fail) 
@@ -141,10 +141,10 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                     // only after the slide ends.
                     coroutineTime = m_Trans.delay + m_Trans.duration;
 
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
 
-				VELDAVELApplication.instance.dialogueSystem.isInCGMemories = false;
+				SWDApplication.instance.dialogueSystem.isInCGMemories = false;
 
 				GameObject artsState = GameObject.Find ("BG_ArtsState");
 				artsState.GetComponent<UITweener> ().PlayReverse ();
@@ -162,10 +162,10 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 int[] currWear = new int[20];
                 // The new array is replaced at once. The loop indexes defaultWearData by the
                 // length of the wear list, so defaultWearData must be at least that long.
-                currWear = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData.ToArray();
+                currWear = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData.ToArray();
                 for (int i = 0; i < currWear.Length; i++)
                 {
-                    if (currWear[i] != VELDAVELApplication.instance.avatarSystem.defaultWearData[i])
+                    if (currWear[i] != SWDApplication.instance.avatarSystem.defaultWearData[i])
                     {
                         hasChanged = true;    //有換衣服
                     }
@@ -176,24 +176,24 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                     // An outfit is sent only when slot 13 is set, or slot 10 is set together with
                     // slot 11 or with slot 12. Otherwise the player gets a warning and the button
                     // unlocks.
-                    if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[13] != 0)
+                    if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[13] != 0)
                     {
                         // The result arrives asynchronously and is handled in Update.
                         JsonSlot_Clothes.Wear(ENUM_ClothesImage.ENUM_ClothesImage_Wear, ENUM_RequestWearType.ENUM_RequestWearType_Home);
                     }
-                    else if ((VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[10] != 0) &&
-                             (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[11] != 0))
+                    else if ((SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[10] != 0) &&
+                             (SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[11] != 0))
                     {
                         JsonSlot_Clothes.Wear(ENUM_ClothesImage.ENUM_ClothesImage_Wear, ENUM_RequestWearType.ENUM_RequestWearType_Home);
                     }
-                    else if ((VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[10] != 0) &&
-                             (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[12] != 0))
+                    else if ((SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[10] != 0) &&
+                             (SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[12] != 0))
                     {
                         JsonSlot_Clothes.Wear(ENUM_ClothesImage.ENUM_ClothesImage_Wear, ENUM_RequestWearType.ENUM_RequestWearType_Home);
                     }
                     else
                     {
-                        VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1024));
+                        SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1024));
                         SwitchCollider(true);
                     }
                 }
@@ -207,19 +207,19 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
 					if (disableParent)
 					{
-						VELDAVELApplication.instance.StartCoroutine(DisableParent());
+						SWDApplication.instance.StartCoroutine(DisableParent());
 					}
                 }
                 break;
             case ReturnEvent.Work:
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);      //喚醒偶像
+                SWDApplication.instance.avatarSystem.SetAvatarActive(true);      //喚醒偶像
 
                 eventObject[2].GetComponent<UI_TranslateGameObject>().ActiveTranslate(true);
                 eventObject[3].GetComponent<UI_TranslateGameObject>().ActiveTranslate(true);
 
                 if (disableParent)
                 {
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
 
 				//顯示主選單按鈕
@@ -233,7 +233,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 {
                     coroutineTime = m_Trans.delay + m_Trans.duration;
 
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.Salon:
@@ -241,17 +241,17 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 // A normal click rolls back the salon preview. ActiveOnClick keeps it.
                 if (!isActiveOnClick)
                 {
-                    VELDAVELApplication.instance.avatarSystem.ResetDefaultSalonData();
+                    SWDApplication.instance.avatarSystem.ResetDefaultSalonData();
                 }
 
-                VELDAVELApplication.instance.avatarSystem.ClearSalonPurchasePrice();
+                SWDApplication.instance.avatarSystem.ClearSalonPurchasePrice();
 
                 eventObject[1].GetComponent<UI_TranslateGameObject>().ActiveTranslate(true);
                 eventObject[2].GetComponent<UI_TranslateGameObject>().ActiveTranslate(true);
 
                 if (disableParent)
                 {
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.Quest:
@@ -262,7 +262,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 {
                     coroutineTime = m_Trans.delay + m_Trans.duration;
 
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.NoticeDetail:
@@ -271,7 +271,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
                 if (disableParent)
                 {
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.Message:
@@ -280,7 +280,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
                 if (disableParent)
                 {
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
 
                 break;
@@ -290,7 +290,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
                 if (disableParent)
                 {
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.Fans:
@@ -299,7 +299,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
                 if (disableParent)
                 {
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.Reward:
@@ -308,7 +308,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 if (disableParent)
                 {
                     coroutineTime = m_Trans.delay + m_Trans.duration;
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.FreeAP:
@@ -317,17 +317,17 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 if (disableParent)
                 {
                     coroutineTime = m_Trans.delay + m_Trans.duration;
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
             case ReturnEvent.Leisure_Salon:
 
                 if (!isActiveOnClick)
                 {
-                    VELDAVELApplication.instance.avatarSystem.ResetDefaultSalonData();
+                    SWDApplication.instance.avatarSystem.ResetDefaultSalonData();
                 }
 
-                VELDAVELApplication.instance.avatarSystem.ClearSalonPurchasePrice();
+                SWDApplication.instance.avatarSystem.ClearSalonPurchasePrice();
 
                 if (disableParent)
                 {
@@ -342,14 +342,14 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
             case ReturnEvent.OpenExpansionUI:
                 if (disableParent)
                 {
-                    VELDAVELApplication.instance.StartCoroutine(DisableParent());
+                    SWDApplication.instance.StartCoroutine(DisableParent());
                 }
                 break;
         }
 
         if (m_CheckRoomMessage)
         {
-            VELDAVELApplication.instance.roomSystem.CheckShowMessage();
+            SWDApplication.instance.roomSystem.CheckShowMessage();
         }
 	}
 
@@ -385,35 +385,35 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 
                 if (UI_ReturnButtonEvent.IsOpenCloseUp)
                 {
-                    VELDAVELApplication.instance.closeUpSystem.AddCloseUpUI();
+                    SWDApplication.instance.closeUpSystem.AddCloseUpUI();
                     UI_ReturnButtonEvent.IsOpenCloseUp = false;
                 }
                 else
                 {
-                    S_Notice_Tmp contactNotice = GameDataDB.NoticeDB.GetData(VELDAVELApplication.instance.noticeSystem.ConatctingNotice);
+                    S_Notice_Tmp contactNotice = GameDataDB.NoticeDB.GetData(SWDApplication.instance.noticeSystem.ConatctingNotice);
                     // Go to the leisure map when a notice is pending and no agency contact is
                     // open, or when the wardrobe was opened from the shop.
-                    if ((contactNotice != null && !VELDAVELApplication.instance.starAgencySystem.NoticeContacting) || VELDAVELApplication.instance.wardrobeSystem.OpenWardrobeByShop)
+                    if ((contactNotice != null && !SWDApplication.instance.starAgencySystem.NoticeContacting) || SWDApplication.instance.wardrobeSystem.OpenWardrobeByShop)
                     {
-                        VELDAVELApplication.instance.LoadLevelWithDelay("Star_LeisureMap");
+                        SWDApplication.instance.LoadLevelWithDelay("Star_LeisureMap");
                     }
-                    else if (VELDAVELApplication.instance.starAgencySystem.NoticeContacting)
+                    else if (SWDApplication.instance.starAgencySystem.NoticeContacting)
                     {
-                        VELDAVELApplication.instance.OpenLoading();
+                        SWDApplication.instance.OpenLoading();
                         // The loading screen covers the swap for 0.4s.
                         yield return new WaitForSeconds(0.4f);
-                        VELDAVELApplication.instance.starAgencySystem.OpenWardrobe = false;
-                        VELDAVELApplication.instance.starAgencySystem.AddCompanyUI();
-                        VELDAVELApplication.instance.CloseLoading();
+                        SWDApplication.instance.starAgencySystem.OpenWardrobe = false;
+                        SWDApplication.instance.starAgencySystem.AddCompanyUI();
+                        SWDApplication.instance.CloseLoading();
                     }
                     else
                     {
-                        VELDAVELApplication.instance.titleSystem.CheckChangeTitleWithDelay(true);
+                        SWDApplication.instance.titleSystem.CheckChangeTitleWithDelay(true);
                     }
                 }
 
-                VELDAVELApplication.instance.wardrobeSystem.DelayChangeWears(WearMode.Normal, (ENUM_ClothesImage)VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage);
-                VELDAVELApplication.instance.wardrobeSystem.RemoveWardrobeUI(0.4f);
+                SWDApplication.instance.wardrobeSystem.DelayChangeWears(WearMode.Normal, (ENUM_ClothesImage)SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage);
+                SWDApplication.instance.wardrobeSystem.RemoveWardrobeUI(0.4f);
                 break;
             case ReturnEvent.Work:
                 if (parentObject != null) parentObject.SetActive(false);
@@ -422,7 +422,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 // skipped while a dialogue is active.
                 yield return new WaitForSeconds(0.2f);
 
-                if (enableButtons && !VELDAVELApplication.instance.dialogueSystem.isActiveDialogue)
+                if (enableButtons && !SWDApplication.instance.dialogueSystem.isActiveDialogue)
                 {
                     if (eventObject[0] != null) eventObject[0].SetActive(true);
                     if (eventObject[1] != null) eventObject[1].SetActive(true);
@@ -432,7 +432,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 if(parentObject!= null) parentObject.SetActive(false);
                 eventObject[0].SetActive(true);
                 eventObject[1].SetActive(true);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(true);
                 break;
             case ReturnEvent.Salon:
                 if (parentObject != null) parentObject.SetActive(false);
@@ -442,9 +442,9 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
                 // On the leisure map every listed object comes back. Elsewhere the guide buttons
                 // are unlocked by quest ids 101 and 104.
-                if (VELDAVELApplication.instance.loadedLevelName.Equals("Star_LeisureMap"))
+                if (SWDApplication.instance.loadedLevelName.Equals("Star_LeisureMap"))
                 {
-                    VELDAVELApplication.instance.questSystem.RemoveQuestUI();
+                    SWDApplication.instance.questSystem.RemoveQuestUI();
 
                     if (parentObject != null) parentObject.SetActive(false);
 
@@ -456,21 +456,21 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 else
                 {
                     if(parentObject != null ) parentObject.SetActive(false);
-                    if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(101))
+                    if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(101))
                     {
-                        VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Work, true);
+                        SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Work, true);
                     }
 
-                    if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(104))
+                    if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(104))
                     {
-                        VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Wardrobe, true);
+                        SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Wardrobe, true);
                     }
 
-                    if (!VELDAVELApplication.instance.dialogueSystem.isQuestDialogue)
+                    if (!SWDApplication.instance.dialogueSystem.isQuestDialogue)
                     {
-                        if (!VELDAVELApplication.instance.dialogueSystem.isActiveDialogue)
+                        if (!SWDApplication.instance.dialogueSystem.isActiveDialogue)
                         {
-                            VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+                            SWDApplication.instance.avatarSystem.SetAvatarActive(true);
                             eventObject[0].SetActive(true);
                             eventObject[1].SetActive(true);
                         }
@@ -482,7 +482,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 if (parentObject != null) parentObject.SetActive(false);
                 eventObject[0].SetActive(true);
                 eventObject[1].SetActive(true);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(false);
                 break;
             case ReturnEvent.NoticeDetail:
                 if (parentObject != null) parentObject.SetActive(false);
@@ -494,13 +494,13 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
             case ReturnEvent.Message:
                 if(parentObject != null) parentObject.SetActive(false);
                 eventObject[0].SetActive(true);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(true);
                 break;
             case ReturnEvent.Incident:
                 if (parentObject != null) parentObject.SetActive(false);
                 eventObject[0].SetActive(true);
                 eventObject[1].SetActive(true);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(true);
                 break;
             case ReturnEvent.Fans:
                 if (parentObject != null) parentObject.SetActive(false);
@@ -514,13 +514,13 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                 if(parentObject != null) parentObject.SetActive(false);
                 eventObject[0].SetActive(true);
                 eventObject[1].SetActive(true);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(true);
                 break;
             case ReturnEvent.FreeAP:
                 if (parentObject != null) parentObject.SetActive(false);
                 eventObject[0].SetActive(true);
                 eventObject[1].SetActive(true);
-                VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+                SWDApplication.instance.avatarSystem.SetAvatarActive(true);
                 break;
             case ReturnEvent.OpenExpansionUI:
                 if (parentObject != null) parentObject.SetActive(false);
@@ -549,7 +549,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 			collider.enabled = enable;
 		}
 		// The deadline is refreshed on every call. It matters only while isLock is true.
-		unlockDT = DateTime.Now.AddSeconds (VELDAVELApplication.instance.timeOutDuration);
+		unlockDT = DateTime.Now.AddSeconds (SWDApplication.instance.timeOutDuration);
 
 		isLock = !enable;
 	}

@@ -14,7 +14,7 @@ public class UI_RoleExp : MonoBehaviour
 	{
         // Experience earned since the level's start: total experience minus the threshold of the
         // previous level. Level 1 reads the row for level 0.
-        return VELDAVELApplication.instance.roleSystem.GetRole_ArtsExp() - GameDataDB.RoleLevelDB.GetData(VELDAVELApplication.instance.roleSystem.GetRole_Level() - 1).Exp;
+        return SWDApplication.instance.roleSystem.GetRole_ArtsExp() - GameDataDB.RoleLevelDB.GetData(SWDApplication.instance.roleSystem.GetRole_Level() - 1).Exp;
     }
 
 	private void Update()
@@ -25,7 +25,7 @@ public class UI_RoleExp : MonoBehaviour
 		}
 		this.m_CurrValue = this.GetValue();
         // Example: previous level 100, next 300, total 200 gives 100 / 200 = 0.5.
-        float p = (float)this.m_CurrValue / (GameDataDB.RoleLevelDB.GetData(VELDAVELApplication.instance.roleSystem.GetRole_Level()).Exp - GameDataDB.RoleLevelDB.GetData(VELDAVELApplication.instance.roleSystem.GetRole_Level() - 1).Exp);
+        float p = (float)this.m_CurrValue / (GameDataDB.RoleLevelDB.GetData(SWDApplication.instance.roleSystem.GetRole_Level()).Exp - GameDataDB.RoleLevelDB.GetData(SWDApplication.instance.roleSystem.GetRole_Level() - 1).Exp);
 		this.SetPressureBar(p);
 	}
 

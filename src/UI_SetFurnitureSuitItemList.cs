@@ -131,7 +131,7 @@ public class UI_SetFurnitureSuitItemList : MonoBehaviour
         // Throws if no object named "MainRoomDesign(Clone)" exists in the scene, so the room must
         // be spawned before this screen starts.
         roomManager = roomManagerObj.GetComponent<RoomManager>();
-        VELDAVELApplication.instance.roomSystem.m_SetFurnitureSuitItemList = GetComponent<UI_SetFurnitureSuitItemList>();
+        SWDApplication.instance.roomSystem.m_SetFurnitureSuitItemList = GetComponent<UI_SetFurnitureSuitItemList>();
 
         // AbilityValue is only ever added to, so calling CountAility again without
         // ClearCountAility counts claimed suits twice.
@@ -313,7 +313,7 @@ public class UI_SetFurnitureSuitItemList : MonoBehaviour
     {
         int account = 0;
 
-        foreach (int itemGUID in VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sItemData.Keys)
+        foreach (int itemGUID in SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData.Keys)
         {
             for (int i = 0; i < GUID.Length; i++)
             {
@@ -377,7 +377,7 @@ public class UI_SetFurnitureSuitItemList : MonoBehaviour
             AbilityType[1] = furnitureSuit.AbilityType2;
             AbilityType[2] = furnitureSuit.AbilityType3;
             AbilityType[3] = furnitureSuit.AbilityType4;
-            FlagExit = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag(GUID);
+            FlagExit = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag(GUID);
 
             if (FlagExit == true)
             {
@@ -620,7 +620,7 @@ public class UI_SetFurnitureSuitItemList : MonoBehaviour
     /// </summary>
     public void CheckReward()
     {
-        bool rewardflg=VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag(this.flagNumber);
+        bool rewardflg=SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag(this.flagNumber);
         if(rewardflg)
         {
             RewardButton[this.listNumber].SetActive(false);

@@ -45,7 +45,7 @@ public class UI_SetMainButtons : MonoBehaviour
 
     void Start()
     {
-        VELDAVELApplication.instance.userGuideSystem.InitialMainButtons(this);
+        SWDApplication.instance.userGuideSystem.InitialMainButtons(this);
 
         //展開按鈕進來訂為以關閉
         for (int i = 1; i < 7; i++)
@@ -60,7 +60,7 @@ public class UI_SetMainButtons : MonoBehaviour
         // Skips the very first enable, which comes before Start has run its setup.
         if (initialDone)
         {
-            VELDAVELApplication.instance.userGuideSystem.RefreshGameButtonStatus();
+            SWDApplication.instance.userGuideSystem.RefreshGameButtonStatus();
             GetComponent<UI_TranslateGameObject>().ActiveTranslate(false);
         }
     }
@@ -91,9 +91,9 @@ public class UI_SetMainButtons : MonoBehaviour
 
             // The wardrobe is opened on every checked frame while either condition holds, unless a
             // contact notice is showing without the wardrobe being requested.
-            if (VELDAVELApplication.instance.noticeSystem.ConatctingNotice != 0 || VELDAVELApplication.instance.wardrobeSystem.OpenWardrobeByShop)
+            if (SWDApplication.instance.noticeSystem.ConatctingNotice != 0 || SWDApplication.instance.wardrobeSystem.OpenWardrobeByShop)
             {
-                if (VELDAVELApplication.instance.starAgencySystem.NoticeContacting && !VELDAVELApplication.instance.starAgencySystem.OpenWardrobe)
+                if (SWDApplication.instance.starAgencySystem.NoticeContacting && !SWDApplication.instance.starAgencySystem.OpenWardrobe)
                 {
                     return;
                 }
@@ -219,8 +219,8 @@ public class UI_SetMainButtons : MonoBehaviour
     {
         if (initialDone)
         {
-            VELDAVELApplication.instance.userGuideSystem.LoadFacebookUserSetting();
-            VELDAVELApplication.instance.userGuideSystem.RefreshGameButtonStatus();
+            SWDApplication.instance.userGuideSystem.LoadFacebookUserSetting();
+            SWDApplication.instance.userGuideSystem.RefreshGameButtonStatus();
 
             UI_TranslateGameObject translater = GetComponent<UI_TranslateGameObject>();
             if (translater != null)

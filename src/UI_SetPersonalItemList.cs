@@ -164,9 +164,9 @@ public class UI_SetPersonalItemList : MonoBehaviour
     void CreateItemList(ENUM_ClothesGroup groupType)
     {
         List<S_ClothesData> avaliableList = new List<S_ClothesData>();
-        clothesCount = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sClothesData.Count;
-        VELDAVELApplication.UniDebug("Clothes Count : " + clothesCount);
-        foreach (KeyValuePair<int, S_ClothesData> type in VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sClothesData)
+        clothesCount = SWDApplication.instance.roleSystem.m_PlayerRoleData.sClothesData.Count;
+        SWDApplication.UniDebug("Clothes Count : " + clothesCount);
+        foreach (KeyValuePair<int, S_ClothesData> type in SWDApplication.instance.roleSystem.m_PlayerRoleData.sClothesData)
         {
             S_Clothes_Tmp tmp = GameDataDB.ClothesDB.GetData(type.Value.iDBFID);
             if (tmp != null && tmp.ClothesPositionToGroup() == groupType)
@@ -282,7 +282,7 @@ public class UI_SetPersonalItemList : MonoBehaviour
                     {
                         // During role creation the first argument is 0. Otherwise it is the
                         // 1-based index j.
-                        if (VELDAVELApplication.instance.tempDataSystem.loginState == ENUM_LoginState.ENUM_LoginState_WaitCreateRole)
+                        if (SWDApplication.instance.tempDataSystem.loginState == ENUM_LoginState.ENUM_LoginState_WaitCreateRole)
                         {
                             clothesInfo.SetBlushCreateRoleColorGUID(0, ENUM_SalonPosition.ENUM_SalonPosition_3, createRoleTmp.ClothesDBFID);
                         }
@@ -378,7 +378,7 @@ public class UI_SetPersonalItemList : MonoBehaviour
             S_Clothes_Tmp tmp = GameDataDB.ClothesDB.GetData(clothes.Value.ClothesGUID);
             if(tmp != null)
             {
-                if (tmp.SalonPosition == pos && VELDAVELApplication.instance.roleSystem.GetSalonLevel() >= clothes.Value.Level)
+                if (tmp.SalonPosition == pos && SWDApplication.instance.roleSystem.GetSalonLevel() >= clothes.Value.Level)
                 {
                     avaliableSalonData.Add(clothes.Value);
                 }
@@ -436,7 +436,7 @@ public class UI_SetPersonalItemList : MonoBehaviour
                 }
                 // Hides the style already equipped in this slot, and xm does not advance for it,
                 // so the grid leaves no gap.
-                if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)pos] == test.ClothesGUID)
+                if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData[(int)pos] == test.ClothesGUID)
                     continue;
                 // Uses the same two-row layout as CreateItemList with xm+1 in place of j. xm=0
                 // goes to (0,row0), xm=1 to (0,row1).

@@ -92,8 +92,8 @@ public class UI_SetRoleCourse : MonoBehaviour
 					}
 				}
 				// Add throws if a type appears twice within one group.
-				finishCountDic.Add(groupTypeList[j], VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(groupTypeList[j]));
-				finishedCountTotal += VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(groupTypeList[j]);
+				finishCountDic.Add(groupTypeList[j], SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(groupTypeList[j]));
+				finishedCountTotal += SWDApplication.instance.roleSystem.m_PlayerRoleData.GetNoticeFinishCount(groupTypeList[j]);
 			}
 			List<int> openEventList = new List<int>();
 			for(int j=0; j<finishedIDList.Count; j++)

@@ -58,7 +58,7 @@ public class UI_SetRoleInfo : MonoBehaviour
 	
 	void SetRoleValue()
 	{
-        roleSystem = VELDAVELApplication.instance.roleSystem;
+        roleSystem = SWDApplication.instance.roleSystem;
         if (roleSystem == null) {
             return;
         }

@@ -139,7 +139,7 @@ public class UI_SetupVIPItemWindows : MonoBehaviour {
         // A null or empty cache falls back to the lists saved in role prefs.
         if (guids == null || guids.Length == 0)
         {
-            guids = VELDAVELApplication.instance.gsScript.RoleGetIntArray(ENUM_RolePrefsInt.LoginVIPItem);
+            guids = SWDApplication.instance.gsScript.RoleGetIntArray(ENUM_RolePrefsInt.LoginVIPItem);
         }  
       
         // With nothing to show, finish at once so the caller's message chain still continues.
@@ -155,7 +155,7 @@ public class UI_SetupVIPItemWindows : MonoBehaviour {
         int[] counts = itemCounts;
         if (counts == null || counts.Length == 0)
         {
-            counts = VELDAVELApplication.instance.gsScript.RoleGetIntArray(ENUM_RolePrefsInt.LoginVIPItemCount);
+            counts = SWDApplication.instance.gsScript.RoleGetIntArray(ENUM_RolePrefsInt.LoginVIPItemCount);
         }
 
         if (counts == null || counts.Length == 0)
@@ -188,8 +188,8 @@ public class UI_SetupVIPItemWindows : MonoBehaviour {
         itemGUIDs = new int[] { };
         itemCounts = new int[] { };
 
-        VELDAVELApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItem, itemGUIDs);
-        VELDAVELApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItemCount, itemCounts);
+        SWDApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItem, itemGUIDs);
+        SWDApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItemCount, itemCounts);
     }
 	
 	public static void ShowMessage(string message, AutoMessageSystem.OnMessageFinishedHandler onFinished)
@@ -222,8 +222,8 @@ public class UI_SetupVIPItemWindows : MonoBehaviour {
         {
             count = new int[] { };
         }
-        VELDAVELApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItem, itemGUID);
-        VELDAVELApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItemCount, count);
+        SWDApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItem, itemGUID);
+        SWDApplication.instance.gsScript.RoleSetIntArray(ENUM_RolePrefsInt.LoginVIPItemCount, count);
 
         itemGUIDs = itemGUID;
         itemCounts = count;

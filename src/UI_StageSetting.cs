@@ -33,9 +33,9 @@ public class UI_StageSetting : MonoBehaviour {
 	/// </summary>
 	void Awake(){
 		#region EntryScene
-		if(VELDAVELApplication.instance != null){
-			VELDAVELApplication.instance.RemoveUnusedSprite();
-			VELDAVELApplication.instance.tempDataSystem.currentStageStting = this;
+		if(SWDApplication.instance != null){
+			SWDApplication.instance.RemoveUnusedSprite();
+			SWDApplication.instance.tempDataSystem.currentStageStting = this;
 		}
 		#endregion
 	}
@@ -55,14 +55,14 @@ public class UI_StageSetting : MonoBehaviour {
 		}else{
 			magazine.mainTexture = null;
 			
-			VELDAVELApplication.UniDebug("www.error  " + www.error);
-			VELDAVELApplication.UniDebug("Texture null " + path);
+			SWDApplication.UniDebug("www.error  " + www.error);
+			SWDApplication.UniDebug("Texture null " + path);
 		}
 	}
 
 	void Start () {
-		if(VELDAVELApplication.instance != null){
-			VELDAVELApplication.ReleaseUnusedMemory();
+		if(SWDApplication.instance != null){
+			SWDApplication.ReleaseUnusedMemory();
 		}
 		
 		switch(stageType){
@@ -90,75 +90,75 @@ public class UI_StageSetting : MonoBehaviour {
 				behaviourObject.SetActive(true);
 			}
 			
-			VELDAVELApplication.instance.avatarSystem.SetAvatarCameraActive(true);
-			VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+			SWDApplication.instance.avatarSystem.SetAvatarCameraActive(true);
+			SWDApplication.instance.avatarSystem.SetAvatarActive(true);
 			
-			VELDAVELApplication.instance.soundSetting.PlayDefaultBGM();
+			SWDApplication.instance.soundSetting.PlayDefaultBGM();
 			
-			VELDAVELApplication.instance.avatarSystem.SetAvatarPosition(0, 0.6f);
+			SWDApplication.instance.avatarSystem.SetAvatarPosition(0, 0.6f);
 			
             // A role value of 0 marks the first entry for this role. It is set to 1 whether or not
             // intro dialogue 1100 started, so that check runs once per role.
-            if (VELDAVELApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.DialogueNewRole) == 0){
-				if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100))
+            if (SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.DialogueNewRole) == 0){
+				if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100))
                 {
                     AutoMessageSystem.isNewGame = true;
                     MastersSystem.GetADRoleData = false;
-                    VELDAVELApplication.instance.dialogueSystem.triggerType = DialogueSystem.TriggerType.TriggerType_None;
-                    VELDAVELApplication.instance.dialogueSystem.StartDialogue(1100);
+                    SWDApplication.instance.dialogueSystem.triggerType = DialogueSystem.TriggerType.TriggerType_None;
+                    SWDApplication.instance.dialogueSystem.StartDialogue(1100);
                 }
-				VELDAVELApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.DialogueNewRole , 1);
+				SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.DialogueNewRole , 1);
 			}
 			else{
 				AutoMessageSystem.isNewGame = false;
-				VELDAVELApplication.instance.dailyLodSystem.CheckCanvassing();
+				SWDApplication.instance.dailyLodSystem.CheckCanvassing();
 			}
 			#endregion
 			#region CloseUp
 			if(Leisure_BackToLeisureMap.IsOpenCloseUp){
-				VELDAVELApplication.instance.closeUpSystem.AddCloseUpUI();
+				SWDApplication.instance.closeUpSystem.AddCloseUpUI();
 				Leisure_BackToLeisureMap.IsOpenCloseUp = false;
 			}
 			#endregion
 			
-			VELDAVELApplication.instance.userGuideSystem.AdjustMainButtons();
+			SWDApplication.instance.userGuideSystem.AdjustMainButtons();
 
-            if (!VELDAVELApplication.instance.OfflineMessagetSystem.m_Broadcast.isPlaying)
+            if (!SWDApplication.instance.OfflineMessagetSystem.m_Broadcast.isPlaying)
             {
-                VELDAVELApplication.instance.OfflineMessagetSystem.BroadcastPlayMarquee();
+                SWDApplication.instance.OfflineMessagetSystem.BroadcastPlayMarquee();
             }
 
-			VELDAVELApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
+			SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
 
             #region DialogueSystem FINISH->NEXT
-            if (VELDAVELApplication.instance.tempDataSystem.questIDTmp != 0)
+            if (SWDApplication.instance.tempDataSystem.questIDTmp != 0)
             {
-                S_Quest_Tmp questData = GameDataDB.QuestDB.GetData(VELDAVELApplication.instance.tempDataSystem.questIDTmp);
+                S_Quest_Tmp questData = GameDataDB.QuestDB.GetData(SWDApplication.instance.tempDataSystem.questIDTmp);
                 // A quest ID missing from QuestDB returns from Start here, so DB loading, the room
                 // picture and the SDK calls below do not run.
                 if (questData == null)
                     return;
-                if (questData.DialogueID > 0 && VELDAVELApplication.instance.dialogueSystem.isInQuest)
+                if (questData.DialogueID > 0 && SWDApplication.instance.dialogueSystem.isInQuest)
                 {
-                    VELDAVELApplication.instance.dialogueSystem.StartDialogueWithDelay(questData.DialogueID);
+                    SWDApplication.instance.dialogueSystem.StartDialogueWithDelay(questData.DialogueID);
                 }
-                else if (questData.FinishedDialogueID > 0 && VELDAVELApplication.instance.dialogueSystem.isQuestDialogue && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_None)
+                else if (questData.FinishedDialogueID > 0 && SWDApplication.instance.dialogueSystem.isQuestDialogue && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_None)
                 {
-                    VELDAVELApplication.instance.dialogueSystem.StartDialogueWithDelay(questData.FinishedDialogueID);
+                    SWDApplication.instance.dialogueSystem.StartDialogueWithDelay(questData.FinishedDialogueID);
                 }
                 // Reset so the follow-up dialogue is started only once.
-                VELDAVELApplication.instance.tempDataSystem.questIDTmp = 0;
+                SWDApplication.instance.tempDataSystem.questIDTmp = 0;
             }
             #endregion
             // Either starts loading the remaining DB data or, if that is already done, closes the
             // loading screen.
             if (!GameDataDB.LoadDialogueDone)
             {
-                VELDAVELApplication.instance.StartCoroutine(GameDataDB.LoadOtherDBFData());
+                SWDApplication.instance.StartCoroutine(GameDataDB.LoadOtherDBFData());
             }
             else
             {
-                VELDAVELApplication.instance.CloseLoading();
+                SWDApplication.instance.CloseLoading();
             }
 
 			#region LoadRoomBackground
@@ -170,7 +170,7 @@ public class UI_StageSetting : MonoBehaviour {
 
 			if(RoomBackground != null){
 				
-                string fileName = VELDAVELApplication.instance.gsScript.GetRoleIDCombinationKey("_Furniture.png");
+                string fileName = SWDApplication.instance.gsScript.GetRoleIDCombinationKey("_Furniture.png");
                 string fullPath = Application.persistentDataPath + "/" + fileName;
 				string path3 = "file:///" + fullPath;
 				StartCoroutine(LoadTexture2DFromLocal(path3, RoomBackground));
@@ -179,14 +179,14 @@ public class UI_StageSetting : MonoBehaviour {
                 Debug.Log("not have background");
             }
 
-            if (VELDAVELApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_ysdk)
+            if (SWDApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_ysdk)
             {
-                VELDAVELApplication.instance.YSDKGetBalance(true, null);
+                SWDApplication.instance.YSDKGetBalance(true, null);
             }
 
-            if (VELDAVELApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_iqiyi)
+            if (SWDApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_iqiyi)
             {
-                VELDAVELApplication.instance.tempDataSystem.callGetVipInfo();
+                SWDApplication.instance.tempDataSystem.callGetVipInfo();
             }
 
 			#endregion
@@ -200,22 +200,22 @@ public class UI_StageSetting : MonoBehaviour {
 			newObject.transform.localScale = Vector3.one;
 			newObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 
-			VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
+			SWDApplication.instance.avatarSystem.SetAvatarActive(false);
 
-            VELDAVELApplication.instance.soundSetting.PlayDefaultBGM();
+            SWDApplication.instance.soundSetting.PlayDefaultBGM();
 
-            VELDAVELApplication.instance.battleSystem.InitialArenaCamera(behaviourObject);
-            VELDAVELApplication.instance.battleSystem.EnableArenaCameraGroup(false);
+            SWDApplication.instance.battleSystem.InitialArenaCamera(behaviourObject);
+            SWDApplication.instance.battleSystem.EnableArenaCameraGroup(false);
 			break;
 		case StageType.Login:
-            VELDAVELApplication.instance.InitialLoadingImage();
-            VELDAVELApplication.instance.CloseLoading();
-            VELDAVELApplication.instance.soundSetting.SetSoundAndPlay("5_Main", true);
+            SWDApplication.instance.InitialLoadingImage();
+            SWDApplication.instance.CloseLoading();
+            SWDApplication.instance.soundSetting.SetSoundAndPlay("5_Main", true);
             break;
 		case StageType.CloseSystem:
-			VELDAVELApplication.ClearUnusedSprite();
-			VELDAVELApplication.ReleaseUnusedMemory();
-			VELDAVELApplication.instance.DisconnectAllServer();
+			SWDApplication.ClearUnusedSprite();
+			SWDApplication.ReleaseUnusedMemory();
+			SWDApplication.instance.DisconnectAllServer();
 			
 			// Resetting these flags makes the next start run initialisation from scratch.
 			C_AssetBundleMgr.InitialResourceDone = false;
@@ -238,8 +238,8 @@ public class UI_StageSetting : MonoBehaviour {
 
             break;
         case StageType.Empty:
-			VELDAVELApplication.ClearUnusedSprite();
-			VELDAVELApplication.ReleaseUnusedMemory();
+			SWDApplication.ClearUnusedSprite();
+			SWDApplication.ReleaseUnusedMemory();
 			// Update reloads loadedLevelName only after this 2-second wait and once
 			// GameDataDB.InitialDone is true.
 			StartCoroutine(DelayActiveUpdate());
@@ -264,7 +264,7 @@ public class UI_StageSetting : MonoBehaviour {
 	void Update(){
 		if(activeUpdate && stageType == StageType.Empty){
 			if(GameDataDB.InitialDone){
-				Application.LoadLevel(VELDAVELApplication.instance.loadedLevelName);
+				Application.LoadLevel(SWDApplication.instance.loadedLevelName);
 				// Cleared so LoadLevel is called once.
 				activeUpdate = false;
 			}
@@ -275,23 +275,23 @@ public class UI_StageSetting : MonoBehaviour {
 		if(stageType == StageType.Login)
         {
             if (!resourceUpdate && 
-                C_AssetBundleMgr.InitialResourceDone && !VELDAVELApplication.instance.patchSystem.isDownloadResourceDone)
+                C_AssetBundleMgr.InitialResourceDone && !SWDApplication.instance.patchSystem.isDownloadResourceDone)
             {
                 StartUpdateResource();
                 // Set so the update is started only once.
                 resourceUpdate = true;
             }
 
-            if (!resourceUpdateDone && VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese && VELDAVELApplication.instance.patchSystem.isDownloadResourceDone)
+            if (!resourceUpdateDone && SWDApplication.instance.language == LanguageType.SimplifiedChinese && SWDApplication.instance.patchSystem.isDownloadResourceDone)
             {
                 Debug.Log("OpenAnnounceUI");
-                VELDAVELApplication.instance.OpenAnnouncementUI();
-                VELDAVELApplication.instance.CloseLoading();
-                VELDAVELApplication.instance.tempDataSystem.initialSDK();
+                SWDApplication.instance.OpenAnnouncementUI();
+                SWDApplication.instance.CloseLoading();
+                SWDApplication.instance.tempDataSystem.initialSDK();
 
-                if (VELDAVELApplication.instance.SDKLogin)
+                if (SWDApplication.instance.SDKLogin)
                 {
-                    if (VELDAVELApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_ysdk)
+                    if (SWDApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_ysdk)
                     {
                         if (YSDKLoginButton.instance != null)
                         {
@@ -300,9 +300,9 @@ public class UI_StageSetting : MonoBehaviour {
                     }
                     else
                     {
-                        VELDAVELApplication.instance.tempDataSystem.callFBLogin();
+                        SWDApplication.instance.tempDataSystem.callFBLogin();
                     }
-                    VELDAVELApplication.UniWarningDebug("callFBLogin");
+                    SWDApplication.UniWarningDebug("callFBLogin");
                 }
 				// Set even when SDKLogin is false, so the announcement block runs once.
 				resourceUpdateDone = true;
@@ -315,7 +315,7 @@ public class UI_StageSetting : MonoBehaviour {
 	/// Does nothing unless bundles come from update and asset bundles are initialised.
 	/// </summary>
 	void StartUpdateResource(){
-		if(VELDAVELApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_UPDATE)
+		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_UPDATE)
         {
             if (C_AssetBundleMgr.InitialResourceDone)
             {
@@ -335,25 +335,25 @@ public class UI_StageSetting : MonoBehaviour {
 	/// </summary>
 	public void OpenAnnounceUI()
 	{
-		if(VELDAVELApplication.instance.language == LanguageType.English)
+		if(SWDApplication.instance.language == LanguageType.English)
         {
-			VELDAVELApplication.instance.OpenAnnouncementUI();
-			VELDAVELApplication.instance.CloseLoading();
-			VELDAVELApplication.instance.tempDataSystem.initialSDK();
-		}else if(VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese)
+			SWDApplication.instance.OpenAnnouncementUI();
+			SWDApplication.instance.CloseLoading();
+			SWDApplication.instance.tempDataSystem.initialSDK();
+		}else if(SWDApplication.instance.language == LanguageType.SimplifiedChinese)
         {
-			if(VELDAVELApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_LOCAL){
-                VELDAVELApplication.instance.OpenAnnouncementUI();
-				VELDAVELApplication.instance.CloseLoading();
-				VELDAVELApplication.instance.tempDataSystem.initialSDK();
-			}else if(VELDAVELApplication.instance.patchSystem.isDownloadResourceDone){
-				if(VELDAVELApplication.instance.language == LanguageType.SimplifiedChinese){
-					VELDAVELApplication.instance.OpenAnnouncementUI();
-					VELDAVELApplication.instance.CloseLoading();
-					VELDAVELApplication.instance.tempDataSystem.initialSDK();
+			if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_LOCAL){
+                SWDApplication.instance.OpenAnnouncementUI();
+				SWDApplication.instance.CloseLoading();
+				SWDApplication.instance.tempDataSystem.initialSDK();
+			}else if(SWDApplication.instance.patchSystem.isDownloadResourceDone){
+				if(SWDApplication.instance.language == LanguageType.SimplifiedChinese){
+					SWDApplication.instance.OpenAnnouncementUI();
+					SWDApplication.instance.CloseLoading();
+					SWDApplication.instance.tempDataSystem.initialSDK();
 					
-					if(VELDAVELApplication.instance.SDKLogin){
-                        if (VELDAVELApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_ysdk)
+					if(SWDApplication.instance.SDKLogin){
+                        if (SWDApplication.instance.sdkType == ENUM_SDKType.ENUM_SDKType_ysdk)
                         {
                             if (YSDKLoginButton.instance != null)
                             {
@@ -361,10 +361,10 @@ public class UI_StageSetting : MonoBehaviour {
                             }
                         }else
                         {
-                            VELDAVELApplication.instance.tempDataSystem.callFBLogin();
+                            SWDApplication.instance.tempDataSystem.callFBLogin();
                         }
 						
-						VELDAVELApplication.UniWarningDebug("callFBLogin");
+						SWDApplication.UniWarningDebug("callFBLogin");
 					}
 				}
 			}else{
@@ -382,13 +382,13 @@ public class UI_StageSetting : MonoBehaviour {
 	/// </summary>
 	public void OpenResourceLoader()
 	{
-		if(VELDAVELApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_UPDATE){
+		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_UPDATE){
 			if(!C_AssetBundleMgr.InitialResourceDone){
 				return;
 			}
 		}
 		
-        if(VELDAVELApplication.instance.gsScript.LoadUserPrefInt("AcceptStardomMobileAuthorize") == 1){
+        if(SWDApplication.instance.gsScript.LoadUserPrefInt("AcceptStardomMobileAuthorize") == 1){
             behaviourObject.SetActive(true);
             
             Login_ResourceUpdate ResourceUpdate = behaviourObject.GetComponent<Login_ResourceUpdate>();
@@ -397,7 +397,7 @@ public class UI_StageSetting : MonoBehaviour {
                 ResourceUpdate.OpenUpdate();
             }
         }else{
-            VELDAVELApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1019));
+            SWDApplication.instance.ShowConfirmWindow(SentenceManager.GetSystemSentence(1019));
 		}
     }
 	

@@ -17,12 +17,12 @@ public class UI_WorkEnforceExcuteToggle : MonoBehaviour {
     {
         // A stored 1 means checked; any other value is unchecked. The value is reloaded each time
         // the object is enabled.
-        m_Toggle.value = (VELDAVELApplication.instance.gsScript.RoleGetInt(type) == 1);
+        m_Toggle.value = (SWDApplication.instance.gsScript.RoleGetInt(type) == 1);
     }
 
     void OnChange()
     {
         // Saved per role as 1 or 0.
-        VELDAVELApplication.instance.gsScript.RoleSetInt(type, m_Toggle.value ? 1 : 0);
+        SWDApplication.instance.gsScript.RoleSetInt(type, m_Toggle.value ? 1 : 0);
     }
 }

@@ -45,21 +45,21 @@ public class UserGuideSystem
     /// </summary>
     public void InitialDefaultSetting()
     {
-        UserGuideHead = VELDAVELApplication.instance.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.UserGuide_.ToString());
+        UserGuideHead = SWDApplication.instance.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.UserGuide_.ToString());
 
         for (int i = 0; i < (int)GBType.GB_Max; ++i)
         {
             // Only missing keys are written, so existing unlock progress survives a re-run.
             if (!PlayerPrefs.HasKey(UserGuideHead + i.ToString()))
             {
-                VELDAVELApplication.instance.gsScript.SaveUserPrefInt(UserGuideHead + i.ToString(), 0);
+                SWDApplication.instance.gsScript.SaveUserPrefInt(UserGuideHead + i.ToString(), 0);
             }
         }
 
         //擴充必定開啟。其他設定為初次進來時的狀態。
-        VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Expansion, true);
+        SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Expansion, true);
         // Fans is closed here on every initialisation, whatever was saved before.
-        VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Fans, false);
+        SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Fans, false);
 
         CheckStarAgencyOpen();
     }
@@ -69,16 +69,16 @@ public class UserGuideSystem
         // Function switch 10 at 0 keeps the company button closed regardless of level.
         if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_10) == 0)
         {
-            VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Company, false);
+            SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Company, false);
             return;
         }
 
-        if (VELDAVELApplication.instance.roleSystem.GetRole_Level() >= GameDataDB.DefineValueIntDB.GetData(1702).ValueInt)
+        if (SWDApplication.instance.roleSystem.GetRole_Level() >= GameDataDB.DefineValueIntDB.GetData(1702).ValueInt)
         {
-            VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Company, true);
+            SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Company, true);
         }
         else
-            VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Company, false);
+            SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Company, false);
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ public class UserGuideSystem
     {
         for (int i = 0; i < (int)GBType.GB_Max; ++i)
         {
-            int value = VELDAVELApplication.instance.gsScript.LoadUserPrefInt(UserGuideHead + i.ToString());
+            int value = SWDApplication.instance.gsScript.LoadUserPrefInt(UserGuideHead + i.ToString());
             bool isActive = false;
 
             // Any positive saved value counts as open here, while GetGameButtonStatus accepts only
@@ -123,7 +123,7 @@ public class UserGuideSystem
             isActive = 1;
         }
 
-        VELDAVELApplication.instance.gsScript.SaveUserPrefInt(UserGuideHead + ((int)type).ToString(), isActive);
+        SWDApplication.instance.gsScript.SaveUserPrefInt(UserGuideHead + ((int)type).ToString(), isActive);
 
         if (m_mainButtons == null)
             return;
@@ -139,7 +139,7 @@ public class UserGuideSystem
 
     public bool GetGameButtonStatus(GBType type)
     {
-        int value = VELDAVELApplication.instance.gsScript.LoadUserPrefInt(UserGuideHead + ((int)type).ToString());
+        int value = SWDApplication.instance.gsScript.LoadUserPrefInt(UserGuideHead + ((int)type).ToString());
 
         if (value == 1)
         {
@@ -164,17 +164,17 @@ public class UserGuideSystem
         newObj = GameObject.Instantiate(newObj) as GameObject;
         newObj.name = "UserGuide";
        
-        VELDAVELApplication.UniWarningDebug("Add UserGuideWindows success");
+        SWDApplication.UniWarningDebug("Add UserGuideWindows success");
     }
 
     //用於更新Facebook玩家設定 更新到目前為止玩家能用的系統
     public void LoadFacebookUserSetting()
     {
-        VELDAVELApplication.UniWarningDebug("Load Facebook User Setting");
+        SWDApplication.UniWarningDebug("Load Facebook User Setting");
 
         // Replays unlocks from FirstMeet quest keys. The thresholds are cumulative, so a key of
         // 117, for example, opens ArtsState, Work, Wardrobe, GoingOut, the suit and the backpack.
-        foreach (KeyValuePair<int, S_QuestData> pair in VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sQuestData)
+        foreach (KeyValuePair<int, S_QuestData> pair in SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData)
         {
             S_Quest_Tmp questTmp = GameDataDB.QuestDB.GetData(pair.Value.iDBFID);
 
@@ -188,25 +188,25 @@ public class UserGuideSystem
             // and Work open together.
             if (pair.Key > 100)
             {
-                if (!VELDAVELApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_ArtsState))
+                if (!SWDApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_ArtsState))
                 {
-                    VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_ArtsState, true);
+                    SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_ArtsState, true);
                 }
             }
 
             if (pair.Key >= 101)
             {
-                if (!VELDAVELApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_Work))
+                if (!SWDApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_Work))
                 {
-                    VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Work, true);
+                    SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Work, true);
                 }
             }
 
             if (pair.Key >= 104)
             {
-                if (!VELDAVELApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_Wardrobe))
+                if (!SWDApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_Wardrobe))
                 {
-                    VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Wardrobe, true);
+                    SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_Wardrobe, true);
                 }
 
                 DetectExpansionOpen(ExpansionButtonType.EB_Suit, true);
@@ -214,9 +214,9 @@ public class UserGuideSystem
                 //處理去逛的任務做法...有點怪
                 if (pair.Key > 104)
                 {
-                    if (!VELDAVELApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_GoingOut))
+                    if (!SWDApplication.instance.userGuideSystem.GetGameButtonStatus(UserGuideSystem.GBType.GB_GoingOut))
                     {
-                        VELDAVELApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_GoingOut, true);
+                        SWDApplication.instance.userGuideSystem.SetGameButtonStatus(UserGuideSystem.GBType.GB_GoingOut, true);
                     }
                 }
             }
@@ -252,7 +252,7 @@ public class UserGuideSystem
 
     public void AdjustMainButtons()
     {
-        VELDAVELApplication.instance.StartCoroutine(DelayAdjusetMainButtons());
+        SWDApplication.instance.StartCoroutine(DelayAdjusetMainButtons());
     }
     
     /// <summary>
@@ -266,7 +266,7 @@ public class UserGuideSystem
             m_mainButtons.AdjustMainButtons();
         else
         {
-            VELDAVELApplication.instance.StartCoroutine(DelayAdjusetMainButtons());
+            SWDApplication.instance.StartCoroutine(DelayAdjusetMainButtons());
         }
     }
 
@@ -295,7 +295,7 @@ public class UserGuideSystem
     {
         for (int i = 0; i < (int)GBType.GB_Max; ++i)
         {
-            VELDAVELApplication.instance.gsScript.SaveUserPrefInt(UserGuideHead + i.ToString(), 1);
+            SWDApplication.instance.gsScript.SaveUserPrefInt(UserGuideHead + i.ToString(), 1);
 
             if (m_mainButtons == null)
                 return;

@@ -49,13 +49,13 @@ public class VIP_IqiyiButton : MonoBehaviour {
     /// </summary>
     public void ChangeButton() {
 
-        S_RoleBaseData roleBaseData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData;
+        S_RoleBaseData roleBaseData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData;
 
         if (roleBaseData != null) {
 
-            roleBaseData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData;
+            roleBaseData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData;
 
-            if (VELDAVELApplication.instance.PPSIsVip())
+            if (SWDApplication.instance.PPSIsVip())
             {
                 if (roleBaseData.iIqiyiVipRewardYearDay > 0)
                 {

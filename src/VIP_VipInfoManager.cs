@@ -72,7 +72,7 @@ public class VIP_VipInfoManager : MonoBehaviour{
 
     void IntitalVipInfo()
     {
-        currentVipLevel = VELDAVELApplication.instance.roleSystem.GetVIPLevel();
+        currentVipLevel = SWDApplication.instance.roleSystem.GetVIPLevel();
 
         currentVip.text = currentVipLevel.ToString();
 
@@ -90,7 +90,7 @@ public class VIP_VipInfoManager : MonoBehaviour{
         // 150 of 300 gives 0.5.
         int prVipExp = S_VipLevel_Tmp.GetNextExp( currentVipLevel - 1 );
 
-        currentVipExp = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipExp;
+        currentVipExp = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipExp;
 
         int totalVipExp = 0;
 
@@ -109,9 +109,9 @@ public class VIP_VipInfoManager : MonoBehaviour{
         // Checks every fifth frame, and rebuilds only when the player's level or exp changes.
         if (Time.frameCount % 5 == 0)
         {
-            if (currentVipLevel != VELDAVELApplication.instance.roleSystem.GetVIPLevel()
+            if (currentVipLevel != SWDApplication.instance.roleSystem.GetVIPLevel()
                 ||
-                currentVipExp != VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipExp)
+                currentVipExp != SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iVipExp)
             {
                 // A rebuild resets the page to the player's own level, so browsing is lost
                 // whenever exp changes.
@@ -327,15 +327,15 @@ public class VIP_VipInfoManager : MonoBehaviour{
         #endregion
 
         #region 設定領取按鈕
-        bool opSw = !VELDAVELApplication.instance.roleSystem.CheckVipRewardGot ( vipLevel );
+        bool opSw = !SWDApplication.instance.roleSystem.CheckVipRewardGot ( vipLevel );
 
         SetGetButtonOperaSwitch( opSw );
 
-        bool goSw = VELDAVELApplication.instance.roleSystem.GetVIPLevel () >= vipLevel;
+        bool goSw = SWDApplication.instance.roleSystem.GetVIPLevel () >= vipLevel;
 
         SetGetButtonGOSwitch ( goSw );
 
-        bool isGot = VELDAVELApplication.instance.roleSystem.CheckVipRewardGot ( vipLevel );
+        bool isGot = SWDApplication.instance.roleSystem.CheckVipRewardGot ( vipLevel );
 
         SetGetButtonText ( SentenceManager.GetSystemSentence ( isGot ? 19 : 10 ) );
         #endregion
@@ -429,7 +429,7 @@ public class VIP_VipInfoManager : MonoBehaviour{
     //關閉VIP資訊面板
     public void CloseVipInfoUI()
     {
-        VELDAVELApplication.instance.vipSystem.RemoveVipInfoUI();
+        SWDApplication.instance.vipSystem.RemoveVipInfoUI();
     }
 
     /// <summary>

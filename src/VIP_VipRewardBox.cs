@@ -95,7 +95,7 @@ public class VIP_VipRewardBox : MonoBehaviour {
                 }
                 else
                 {
-                    VELDAVELApplication.UniWarningDebug("ERROR:取群組失敗，找不到道具樣版! 編號:" + GUID);
+                    SWDApplication.UniWarningDebug("ERROR:取群組失敗，找不到道具樣版! 編號:" + GUID);
                 }
                 break;
 
@@ -104,7 +104,7 @@ public class VIP_VipRewardBox : MonoBehaviour {
                 return ENUM_CraftGroup.ENUM_CraftGroup_Clothes;
         }
 
-        VELDAVELApplication.UniWarningDebug("ERROR:找不到歸屬群組!");
+        SWDApplication.UniWarningDebug("ERROR:找不到歸屬群組!");
 
         return ENUM_CraftGroup.MAX;
     }

@@ -77,7 +77,7 @@ public class VipSystem
     /// </summary>
     public void AddInAppPurchaseUI()
     {
-        VELDAVELApplication.UniDebug(" 加入InAppPurchase UI");
+        SWDApplication.UniDebug(" 加入InAppPurchase UI");
         if (m_UI != null)
         {
             RemoveVipInfoUI();
@@ -97,7 +97,7 @@ public class VipSystem
         newObj = GameObject.Instantiate(newObj) as GameObject;
         newObj.name = "InAppPurchase";
         m_IAPUI = newObj;
-        VELDAVELApplication.UniDebug(" 加入InAppPurchase UI Success");
+        SWDApplication.UniDebug(" 加入InAppPurchase UI Success");
     }
 
     public void RemoveInAppPurchaseUI()
@@ -133,7 +133,7 @@ public class VipSystem
 
         if (levelDataTmp == null)
         {
-            VELDAVELApplication.UniWarningDebug("ERROR:取某VIP等級的某類型定義值失敗，找不到VIP等級樣版!  樣版編號:" + vipLevel);
+            SWDApplication.UniWarningDebug("ERROR:取某VIP等級的某類型定義值失敗，找不到VIP等級樣版!  樣版編號:" + vipLevel);
             return 0;
         }
 
@@ -173,7 +173,7 @@ public class VipSystem
 
     public int GetCurrVipLevelValue(ENUM_VipRuleType type)
     {
-        return GetValue(type, VELDAVELApplication.instance.roleSystem.GetVIPLevel());
+        return GetValue(type, SWDApplication.instance.roleSystem.GetVIPLevel());
     }
 
     /// <summary>

@@ -8,6 +8,6 @@ public class WardrobeAddDressUp : MonoBehaviour {
     {
         // Registers the slot every time it is enabled, so the wardrobe system gets it again after
         // each reopen.
-        VELDAVELApplication.instance.wardrobeSystem.AddDresUpUI(this.gameObject, dressUpType);
+        SWDApplication.instance.wardrobeSystem.AddDresUpUI(this.gameObject, dressUpType);
     }
 }

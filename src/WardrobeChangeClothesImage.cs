@@ -8,10 +8,10 @@ public class WardrobeChangeClothesImage : MonoBehaviour {
 	void Start () {
 
         // Any state besides None or Outfit leaves the toggle as the prefab set it.
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_None)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_None)
         {
             useDressUpToggle.enabled = false;
-        }else if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
+        }else if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
         {
             useDressUpToggle.enabled = true;
         }

@@ -27,9 +27,9 @@ public class WardrobeChangeDressUpName : MonoBehaviour {
 
         // Moves the window under the registered dressUpMark and hides it. Without a mark, it stays
         // where it is and stays visible.
-        if (VELDAVELApplication.instance.userGuideSystem.dressUpMark != null)
+        if (SWDApplication.instance.userGuideSystem.dressUpMark != null)
         {
-            this.gameObject.transform.parent = VELDAVELApplication.instance.userGuideSystem.dressUpMark.gameObject.transform;
+            this.gameObject.transform.parent = SWDApplication.instance.userGuideSystem.dressUpMark.gameObject.transform;
 
             this.gameObject.transform.localScale = new Vector3(1, 1, 1);
 

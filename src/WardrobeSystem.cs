@@ -55,11 +55,11 @@ public class WardrobeSystem
         int clothesDBFID = 0;
         for (int i = 0; i < (int)ENUM_WearType.ENUM_WearType_Max; ++i)
         {
-            clothesDBFID = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i];
+            clothesDBFID = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i];
             
             // TryGetValue sets clothesData to null when the item is not owned, so the default-wear
             // branch runs. This keeps a previous slot's data from being reused.
-            VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sClothesData.TryGetValue(clothesDBFID, out clothesData);
+            SWDApplication.instance.roleSystem.m_PlayerRoleData.sClothesData.TryGetValue(clothesDBFID, out clothesData);
 
             if (clothesData == null) //default wear
             {
@@ -106,7 +106,7 @@ public class WardrobeSystem
                 continue;
             }
 
-            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(clothesIDs[i]))
+            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(clothesIDs[i]))
             {
                 //如果已經擁有此物品，就不必再顯示在購物車內
                 continue;
@@ -173,7 +173,7 @@ public class WardrobeSystem
 
     public void RemoveWardrobeUI(float delay = 0.4f)
     {
-       VELDAVELApplication.instance.StartCoroutine(DelayRemoveWardrobeUI(delay));
+       SWDApplication.instance.StartCoroutine(DelayRemoveWardrobeUI(delay));
     }
 
     /// <summary>
@@ -188,11 +188,11 @@ public class WardrobeSystem
             GameObject.DestroyObject(m_WardrobeUI);
             m_WardrobeUI = null;
             viewToolBackground = null;
-            VELDAVELApplication.UniWarningDebug("RemoveWardrobeUI");
+            SWDApplication.UniWarningDebug("RemoveWardrobeUI");
         }
 
-        if (VELDAVELApplication.instance.noticeSystem.ConatctingNotice == 0)
-            VELDAVELApplication.instance.userGuideSystem.OpenMainUI();
+        if (SWDApplication.instance.noticeSystem.ConatctingNotice == 0)
+            SWDApplication.instance.userGuideSystem.OpenMainUI();
     }
 
     public void SwitchViewToolBackground(bool openOrClose)
@@ -266,16 +266,16 @@ public class WardrobeSystem
                 {
                     for (int i = 0; i < (int)ENUM_WearType.ENUM_WearType_Max; ++i)
                     {
-                        int defaultID = VELDAVELApplication.instance.avatarSystem.defaultWearData[i];
-                        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = defaultID;
+                        int defaultID = SWDApplication.instance.avatarSystem.defaultWearData[i];
+                        SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = defaultID;
                     }
                 }
                 else if (dressType == DressUpType.DressUpOutfit)//for outfit
                 {
                     for (int i = 0; i < (int)ENUM_WearType.ENUM_WearType_Max; ++i)
                     {
-                        int IDByOutfit = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData[i];
-                        VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = IDByOutfit;
+                        int IDByOutfit = SWDApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData[i];
+                        SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = IDByOutfit;
                     }
                 }
             }
@@ -306,14 +306,14 @@ public class WardrobeSystem
     /// </summary>
     public void DelayChangeWears(WearMode mode,ENUM_ClothesImage emClothesImage)
     {
-        ConnectingDisplay connect = VELDAVELApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>();
+        ConnectingDisplay connect = SWDApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>();
         if (connect != null)
         {
             connect.ChangingWear();
         }
 
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(false);
-        VELDAVELApplication.instance.StartCoroutine(ChangeWearsWithDelay(mode, emClothesImage));
+        SWDApplication.instance.avatarSystem.SetAvatarActive(false);
+        SWDApplication.instance.StartCoroutine(ChangeWearsWithDelay(mode, emClothesImage));
     }
 
     IEnumerator ChangeWearsWithDelay(WearMode mode,ENUM_ClothesImage emClothesImage)
@@ -322,18 +322,18 @@ public class WardrobeSystem
 
         if (emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear)
         {
-            VELDAVELApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_ClothesImage_Wear);
+            SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_ClothesImage_Wear);
         }
         else if (emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
         {
-            VELDAVELApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_ClothesImage_Outfit);
+            SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_ClothesImage_Outfit);
         }
 
-        VELDAVELApplication.instance.avatarSystem.ChangeAvatarZoom(mode);
+        SWDApplication.instance.avatarSystem.ChangeAvatarZoom(mode);
 
-        VELDAVELApplication.instance.avatarSystem.SetAvatarActive(true);
+        SWDApplication.instance.avatarSystem.SetAvatarActive(true);
 
-        ConnectingDisplay connect = VELDAVELApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>();
+        ConnectingDisplay connect = SWDApplication.instance.connectDisplay.GetComponent<ConnectingDisplay>();
         if (connect != null)
         {
             connect.ChangeWearSuccess();

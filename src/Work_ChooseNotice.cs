@@ -73,7 +73,7 @@ public class Work_ChooseNotice : MonoBehaviour {
             SetNoticeGUID(noticeGUID);
             
             // The detail board is refilled only for the entry that is currently selected.
-            if (noticeTmp != null && VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID == noticeGUID)
+            if (noticeTmp != null && SWDApplication.instance.tempDataSystem.selectedNoticeGUID == noticeGUID)
             {
                 SetNoticeDetailContent();
             }
@@ -85,7 +85,7 @@ public class Work_ChooseNotice : MonoBehaviour {
         
         // The highlight follows the shared selection, so only the entry whose GUID matches is
         // marked.
-        if(VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID == noticeGUID)
+        if(SWDApplication.instance.tempDataSystem.selectedNoticeGUID == noticeGUID)
         {
             pickupSprite.enabled = true;
         }
@@ -109,9 +109,9 @@ public class Work_ChooseNotice : MonoBehaviour {
                 setWorkInfo.SetWorkSalary(salary);
                 // The chosen offer replaces any selected work, because the work GUID is reset to
                 // 0.
-                VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID = noticeGUID;
-				VELDAVELApplication.instance.noticeSystem.friendHelpUI.ChangeWorkContent( Work_FriendHelpUI.EMode.Notice, noticeGUID );
-                VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID   = 0;
+                SWDApplication.instance.tempDataSystem.selectedNoticeGUID = noticeGUID;
+				SWDApplication.instance.noticeSystem.friendHelpUI.ChangeWorkContent( Work_FriendHelpUI.EMode.Notice, noticeGUID );
+                SWDApplication.instance.tempDataSystem.selectedWorkGUID   = 0;
                 
                 // InfoQuantity only ever shrinks, to the size of the status list at the time of
                 // the click, and never grows back.
@@ -123,7 +123,7 @@ public class Work_ChooseNotice : MonoBehaviour {
             {
                 Work_SetupWorkList.instance.BreachButtonSwitch(true);
                 liftNotice.SetLiftNoticeContent(noticeGUID);
-                VELDAVELApplication.instance.noticeSystem.SetBreachNotice(this);
+                SWDApplication.instance.noticeSystem.SetBreachNotice(this);
             }
 
             // When function switch 32 is 0, the instant-finish button shows as a skip using one
@@ -131,8 +131,8 @@ public class Work_ChooseNotice : MonoBehaviour {
             // shows the diamond cost.
             if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_32) == 0)
             {
-                if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.GetFlag(noticeTmp.NoticeFlag) &&
-                VELDAVELApplication.instance.roleSystem.GetItemCount(14) > 0)
+                if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.GetFlag(noticeTmp.NoticeFlag) &&
+                SWDApplication.instance.roleSystem.GetItemCount(14) > 0)
                 {
                     if (m_DirectCardGO != null)
                         m_DirectCardGO.SetActive(true);
@@ -168,8 +168,8 @@ public class Work_ChooseNotice : MonoBehaviour {
                 // The quick button is enabled only when the offer's flag is set and the count of
                 // item 14 is at least the coupon cost.
                 Work_SetupWorkList.instance.QuickButtonSwitch(
-                    VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.GetFlag(noticeTmp.NoticeFlag) &&
-                    !(VELDAVELApplication.instance.roleSystem.GetItemCount(14) < quickNeedItem));
+                    SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeFlag.GetFlag(noticeTmp.NoticeFlag) &&
+                    !(SWDApplication.instance.roleSystem.GetItemCount(14) < quickNeedItem));
 
                 if (enforceDiamondCost != null)
                     enforceDiamondCost.text = "x" + noticeTmp.CostDiamond;
@@ -200,7 +200,7 @@ public class Work_ChooseNotice : MonoBehaviour {
         statusList.Clear();
         if (noticeTmp == null)
         {
-            VELDAVELApplication.UniDebug("noticeTmp NULL : " + guid);
+            SWDApplication.UniDebug("noticeTmp NULL : " + guid);
         }
         else
         {
@@ -245,13 +245,13 @@ public class Work_ChooseNotice : MonoBehaviour {
             }
             // Company, deadline, progress and stars are only filled when the player holds data for
             // this offer; otherwise those labels keep whatever they showed before.
-            if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData.ContainsKey(noticeGUID))
+            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData.ContainsKey(noticeGUID))
             {
-                S_NoticeData myNoticeData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData[noticeGUID];
+                S_NoticeData myNoticeData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData[noticeGUID];
                 S_Notice_Tmp notice_Tmp_tmp = GameDataDB.NoticeDB.GetData((int)myNoticeData.iDBFID);
                 if (Company != null)
                 {
-                    int playSceneGUID = VELDAVELApplication.instance.noticeSystem.GetNoticeScene(notice_Tmp_tmp.CompanyGUID);
+                    int playSceneGUID = SWDApplication.instance.noticeSystem.GetNoticeScene(notice_Tmp_tmp.CompanyGUID);
                     Company.text = GameDataDB.SceneDB.GetData(playSceneGUID).Name;
 
                 }
@@ -273,7 +273,7 @@ public class Work_ChooseNotice : MonoBehaviour {
                     breachNoticeIcon.enabled = true;
                     isBreachNotice = true;
                     
-                    VELDAVELApplication.UniWarningDebug("違約圖像設定");
+                    SWDApplication.UniWarningDebug("違約圖像設定");
                     
                 }
                 else if (sec < 300)
@@ -300,7 +300,7 @@ public class Work_ChooseNotice : MonoBehaviour {
                 progressRate.text = myNoticeData.iTotalCount.ToString();
                 progressMax.text = noticeTmp.TotalCount.ToString();
 
-                VELDAVELApplication.UniWarningDebug("noticeData.iTotalCount" + myNoticeData.iTotalCount + " : Notice ID : " + noticeGUID);
+                SWDApplication.UniWarningDebug("noticeData.iTotalCount" + myNoticeData.iTotalCount + " : Notice ID : " + noticeGUID);
                 for (int i = 0; i < noticeTmp.Difficulty; i++)
                 {
 
@@ -783,13 +783,13 @@ public class Work_ChooseNotice : MonoBehaviour {
         // Nothing is shown unless the player holds data for this offer.
         S_NoticeData noticeData = null;
 
-        if (VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData.ContainsKey(noticeGUID))
-            noticeData = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData[noticeGUID];
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData.ContainsKey(noticeGUID))
+            noticeData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData[noticeGUID];
 
         if (noticeData == null)
             return;
 
-        VELDAVELApplication.instance.noticeSystem.SetupNoticeContentByNoticeGUID(noticeGUID, noticeDetail);
+        SWDApplication.instance.noticeSystem.SetupNoticeContentByNoticeGUID(noticeGUID, noticeDetail);
 
         //結算日期
         string temp = string.Empty;

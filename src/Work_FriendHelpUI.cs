@@ -53,12 +53,12 @@ public class Work_FriendHelpUI : MonoBehaviour
 	private int m_HelpRoleID;
 	private bool m_AlreadyCheck;
 	
-	void Awake() { VELDAVELApplication.instance.noticeSystem.friendHelpUI = this; }
+	void Awake() { SWDApplication.instance.noticeSystem.friendHelpUI = this; }
 
 	void SetPage(EPage _page)
 	{
 		if(uiPages == null || uiPages.Length < 2)
-			{ VELDAVELApplication.UniWarningDebug("ERROR:未設置頁面參照!"); return; }
+			{ SWDApplication.UniWarningDebug("ERROR:未設置頁面參照!"); return; }
 		
 		for (int i=0; i<uiPages.Length; i++ ) { if (uiPages[i] != null) uiPages[i].SetActive(false); }
 		switch ( _page )
@@ -71,13 +71,13 @@ public class Work_FriendHelpUI : MonoBehaviour
 	{
 		// The dictionary indexer throws when iRoleID is not a key. Callers check ContainsKey
 		// first.
-		var targetRole = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[iRoleID];
+		var targetRole = SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[iRoleID];
 		if(targetRole == null)
-			{ VELDAVELApplication.UniWarningDebug("ERROR:好友資料null!"); return; }
+			{ SWDApplication.UniWarningDebug("ERROR:好友資料null!"); return; }
 		var artistTitle = GameDataDB.ArtistTitleDataDB.GetData(targetRole.iTitle);
-		var level = VELDAVELApplication.instance.titleSystem.GetTitleLevel(targetRole.iTitle);
+		var level = SWDApplication.instance.titleSystem.GetTitleLevel(targetRole.iTitle);
 		if(artistTitle == null)
-			{ VELDAVELApplication.UniWarningDebug("ERROR:稱號樣版null! : " + targetRole.iTitle); return; }
+			{ SWDApplication.UniWarningDebug("ERROR:稱號樣版null! : " + targetRole.iTitle); return; }
 			
 		if (m_UiLabRoleName != null) m_UiLabRoleName.text = targetRole.strRoleName;
 
@@ -85,10 +85,10 @@ public class Work_FriendHelpUI : MonoBehaviour
 		// level, Good otherwise. Best is also used when the player has no main title template.
 		if(isPro)
 		{
-			var mainTitle = GameDataDB.ArtistTitleDataDB.GetData(VELDAVELApplication.instance.roleSystem.GetRole_Title());
+			var mainTitle = GameDataDB.ArtistTitleDataDB.GetData(SWDApplication.instance.roleSystem.GetRole_Title());
 			if(mainTitle != null)
 			{
-				var titleLV =VELDAVELApplication.instance.titleSystem.GetTitleLevel(mainTitle.GUID);
+				var titleLV =SWDApplication.instance.titleSystem.GetTitleLevel(mainTitle.GUID);
 				if(level > titleLV)
 					bonus = ENUM_HelpFriendBonus.ENUM_HelpFriendBonus_Best;
 				else
@@ -127,7 +127,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 	void SetRoleData(HelpFriendData data)
 	{
 		if(data == null)
-			{ VELDAVELApplication.UniWarningDebug("ERROR:協助者資料null!"); return; }
+			{ SWDApplication.UniWarningDebug("ERROR:協助者資料null!"); return; }
 		
 		if (m_UiLabRoleName != null) m_UiLabRoleName.text = data.strRoleName;
 		bonus = data.emType;
@@ -149,7 +149,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 	void SetWorkData(string _project, List<string> _needStrs)
 	{
 		if (m_UiLabWorkProject != null) m_UiLabWorkProject.text = _project;
-		else VELDAVELApplication.UniWarningDebug("ERROR:未設置工作項目介面參照!");
+		else SWDApplication.UniWarningDebug("ERROR:未設置工作項目介面參照!");
 		
 		// Needs at least two label slots. Each slot whose index is past the number of needed
 		// abilities has its parent hidden, and any extra abilities beyond the slots are not shown.
@@ -168,7 +168,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 				}
 			}
 		}
-		else VELDAVELApplication.UniWarningDebug("ERROR:未設置需求能力介面參照!");
+		else SWDApplication.UniWarningDebug("ERROR:未設置需求能力介面參照!");
 	}
 
 	/// <summary>
@@ -185,13 +185,13 @@ public class Work_FriendHelpUI : MonoBehaviour
 		// here.
 		m_Mode = EMode.Notice;
 		
-		if(!VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(iHelpRoleID))
+		if(!SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(iHelpRoleID))
 		{
-			var _price = GetResetLimitTimesPrice( VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount ) ;
+			var _price = GetResetLimitTimesPrice( SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount ) ;
 			
 			// A player with no friends gets prompt text 10104, and a player with some friends gets
 			// 10105.
-			if( VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Count == 0 )
+			if( SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Count == 0 )
 			{
 				if( uiLabHelpAsk != null )
 				{
@@ -247,11 +247,11 @@ public class Work_FriendHelpUI : MonoBehaviour
 		// m_Mode is set before the switch below, so that switch always takes the Work branch here.
 		m_Mode = EMode.Work;
 		
-		if(!VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(iHelpRoleID))
+		if(!SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(iHelpRoleID))
 		{
-			var _price = GetResetLimitTimesPrice( VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount ) ;
+			var _price = GetResetLimitTimesPrice( SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount ) ;
 			
-			if( VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Count == 0 )
+			if( SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Count == 0 )
 			{
 				if( uiLabHelpAsk != null )
 				{
@@ -306,7 +306,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 	/// </summary>
 	int GetClientFriend( List<ENUM_AbilityType> needTypes )
 	{
-		var _friends = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData;
+		var _friends = SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData;
 		var _record = new ClientRolesDate();
 		_record.GetData(ENUM_RolePrefsString.FriendHelpRecord);
 		
@@ -328,7 +328,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 				continue;
 
 			var _artistTitle = GameDataDB.ArtistTitleDataDB.GetData(_iter.iTitle);
-			var _level = VELDAVELApplication.instance.titleSystem.GetTitleLevel(_iter.iTitle);
+			var _level = SWDApplication.instance.titleSystem.GetTitleLevel(_iter.iTitle);
 
 			if(_artistTitle == null)
 				continue;
@@ -428,12 +428,12 @@ public class Work_FriendHelpUI : MonoBehaviour
 			var j = right+1;
 			// The pivot is the title level of the middle element. The two inner scans stop on
 			// values equal to the pivot, which keeps i and j inside left..right.
-			var pivot = VELDAVELApplication.instance.titleSystem.GetTitleLevel(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[list[(left+right)/2]].iTitle);
+			var pivot = SWDApplication.instance.titleSystem.GetTitleLevel(SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[list[(left+right)/2]].iTitle);
 			
 			while( true )
 			{
-				while(VELDAVELApplication.instance.titleSystem.GetTitleLevel( VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[list[++i]].iTitle) < pivot) ;
-		        while(VELDAVELApplication.instance.titleSystem.GetTitleLevel( VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[list[--j]].iTitle) > pivot) ;
+				while(SWDApplication.instance.titleSystem.GetTitleLevel( SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[list[++i]].iTitle) < pivot) ;
+		        while(SWDApplication.instance.titleSystem.GetTitleLevel( SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[list[--j]].iTitle) > pivot) ;
 				
 				if (i>=j) break;
 		         
@@ -504,7 +504,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 		ResetData();
 		
 		if(support == ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Careers)
-			VELDAVELApplication.instance.gsScript.RoleDeleteString(ENUM_RolePrefsString.ServerHelpData);
+			SWDApplication.instance.gsScript.RoleDeleteString(ENUM_RolePrefsString.ServerHelpData);
 		
 		switch( m_Mode )
 		{
@@ -520,7 +520,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 	
 	public void OnClickRequire()
 	{
-		var _price = GetResetLimitTimesPrice( VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount );
+		var _price = GetResetLimitTimesPrice( SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iCareersResetCount );
 		JsonSlot_Schedule.FriendSupportCareers( _price );
 	}
 	
@@ -563,7 +563,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 		clientRecord.GetData(ENUM_RolePrefsString.FriendHelpRecord);	
 		
 		// Clears the bonus labels when at most one friend is left who is not in the help record.
-		if(VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Count - clientRecord.roles.Count <= 1)
+		if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.Count - clientRecord.roles.Count <= 1)
 			SetAskContent(string.Empty);
 		
 		switch( m_Mode )
@@ -619,7 +619,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 		if(helpers == null)
 			return false;
 		
-		return !VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(helpers.iTargetRoleID);
+		return !SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(helpers.iTargetRoleID);
 	}
 	
 	public int GetBonus()
@@ -676,7 +676,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 			break;
 			
 		case ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Careers:
-			VELDAVELApplication.instance.gsScript.RoleDeleteString(ENUM_RolePrefsString.ServerHelpData);
+			SWDApplication.instance.gsScript.RoleDeleteString(ENUM_RolePrefsString.ServerHelpData);
 			break;
 		}
 	}
@@ -735,14 +735,14 @@ public class Work_FriendHelpUI : MonoBehaviour
 			case EMode.Notice:
 			{
 				// Notice mode reads the stage from OldStageID.
-				var noticeTmp = GameDataDB.NoticeDB.GetData(VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID);
+				var noticeTmp = GameDataDB.NoticeDB.GetData(SWDApplication.instance.tempDataSystem.selectedNoticeGUID);
 				if( noticeTmp == null )
-					{ VELDAVELApplication.UniWarningDebug("ERROR:通告樣版null! : " + VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID); return; }
+					{ SWDApplication.UniWarningDebug("ERROR:通告樣版null! : " + SWDApplication.instance.tempDataSystem.selectedNoticeGUID); return; }
 				
 				var _tmp = GameDataDB.StageDB.GetData(noticeTmp.OldStageID);
 				
 				if(_tmp == null)
-					{ VELDAVELApplication.UniWarningDebug("ERROR:關卡樣版null! : " + noticeTmp.StageID); return; }
+					{ SWDApplication.UniWarningDebug("ERROR:關卡樣版null! : " + noticeTmp.StageID); return; }
 				
 				var _abilityString = new List<string>();
 				var _needTypes = new List<ENUM_AbilityType>();
@@ -799,20 +799,20 @@ public class Work_FriendHelpUI : MonoBehaviour
 			
 			case EMode.Work:
 			{
-				var workTmp = GameDataDB.WageEarnersDB.GetData(VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID);
+				var workTmp = GameDataDB.WageEarnersDB.GetData(SWDApplication.instance.tempDataSystem.selectedWorkGUID);
 				if( workTmp == null )
-					{ VELDAVELApplication.UniWarningDebug("ERROR:通告樣版null! : " + VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID); return; }
+					{ SWDApplication.UniWarningDebug("ERROR:通告樣版null! : " + SWDApplication.instance.tempDataSystem.selectedNoticeGUID); return; }
 				
 				var miniGameTmp = GameDataDB.StageDB.GetData(workTmp.StageID);
 				if(miniGameTmp == null)
 				{
-					VELDAVELApplication.UniWarningDebug("ERROR:找不到小遊戲關卡樣版! guid:" + workTmp.StageID);
+					SWDApplication.UniWarningDebug("ERROR:找不到小遊戲關卡樣版! guid:" + workTmp.StageID);
 					return;
 				}
 				var _tmp = workTmp;
 				
 				if(_tmp == null)
-					{ VELDAVELApplication.UniWarningDebug("ERROR:關卡樣版null! : " + workTmp.StageID); return; }
+					{ SWDApplication.UniWarningDebug("ERROR:關卡樣版null! : " + workTmp.StageID); return; }
 				
 				var _abilityString = new List<string>();
 				var _needTypes = new List<ENUM_AbilityType>();
@@ -869,30 +869,30 @@ public class Work_FriendHelpUI : MonoBehaviour
 		}
 		
 		// When no friend is selected, the bonus labels are cleared and no bonus is computed.
-		if(!VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(m_HelpRoleID))
+		if(!SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(m_HelpRoleID))
 		{
 			SetAskContent(string.Empty);
 			return;
 		}
 		
-		var targetRole = VELDAVELApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[m_HelpRoleID];
+		var targetRole = SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData[m_HelpRoleID];
 		if(targetRole == null)
-			{ VELDAVELApplication.UniWarningDebug("ERROR:好友資料null!"); return; }
+			{ SWDApplication.UniWarningDebug("ERROR:好友資料null!"); return; }
 		
 		var artistTitle = GameDataDB.ArtistTitleDataDB.GetData(targetRole.iTitle);
 		if(artistTitle == null)
-			{ VELDAVELApplication.UniWarningDebug("ERROR:稱號樣版null! : " + targetRole.iTitle); return; }
+			{ SWDApplication.UniWarningDebug("ERROR:稱號樣版null! : " + targetRole.iTitle); return; }
 
 		// The same bonus rule as SetRoleData(int), except that here a friend whose title level
 		// equals the player's main title level already gets Best. SetRoleData(int) gives Best only
 		// when the friend's level is strictly higher.
 		if(isPro)
 		{
-			var titleLV = VELDAVELApplication.instance.titleSystem.GetTitleLevel(artistTitle.GUID);
-			var mainTitle = GameDataDB.ArtistTitleDataDB.GetData(VELDAVELApplication.instance.roleSystem.GetRole_Title());
+			var titleLV = SWDApplication.instance.titleSystem.GetTitleLevel(artistTitle.GUID);
+			var mainTitle = GameDataDB.ArtistTitleDataDB.GetData(SWDApplication.instance.roleSystem.GetRole_Title());
 			if(mainTitle != null)
 			{
-				var mainTitleLV =VELDAVELApplication.instance.titleSystem.GetTitleLevel(mainTitle.GUID);
+				var mainTitleLV =SWDApplication.instance.titleSystem.GetTitleLevel(mainTitle.GUID);
 				if(titleLV >= mainTitleLV)
 					bonus = ENUM_HelpFriendBonus.ENUM_HelpFriendBonus_Best;
 				else

@@ -24,7 +24,7 @@ public class Work_ShowResult : MonoBehaviour
         // Registers the result panel as the notice system's score UI. Skipped when no object is
         // assigned or it has no Work_WorkExcuteInfo.
         if (excuteInfo != null)
-            VELDAVELApplication.instance.noticeSystem.scoreUI = excuteInfo;
+            SWDApplication.instance.noticeSystem.scoreUI = excuteInfo;
     }
 
     void Update()
@@ -45,8 +45,8 @@ public class Work_ShowResult : MonoBehaviour
                 if ((excuteInfo != null)
                     && ((type == Work_ExcuteWorkOnClick.ExcuteType.EnforceExcute)
                         || (type == Work_ExcuteWorkOnClick.ExcuteType.QuickExcute)
-                        || (GameDataDB.WageEarnersDB.GetData(VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID).Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Train)
-                        || (GameDataDB.WageEarnersDB.GetData(VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID).Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Leisurely)))
+                        || (GameDataDB.WageEarnersDB.GetData(SWDApplication.instance.tempDataSystem.selectedWorkGUID).Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Train)
+                        || (GameDataDB.WageEarnersDB.GetData(SWDApplication.instance.tempDataSystem.selectedWorkGUID).Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Leisurely)))
                 {
                     excuteInfo.SetWorkExcuteInfo(true);
                 }
@@ -55,7 +55,7 @@ public class Work_ShowResult : MonoBehaviour
                     excuteInfo.SetWorkExcuteInfo(false);
                 }
 				JsonSlot_Schedule.scheduleSuccess = false;
-                VELDAVELApplication.UniDebug("Excute Work GUID : " + VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID);
+                SWDApplication.UniDebug("Excute Work GUID : " + SWDApplication.instance.tempDataSystem.selectedWorkGUID);
 			}
 		}
         // Notice flow mirrors the schedule flow, with its own flag and the selected notice GUID.
@@ -78,7 +78,7 @@ public class Work_ShowResult : MonoBehaviour
                     }
                 }
                 JsonSlot_Notice.noticeGameSuccess = false;
-                VELDAVELApplication.UniDebug("Run Notice GUID : " + VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID);
+                SWDApplication.UniDebug("Run Notice GUID : " + SWDApplication.instance.tempDataSystem.selectedNoticeGUID);
             }
         }
     }

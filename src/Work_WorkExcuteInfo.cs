@@ -72,7 +72,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
 
 	void	Awake()
 	{
-		VELDAVELApplication.instance.noticeSystem.scoreUI = this;
+		SWDApplication.instance.noticeSystem.scoreUI = this;
 		m_Detect = GetComponent<Work_PressureDetect>();
 	}
 
@@ -91,9 +91,9 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         updetailBoard.SetActive(false);
         NewRecordGOSwitch(false);
 
-        if (VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID > 0)
+        if (SWDApplication.instance.tempDataSystem.selectedWorkGUID > 0)
         {
-            S_WageEarners_Tmp tempWage = GameDataDB.WageEarnersDB.GetData(VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID);
+            S_WageEarners_Tmp tempWage = GameDataDB.WageEarnersDB.GetData(SWDApplication.instance.tempDataSystem.selectedWorkGUID);
             if ((tempWage != null) && (tempWage.Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Train))
             {
                 otherInfo.SetActive(true);
@@ -116,12 +116,12 @@ public class Work_WorkExcuteInfo : MonoBehaviour
             AudioClip finishSE = ResourceManager.Instance.GetSound("10_Quest_Finish");
             if (finishSE != null)
             {
-                VELDAVELApplication.instance.soundSetting.PlayEffectSound(finishSE, 1.0f);
+                SWDApplication.instance.soundSetting.PlayEffectSound(finishSE, 1.0f);
             }
-            VELDAVELApplication.instance.StartCoroutine(Finished());
+            SWDApplication.instance.StartCoroutine(Finished());
 
             string MotionAnimation = string.Empty;
-            switch (VELDAVELApplication.instance.noticeSystem.gameEvaluation)
+            switch (SWDApplication.instance.noticeSystem.gameEvaluation)
             {
                 // Lowest rating shows text and sprite 10005 only when no work GUID is selected
                 // (the notice path). With a work selected it shows 10006 instead.
@@ -129,11 +129,11 @@ public class Work_WorkExcuteInfo : MonoBehaviour
 					MotionAnimation = "118_sick";
                     m_outcomeLevel.spriteName = "WorkResults_10005";
                     outcomeLevel.text = SentenceManager.GetSystemSentence(10005);
-                    if (VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID != 0)
+                    if (SWDApplication.instance.tempDataSystem.selectedWorkGUID != 0)
                     {
                         outcomeLevel.text = SentenceManager.GetSystemSentence(10006);
                     }
-                    if (VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID != 0)
+                    if (SWDApplication.instance.tempDataSystem.selectedWorkGUID != 0)
                     {
                         m_outcomeLevel.spriteName = "WorkResults_10006";
                     }
@@ -158,7 +158,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
             outcomeLevel.gameObject.SetActive(true);
             m_outcomeLevel.gameObject.SetActive(true);
             // MotionAnimation stays empty if the evaluation matches none of the four cases.
-            VELDAVELApplication.instance.avatarSystem.ChangeWorkModel(VELDAVELApplication.instance.avatarSystem.currentWorkModelType, MotionAnimation);
+            SWDApplication.instance.avatarSystem.ChangeWorkModel(SWDApplication.instance.avatarSystem.currentWorkModelType, MotionAnimation);
             activeUpdate = false;
         }
 
@@ -225,7 +225,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         AudioSource audio = rateStars[starCount].GetComponent<AudioSource>();
         if (audio != null)
         {
-            audio.volume = VELDAVELApplication.instance.soundSetting.GetSEVolume();
+            audio.volume = SWDApplication.instance.soundSetting.GetSEVolume();
         }
 
         rateStars[starCount].SetActive(true);
@@ -266,7 +266,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         // Marks an execute as running so OnExecuteFailure will show its error.
         m_Executing = true;
 
-        int workGUID = VELDAVELApplication.instance.tempDataSystem.selectedWorkGUID;
+        int workGUID = SWDApplication.instance.tempDataSystem.selectedWorkGUID;
         S_WageEarners_Tmp tempWage = GameDataDB.WageEarnersDB.GetData(workGUID);
         if (tempWage != null)
         {
@@ -326,7 +326,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         // Marks an execute as running so OnExecuteFailure will show its error.
         m_Executing = true;
 
-        int noticeGUID = VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID;
+        int noticeGUID = SWDApplication.instance.tempDataSystem.selectedNoticeGUID;
         S_Notice_Tmp tempWage = GameDataDB.NoticeDB.GetData(noticeGUID);
         if (tempWage != null)
         {
@@ -382,7 +382,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
     IEnumerator ShowWorkModel()
     {
         yield return new WaitForSeconds(0.6f);
-        VELDAVELApplication.instance.avatarSystem.SetWorkAvatarEnable(true);
+        SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(true);
         activeUpdate = true;
     }
 
@@ -402,7 +402,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         }
         else
         {
-            VELDAVELApplication.instance.StartCoroutine(EnableAbilityUpView(iNewPersonalBest));
+            SWDApplication.instance.StartCoroutine(EnableAbilityUpView(iNewPersonalBest));
         }
     }
 
@@ -440,7 +440,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
 				m_TempTranslate.ActiveTranslate(false);
 			}
             updetailBoard.GetComponent<UI_TranslateGameObject>().ActiveTranslate(true);
-            VELDAVELApplication.UniDebug("EndExcute Success");
+            SWDApplication.UniDebug("EndExcute Success");
 		}
 		else
 		{
@@ -466,7 +466,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
 
         int _starMax = 0;
 
-        switch (VELDAVELApplication.instance.noticeSystem.oriGameEvaluation)
+        switch (SWDApplication.instance.noticeSystem.oriGameEvaluation)
         {
             case ENUM_GameEvaluation.ENUM_GameEvaluation_0:
                 _starMax = 0;
@@ -495,7 +495,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
 
         int _starMax = 0;
 
-        switch (VELDAVELApplication.instance.noticeSystem.gameEvaluation)
+        switch (SWDApplication.instance.noticeSystem.gameEvaluation)
         {
             case ENUM_GameEvaluation.ENUM_GameEvaluation_0:
                 _starMax = 0;
@@ -526,14 +526,14 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         // waited for.
         updetailBoard.GetComponent<Work_SetupWorkInfo>().SetAbilityChangeValue();
         miniGameInfo.SetActive(true);
-        if (VELDAVELApplication.instance.noticeSystem.friendHelpUI.HaveHelpers() != 0)
+        if (SWDApplication.instance.noticeSystem.friendHelpUI.HaveHelpers() != 0)
         {
             Work_SetupWorkInfo workInfo = updetailBoard.GetComponent<Work_SetupWorkInfo>();
             if (workInfo != null)
             {
-                VELDAVELApplication.instance.StartCoroutine(workInfo.ScoreStep(
-                        VELDAVELApplication.instance.noticeSystem.scoreGet,
-                        VELDAVELApplication.instance.noticeSystem.bonusScoreGet,
+                SWDApplication.instance.StartCoroutine(workInfo.ScoreStep(
+                        SWDApplication.instance.noticeSystem.scoreGet,
+                        SWDApplication.instance.noticeSystem.bonusScoreGet,
                         0.5f
                 ));
             }
@@ -556,7 +556,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         updetailBoard.SetActive(true);
         if (finishSE != null)
         {
-            VELDAVELApplication.instance.soundSetting.PlayEffectSound(finishSE, 1.0f);
+            SWDApplication.instance.soundSetting.PlayEffectSound(finishSE, 1.0f);
         }
 
         e_ResultType = ResultType.OpenReward;
@@ -592,9 +592,9 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         // Loads the saved notice ratings before recording this notice's rating.
         evaluationData.GetSavaData(ENUM_RolePrefsString.NoticeEvaluation);
 
-        List<int> workGUIDs = VELDAVELApplication.instance.roleSystem.GetNoticeGUIDs();
+        List<int> workGUIDs = SWDApplication.instance.roleSystem.GetNoticeGUIDs();
 
-        evaluationData.SetEvaluation(VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID, VELDAVELApplication.instance.noticeSystem.gameEvaluation);
+        evaluationData.SetEvaluation(SWDApplication.instance.tempDataSystem.selectedNoticeGUID, SWDApplication.instance.noticeSystem.gameEvaluation);
         okButton.SetActive(true);
 
         m_IsStarOpenPage = false;
@@ -615,15 +615,15 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         }
         // Waits out the original stars plus one step. Two stars give 2 × 0.6 + 0.6 = 1.8 s.
         yield return new WaitForSeconds(starMax * 0.6f + 0.6f);
-        if (VELDAVELApplication.instance.noticeSystem.friendHelpUI.HaveHelpers() != 0)
+        if (SWDApplication.instance.noticeSystem.friendHelpUI.HaveHelpers() != 0)
         {
             Work_SetupWorkInfo workInfo = updetailBoard.GetComponent<Work_SetupWorkInfo>();
             if (workInfo != null)
             {
                 // Here the helper score steps are waited for before the rating updates.
-                yield return VELDAVELApplication.instance.StartCoroutine(workInfo.ScoreStep(
-                        VELDAVELApplication.instance.noticeSystem.scoreGet,
-                        VELDAVELApplication.instance.noticeSystem.bonusScoreGet,
+                yield return SWDApplication.instance.StartCoroutine(workInfo.ScoreStep(
+                        SWDApplication.instance.noticeSystem.scoreGet,
+                        SWDApplication.instance.noticeSystem.bonusScoreGet,
                         0.5f
                 ));
             }
@@ -646,7 +646,7 @@ public class Work_WorkExcuteInfo : MonoBehaviour
         updetailBoard.SetActive(true);
         if (finishSE != null)
         {
-            VELDAVELApplication.instance.soundSetting.PlayEffectSound(finishSE, 1.0f);
+            SWDApplication.instance.soundSetting.PlayEffectSound(finishSE, 1.0f);
         }
         yield return new WaitForSeconds(0.8f);
 
@@ -668,8 +668,8 @@ public class Work_WorkExcuteInfo : MonoBehaviour
 
         ClientEvaluation evaluationData = new ClientEvaluation();
         evaluationData.GetSavaData(ENUM_RolePrefsString.NoticeEvaluation);
-        List <int> workGUIDs = VELDAVELApplication.instance.roleSystem.GetNoticeGUIDs();
-        evaluationData.SetEvaluation(VELDAVELApplication.instance.tempDataSystem.selectedNoticeGUID, VELDAVELApplication.instance.noticeSystem.gameEvaluation);
+        List <int> workGUIDs = SWDApplication.instance.roleSystem.GetNoticeGUIDs();
+        evaluationData.SetEvaluation(SWDApplication.instance.tempDataSystem.selectedNoticeGUID, SWDApplication.instance.noticeSystem.gameEvaluation);
         okButton.SetActive(true);
     }
 
