@@ -672,7 +672,7 @@ public class AvatarSystem
             // every other case uses the first.
             if (clothes.GetGUID() > 125)
             {
-                if(facePart == ENUM_FacePart.ENUM_FacePart_Hair
+                if(facePart == ENUM_FacePart.ENUM_FacePart_HairFront
                     || facePart == ENUM_FacePart.ENUM_FacePart_HairBack)
                 {
                     iconAtlasName = "Friend_Face_2";

@@ -170,10 +170,10 @@ public class Backpack_Manager : MonoBehaviour
 				return;
 			}
 			
-			Backpack_ItemUsage itemUsageScript = itemInfo.GetComponent<Backpack_ItemUsage>();
+			Backpack_LotteryItemInfo itemUsageScript = itemInfo.GetComponent<Backpack_LotteryItemInfo>();
 			if(null != itemUsageScript)
 			{
-				// The result window is created only if the info panel has a Backpack_ItemUsage
+				// The result window is created only if the info panel has a Backpack_LotteryItemInfo
 				// component; otherwise the rewards are not shown.
 				itemUsageScript.OpenLotteryResult(iRewardIDs,iAlternates,iRagularGUID,iRagularCount);
 			}

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using ClientCommon;
-using UI.Common;
 using UnityEngine;
 
 /// <summary>

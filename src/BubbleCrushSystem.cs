@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
-using DreamGame;
-using ProtoDB;
-using ActivityTypeDB;
 
 public class BubbleCrushSystem : IGameStage
 {
@@ -59,7 +56,7 @@ public class BubbleCrushSystem : IGameStage
 
         if (d != null)
         {
-            m_CurrAtlas = DreamGame.ResourceManager.Instance.GetUI(d.BallAtlas);   
+            m_CurrAtlas = ResourceManager.Instance.GetUI(d.BallAtlas);   
         }
 
         // The board is built before the countdown starts, and Play only enables input once the

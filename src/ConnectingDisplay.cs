@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using BaseData;//IEnumAndStructForSWD_C
 
 public class ConnectingDisplay : MonoBehaviour
 {

@@ -55,12 +55,12 @@ public class DyeChekPageManage : MonoBehaviour
                 this.m_ConfirmCallback = iConfirmCallback;
             }
             base.gameObject.SetActive(true);
-            // Any group other than DyeHouse or None shows an empty manager with no page.
+            // Any group other than DyeHouse or DyeMake shows an empty manager with no page.
             if (iData.e_FormulaGroupType == DyeSystem.DyeGroup.DyeHouse)
             {
                 this.OpenDyeHousePage(iData.GUID, iCallback);
             }
-            else if (iData.e_FormulaGroupType == DyeSystem.DyeGroup.None)
+            else if (iData.e_FormulaGroupType == DyeSystem.DyeGroup.DyeMake)
             {
                 this.OpenDyeMakePage(iCallback);
             }

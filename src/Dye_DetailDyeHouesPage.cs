@@ -1,5 +1,4 @@
 using UnityEngine;
-using ResultStruct;
 
 /// <summary>
 /// Detail page for dye-house recipes: shows the garment to dye, the garment slot plus item
@@ -54,7 +53,7 @@ public class Dye_DetailDyeHouesPage : Dye_DetailpageBase
 
         // The button starts open only for CouldAdvance; SetAllMaterial below may then close it on
         // any shortage, so it must run after this.
-        if (iFormulaData.e_MakeStatus == DyeSystem.DyeFormulaStatus.CouldAdvance)
+        if (iFormulaData.e_MakeStatus == DyeSystem.ENUM_MakeStatus.Allow)
         {
             m_IsOpenButton = true;
         }

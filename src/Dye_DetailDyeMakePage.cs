@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStruct;
 
 /// <summary>
 /// Detail page for dye-making recipes: the player picks base, neutralizer and colorant materials,

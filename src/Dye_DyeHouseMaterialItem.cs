@@ -1,5 +1,4 @@
 using UnityEngine;
-using ResultStruct;
 
 //染色櫥窗-製作介面中只有顯示名稱和icon, 後面count另外做
 public class Dye_DyeHouseMaterialItem : Dye_DyeItem

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameStruct;
 
 /// <summary>
 /// Popup listing candidate materials for one dye-make slot; m_IsBtnLock keeps open, close and

@@ -1,5 +1,5 @@
 using UnityEngine;
-using DyeSystem;
+using static DyeSystem;
 
 /// <summary>
 /// Result page that shows up to two produced items: the main reward in slot 0 and the by-product in

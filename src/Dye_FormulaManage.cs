@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DyeSystem;
+using static DyeSystem;
 
 /// <summary>
 /// Recipe browser: one group button per DyeGroup, a scroll list of that group's recipes, and a

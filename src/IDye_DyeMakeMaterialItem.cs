@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStruct;
 
 /// <summary>
 /// One dye-make material slot; m_Data is the player's chosen material, or null until picked.

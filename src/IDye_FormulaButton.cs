@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DyeSystem;
+using static DyeSystem;
 
 /// <summary>
 /// Base for one recipe group button. Subclasses build the recipe list for their group and set

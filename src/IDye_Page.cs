@@ -1,5 +1,5 @@
 using UnityEngine;
-using DyeSystem;
+using static DyeSystem;
 
 /// <summary>
 /// Base for dye pages. m_IsLock is true while a fade runs. FadeIn and FadeOut calls made during

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using ENUM_DefaultData;
-using ENUM_Global;
 
 /// <summary>
 /// Controller for the incident board; Awake registers it with the incident system, so only the

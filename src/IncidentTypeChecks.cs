@@ -1,6 +1,4 @@
 using UnityEngine;
-using Debug= S_Debug;
-using ENUM_Global;
 
 /// <summary>
 /// One check per kind of notice; any true result shows the board button's alert.

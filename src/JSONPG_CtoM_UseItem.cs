@@ -1,4 +1,3 @@
-using VELDAVELCommonNS.Pvpjson;
 
 #region JSONPG_CtoM_UseItem
 /// <summary>

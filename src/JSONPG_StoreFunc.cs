@@ -1,4 +1,3 @@
-using CommonTool;
 using UnityEngine;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Net.Sockets;
 using LitJson;
-using VELDAVELLibrary.Utils;
 
 // ============================================================================
 //

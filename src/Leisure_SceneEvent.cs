@@ -72,7 +72,7 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
             {
                 continue;
             }
-            if (questData.emState != ENUM_QuestDataState.Execute)
+            if (questData.emState != ENUM_QuestState.ENUM_QuestState_InProgress)
             {
                 continue;
             }

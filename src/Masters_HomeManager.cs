@@ -125,7 +125,7 @@ public class Masters_HomeManager : MastersPage
 
 		// Join state comes from the role data on every entry, so returning from the fitting room
 		// picks up a new entry.
-		isJoined = (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == MastersState_WEAR.MastersState_WEAR_On) ? true : false;
+		isJoined = (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_Registration) ? true : false;
 		SetJoinButton(isJoined);
 
 		if(avatarCamera != null)
@@ -344,7 +344,7 @@ public class Masters_HomeManager : MastersPage
 
 	public void OnMastersStateChange()
 	{
-		isJoined = (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == MastersState_WEAR.MastersState_WEAR_On) ? true : false;
+		isJoined = (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_Registration) ? true : false;
 		SetJoinButton(isJoined);
 	}
 

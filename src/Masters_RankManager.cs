@@ -228,7 +228,7 @@ public class Masters_RankManager : MastersPage
         base.OnEnterPage(obj);
         MapSystem.instance.mapTableSystem.StatusUISwitch(false);
         // Any state other than None counts as joined.
-        isJoined = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersStatus.ENUM_MastersStatus_None ? false : true;
+        isJoined = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_NoRegistration ? false : true;
 
         // Past getRankTime the cached boxes are stale, so they are destroyed here. EnterFinished
         // then clears the data and asks the server for a fresh list.
@@ -1155,7 +1155,7 @@ public class Masters_RankManager : MastersPage
     /// </summary>
     public void OnMastersStateChange()
     {
-        isJoined = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersStatus.ENUM_MastersStatus_None ? false : true;
+        isJoined = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emMastersState == ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_NoRegistration ? false : true;
         if (isJoined)
         {
             bool b = false;

@@ -120,7 +120,7 @@ public class Notice_SetupNoticeList : MonoBehaviour {
                 {
                     // Once the quest notice has been scheduled, an accepted quest 104 is reported
                     // as accomplished.
-                    if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[104].emState == ENUM_QuestState.ENUM_QuestState_Accept)
+                    if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[104].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
                     {
                         JsonSlot_Quest.SetQuest(104, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
                     }                    

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RO;
 
 /// <summary>
 /// Polled once per frame through Update. Data tables download first, then resource bundles; the

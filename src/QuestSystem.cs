@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using RO;
 
 /// <summary>
 /// Holds quest state for the player's role and checks each quest's completion conditions against

@@ -94,7 +94,7 @@ public class Quest_ButtonEvent : MonoBehaviour
                 isFinish = true;
             }
         }
-        else if (questData.emState == ENUM_QuestState.ENUM_QuestState_New)
+        else if (questData.emState == ENUM_QuestState.ENUM_QuestState_InProgress)
         {
             // Going back to New removes the pulse, but isFinish stays true, so the pulse does not
             // come back on this instance.

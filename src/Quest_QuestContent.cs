@@ -69,7 +69,7 @@ public class Quest_QuestContent : MonoBehaviour
 				receiveReward.gameObject.SetActive(true);
 				receiveReward.SetQuestGUID(QuestID);
 			}
-			else if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID].emState == ENUM_QuestState.ENUM_QuestState_Accepted)
+			else if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 			{
 				finishShow.Reset();
 				receiveReward.gameObject.SetActive(false);

@@ -7,7 +7,7 @@ public class ResourceLoadFix : MonoBehaviour {
 	void Start () {
 		// Local bundles: Traditional Chinese shows the target at once, Simplified Chinese waits
 		// for resources, and other languages show nothing. Remote bundles always show it.
-		if(SWDApplication.instance.readAssetBundleType == ReadAssetBundleType.Locale)
+		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_LOCAL)
 		{
 			if(SWDApplication.instance.language == LanguageType.TraditionalChinese)
 			{

@@ -69,11 +69,11 @@ public class RoomVisitFriends : MonoBehaviour {
                     }
 
                     //setAvatar
-                    friendSetFace.SetHairPartTexture(sData.sSalonID[(int)E_AvatarWearSalonPosition.Hair], sData.iHairColor);
-                    friendSetFace.SetHeadPartTexture(sData.sSalonID[(int)E_AvatarWearSalonPosition.Skin]);
-                    friendSetFace.SetEyesPartTexture(sData.sSalonID[(int)E_AvatarWearSalonPosition.Eyes]);
-                    friendSetFace.SetBlushPartTexture(sData.sSalonID[(int)E_AvatarWearSalonPosition.Blush]);
-                    friendSetFace.SetMouthPartTexture(sData.sSalonID[(int)E_AvatarWearSalonPosition.Mouth]);
+                    friendSetFace.SetHairPartTexture(sData.sSalonID[(int)EmSalonType.HairStyle], sData.iHairColor);
+                    friendSetFace.SetHeadPartTexture(sData.sSalonID[(int)EmSalonType.Head]);
+                    friendSetFace.SetEyesPartTexture(sData.sSalonID[(int)EmSalonType.Eyes]);
+                    friendSetFace.SetBlushPartTexture(sData.sSalonID[(int)EmSalonType.Blush]);
+                    friendSetFace.SetMouthPartTexture(sData.sSalonID[(int)EmSalonType.Mouth]);
                 }
 
                 RoomVisitFriendButton btn = newFriendGO.GetComponentInChildren<RoomVisitFriendButton>();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// 失去伴侣时冷却DataClass

@@ -13,8 +13,8 @@ public class S_MastersBallot
 
     public S_MastersBallot()
     {
-        sSalonID = new int[(int)ENUM_SALON_TYPE.ENUM_SALON_TYPE_MAX];
-        sWearID = new int[(int)ENUM_MASTERS_SUIT.ENUM_MASTERS_SUIT_MAX];
+        sSalonID = new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max];
+        sWearID = new int[(int)ENUM_WearPosition.ENUM_WearPosition_Max];
         Init();
     }
 

@@ -15,7 +15,7 @@ public class S_MastersRanking
 
     public S_MastersRanking()
     {
-        sSalonID = new int[(int)ENUM_SALON_TYPE.ENUM_SALON_TYPE_MAX];
+        sSalonID = new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max];
         Init();
     }
 

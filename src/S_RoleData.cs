@@ -45,13 +45,13 @@ public class S_RoleData
     /// </summary>
     public S_OperationalReward[]                        sORData = new S_OperationalReward[(int)ENUM_OperationalRewardType.ENUM_Max];            //營運活動資料
     /// <summary>
-    /// Indexed by ENUM_MiniGameType cast to int.
+    /// Indexed by ENUM_WorkPersonalBestType cast to int.
     /// </summary>
-    public int[]                                        iWorkPersonalBest = new int[(int)ENUM_MiniGameType.ENUM_Max];                                   //個人小遊戲最佳記錄
+    public int[]                                        iWorkPersonalBest = new int[(int)ENUM_WorkPersonalBestType.ENUM_WorkPersonalBestType_Max];                                   //個人小遊戲最佳記錄
     /// <summary>
-    /// Indexed by ENUM_NoticeMiniGameType cast to int.
+    /// Indexed by ENUM_NoticePersonalBestType cast to int.
     /// </summary>
-    public int[]                                        iNoticePersonalBest = new int[(int)ENUM_NoticeMiniGameType.ENUM_Max];                           //個人小遊戲最佳記錄
+    public int[]                                        iNoticePersonalBest = new int[(int)ENUM_NoticePersonalBestType.ENUM_NoticePersonalBestType_Max];                           //個人小遊戲最佳記錄
 
     //For Service
     public List<int> sOutfitDataForSrver = new List<int>();  //造型部位衣物              //For Service
@@ -68,10 +68,10 @@ public class S_RoleData
         // Init appends to the slot lists rather than clearing them, so it expects them empty, as
         // they are when the constructor calls it.
         iRoleID = 0;
-        // Outfit and wear lists both get TERM_AVATAR_WEAR entries. Client and server copies are
+        // Outfit and wear lists both get ENUM_WearPosition_Max entries. Client and server copies are
         // filled together so their lengths match, since SetOutfitData and SetWearData check
         // against both. 0 marks an empty slot; the debug dumps skip it.
-        for (int i = 0; i < (int)E_AVATAR_SETTING.TERM_AVATAR_WEAR; i++)
+        for (int i = 0; i < (int)ENUM_WearPosition.ENUM_WearPosition_Max; i++)
         {
             int iTestDBFID = 0; 
             sOutfitData.Add(iTestDBFID);
@@ -79,7 +79,7 @@ public class S_RoleData
         }
         SWDApplication.UniDebug("sOutfitData count : " + sOutfitData.Count);
 
-        for (int i = 0; i < (int)E_AVATAR_SETTING.TERM_AVATAR_WEAR; i++)
+        for (int i = 0; i < (int)ENUM_WearPosition.ENUM_WearPosition_Max; i++)
         {
             int iTestDBFID = 0;
             sWearData.Add(iTestDBFID);
@@ -88,7 +88,7 @@ public class S_RoleData
         SWDApplication.UniDebug("sWearData count : " + sWearData.Count);
 
         //沙龍格數固定為7格
-        for (int i = 0; i < (int)E_AVATAR_SETTING.TERM_SALON; i++)
+        for (int i = 0; i < (int)ENUM_SalonPosition.ENUM_SalonPosition_Max; i++)
         {
             int iTestDBFID = 0; 
             sSalonData.Add(iTestDBFID);

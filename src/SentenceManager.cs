@@ -4,6 +4,27 @@ public class SentenceManager : MonoBehaviour {
     [SerializeField]
     private int sentenceGUID;
 
+    /// <summary>
+    /// 系統字串編號, 名稱後的數字即 GUID
+    /// </summary>
+    public static class ENUM_SystemSentenceType
+    {
+        public const int ENUM_SystemSentence_1287 = 1287;
+        public const int ENUM_SystemSentence_24004 = 24004;
+        public const int ENUM_SystemSentence_24008 = 24008;
+        public const int ENUM_SystemSentence_24013 = 24013;
+        public const int ENUM_SystemSentence_24014 = 24014;
+        public const int ENUM_SystemSentence_24103 = 24103;
+    }
+
+    /// <summary>
+    /// 定義值編號, 名稱後的數字即 GUID
+    /// </summary>
+    public static class ENUM_DefineValueType
+    {
+        public const int ENUM_DefineValue_1801 = 1801;
+    }
+
     // Use this for initialization
 	void Awake () {
         SetSystemSentence();

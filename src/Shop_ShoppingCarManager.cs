@@ -123,7 +123,7 @@ public class Shop_ShoppingCarManager : MonoBehaviour
             ENUM_QuestState emState = SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[110].emState;
             // Opening the buy-all window completes quest 110 if it is accepted, whether or not the
             // purchase goes through.
-            if (emState == ENUM_QuestState.ENUM_QuestState_Accept)
+            if (emState == ENUM_QuestState.ENUM_QuestState_InProgress)
             {
                 JsonSlot_Quest.SetQuest(110, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
             }

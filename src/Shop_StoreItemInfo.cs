@@ -105,7 +105,7 @@ public class Shop_StoreItemInfo : MonoBehaviour
                 {
                     ENUM_QuestState state = SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[110].emState;
 
-                    if (state == ENUM_QuestState.ENUM_QuestState_UnComplete)
+                    if (state == ENUM_QuestState.ENUM_QuestState_InProgress)
                     {
                         JsonSlot_Quest.SetQuest(110, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
                     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BaseData;//IEnumAndStructForSWD_C
 
 /// <summary>
 /// One card in the suit carousel: animates between positioning slots, expands for detail and total

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BaseData;//IEnumAndStructForSWD_C
 
 /// <summary>
 /// Panel that fades in or out and lists the summed bonus stats of every unlocked suit.

@@ -779,7 +779,7 @@ public class TempDataSystem
 					string goodsName = product.PurchaseName;
 					string productId = product.ItemID;
 					string platformSecretKey = string.Empty;
-					S_BindingAccountType_Tmp data360 = GameDataDB.BindingAccountTypeDB.GetData( (int)ENUM_BindingResources.ENUM_BindingResources_360 );
+					S_BindingAccountType_Tmp data360 = GameDataDB.BindingAccountTypeDB.GetData( (int)ENUM_BindingAccountType.ENUM_BindingAccountType_360 );
 					if( data360 != null )
 					{
 						platformSecretKey = data360.PaymentCheck;
@@ -817,7 +817,7 @@ public class TempDataSystem
 					string goodsName = product.PurchaseName;
 					
 					string packageId = string.Empty;
-					S_BindingAccountType_Tmp data360 = GameDataDB.BindingAccountTypeDB.GetData( (int)ENUM_BindingResources.ENUM_BindingResources_OPPO );
+					S_BindingAccountType_Tmp data360 = GameDataDB.BindingAccountTypeDB.GetData( (int)ENUM_BindingAccountType.ENUM_BindingAccountType_oppo );
 					if( data360 != null )
 					{
 						packageId = data360.PaymentCheck;
@@ -838,7 +838,7 @@ public class TempDataSystem
 					string ucRoleName = SWDApplication.instance.roleSystem.GetRoleName();
 					string ucRoleLevel = SWDApplication.instance.roleSystem.GetRole_Level().ToString();
 					
-					S_BindingAccountType_Tmp data360 = GameDataDB.BindingAccountTypeDB.GetData( (int)ENUM_BindingResources.ENUM_BindingResources_UC );
+					S_BindingAccountType_Tmp data360 = GameDataDB.BindingAccountTypeDB.GetData( (int)ENUM_BindingAccountType.ENUM_BindingAccountType_uc );
 					string ucServerPackageId = string.Empty;
 					if( data360 != null )
 					{

@@ -53,7 +53,7 @@ public class TipIcon_Craft : ITipIcon {
 			S_Craft_Tmp t_data = GameDataDB.CraftDB.GetDataByOrder();
 			// Keeps recipes reported Not_Open for argument 1 that are shown as activity recipes.
 			// Each GUID is stored once.
-			if(CraftSystem.CheckMakeStatus(t_data,1) == E_Craft_Tmp_Made_SH.Not_Open &&
+			if(CraftSystem.CheckMakeStatus(t_data,1) == CraftSystem.ENUM_MakeStatus.Immature &&
 				CraftSystem.IsShowActivityRecipe(t_data))
 			{
 				if(list.Contains(t_data.GUID))

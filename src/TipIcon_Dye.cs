@@ -74,7 +74,7 @@ public class TipIcon_Dye : ITipIcon {
 			S_DyeMaker_Tmp t_data = GameDataDB.DyeMakerDB.GetDataByOrder();
 			// Keeps makers reported 不開啟 for argument 1 that are shown as activity recipes, without
 			// duplicates.
-			if(DyeSystem.CheckDyeMakerStatus(t_data,1) == Dye_Maker_Tmp_Sh.不開啟 &&
+			if(DyeSystem.CheckDyeMakerStatus(t_data,1) == DyeSystem.ENUM_MakeStatus.Shortage &&
 			   DyeSystem.IsShowDyeMakerActivityRecipe(t_data))
 			{
 				if(list.Contains(t_data.GUID))
@@ -97,7 +97,7 @@ public class TipIcon_Dye : ITipIcon {
 		{
 			S_DyeHouse_Tmp t_data = GameDataDB.DyeHouseDB.GetDataByOrder();
 			// The house table uses the same filter and de-duplication as the maker table.
-			if(DyeSystem.CheckDyeHouseStatus(t_data,1) == Dye_House_Tmp_Sh.不開啟 &&
+			if(DyeSystem.CheckDyeHouseStatus(t_data,1) == DyeSystem.ENUM_MakeStatus.Shortage &&
 			   DyeSystem.IsShowDyeHouseActivityRecipe(t_data))
 			{
 				if(list.Contains(t_data.GUID))

@@ -17,7 +17,7 @@ public class UI_FirstStoreButton : MonoBehaviour
     void Update()
     {
         // Once deactivated, Update stops, so the button stays hidden for good.
-        if( SWDApplication.instance.sdkType != ENUM_SDK_Type.ENUM_SDK_Type_CGC )
+        if( SWDApplication.instance.sdkType != ENUM_SDKType.ENUM_SDKType_ZALRANEX )
         {
             gameObject.SetActive( false );
             return;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ConnectServer_Cmd;
 
 /// <summary>
 /// Dispatches one lobby button to the action picked in the inspector by buttonFunction; one

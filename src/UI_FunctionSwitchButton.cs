@@ -1,5 +1,4 @@
 using UnityEngine;
-using ConnectServer_Cmd;
 using System.Collections.Generic;
 
 /// <summary>

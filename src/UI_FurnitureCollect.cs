@@ -1,5 +1,4 @@
 using UnityEngine;
-using ConnectServer_Cmd;
 
 /// <summary>
 /// Applies the furniture suit numbered SwitchFunction to the room designer's sprites and records it

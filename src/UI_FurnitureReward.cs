@@ -1,5 +1,4 @@
 using UnityEngine;
-using ConnectServer_Cmd;
 
 /// <summary>
 /// Claim button for one furniture suit's reward; getFurnitureRweard is the suit ID.

@@ -181,7 +181,7 @@ public class UserGuideSystem
             if (questTmp == null)
                 continue;
 
-            if (questTmp.Type != ENUM_QuestType.ENUM_QuestType_FirstMeet)
+            if (questTmp.Type != ENUM_QuestType.ENUM_QuestType_Main)
                 continue;
 
             // Keys above 100 and keys of 101 or more are the same set for integers, so ArtsState

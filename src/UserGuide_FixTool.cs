@@ -105,7 +105,7 @@ public class UserGuide_FixTool : MonoBehaviour
             foreach (KeyValuePair<int, S_QuestData> q in SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData)
             {
                 S_Quest_Tmp UserGuide = GameDataDB.QuestDB.GetData(q.Value.iDBFID);
-                if (UserGuide != null && UserGuide.Type == ENUM_Quest_Function.ENUM_Quest_Function_UserGuide)
+                if (UserGuide != null && UserGuide.Type == ENUM_QuestType.ENUM_QuestType_Main)
                 {
                     if (UserGuide.GetGUID() > 116)
                     {

@@ -269,7 +269,7 @@ public class UserGuide_Trigger : MonoBehaviour
 			{
 				// Neither branch fires for a state other than Processing or Accomplish, so the
 				// objects keep whatever state they had.
-				if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[101].emState == ENUM_QuestState.ENUM_QuestState_Processing)
+				if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[101].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 				{
 					this.parameters[0].SetActive(true);
 					this.parameters[1].SetActive(false);
@@ -309,7 +309,7 @@ public class UserGuide_Trigger : MonoBehaviour
 		{
 			if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(104))
 			{
-				if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[104].emState == ENUM_QuestState.ENUM_QuestState_Processing)
+				if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[104].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 				{
 					if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[13] != 13001)
 					{
@@ -1080,7 +1080,7 @@ public class UserGuide_Trigger : MonoBehaviour
 	{
 		if (this.guideStep == UserGuide_Trigger.GuideStep.GuideStep_WearClothes)
 		{
-			if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(104) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[104].emState == ENUM_QuestState.ENUM_QuestState_Processing)
+			if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(104) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[104].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 			{
 				if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[13] != 13001)
 				{
@@ -1101,7 +1101,7 @@ public class UserGuide_Trigger : MonoBehaviour
 				}
 			}
 		}
-		else if (this.guideStep == UserGuide_Trigger.GuideStep.GuideStep_SelectDateTarget && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(135) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[135].emState == ENUM_QuestState.ENUM_QuestState_Processing)
+		else if (this.guideStep == UserGuide_Trigger.GuideStep.GuideStep_SelectDateTarget && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(135) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[135].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 		{
 			this.parameters[0].SetActive(false);
 			this.parameters[1].SetActive(true);
@@ -1114,7 +1114,7 @@ public class UserGuide_Trigger : MonoBehaviour
 
 	public void NextStepOnClickTwo()
 	{
-		if (this.guideStep == UserGuide_Trigger.GuideStep.GuideStep_SelectDateTarget && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(135) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[135].emState == ENUM_QuestState.ENUM_QuestState_Processing)
+		if (this.guideStep == UserGuide_Trigger.GuideStep.GuideStep_SelectDateTarget && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(135) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[135].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 		{
 			this.parameters[0].SetActive(false);
 			this.parameters[1].SetActive(false);
@@ -1127,7 +1127,7 @@ public class UserGuide_Trigger : MonoBehaviour
 
 	public void NextStepOnClickThree()
 	{
-		if (this.guideStep == UserGuide_Trigger.GuideStep.GuideStep_SelectDateTarget && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(135) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[135].emState == ENUM_QuestState.ENUM_QuestState_Processing)
+		if (this.guideStep == UserGuide_Trigger.GuideStep.GuideStep_SelectDateTarget && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(135) && SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[135].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 		{
 			if (SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Present && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Go)
 			{

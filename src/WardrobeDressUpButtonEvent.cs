@@ -59,7 +59,7 @@ public class WardrobeDressUpButtonEvent : MonoBehaviour
                     if(hasTopSuit){
                         // Resets every part of the wear data to the default wear before switching
                         // the view back.
-                        for(int i = 0; i < (int)ENUM_AvatarPartType.max; i++){
+                        for(int i = 0; i < (int)ENUM_WearPosition.ENUM_WearPosition_Max; i++){
                             int defaultClothesID = SWDApplication.instance.avatarSystem.defaultWearData[i];
                             SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = defaultClothesID;
                         }

@@ -274,7 +274,7 @@ public class WardrobeDressUpButtonInfo : MonoBehaviour
                     continue;
                 if (i == 12 && nowWear[11] != 0)
                     continue;
-                SWDApplication.instance.avatarSystem.PartSelector.RemovePartTextureWithClothesType((ENUM_AvatarPartType)i);
+                SWDApplication.instance.avatarSystem.PartSelector.RemovePartTextureWithClothesType(i);
             }
         }
         

@@ -253,7 +253,7 @@ public class WardrobeDressUpManager : MonoBehaviour {
         // by a later removal.
         for(int i = 0; i < memoryDressData.Length; i++){
             if (memoryDressData[i] == 0){ //先脫再穿
-                SWDApplication.instance.avatarSystem.RemoveAvatarPartTextureWithClothesType((ENUM_AvatarPartType)i);
+                SWDApplication.instance.avatarSystem.RemoveAvatarPartTextureWithClothesType(i);
             }
         }
 

@@ -53,7 +53,7 @@ public class WardrobeSystem
         //加總所有已穿上的衣服的屬性
         S_ClothesData clothesData = null;
         int clothesDBFID = 0;
-        for (int i = 0; i < (int)ENUM_WearType.ENUM_WearType_Max; ++i)
+        for (int i = 0; i < (int)ENUM_WearPosition.ENUM_WearPosition_Max; ++i)
         {
             clothesDBFID = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i];
             
@@ -264,7 +264,7 @@ public class WardrobeSystem
                 // the saved outfit for an outfit dress-up.
                 if (dressType == DressUpType.DressUpWear)//for dress up wear
                 {
-                    for (int i = 0; i < (int)ENUM_WearType.ENUM_WearType_Max; ++i)
+                    for (int i = 0; i < (int)ENUM_WearPosition.ENUM_WearPosition_Max; ++i)
                     {
                         int defaultID = SWDApplication.instance.avatarSystem.defaultWearData[i];
                         SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = defaultID;
@@ -272,7 +272,7 @@ public class WardrobeSystem
                 }
                 else if (dressType == DressUpType.DressUpOutfit)//for outfit
                 {
-                    for (int i = 0; i < (int)ENUM_WearType.ENUM_WearType_Max; ++i)
+                    for (int i = 0; i < (int)ENUM_WearPosition.ENUM_WearPosition_Max; ++i)
                     {
                         int IDByOutfit = SWDApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData[i];
                         SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = IDByOutfit;

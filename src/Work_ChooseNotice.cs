@@ -501,7 +501,7 @@ public class Work_ChooseNotice : MonoBehaviour {
     [SerializeField]
     private GameObject[] m_EvaluationUIGOs;
 
-    private ENUM_GameEvaluation m_Evaluation = ENUM_GameEvaluation.None;
+    private ENUM_GameEvaluation m_Evaluation = ENUM_GameEvaluation.ENUM_GameEvaluation_0;
     #endregion
 
     #region++++ 直接完成 ++++
@@ -526,9 +526,9 @@ public class Work_ChooseNotice : MonoBehaviour {
 
         // The objects fill up cumulatively: D lights the first, C the first two, B and above all
         // three.
-        m_EvaluationUIGOs[0].SetActive(evaluation >= ENUM_GameEvaluation.D);
-        m_EvaluationUIGOs[1].SetActive(evaluation >= ENUM_GameEvaluation.C);
-        m_EvaluationUIGOs[2].SetActive(evaluation >= ENUM_GameEvaluation.B);
+        m_EvaluationUIGOs[0].SetActive(evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_1);
+        m_EvaluationUIGOs[1].SetActive(evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_2);
+        m_EvaluationUIGOs[2].SetActive(evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_3);
 
     }
 

@@ -179,7 +179,7 @@ public class Work_ChooseWork : MonoBehaviour
     {
         int starCount = SWDApplication.instance.roleSystem.m_PlayerRoleData.GetWorkStarCount(workGUID);
         // Full stars means exactly the top evaluation value, not greater-or-equal.
-        return (starCount == (int)ENUM_GameEvaluation.ENUM_GameEvaluation_Spectacular);
+        return (starCount == (int)ENUM_GameEvaluation.ENUM_GameEvaluation_3);
     }
 
     /// <summary>
@@ -805,9 +805,9 @@ public class Work_ChooseWork : MonoBehaviour
         // means none are touched.
         if (m_EvaluationUIGOs == null || m_EvaluationUIGOs.Length < 3) { return; }
 
-        m_EvaluationUIGOs[0].SetActive((evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_Usually));
-        m_EvaluationUIGOs[1].SetActive((evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_Good));
-        m_EvaluationUIGOs[2].SetActive((evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_Spectacular));
+        m_EvaluationUIGOs[0].SetActive((evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_1));
+        m_EvaluationUIGOs[1].SetActive((evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_2));
+        m_EvaluationUIGOs[2].SetActive((evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_3));
     }
 
     private void SetBestScoreStr(string str)

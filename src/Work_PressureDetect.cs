@@ -61,14 +61,14 @@ public class Work_PressureDetect : MonoBehaviour
 
 		bool iFailureTooManyTimes = false;
 		// Counts as too many failures only when this job's evaluation is itself a failure.
-		if (SWDApplication.instance.noticeSystem.FailureTooManyTimes() == true && SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_Notice_Game_Evaluation.ENUM_Notice_Game_Evaluation_Failure)
+		if (SWDApplication.instance.noticeSystem.FailureTooManyTimes() == true && SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_GameEvaluation.ENUM_GameEvaluation_0)
 		{
 			iFailureTooManyTimes = true;
 		}
 		
 		if (pressureWarning != null)
 		{
-			if (SWDApplication.instance.noticeSystem.GetPressureWarning() == true && SWDApplication.instance.tempDataSystem.selectedNoticeGUID > 0 && SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_Notice_Game_Evaluation.ENUM_Notice_Game_Evaluation_Failure)
+			if (SWDApplication.instance.noticeSystem.GetPressureWarning() == true && SWDApplication.instance.tempDataSystem.selectedNoticeGUID > 0 && SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_GameEvaluation.ENUM_GameEvaluation_0)
 			{
 				// A pressure warning on a failed, selected notice shows sentence 10150, or 10156
 				// when failures are also too many.
@@ -94,7 +94,7 @@ public class Work_PressureDetect : MonoBehaviour
 		{
 			if( SWDApplication.instance.noticeSystem.GetPressureWarning() == true && 
 			    SWDApplication.instance.tempDataSystem.selectedNoticeGUID > 0 && 
-			    SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_Notice_Game_Evaluation.ENUM_Notice_Game_Evaluation_Failure )
+			    SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_GameEvaluation.ENUM_GameEvaluation_0 )
 			{
 				m_PressureWarning_Other.text = SentenceManager.GetSystemSentence(10150);
 				

@@ -64,7 +64,7 @@ public class Work_SetupWorkInfo : MonoBehaviour
 
         // Without a template or with an empty evaluation, a fixed sentence is shown instead of a
         // count.
-        if (noticeTmp == null || SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_GameEvaluationType.ENUM_GameEvaluationType_Empty)
+        if (noticeTmp == null || SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_GameEvaluation.ENUM_GameEvaluation_0)
         {
             noticeProgress.text = SentenceManager.GetSystemSentence(10003);  
         }

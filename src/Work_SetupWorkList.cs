@@ -127,7 +127,7 @@ public class Work_SetupWorkList: MonoBehaviour
         {
             S_Quest_Tmp tmpData = GameDataDB.QuestDB.GetData(data.iDBFID);
             if (tmpData == null) continue;
-            if (tmpData.Type != ENUM_QuestType.ENUM_QuestType_Master) continue;
+            if (tmpData.Type != ENUM_QuestType.ENUM_QuestType_Main) continue;
 
             isPlotPeriod = tmpData.GUID < 104;
             break;
@@ -141,11 +141,11 @@ public class Work_SetupWorkList: MonoBehaviour
             foreach (var data in questData.Values)
             {
                 if (data == null) continue;
-                if (data.emState != ENUM_Query_Status.ENUM_Query_Status_Active) continue;
+                if (data.emState != ENUM_QuestState.ENUM_QuestState_InProgress) continue;
 
                 S_Quest_Tmp tmpData = GameDataDB.QuestDB.GetData(data.iDBFID);
                 if (tmpData == null) continue;
-                if (tmpData.Type != ENUM_QuestType.ENUM_QuestType_Master) continue;
+                if (tmpData.Type != ENUM_QuestType.ENUM_QuestType_Main) continue;
                 if (tmpData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_WageEarners) continue;
 
                 // 取得打工ID
@@ -435,7 +435,7 @@ public class Work_SetupWorkList: MonoBehaviour
                 }
 
                 //能力
-                if (item.Value.CheckAbility > ENUM_RoleAddData.ENUM_RoleAddData_NULL &&
+                if (item.Value.CheckAbility > ENUM_AbilityType.ENUM_AbilityType_Empty &&
                     item.Value.CheckAbilityValue > 0 &&
                     SWDApplication.instance.roleSystem.GetTotalAbility(item.Value.CheckAbility) < item.Value.CheckAbilityValue)
                 {

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// 三消小遊戲的操作輔助: 記錄遊戲鏡頭, 以 main 供其他程式取用
+/// </summary>
+public class ControlAssistant : MonoBehaviour
+{
+    public static ControlAssistant main;
+
+    Camera m_Camera;
+
+    void Awake()
+    {
+        main = this;
+    }
+
+    // 設置鏡頭
+    public void SetCamera(Camera camera)
+    {
+        m_Camera = camera;
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 定義值編號 (SentenceManager.GetDefineValueInt)
+/// </summary>
+public enum ENUM_Define
+{
+    ENUM_Define_ChargeSpace,
+    ENUM_Define_RolenameDefineCost,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 定義值編號 (SentenceManager.GetDefineValueInt), 粉絲系統用
+/// </summary>
+public enum ENUM_DefineID
+{
+    FNASE_MAX_HAVE,
+    FANS_PROMISE_FREE,
+    FANS_OPEN_REWARD_DIAMOND,
+}

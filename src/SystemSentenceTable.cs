@@ -1,0 +1,11 @@
+/// <summary>
+/// 系統字串編號 (SentenceManager.GetSystemSentence)
+/// </summary>
+public enum SystemSentenceTable
+{
+    Common_Money,
+    Common_Gem,
+    Common_Action,
+    Common_Exp,
+    CommonGuildExp,
+}

@@ -1,0 +1,35 @@
+/// <summary>
+/// UltraTool 按下確認後要執行的動作
+/// </summary>
+public enum UltraType
+{
+    None,
+    ShopBuy,
+    TerminateBreach,
+    LiftBreach,
+    ActiveCloseUp,
+    ReCaptureCloseUp,
+    AcceptPhoto,
+    ShareToFB,
+    ReconnectGameServer,
+    CheckNetwork,
+    CheckQuitGame,
+    UnLockCGStory,
+    ExtendNotice_Item,
+    ExtendNotice_Diamond,
+    ResetArenaCoolDown,
+    TakeNotice_Item,
+    TakeNotice_Diamond,
+    RefreshNoticeList,
+    JoinStarAgency,
+    LiftJoinStarAgency,
+    InvestStarAgency,
+    DateRejected,
+    ReloadBundlePath,
+    UpdateApp,
+    UnlockOutfitStorage,
+    UnlockWearStorage,
+    SaveOutfitStorage,
+    FullPatch,
+    RestartApp,
+}
