@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PathologicalGames;
 
 public class Dialogue_NextContent : MonoBehaviour 
 {

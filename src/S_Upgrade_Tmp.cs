@@ -1,5 +1,4 @@
 using UnityEngine;
-using ThinkingSDK.PC_C_Sharp;
 
 /// <summary>
 /// 升级配置表
