@@ -14,10 +14,11 @@ namespace SevenZip.Compression.LZMA
             mProperties = properties;
         }
 
-        // Decodes outSize bytes from inStream at its position onto outStream.
+        // Decodes outSize bytes from inStream at its position onto outStream. The game passes the whole
+        // file's length as inSize, header included, so the input is read as far as the output needs.
         public void Code(Stream inStream, Stream outStream, long inSize, long outSize, ICodeProgress progress)
         {
-            new LzmaStream(mProperties, inStream, inSize, outSize).CopyTo(outStream);
+            new LzmaStream(mProperties, inStream, -1, outSize).CopyTo(outStream);
         }
     }
 }
