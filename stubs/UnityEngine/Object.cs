@@ -140,7 +140,7 @@ namespace UnityEngine
 
         static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+            if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
             return f.IsPublic || f.IsDefined(typeof(SerializeField), true);
         }
 
@@ -164,7 +164,7 @@ namespace UnityEngine
                 foreach (object item in (IList)v) list.Add(CopyValue(item, map, depth + 1));
                 return list;
             }
-            if (!t.IsValueType && t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null)
+            if (!t.IsValueType && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
             {
                 object copy = Activator.CreateInstance(t);
                 for (Type bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
