@@ -44,7 +44,7 @@ public abstract class BaseHandler
         }
     }
 
-    protected void registerServerSender(PacketID id, int coolDown)
+    protected void registerServerSender(PacketID id, int coolDown = 0)
     {
         // Negative means no cooldown; anything from 0 to 999 is raised to 1000. For example, the 0
         // that every sender here passes is stored as 1000.

@@ -28,6 +28,7 @@ public static class C_AssetBundleMgr
 	}
 
     public static bool DBF_Encode = true;
+    public static ENUM_ResourceType NowResourceType = ENUM_ResourceType.RunTime;
 
     public static string XMLFileName = "/UpdateList.xml?" + S_Tools.GetServerDateTime().Ticks.ToString();
     public static string FileInfoFileName = "FileInfo.xml?" + S_Tools.GetServerDateTime().Ticks.ToString();

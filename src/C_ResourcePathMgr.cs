@@ -17,7 +17,7 @@ public static class C_ResourcePathMgr
     {
       Debug.Log("從["+ www.url + "]載入["+_ResourcePath.GetSize()+"]筆資料");
       // Only successful parses count toward the download total.
-      C_ResourceControl.DownLoadSize += www.size;
+      C_AssetBundleMgr.DownLoadSize += www.size;
     }
     else
     {

@@ -1448,18 +1448,18 @@ public class GameDataDB{
 	{
         // With encoded tables, the name gets an "s" appended, for example "Item.dbf" becomes
         // "Item.dbfs". This matches the names saved by the patch download.
-        if (C_ResourceControl.DBF_Encode)
+        if (C_AssetBundleMgr.DBF_Encode)
         {
             FileName = FileName + "s";
         }
 
         string path = string.Empty;
-        switch(C_ResourceControl.NowResourceType)
+        switch(C_AssetBundleMgr.NowResourceType)
         {
-        case C_ResourceControl.ENUM_ResourceType.Developer:
+        case ENUM_ResourceType.Developer:
             path = m_DBF_Path + FileName;
             break;
-        case C_ResourceControl.ENUM_ResourceType.RunTime:
+        case ENUM_ResourceType.RunTime:
             path = m_DBF_Path + FileName;
             break;
         }
@@ -1506,9 +1506,9 @@ public class GameDataDB{
 		// This replaces the asset bundle loader each time Initialize runs.
 		m_AssetBundleLoader = new AssetBundleLoader(); 
 
-		switch(C_ResourceControl.NowResourceType)
+		switch(C_AssetBundleMgr.NowResourceType)
 		{
-			case C_ResourceControl.ENUM_ResourceType.Developer:
+			case ENUM_ResourceType.Developer:
 			{
 				m_DBF_Path = MakePath( DBF_Path , true );
 				
@@ -1521,7 +1521,7 @@ public class GameDataDB{
 				SWDApplication.UniDebug( "DBF_Path:" + m_DBF_Path );
 			}
 				break;
-			case C_ResourceControl.ENUM_ResourceType.RunTime:
+			case ENUM_ResourceType.RunTime:
 			{
 				m_DBF_Path = MakePath( DBF_Path , true );
 				
@@ -1576,7 +1576,7 @@ public class GameDataDB{
 				List<T> readDataList = null;
                 // DBF_Encode must match the way the file on disk was written. GetPath_DBF uses the
                 // same flag to pick the ".dbfs" name, so the two always change together.
-                if (C_ResourceControl.DBF_Encode)
+                if (C_AssetBundleMgr.DBF_Encode)
                 {
                     string plainTxt = C_FileCodec.DecodeBytes(www.bytes);
                     readDataList = CovertData<T>(plainTxt, ServerCheckDbfFileName, FilterString);
@@ -1592,7 +1592,7 @@ public class GameDataDB{
 				SWDApplication.UniDebug( OutputString + "OK");
 				
 				// This adds up the byte size of every table read successfully.
-				C_ResourceControl.DownLoadSize += www.size;
+				C_AssetBundleMgr.DownLoadSize += www.size;
 			}
 			else
 			{

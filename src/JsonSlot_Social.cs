@@ -26,31 +26,31 @@ public class JsonSlot_Social : BaseHandler
     /// </summary>
     protected override void initServerHandler()
     {
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_SearchRoleID,0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_ApplyForSocial,0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_DeleteSocial, 0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_ExamineSocial, 0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_Visit, 0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_VisitTopic, 0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_ComeToVisitReward, 0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_ViewingTargetAwards, 0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_GetRecommendList, 0);
-        registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_SocialShareReward, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_SearchRoleID,0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_ApplyForSocial,0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_DeleteSocial, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_ExamineSocial, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_Visit, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_VisitTopic, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_ComeToVisitReward, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_ViewingTargetAwards, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_GetRecommendList, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_SocialShareReward, 0);
 
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_SearchRoleIDResult, typeof(JSONPG_MtoC_SearchRoleIDResult), _JSONPG_MtoC_SearchRoleIDResult);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_ApplyForSocialResult, typeof(JSONPG_MtoC_ApplyForSocialResult), _JSONPG_MtoC_ApplyForSocialResult);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_DeleteSocialResult, typeof(JSONPG_MtoC_DeleteSocialResult), _JSONPG_MtoC_DeleteSocialResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_SearchRoleIDResult, typeof(JSONPG_MtoC_SearchRoleIDResult), _JSONPG_MtoC_SearchRoleIDResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_ApplyForSocialResult, typeof(JSONPG_MtoC_ApplyForSocialResult), _JSONPG_MtoC_ApplyForSocialResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_DeleteSocialResult, typeof(JSONPG_MtoC_DeleteSocialResult), _JSONPG_MtoC_DeleteSocialResult);
 
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_ExamineSocialResult, typeof(JSONPG_MtoC_ExamineSocialResult), _JSONPG_MtoC_ExamineSocialResult);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_VisitResult, typeof(JSONPG_MtoC_VisitResult), _JSONPG_MtoC_VisitResult);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_VisitTopicResult, typeof(JSONPG_MtoC_VisitTopicResult), _JSONPG_MtoC_VisitTopicResult);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_ComeToVisitRewardResult, typeof(JSONPG_MtoC_ComeToVisitRewardResult), _JSONPG_MtoC_ComeToVisitRewardResult);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_ViewingTargetAwardsResult, typeof(JSONPG_MtoC_ViewingTargetAwardsResult), _JSONPG_MtoC_ViewingTargetAwardsResult);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_GetRecommendListResult, typeof(JSONPG_MtoC_GetRecommendListResult), _JSONPG_MtoC_GetRecommendListResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_ExamineSocialResult, typeof(JSONPG_MtoC_ExamineSocialResult), _JSONPG_MtoC_ExamineSocialResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_VisitResult, typeof(JSONPG_MtoC_VisitResult), _JSONPG_MtoC_VisitResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_VisitTopicResult, typeof(JSONPG_MtoC_VisitTopicResult), _JSONPG_MtoC_VisitTopicResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_ComeToVisitRewardResult, typeof(JSONPG_MtoC_ComeToVisitRewardResult), _JSONPG_MtoC_ComeToVisitRewardResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_ViewingTargetAwardsResult, typeof(JSONPG_MtoC_ViewingTargetAwardsResult), _JSONPG_MtoC_ViewingTargetAwardsResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetRecommendListResult, typeof(JSONPG_MtoC_GetRecommendListResult), _JSONPG_MtoC_GetRecommendListResult);
         // This reply has no matching request. It arrives once per suggested player after
         // GetRecommendList.
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_FriendRecommendData, typeof(JSONPG_MtoC_FriendRecommendData), _JSONPG_MtoC_FriendRecommendData);
-        registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_SocialShareRewardResult, typeof(JSONPG_MtoC_SocialShareRewardResult), _JSONPG_MtoC_SocialShareRewardResult);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_FriendRecommendData, typeof(JSONPG_MtoC_FriendRecommendData), _JSONPG_MtoC_FriendRecommendData);
+        registerServerListener(PacketID.ENUM_JSONPG_MtoC_SocialShareRewardResult, typeof(JSONPG_MtoC_SocialShareRewardResult), _JSONPG_MtoC_SocialShareRewardResult);
     }
 
     /// <summary>

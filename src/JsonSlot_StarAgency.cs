@@ -22,54 +22,54 @@ public class JsonSlot_StarAgency : BaseHandler
     protected override void initServerHandler()
 	{
 		// 送出
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_JoinStarAgency, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_JoinStarAgency, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_LiftStarAgency, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_LiftStarAgency, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_ViewStarAgency, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_ViewStarAgency, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_StarAgencyInvest, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_StarAgencyInvest, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_GetCompeteReward, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_GetCompeteReward, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_GetSACompeteRankingData, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_GetSACompeteRankingData, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_GetRaisingData, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_GetRaisingData, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_CompleteRaising, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_CompleteRaising, (int)ServerIndex.MainServer);
 
-		registerServerSender((int)PacketID.ENUM_JSONPG_CtoM_UpDateRaising, (int)ServerIndex.MainServer);
+		registerServerSender(PacketID.ENUM_JSONPG_CtoM_UpDateRaising, (int)ServerIndex.MainServer);
 
 
 
 		//-------------------------------
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_JoinStarAgencyResult, typeof(JSONPG_MtoC_JoinStarAgencyResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_JoinStarAgencyResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_JoinStarAgencyResult, typeof(JSONPG_MtoC_JoinStarAgencyResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_JoinStarAgencyResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_LiftStarAgencyResult, typeof(JSONPG_MtoC_LiftStarAgencyResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_LiftStarAgencyResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_LiftStarAgencyResult, typeof(JSONPG_MtoC_LiftStarAgencyResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_LiftStarAgencyResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_ViewStarAgencyResult, typeof(JSONPG_MtoC_ViewStarAgencyResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_ViewStarAgencyResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_ViewStarAgencyResult, typeof(JSONPG_MtoC_ViewStarAgencyResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_ViewStarAgencyResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_StarAgencyInvestResult, typeof(JSONPG_MtoC_StarAgencyInvestResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_StarAgencyInvestResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_StarAgencyInvestResult, typeof(JSONPG_MtoC_StarAgencyInvestResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_StarAgencyInvestResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_GetCompeteRewardResult, typeof(JSONPG_MtoC_GetCompeteRewardResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetCompeteRewardResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetCompeteRewardResult, typeof(JSONPG_MtoC_GetCompeteRewardResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetCompeteRewardResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_GetSACompeteRankingDataResult, typeof(JSONPG_MtoC_GetSACompeteRankingDataResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetSACompeteRankingDataResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetSACompeteRankingDataResult, typeof(JSONPG_MtoC_GetSACompeteRankingDataResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetSACompeteRankingDataResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_GetRaisingDataResult, typeof(JSONPG_MtoC_GetRaisingDataResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetRaisingDataResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_GetRaisingDataResult, typeof(JSONPG_MtoC_GetRaisingDataResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_GetRaisingDataResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_CompleteRaisingResult, typeof(JSONPG_MtoC_CompleteRaisingResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_CompleteRaisingResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_CompleteRaisingResult, typeof(JSONPG_MtoC_CompleteRaisingResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_CompleteRaisingResult));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_UpDateRaisingResult, typeof(JSONPG_MtoC_UpDateRaisingResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_UpDateRaisingResult));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_UpDateRaisingResult, typeof(JSONPG_MtoC_UpDateRaisingResult), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_UpDateRaisingResult));
 
 
 		// These three replies have no request of their own in this class, so their handlers only
 		// store data and never open a panel.
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_CompeteRewardData, typeof(JSONPG_MtoC_CompeteRewardData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_CompeteRewardData));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_CompeteRewardData, typeof(JSONPG_MtoC_CompeteRewardData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_CompeteRewardData));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_RaisingData, typeof(JSONPG_MtoC_RaisingData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RaisingData));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_RaisingData, typeof(JSONPG_MtoC_RaisingData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RaisingData));
 
-		registerServerListener((int)PacketID.ENUM_JSONPG_MtoC_RankingData, typeof(JSONPG_MtoC_RankingData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RankingData));
+		registerServerListener(PacketID.ENUM_JSONPG_MtoC_RankingData, typeof(JSONPG_MtoC_RankingData), new SwdServerService.ReceivedDataDelegate(_JSONPG_MtoC_RankingData));
 	}
 
 	// -------------------------------------------------------------------------

@@ -1,0 +1,19 @@
+using System;
+
+/// <summary>
+/// 封包內容的編碼與解碼: 內容原樣複製
+/// </summary>
+public static class PacketCodec
+{
+    public static int _Encode_ToServer(int len, byte[] src, byte[] dst)
+    {
+        Buffer.BlockCopy(src, 0, dst, 0, len);
+        return len;
+    }
+
+    public static int _Decode_FromServer(int len, byte[] src, byte[] dst)
+    {
+        Buffer.BlockCopy(src, 0, dst, 0, len);
+        return len;
+    }
+}
