@@ -34,6 +34,8 @@ public class UIWrapContent390 : MonoBehaviour
     {
         for (Transform t = transform.parent; t != null && mScroll == null; t = t.parent)
             mScroll = t.GetComponent<UIScrollView>();
+        if (mScroll != null)
+            mHorizontal = mScroll.movement == UIScrollView.Movement.Horizontal;
         mChildren.Clear();
         for (int i = 0; i < transform.childCount; i++)
             mChildren.Add(transform.GetChild(i));
