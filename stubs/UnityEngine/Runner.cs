@@ -30,14 +30,15 @@ namespace UnityEngine
             if (s_Methods.TryGetValue(key, out MethodInfo found)) return found;
             for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && !m.IsGenericMethodDefinition && (args < 0 ? m.GetParameters().Length <= 1 : m.GetParameters().Length == args)) { found = m; break; }
+                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length == args) { found = m; break; }
             return s_Methods[key] = found;
         }
 
         // Calls a method by name with no argument or the one given; found tells whether it exists.
         internal static object Invoke(MonoBehaviour mb, string name, object value, out bool found)
         {
-            MethodInfo m = (value != null ? Find(mb.GetType(), name, 1) : null) ?? Find(mb.GetType(), name, -1);
+            Type type = mb.GetType();
+            MethodInfo m = value != null ? Find(type, name, 1) ?? Find(type, name, 0) : Find(type, name, 0) ?? Find(type, name, 1);
             found = m != null;
             if (m == null) return null;
             ParameterInfo[] ps = m.GetParameters();
@@ -85,11 +86,11 @@ namespace UnityEngine
         internal static void HierarchyChanged(GameObject root, bool wasActive)
         {
             bool now = root.activeInHierarchy;
-            if (now != wasActive) Walk(root, now);
+            if (now != wasActive) Walk(root, now, true);
         }
-        static void Walk(GameObject go, bool active)
+        static void Walk(GameObject go, bool active, bool root)
         {
-            if (!go.m_ActiveSelf || go.m_Destroyed) return;
+            if ((!go.m_ActiveSelf && !root) || go.m_Destroyed) return;
             foreach (Component c in go.m_Components.ToArray())
             {
                 if (!(c is MonoBehaviour mb) || mb.m_Destroyed) continue;
@@ -100,7 +101,7 @@ namespace UnityEngine
                     StopCoroutines(mb, co => true);
                 }
             }
-            foreach (Transform t in go.transform.m_Children.ToArray()) Walk(t.gameObject, active);
+            foreach (Transform t in go.transform.m_Children.ToArray()) Walk(t.gameObject, active, false);
         }
 
         // --- destroy ---
