@@ -1,0 +1,320 @@
+// Stand-in for the game's servers (version, gateway, main and chat), listening on 127.0.0.1 only.
+// It speaks GameFramework.ServerConnection's frames ([uint16 length][int32 type][body], type 12 in,
+// 11 out) with LitJson bodies through the client's PacketCodec and packet classes. Every request is
+// answered with its result packet (the PacketID named like the request with "Result", Result 0,
+// fields of the same name copied from the request). Accounts and roles are kept in memory. It
+// computes no game rules, and payments stay unpaid.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using LitJson;
+
+namespace GameServer
+{
+    public class GameServerHost
+    {
+        class Role
+        {
+            public int iRoleID;
+            public int iRolePassword;
+            public string strAccountID;
+            public string strRoleName;
+            public int[] sClothesDBFID;
+            public int iHairColor;
+            public int iBirthdayM;
+            public int iBirthdayD;
+            public int emBloodType;
+            public int iBanRoleTime;
+        }
+
+        class Client
+        {
+            public TcpClient tcp;
+            public string service;
+        }
+
+        const int PK_C_TO_S = 12;
+        const int PK_S_TO_C = 11;
+
+        static readonly MethodInfo toObject = typeof(JsonMapper).GetMethods()
+            .First(m => m.Name == "ToObject" && m.IsGenericMethod && m.GetParameters()[0].ParameterType == typeof(string));
+
+        readonly object sync = new object();
+        readonly List<TcpListener> listeners = new List<TcpListener>();
+        readonly List<Client> clients = new List<Client>();
+        readonly Dictionary<string, Role> accounts = new Dictionary<string, Role>();
+        readonly Dictionary<int, Role> roles = new Dictionary<int, Role>();
+        readonly Random random = new Random();
+        GameServerSettings settings;
+        int nextID = 1;
+
+        public void Start(GameServerSettings settings)
+        {
+            this.settings = settings;
+            Listen("version", settings.versionPort);
+            Listen("gateway", settings.gatewayPort);
+            Listen("main", settings.mainPort);
+            Listen("chat", settings.chatPort);
+        }
+
+        public void Stop()
+        {
+            lock (sync)
+            {
+                foreach (TcpListener listener in listeners)
+                    listener.Stop();
+                foreach (Client client in clients)
+                    client.tcp.Close();
+                listeners.Clear();
+                clients.Clear();
+            }
+        }
+
+        /// <summary>Bars a stored role from logging in for the given seconds (Login answers 21107).</summary>
+        public void BanRole(string roleName, int seconds)
+        {
+            lock (sync)
+            {
+                foreach (Role role in roles.Values)
+                    if (role.strRoleName == roleName)
+                        role.iBanRoleTime = seconds;
+            }
+        }
+
+        void Listen(string service, int port)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            listeners.Add(listener);
+            new Thread(() => Accept(listener, service)) { IsBackground = true }.Start();
+        }
+
+        void Accept(TcpListener listener, string service)
+        {
+            while (true)
+            {
+                TcpClient tcp;
+                try { tcp = listener.AcceptTcpClient(); }
+                catch (SocketException) { return; }
+                catch (ObjectDisposedException) { return; }
+
+                Client client = new Client { tcp = tcp, service = service };
+                lock (sync)
+                {
+                    clients.Add(client);
+                    if (service == "gateway" && clients.Count(c => c.service == "gateway") > settings.gatewayCapacity)
+                        Send(client, new JSONPG_GtoC_ConnectionsFull { PKID = (int)PacketID.ENUM_JSONPG_GtoC_ConnectionsFull });
+                }
+                new Thread(() => Read(client)) { IsBackground = true }.Start();
+            }
+        }
+
+        void Read(Client client)
+        {
+            try
+            {
+                NetworkStream stream = client.tcp.GetStream();
+                byte[] head = new byte[6];
+                while (ReadFull(stream, head))
+                {
+                    byte[] body = new byte[BitConverter.ToUInt16(head, 0) - 4];
+                    if (!ReadFull(stream, body))
+                        break;
+                    if (BitConverter.ToInt32(head, 2) != PK_C_TO_S)
+                        continue;
+                    byte[] plain = new byte[ushort.MaxValue];
+                    int length = PacketCodec._Decode_FromServer(body.Length, body, plain);
+                    JsonData request = JsonMapper.ToObject(Encoding.UTF8.GetString(plain, 0, length));
+                    lock (sync)
+                        Dispatch(client, request);
+                }
+            }
+            catch (IOException) { }
+            catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
+            lock (sync)
+                clients.Remove(client);
+            client.tcp.Close();
+        }
+
+        static bool ReadFull(NetworkStream stream, byte[] buffer)
+        {
+            int read = 0;
+            while (read < buffer.Length)
+            {
+                int n = stream.Read(buffer, read, buffer.Length - read);
+                if (n <= 0)
+                    return false;
+                read += n;
+            }
+            return true;
+        }
+
+        void Send(Client client, JSONPG_ResultBase packet)
+        {
+            byte[] json = Encoding.UTF8.GetBytes(JsonMapper.ToJson(packet));
+            byte[] body = new byte[ushort.MaxValue];
+            int length = PacketCodec._Encode_ToServer(json.Length, json, body);
+            byte[] frame = new byte[6 + length];
+            Buffer.BlockCopy(BitConverter.GetBytes((ushort)(length + 4)), 0, frame, 0, 2);
+            Buffer.BlockCopy(BitConverter.GetBytes(PK_S_TO_C), 0, frame, 2, 4);
+            Buffer.BlockCopy(body, 0, frame, 6, length);
+            try { client.tcp.GetStream().Write(frame, 0, frame.Length); }
+            catch (IOException) { }
+            catch (InvalidOperationException) { }
+        }
+
+        /// <summary>
+        /// The result packet of a request: the id named like the request with "Result" (CtoM_Login
+        /// gives MtoC_LoginResult), filled from the request's fields of the same name.
+        /// </summary>
+        static JSONPG_ResultBase Answer(JsonData request)
+        {
+            string name = ((PacketID)(int)request["PKID"]).ToString()
+                .Replace("_CtoM_", "_MtoC_").Replace("_CtoG_", "_GtoC_").Replace("_CtoV_", "_VtoC_").Replace("_CtoCH_", "_CHtoC_") + "Result";
+            PacketID resultID;
+            Type type = typeof(PacketID).Assembly.GetType(name.Replace("ENUM_JSONPG_", "JSONPG_"));
+            if (!Enum.TryParse(name, out resultID) || type == null)
+                return null;
+
+            JsonData fields = new JsonData();
+            fields.SetJsonType(JsonType.Object);
+            foreach (FieldInfo field in type.GetFields())
+                if (request.ContainsKey(field.Name))
+                    fields[field.Name] = request[field.Name];
+            JSONPG_ResultBase result = (JSONPG_ResultBase)toObject.MakeGenericMethod(type).Invoke(null, new object[] { fields.ToJson() });
+            result.PKID = (int)resultID;
+            result.Result = 0;
+            return result;
+        }
+
+        static string Text(JsonData value)
+        {
+            return value == null ? null : (string)value;
+        }
+
+        void Dispatch(Client client, JsonData request)
+        {
+            JSONPG_ResultBase result = Answer(request);
+            if (result == null)
+                return;
+
+            Role role = null;
+            switch (result)
+            {
+            case JSONPG_GtoC_AccountRoleDataResult account:
+                string accountID = Text(request["strGuid"]);
+                if (string.IsNullOrEmpty(accountID))
+                    accountID = "local" + nextID++;
+                if (!accounts.ContainsKey(accountID))
+                    accounts[accountID] = null;
+                role = accounts[accountID];
+                account.strAccountID = accountID;
+                account.iMainServerID = 1;
+                account.iRoleID = role != null ? role.iRoleID : 0;
+                account.iRolePassword = role != null ? role.iRolePassword : 0;
+                account.strMainIP = "127.0.0.1";
+                account.iMainPort = settings.mainPort;
+                account.strChatIP = "127.0.0.1";
+                account.iChatPort = settings.chatPort;
+                break;
+
+            case JSONPG_MtoC_CreateRoleResult created:
+                role = new Role();
+                role.iRoleID = nextID++;
+                role.iRolePassword = random.Next(1, int.MaxValue);
+                role.strAccountID = Text(request["strGuid"]);
+                role.strRoleName = Text(request["strRoleName"]);
+                role.sClothesDBFID = JsonMapper.ToObject<int[]>(request["sClothesDBFID"].ToJson());
+                role.iHairColor = (int)request["iHairColor"];
+                role.iBirthdayM = (int)request["iBirthdayM"];
+                role.iBirthdayD = (int)request["iBirthdayD"];
+                role.emBloodType = (int)request["emBloodType"];
+                roles[role.iRoleID] = role;
+                if (role.strAccountID != null)
+                    accounts[role.strAccountID] = role;
+                created.iRoleID = role.iRoleID;
+                created.iRolePassword = role.iRolePassword;
+                break;
+
+            case JSONPG_MtoC_LoginResult login:
+                roles.TryGetValue((int)request["RID"], out role);
+                if (role == null || role.iRolePassword != (int)request["iRolePassword"])
+                {
+                    login.Result = 1;
+                    role = null;
+                }
+                else if (role.iBanRoleTime > 0)
+                {
+                    login.Result = 21107;
+                    login.iBanRoleTime = role.iBanRoleTime;
+                    role = null;
+                }
+                else
+                {
+                    login.iSessionID = nextID++;
+                    login.iAutoDisconnectTime = 600;
+                    login.iAutoDisconnectTimeForChat = 600;
+                    login.iRequestTmeOut = 10;
+                    login.iMessageBoardPassword = role.iRolePassword;
+                }
+                break;
+            }
+            Send(client, result);
+
+            if (result is JSONPG_MtoC_LoginResult && role != null)
+                SendRole(client, role);
+            if (result is JSONPG_CHtoC_SendMessageResult)
+            {
+                JSONPG_CHtoC_SyncMessage message = (JSONPG_CHtoC_SyncMessage)toObject.MakeGenericMethod(typeof(JSONPG_CHtoC_SyncMessage)).Invoke(null, new object[] { request.ToJson() });
+                message.PKID = (int)PacketID.ENUM_JSONPG_CHtoC_SyncMessage;
+                message.ui64ID = (nextID++).ToString();
+                message.strTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                foreach (Client chat in clients.Where(c => c.service == "chat"))
+                    Send(chat, message);
+            }
+        }
+
+        /// <summary>The stored role as the role-sync pushes: base data, the looks chosen at creation, then SyncFinish.</summary>
+        void SendRole(Client client, Role role)
+        {
+            JSONPG_MtoC_RoleSync_BaseRoleData data = new JSONPG_MtoC_RoleSync_BaseRoleData();
+            data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_BaseRoleData;
+            data.strAccountID = role.strAccountID;
+            data.strRoleName = role.strRoleName;
+            data.iRolePassword = role.iRolePassword;
+            data.strBabyName = string.Empty;
+            data.strNickName = string.Empty;
+            data.iBirthdayM = role.iBirthdayM;
+            data.iBirthdayD = role.iBirthdayD;
+            data.emBloodType = (ENUM_BloodType)role.emBloodType;
+            data.iHairColor = role.iHairColor;
+            data.iLevel = 1;
+            data.sAbility = new int[15];
+            data.sGifts = new int[8];
+            data.sSavvy = new int[5];
+            data.sExp = new int[5];
+            data.sQuestDailyCount = new int[20];
+            Send(client, data);
+
+            for (int i = 0; i < role.sClothesDBFID.Length && i < (int)ENUM_SalonPosition.ENUM_SalonPosition_Max; i++)
+            {
+                if (role.sClothesDBFID[i] == 0)
+                    continue;
+                JSONPG_MtoC_RoleSync_UpdateSalonData salon = new JSONPG_MtoC_RoleSync_UpdateSalonData();
+                salon.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSalonData;
+                salon.emPosition = (ENUM_SalonPosition)i;
+                salon.iDBFID = role.sClothesDBFID[i];
+                Send(client, salon);
+            }
+
+            Send(client, new JSONPG_MtoC_RoleSync_SyncFinish { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SyncFinish });
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the game's servers: the ports the stand-in listens on (127.0.0.1 only), read from
+// settings.json. The shipped LocalList and WorldList rows name the same ports.
+using System.IO;
+using LitJson;
+
+namespace GameServer
+{
+    public class GameServerSettings
+    {
+        public int versionPort;
+        public int gatewayPort;
+        public int mainPort;
+        public int chatPort;
+        // Gateway connections beyond this many are answered with GtoC_ConnectionsFull.
+        public int gatewayCapacity;
+
+        public static GameServerSettings Load(string path)
+        {
+            return JsonMapper.ToObject<GameServerSettings>(File.ReadAllText(path));
+        }
+    }
+}
