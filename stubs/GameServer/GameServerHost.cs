@@ -76,14 +76,23 @@ namespace GameServer
             }
         }
 
-        /// <summary>Bars a stored role from logging in for the given seconds (Login answers 21107).</summary>
-        public void BanRole(string roleName, int seconds)
+        /// <summary>
+        /// Bars the stored role of that name from logging in for the given seconds (Login answers
+        /// 21107); false when no such role is stored.
+        /// </summary>
+        public bool BanRole(string roleName, int seconds)
         {
             lock (sync)
             {
                 foreach (Role role in roles.Values)
+                {
                     if (role.strRoleName == roleName)
+                    {
                         role.iBanRoleTime = seconds;
+                        return true;
+                    }
+                }
+                return false;
             }
         }
 
@@ -108,8 +117,12 @@ namespace GameServer
                 lock (sync)
                 {
                     clients.Add(client);
+                    // A full gateway tells the client so and serves it no further.
                     if (service == "gateway" && clients.Count(c => c.service == "gateway") > settings.gatewayCapacity)
+                    {
                         Send(client, new JSONPG_GtoC_ConnectionsFull { PKID = (int)PacketID.ENUM_JSONPG_GtoC_ConnectionsFull });
+                        continue;
+                    }
                 }
                 new Thread(() => Read(client)) { IsBackground = true }.Start();
             }
