@@ -1,0 +1,159 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Login from the program's start against the server stand-in on loopback: the hub as stubs/Player
+/// starts it, and the Star_Login pieces the buttons are clicked on.
+/// </summary>
+public class LoginTests : IDisposable
+{
+    GameServerHost server = new GameServerHost();
+    GameServerSettings settings;
+    string dataPath = Path.Combine(Path.GetTempPath(), "LoginTests_" + Guid.NewGuid().ToString("N"));
+    GameObject loginButton;
+    GameObject loginItem;
+    GameObject createButton;
+    UIInput nameInput;
+
+    public LoginTests()
+    {
+        settings = GameServerSettings.Load(Path.Combine(GamePlayer.FindRepoRoot(), "stubs", "GameServer", "settings.json"));
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+        server.Stop();
+        Directory.Delete(dataPath, true);
+    }
+
+    /// <summary>
+    /// Starts the server stand-in and the program, waits for the tables, then opens Star_Login with
+    /// its login button, login item and create-role view (name input and create button).
+    /// </summary>
+    void StartToLogin()
+    {
+        server.Start(settings);
+        EngineLoop.Reset();
+        GameDataDB.InitialDone = false;
+        GamePlayer.Start(GamePlayer.FindRepoRoot(), dataPath);
+        StepUntil(() => GameDataDB.InitialDone && SWDApplication.instance.versionTmp != null);
+
+        Application.LoadLevel(GameDefine.SCENE_STARDOM_LOGIN);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        GameObject loginView = new GameObject("LoginView");
+        GameObject createRoleView = new GameObject("CreateRoleView");
+        createRoleView.SetActive(false);
+        loginItem = new GameObject("LoginItem");
+        loginItem.transform.parent = loginView.transform;
+        loginItem.SetActive(false);
+
+        loginButton = new GameObject("LoginButton");
+        loginButton.transform.parent = loginView.transform;
+        Login_LoginEvent loginEvent = loginButton.AddComponent<Login_LoginEvent>();
+        loginEvent.parentView = loginView;
+        loginEvent.nextView = new GameObject[] { createRoleView };
+        loginEvent.versionLabel = loginButton.AddComponent<UILabel>();
+        Login_LoginHandler handler = loginView.AddComponent<Login_LoginHandler>();
+        handler.loginItem = loginItem;
+        handler.parentView = loginView;
+        handler.nextView = loginEvent.nextView;
+
+        GameObject nameObject = new GameObject("NameInput");
+        nameObject.transform.parent = createRoleView.transform;
+        nameInput = nameObject.AddComponent<UIInput>();
+        createButton = new GameObject("CreateButton");
+        createButton.transform.parent = createRoleView.transform;
+        SaveInputStringOnClick saveName = createButton.AddComponent<SaveInputStringOnClick>();
+        saveName.type = SaveInputStringOnClick.StringType.RoleName;
+        saveName.inputObjet = nameObject;
+        createButton.AddComponent<Login_CreateRole>();
+    }
+
+    static void StepUntil(Func<bool> done)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!done() && clock.Elapsed.TotalSeconds < 20)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+        Assert.True(done());
+    }
+
+    static ENUM_LoginState loginState
+    {
+        get { return SWDApplication.instance.tempDataSystem.loginState; }
+    }
+
+    void ClickLoginToCreateRole()
+    {
+        loginButton.SendMessage("OnClick");
+        StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_WaitCreateRole);
+    }
+
+    void ClickCreateRole(string name)
+    {
+        nameInput.value = name;
+        createButton.SendMessage("OnClick");
+    }
+
+    [Fact]
+    public void NewAccountCreatesRoleAndLogsIn()
+    {
+        StartToLogin();
+        ClickLoginToCreateRole();
+        ClickCreateRole("Amy");
+
+        StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && SWDApplication.instance.roleSystem.CheckRoleSyncFinish());
+        Assert.Equal(GameDefine.SCENE_STARDOM_MAIN, SWDApplication.instance.loadedLevelName);
+        Assert.Equal("Amy", SWDApplication.instance.roleSystem.GetRoleName());
+    }
+
+    [Fact]
+    public void IllegalRoleNameIsNotSent()
+    {
+        StartToLogin();
+        ClickLoginToCreateRole();
+        ClickCreateRole("Amy Lee");
+
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < 1)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+        Assert.Equal(ENUM_LoginState.ENUM_LoginState_WaitCreateRole, loginState);
+    }
+
+    [Fact]
+    public void BannedRoleGetsLoginItemBackAndStaysConnected()
+    {
+        StartToLogin();
+        ClickLoginToCreateRole();
+        ClickCreateRole("Amy");
+        // The role is stored on the server before the client takes the answer and logs in.
+        Assert.True(SpinWait.SpinUntil(() => server.BanRole("Amy", 7200), 5000));
+
+        StepUntil(() => loginItem.activeSelf);
+        Assert.Equal(ENUM_LoginState.ENUM_LoginState_WaitLogin, loginState);
+        Assert.True(SWDApplication.instance.mainServerService.isConnected());
+        Assert.NotEqual(GameDefine.SCENE_STARDOM_MAIN, SWDApplication.instance.loadedLevelName);
+    }
+
+    [Fact]
+    public void FullGatewayClosesTheGame()
+    {
+        settings.gatewayCapacity = 0;
+        StartToLogin();
+        loginButton.SendMessage("OnClick");
+
+        StepUntil(() => Application.loadedLevelName == GameDefine.SCENE_STARDOM_CLOSESYSTEM);
+    }
+}
