@@ -4,24 +4,47 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
+// Copied with its object: a callback on a MonoBehaviour is kept as target and method, so that a
+// copy made by Instantiate calls the method on the copied target, as a serialized delegate would.
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
+	[SerializeField] MonoBehaviour mTarget;
+	System.Reflection.MethodInfo mMethod;
 	Callback mCallback;
 
 	public bool oneShot = false;
 
 	public EventDelegate() { }
 
-	public EventDelegate(Callback call) { mCallback = call; }
+	public EventDelegate(Callback call)
+	{
+		mCallback = call;
+		mTarget = call != null ? call.Target as MonoBehaviour : null;
+		mMethod = mTarget != null ? call.Method : null;
+	}
 
-	public bool isValid { get { return mCallback != null; } }
+	Callback callback
+	{
+		get
+		{
+			if (mMethod == null) return mCallback;
+			if (mTarget == null) return null;	// its object was destroyed
+			if (mCallback == null || !ReferenceEquals(mCallback.Target, mTarget))
+				mCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, mMethod);
+			return mCallback;
+		}
+	}
+
+	public bool isValid { get { return callback != null; } }
 
 	public bool Execute()
 	{
-		if (mCallback == null) return false;
-		mCallback();
+		Callback call = callback;
+		if (call == null) return false;
+		call();
 		return true;
 	}
 
@@ -29,12 +52,12 @@ public class EventDelegate
 	public override bool Equals(object obj)
 	{
 		if (obj == null) return !isValid;
-		if (obj is Callback) return ((Callback)obj).Equals(mCallback);
+		if (obj is Callback) return ((Callback)obj).Equals(callback);
 		EventDelegate del = obj as EventDelegate;
-		return del != null && System.Object.Equals(mCallback, del.mCallback);
+		return del != null && System.Object.Equals(callback, del.callback);
 	}
 
-	public override int GetHashCode() { return mCallback != null ? mCallback.GetHashCode() : 0; }
+	public override int GetHashCode() { return 0; }
 
 	// Calls each delegate in turn; one-shot ones are removed after their call.
 	public static void Execute(List<EventDelegate> list)

@@ -30,8 +30,8 @@ public class UIWidget : UIRect
 	[SerializeField] protected int mDepth = 0;
 
 	public bool autoResizeBoxCollider = false;
-	public UIPanel panel;
-	public UIDrawCall drawCall;
+	[System.NonSerialized] public UIPanel panel;
+	[System.NonSerialized] public UIDrawCall drawCall;
 
 	protected bool mChanged = true;
 
@@ -56,7 +56,7 @@ public class UIWidget : UIRect
 	public int depth
 	{
 		get { return mDepth; }
-		set { mDepth = value; if (panel != null) panel.Refresh(); }
+		set { mDepth = value; }
 	}
 
 	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
@@ -149,6 +149,7 @@ public class UIBasicSprite : UIWidget
 	}
 }
 
+[System.Serializable]
 public class UISpriteData
 {
 	public string name = "Sprite";
