@@ -18,20 +18,15 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return m_GameObject.GetComponents(type); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public Component GetComponentInChildren(Type type) { return m_GameObject.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type) { return m_GameObject.GetComponentsInChildren(type); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return m_GameObject.GetComponentsInChildren(type, includeInactive); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-        public Component GetComponentInParent(Type type) { return m_GameObject.GetComponentInParent(type); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.SendMessage(methodName, value, options); }
-        public void SendMessage(string methodName, SendMessageOptions options) { m_GameObject.SendMessage(methodName, null, options); }
         public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage(methodName, parameter, options); }
 
         // Unity 4 shortcut properties
@@ -72,10 +67,7 @@ namespace UnityEngine
             if (!found) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             return r is IEnumerator e ? Runner.StartCoroutine(this, e, methodName) : null;
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public void StopCoroutine(string methodName) { Runner.StopCoroutines(this, c => c.m_MethodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Runner.StopCoroutines(this, c => c.m_Routines.Count > 0 && c.m_Routines[0] == routine); }
-        public void StopCoroutine(Coroutine routine) { Runner.StopCoroutines(this, c => c == routine); }
         public void StopAllCoroutines() { Runner.StopCoroutines(this, c => true); }
 
         public void Invoke(string methodName, float time) { Runner.AddInvoke(this, methodName, time, -1f); }

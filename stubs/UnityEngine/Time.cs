@@ -8,7 +8,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -22,12 +21,11 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             time += deltaTime;
-            unscaledTime += unscaledDeltaTime;
             frameCount++;
         }
         internal static void Reset()
         {
-            time = deltaTime = unscaledDeltaTime = unscaledTime = 0f;
+            time = deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;

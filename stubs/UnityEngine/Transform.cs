@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World = 0, Self = 1 }
-
     public partial class Transform : Component, IEnumerable
     {
         internal Transform m_Parent;
@@ -41,7 +39,6 @@ namespace UnityEngine
         public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
-        public bool IsChildOf(Transform parent) { for (Transform t = this; t != null; t = t.m_Parent) if (t == parent) return true; return false; }
         public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.parent = null; }
         public IEnumerator GetEnumerator() { for (int i = 0; i < m_Children.Count; i++) yield return m_Children[i]; }
 
@@ -116,7 +113,6 @@ namespace UnityEngine
             return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
         }
         public Vector3 TransformDirection(Vector3 d) { return Rotate(rotation, d); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Rotate(Inverse(rotation), d); }
         public Vector3 TransformVector(Vector3 v) { Vector3 s = lossyScale; return Rotate(rotation, new Vector3(v.x * s.x, v.y * s.y, v.z * s.z)); }
         public Vector3 InverseTransformVector(Vector3 v)
         {
@@ -124,22 +120,13 @@ namespace UnityEngine
             return new Vector3(Div(r.x, s.x), Div(r.y, s.y), Div(r.z, s.z));
         }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(Vector3 t, Space relativeTo)
+        // In the object's own axes.
+        public void Translate(Vector3 translation)
         {
-            if (relativeTo == Space.Self) t = TransformDirection(t);
-            Vector3 p = position;
+            Vector3 t = TransformDirection(translation), p = position;
             position = new Vector3(p.x + t.x, p.y + t.y, p.z + t.z);
         }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self) m_LocalRotation = Mul(m_LocalRotation, q);
-            else { Quaternion r = rotation; rotation = Mul(r, Mul(Mul(Inverse(r), q), r)); }
-        }
+        public void Rotate(float x, float y, float z) { m_LocalRotation = Mul(m_LocalRotation, Quaternion.Euler(x, y, z)); }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
