@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public partial class Object
     {
-        string m_Name;
+        string m_Name = "";
         internal bool m_Destroyed;
         internal bool m_DontDestroyOnLoad;
 
