@@ -337,11 +337,10 @@ public class SWDApplication : MonoBehaviour
                 break;
 
             case ENUM_LoginState.ENUM_LoginState_LoginFinish:
-                // 斷線(重新連線視窗會中斷所有連線)：重連主伺服器並重新登入，第一個封包的時間戳記要求重新同步
+                // 斷線(重新連線視窗會中斷所有連線)：重連主伺服器並重新登入(重連後第一個封包的時間戳記要求重新同步)
                 if (!mainServerService.isConnected())
                 {
                     UniWarningDebug("MainServer Disconnected, Reconnect");
-                    mainServerService.m_ReconnectionSync = true;
                     tempDataSystem.loginState = ENUM_LoginState.ENUM_LoginState_InitMainConnect;
                 }
                 break;
