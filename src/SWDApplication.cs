@@ -389,12 +389,16 @@ public class SWDApplication : MonoBehaviour
     }
 
     /// <summary>
-    /// 顏色轉成NGUI標籤用的RRGGBB
+    /// 顏色轉成NGUI的顏色標籤[RRGGBB]，文字後面以[-]結束
     /// </summary>
     public static string ConvertColorToHexCode(Color color)
     {
-        Color32 c = color;
-        return c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2");
+        return "[" + ColorByte(color.r) + ColorByte(color.g) + ColorByte(color.b) + "]";
+    }
+
+    static string ColorByte(float value)
+    {
+        return Mathf.RoundToInt(Mathf.Clamp01(value) * 255f).ToString("X2");
     }
 
     /// <summary>
@@ -407,7 +411,16 @@ public class SWDApplication : MonoBehaviour
 
     public static string GetDecimalString(string hex)
     {
-        return Convert.ToInt64(hex, 16).ToString();
+        // 只取輸入中的16進位數字
+        string digits = string.Empty;
+        foreach (char c in hex)
+        {
+            if (Uri.IsHexDigit(c))
+                digits += c;
+        }
+        if (digits.Length == 0)
+            return string.Empty;
+        return Convert.ToInt64(digits, 16).ToString();
     }
 
     /// <summary>
