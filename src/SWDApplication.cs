@@ -633,12 +633,13 @@ public class SWDApplication : MonoBehaviour
     }
 
     /// <summary>
-    /// 先進空白場景(Star_Empty)釋放資源，等資料讀完再由它載入loadedLevelName
+    /// 開載入畫面，先進空白場景(Star_Empty)釋放資源，等資料讀完再由它載入loadedLevelName
     /// </summary>
     public void LoadLevelWithDelay(string levelName)
     {
         UniDebug("LoadLevelWithDelay : " + levelName);
         loadedLevelName = levelName;
+        OpenLoading();
         Application.LoadLevel(GameDefine.SCENE_STARDOM_EMPTY);
     }
     #endregion
