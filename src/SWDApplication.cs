@@ -337,11 +337,10 @@ public class SWDApplication : MonoBehaviour
                 break;
 
             case ENUM_LoginState.ENUM_LoginState_LoginFinish:
-                // 斷線(重新連線視窗會中斷所有連線)：重連主伺服器並重新登入，第一個封包的時間戳記要求重新同步
+                // 斷線(重新連線視窗會中斷所有連線)：重連主伺服器並重新登入(重連後第一個封包的時間戳記要求重新同步)
                 if (!mainServerService.isConnected())
                 {
                     UniWarningDebug("MainServer Disconnected, Reconnect");
-                    mainServerService.m_ReconnectionSync = true;
                     tempDataSystem.loginState = ENUM_LoginState.ENUM_LoginState_InitMainConnect;
                 }
                 break;
@@ -390,12 +389,16 @@ public class SWDApplication : MonoBehaviour
     }
 
     /// <summary>
-    /// 顏色轉成NGUI標籤用的RRGGBB
+    /// 顏色轉成NGUI的顏色標籤[RRGGBB]，文字後面以[-]結束
     /// </summary>
     public static string ConvertColorToHexCode(Color color)
     {
-        Color32 c = color;
-        return c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2");
+        return "[" + ColorByte(color.r) + ColorByte(color.g) + ColorByte(color.b) + "]";
+    }
+
+    static string ColorByte(float value)
+    {
+        return Mathf.RoundToInt(Mathf.Clamp01(value) * 255f).ToString("X2");
     }
 
     /// <summary>
@@ -408,7 +411,16 @@ public class SWDApplication : MonoBehaviour
 
     public static string GetDecimalString(string hex)
     {
-        return Convert.ToInt64(hex, 16).ToString();
+        // 只取輸入中的16進位數字
+        string digits = string.Empty;
+        foreach (char c in hex)
+        {
+            if (Uri.IsHexDigit(c))
+                digits += c;
+        }
+        if (digits.Length == 0)
+            return string.Empty;
+        return Convert.ToInt64(digits, 16).ToString();
     }
 
     /// <summary>
@@ -621,12 +633,13 @@ public class SWDApplication : MonoBehaviour
     }
 
     /// <summary>
-    /// 先進空白場景(Star_Empty)釋放資源，等資料讀完再由它載入loadedLevelName
+    /// 開載入畫面，先進空白場景(Star_Empty)釋放資源，等資料讀完再由它載入loadedLevelName
     /// </summary>
     public void LoadLevelWithDelay(string levelName)
     {
         UniDebug("LoadLevelWithDelay : " + levelName);
         loadedLevelName = levelName;
+        OpenLoading();
         Application.LoadLevel(GameDefine.SCENE_STARDOM_EMPTY);
     }
     #endregion
