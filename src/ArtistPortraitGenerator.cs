@@ -85,7 +85,7 @@ public static class ArtistPortraitGenerator
             return;
         }
 
-        if (RType == ENUM_ResourceType.Editor)
+        if (RType == ENUM_ResourceType.Developer)
         {
             m_ArtistPortraitDB.Add(AtlasName, new ArtistPortrait_Resource(AtlasName));
         }

@@ -133,7 +133,7 @@ public static class AvatarTextureGenerator
 		if(m_AvatarTextureDB.ContainsKey(TextureName) == true)
 			return;
 
-		if(RType == ENUM_ResourceType.Local)
+		if(RType == ENUM_ResourceType.Developer)
 		{
 			m_AvatarTextureDB.Add(TextureName, (IAvatarTexture)new AvatarTexture_Resource(TextureName));
 		}

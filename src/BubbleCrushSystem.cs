@@ -511,7 +511,7 @@ public class BubbleCrushSystem : IGameStage
 
             for(int row = 0; row < m_AllColumns[col].balls.Count; ++row)
             {
-                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.Normal)
+                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.ColorBall)
                     continue;
 
                 if (m_AllColumns[col].balls[row].burst_V == true)
@@ -539,7 +539,7 @@ public class BubbleCrushSystem : IGameStage
                 // of the column. Only runs of length 3 or more count.
                 for (int r = row + 1; r < m_AllColumns[col].balls.Count; ++r)
                 {
-                    if (m_AllColumns[col].balls[r] == null || m_AllColumns[col].balls[r].ballType != EDreamBubbleBallType.Normal) //中断
+                    if (m_AllColumns[col].balls[r] == null || m_AllColumns[col].balls[r].ballType != EDreamBubbleBallType.ColorBall) //中断
                     {
                         if (ballCount >= 3) 
                         {
@@ -617,7 +617,7 @@ public class BubbleCrushSystem : IGameStage
 
             for(int row = 0; row < m_AllColumns[col].balls.Count; ++row)
             {
-                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.Normal)
+                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.ColorBall)
                     continue;
                    
                 if (m_AllColumns[col].balls[row].burst_H == true)
@@ -645,7 +645,7 @@ public class BubbleCrushSystem : IGameStage
 
                 for (int c = col + 1; c < m_AllColumns.Length; ++c)
                 {
-                    if (m_AllColumns[c].balls[row] == null || m_AllColumns[c].balls[row].ballType != EDreamBubbleBallType.Normal) //中断
+                    if (m_AllColumns[c].balls[row] == null || m_AllColumns[c].balls[row].ballType != EDreamBubbleBallType.ColorBall) //中断
                     {
                         if (ballCount >= 3)
                         {
@@ -735,7 +735,7 @@ public class BubbleCrushSystem : IGameStage
 
             for(int row = 0; row < m_AllColumns[col].balls.Count; ++row)
             {
-                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.Normal)
+                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.ColorBall)
                     continue;
 
                 // A ball already in a vertical line cannot start another vertical run, so a run is
@@ -763,7 +763,7 @@ public class BubbleCrushSystem : IGameStage
 
                 for (int r = row + 1; r < m_AllColumns[col].balls.Count; ++r)
                 {
-                    if (m_AllColumns[col].balls[r] == null || m_AllColumns[col].balls[r].ballType != EDreamBubbleBallType.Normal) //中断
+                    if (m_AllColumns[col].balls[r] == null || m_AllColumns[col].balls[r].ballType != EDreamBubbleBallType.ColorBall) //中断
                     {
                         if (ballCount >= 3) //只有一个是消除的话
                         {
@@ -855,7 +855,7 @@ public class BubbleCrushSystem : IGameStage
 
             for(int row = 0; row < m_AllColumns[col].balls.Count; ++row)
             {
-                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.Normal)
+                if (m_AllColumns[col].balls[row] == null || m_AllColumns[col].balls[row].ballType != EDreamBubbleBallType.ColorBall)
                     continue;
 
 
@@ -882,7 +882,7 @@ public class BubbleCrushSystem : IGameStage
 
                 for (int c = col + 1; c < m_AllColumns.Length; ++c)
                 {
-                    if (m_AllColumns[c].balls[row] == null || m_AllColumns[c].balls[row].ballType != EDreamBubbleBallType.Normal) //中断
+                    if (m_AllColumns[c].balls[row] == null || m_AllColumns[c].balls[row].ballType != EDreamBubbleBallType.ColorBall) //中断
                     {
                         if (ballCount >= 3)
                         {
@@ -974,7 +974,7 @@ public class BubbleCrushSystem : IGameStage
                 bool effect = false;
                 if (col > 0)
                 {
-                    if (m_AllColumns[col - 1].balls[row] != null && m_AllColumns[col - 1].balls[row].ballType == EDreamBubbleBallType.Normal)
+                    if (m_AllColumns[col - 1].balls[row] != null && m_AllColumns[col - 1].balls[row].ballType == EDreamBubbleBallType.ColorBall)
                         if (m_AllColumns[col - 1].balls[row].burst_H == true)
                         {
                             m_AllColumns[col].balls[row].burst_H = true;
@@ -983,7 +983,7 @@ public class BubbleCrushSystem : IGameStage
                 }
                 if (col < m_AllColumns.Length - 1)
                 {
-                    if (m_AllColumns[col + 1].balls[row] != null && m_AllColumns[col + 1].balls[row].ballType == EDreamBubbleBallType.Normal)
+                    if (m_AllColumns[col + 1].balls[row] != null && m_AllColumns[col + 1].balls[row].ballType == EDreamBubbleBallType.ColorBall)
                         if (m_AllColumns[col + 1].balls[row].burst_H == true)
                         {
                             m_AllColumns[col].balls[row].burst_H = true;
@@ -993,7 +993,7 @@ public class BubbleCrushSystem : IGameStage
                 }
                 if (row > 0)
                 {
-                    if (m_AllColumns[col].balls[row - 1] != null && m_AllColumns[col].balls[row - 1].ballType == EDreamBubbleBallType.Normal)
+                    if (m_AllColumns[col].balls[row - 1] != null && m_AllColumns[col].balls[row - 1].ballType == EDreamBubbleBallType.ColorBall)
                         if (m_AllColumns[col].balls[row - 1].burst_V == true)
                         {
                             m_AllColumns[col].balls[row].burst_V = true;
@@ -1003,7 +1003,7 @@ public class BubbleCrushSystem : IGameStage
                 }
                 if (row < m_AllColumns[col].balls.Count - 1)
                 {
-                    if (m_AllColumns[col].balls[row + 1] != null && m_AllColumns[col].balls[row + 1].ballType == EDreamBubbleBallType.Normal)
+                    if (m_AllColumns[col].balls[row + 1] != null && m_AllColumns[col].balls[row + 1].ballType == EDreamBubbleBallType.ColorBall)
                         if (m_AllColumns[col].balls[row + 1].burst_V == true)
                         {
                             m_AllColumns[col].balls[row].burst_V = true;
@@ -1059,7 +1059,7 @@ public class BubbleCrushSystem : IGameStage
                     if (m_AllColumns[col].balls[row].burst_V == true || m_AllColumns[col].balls[row].burst_H == true)
                     {
                         m_AllColumns[col].balls[row].burst = true;
-                        if (m_AllColumns[col].balls[row].ballType == EDreamBubbleBallType.Normal)
+                        if (m_AllColumns[col].balls[row].ballType == EDreamBubbleBallType.ColorBall)
                         {
                             m_MoveTotalCount++;//计算消除球总数
                         }

@@ -323,7 +323,7 @@ public class BubbleLineSystem : IGameStage
 				{
 					return;
 				}
-				if (ball.ballType != EDreamBubbleBallType.Plain)
+				if (ball.ballType != EDreamBubbleBallType.Score)
 				{
 					return;
 				}
@@ -800,7 +800,7 @@ public class BubbleLineSystem : IGameStage
 
 		for (int _i = 1; _i < m_AllConnectBalls.Count; _i++)
 		{
-			if (m_AllConnectBalls[_i].ballType != EDreamBubbleBallType.Plain)
+			if (m_AllConnectBalls[_i].ballType != EDreamBubbleBallType.Score)
 			{
 				ClearAllConnect();
 				break;

@@ -107,7 +107,7 @@ public static class CloseUpGenerator
 		if(m_CloseUpDB.ContainsKey(AtlasName) == true)
 			return;
 
-		if(RType == ENUM_ResourceType.Local)
+		if(RType == ENUM_ResourceType.Developer)
 		{
 			m_CloseUpDB.Add(AtlasName, (ICloseUp)new CloseUp_Resource(AtlasName));
 		}

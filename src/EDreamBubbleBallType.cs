@@ -5,5 +5,9 @@ public enum EDreamBubbleBallType
 	/// </summary>
 	Score,
 	Second,
-	Props
+	Props,
+	/// <summary>
+	/// BubbleCrush 的一般泡泡, 同 Score (預設值)
+	/// </summary>
+	ColorBall = Score,
 }

@@ -103,7 +103,7 @@ public static class EffectGenerator
 		if(m_EffectDB.ContainsKey(EffectName) == true)
 			return;
 
-		if(RType == ENUM_ResourceType.Local)
+		if(RType == ENUM_ResourceType.Developer)
 		{
 			m_EffectDB.Add(EffectName, (IEffect)new Effect_Resource(EffectName));
 		}

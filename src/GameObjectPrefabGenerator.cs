@@ -11,7 +11,7 @@ public static class GameObjectPrefabGenerator
   /// Selects which loader AddResource creates; GetGameObjectPrefab and resetGameObjectPrefabDB
   /// reuse the value stored by InitGameObjectPrefabDB.
   /// </summary>
-  private static ENUM_ResourceType   m_ResourceType       = ENUM_ResourceType.Editor;
+  private static ENUM_ResourceType   m_ResourceType       = ENUM_ResourceType.Developer;
   private static Dictionary<string,IGameObjectPrefab> m_GameObjectPrefab = new Dictionary<string,IGameObjectPrefab>();
   /// <summary>
   /// Bundles whose stored time differs from the server list; rebuilt only by setNeedUpdateDB.
@@ -96,7 +96,7 @@ public static class GameObjectPrefabGenerator
     if (m_GameObjectPrefab.ContainsKey(EnemyName))
       return;
 
-    if (ENUM_ResourceType.Editor == RType)
+    if (ENUM_ResourceType.Developer == RType)
     {
       m_GameObjectPrefab.Add(EnemyName,new GameObjectPrefab_Resource(EnemyName));
     }

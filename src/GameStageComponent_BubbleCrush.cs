@@ -2,14 +2,6 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Board ball categories; a prop's number holds its effect type.
-/// </summary>
-public enum EDreamBubbleBallType {
-    ColorBall,
-    Props
-}
-
-/// <summary>
 /// Per-level board settings: size, colour count, step count, fall rule and the number and rounds of
 /// effect balls placed at start.
 /// </summary>

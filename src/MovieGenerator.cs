@@ -28,7 +28,7 @@ public static class MovieGenerator
   /// <summary>
   /// Selects which loader AddResource creates; resetMovieDB reuses the value stored by InitMovieDB.
   /// </summary>
-  private static ENUM_ResourceType   m_ResourceType       = ENUM_ResourceType.Editor;
+  private static ENUM_ResourceType   m_ResourceType       = ENUM_ResourceType.Developer;
   private static Dictionary<string,IMovie> m_MovieDB = new Dictionary<string,IMovie>();
   /// <summary>
   /// Movie files whose stored time differs from the server list; rebuilt only by setNeedUpdateDB.
@@ -90,7 +90,7 @@ public static class MovieGenerator
     if (m_MovieDB.ContainsKey(AtlasName))
       return;
 
-    if (ENUM_ResourceType.Editor == RType)
+    if (ENUM_ResourceType.Developer == RType)
     {
       m_MovieDB.Add(AtlasName,new Movie_Resource(AtlasName));
     }

@@ -33,7 +33,7 @@ public static class RoomGenerator
   /// Selects which loader AddResource creates; GetRoom and resetRoomDB reuse the value stored by
   /// InitRoomDB.
   /// </summary>
-  private static ENUM_ResourceType   m_ResourceType       = ENUM_ResourceType.Editor;
+  private static ENUM_ResourceType   m_ResourceType       = ENUM_ResourceType.Developer;
   private static Dictionary<string,IRoom> m_RoomDB = new Dictionary<string,IRoom>();
   /// <summary>
   /// Room bundles whose stored time differs from the server list; rebuilt only by setNeedUpdateDB.
@@ -114,7 +114,7 @@ public static class RoomGenerator
     if (m_RoomDB.ContainsKey(RoomName))
       return;
 
-    if (ENUM_ResourceType.Editor == RType)
+    if (ENUM_ResourceType.Developer == RType)
     {
       m_RoomDB.Add(RoomName,new Room_Resource(RoomName));
     }

@@ -1,31 +1,5 @@
 /// <summary>
-/// Values index S_NoticeTarget.iCount, so members must stay sequential from 0 and Max must stay
-/// last.
-/// </summary>
-public enum ENUM_NoticeTargetType
-{
-    ENUM_NoticeTargetType_Bulletin = 0,
-    ENUM_NoticeTargetType_Promised,
-    ENUM_NoticeTargetType_Contract,
-    ENUM_NoticeTargetType_BusinessMan,
-    ENUM_NoticeTargetType_Virtue,
-    ENUM_NoticeTargetType_Cinema,
-    ENUM_NoticeTargetType_TV,
-    ENUM_NoticeTargetType_Candid,
-    ENUM_NoticeTargetType_Evaluate,
-    ENUM_NoticeTargetType_Knew,
-    ENUM_NoticeTargetType_Hurt,
-    ENUM_NoticeTargetType_Clothes,
-    ENUM_NoticeTargetType_Clearance,
-    ENUM_NoticeTargetType_Support,
-    /// <summary>
-    /// Max sizes the counter array and is not itself a valid notice type.
-    /// </summary>
-    ENUM_NoticeTargetType_Max,
-};
-
-/// <summary>
-/// Per-notice-type counters, with 14 slots from Bulletin through Support.
+/// Per-notice-type counters, with 14 slots from type 0 through 13.
 /// </summary>
 public class S_NoticeTarget
 {
@@ -51,7 +25,7 @@ public class S_NoticeTarget
     /// </summary>
     public bool Add(ENUM_NoticeTargetType emType)
     {
-        if (emType < ENUM_NoticeTargetType.ENUM_NoticeTargetType_Bulletin || emType >= ENUM_NoticeTargetType.ENUM_NoticeTargetType_Max)
+        if (emType < ENUM_NoticeTargetType.ENUM_NoticeTargetType_0 || emType >= ENUM_NoticeTargetType.ENUM_NoticeTargetType_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -61,7 +35,7 @@ public class S_NoticeTarget
 
     public bool Set(ENUM_NoticeTargetType emType, int iValue)
     {
-        if (emType < ENUM_NoticeTargetType.ENUM_NoticeTargetType_Bulletin || emType >= ENUM_NoticeTargetType.ENUM_NoticeTargetType_Max)
+        if (emType < ENUM_NoticeTargetType.ENUM_NoticeTargetType_0 || emType >= ENUM_NoticeTargetType.ENUM_NoticeTargetType_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -71,7 +45,7 @@ public class S_NoticeTarget
 
     public int Get(ENUM_NoticeTargetType emType)
     {
-        if (emType < ENUM_NoticeTargetType.ENUM_NoticeTargetType_Bulletin || emType >= ENUM_NoticeTargetType.ENUM_NoticeTargetType_Max)
+        if (emType < ENUM_NoticeTargetType.ENUM_NoticeTargetType_0 || emType >= ENUM_NoticeTargetType.ENUM_NoticeTargetType_Max)
             return 0;
 
         return iCount[(int)emType];

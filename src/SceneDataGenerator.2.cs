@@ -7,10 +7,8 @@ using System.Collections.Generic;
 /// 而且比較安全..當他產生的資料與SceneDataGenerator 的資料雷同時
 /// 是不會進行任何刪除的
 /// </summary>
-public static class SceneDataGenerator
+public static partial class SceneDataGenerator
 {
-    //裡面放的是字典陣列
-    private static Dictionary<string, ISceneData> m_SceneDataDB;
     /// <summary>
     /// Rebuilt by setNeedUpdateDB; only SceneData_AssetBundle entries that fail CheckVersion are
     /// listed here.
@@ -61,22 +59,6 @@ public static class SceneDataGenerator
         SWDApplication.instance.loadedLevelName = SceneName;
     }
     
-	private static void AddResource(ENUM_ResourceType RType , string SceneName)
-    {
-        if (SceneName == null || SceneName.Length == 0)
-            return;
-        //地圖的確認只會在連線模式裡作動
-        if (RType == ENUM_ResourceType.Developer)
-        {
-			// No ContainsKey guard here, so a name added twice throws on Add; callers must filter
-			// duplicates.
-			m_SceneDataDB.Add(SceneName, new SceneData_Resource(SceneName));
-        }
-        else
-		{
-			m_SceneDataDB.Add(SceneName, new SceneData_AssetBundle(SceneName));
-        }
-    }
     public static void setNeedUpdateDB()
     {
         m_NeedUpdateDB.Clear();

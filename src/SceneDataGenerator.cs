@@ -26,9 +26,9 @@ public abstract class ISceneData
   }
 }
 //=============================================================================
-public static class SceneDataGenerator
+public static partial class SceneDataGenerator
 {
-  private static ENUM_ResourceType  m_ResourceType       = ENUM_ResourceType.Editor;
+  private static ENUM_ResourceType  m_ResourceType       = ENUM_ResourceType.Developer;
   /// <summary>
   /// Scene loaders by name; there is no update list or unload for scenes.
   /// </summary>
@@ -108,7 +108,7 @@ public static class SceneDataGenerator
     if (m_SceneDataDB.ContainsKey(UIName))
       return;
 
-    if (ENUM_ResourceType.Editor == RType)
+    if (ENUM_ResourceType.Developer == RType)
     {
       m_SceneDataDB.Add(UIName,new SceneData_Resource(UIName));
     }
