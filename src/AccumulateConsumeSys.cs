@@ -218,7 +218,7 @@ public class AccumulateConsumeSys : ActivityBase
             return;
         }
 
-        GameObject obj = Instantiate(prefab) as GameObject;
+        GameObject obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
         OperationalRewardUIManage uiMgr = obj.GetComponent<OperationalRewardUIManage>();
         if (uiMgr != null)
         {

@@ -219,7 +219,7 @@ public class AccumulatePaySys : ActivityBase
             return;
         }
 
-        GameObject obj = Instantiate(prefab) as GameObject;
+        GameObject obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
         OperationalRewardUIManage uiMgr = obj.GetComponent<OperationalRewardUIManage>();
         if (uiMgr != null)
         {

@@ -228,7 +228,7 @@ public class ActiveConsumeSys : ActivityBase
             return;
         }
 
-        GameObject obj = Instantiate(prefab) as GameObject;
+        GameObject obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
         OperationalRewardUIManage uiMgr = obj.GetComponent<OperationalRewardUIManage>();
         if (uiMgr != null)
         {

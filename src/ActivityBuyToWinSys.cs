@@ -97,8 +97,8 @@ public class ActivityBuyToWinSys : ActivityBase
 			item.sprName = list[i].ActBulletin_Pic;
 			item.note = list[i].ActBulletin_Note;
 			item.note_2 = string.Empty;
-			item.beginData = 0L;
-			item.endData = 0L;
+			item.beginData = 0;
+			item.endData = 0;
 			item.acURL = list[i].ActURL;
 			m_GUID = list[i].GUID;
 		}

@@ -173,7 +173,7 @@ public class Craft_DetailPageExplainPage : MonoBehaviour
         int iFontOther = 0;
         for (int i = 0; i < iLabel.text.Length; i++)
         {
-            if (iLabel.text[i].IsSpecialEnglishNumberEChar())
+            if (S_Tools.IsSpecialEnglishNumberEChar(iLabel.text[i]))
             {
                 iFontEng++;
             }

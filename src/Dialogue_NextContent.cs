@@ -94,7 +94,7 @@ public class Dialogue_NextContent : MonoBehaviour
                             if (SWDApplication.instance.dialogueSystem.triggerType == DialogueSystem.TriggerType.TriggerType_Event && !SWDApplication.instance.dialogueSystem.isQuestDialogue) {
                                 bool hasEventFlag = SWDApplication.instance.roleSystem.GetRole_EventFlag(eventTmp.EventFlag_Set);
                                 if (!hasEventFlag) {
-                                    JsonSlot_Event.TriggerEventFlag(recentEventID);
+                                    JsonSlot_Event.TriggerEventFlag(recentEventID, 0);
                                 }
                             }
                         }

@@ -47,7 +47,7 @@ public class Explore_Entrance : MonoBehaviour
 	
 	private void OpenUI() {
         // If the quest gate is closed, this returns before the map status switch below.
-        if (!SWDApplication.instance.questSystem.CheckMainQuestOpenFunction(ENUM_MainQuestOpenFunction.ENUM_MainQuestOpenFunction_11))
+        if (!SWDApplication.instance.questSystem.CheckMainQuestOpenFunction(ENUM_MainQuestOpenFunction.ENUM_MainQuestOpenFunction_11, 0))
 		    return;
 
 		// The UI is created on first use. CloseUI destroys it, so the next open builds a fresh

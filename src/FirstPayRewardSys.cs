@@ -51,7 +51,7 @@ public class FirstPayRewardSys : ActivityBase
             SWDApplication.UniWarningDebug("Error:找不到首儲禮包預製物!");
             return;
         }
-        GameObject iUIGObj = Instantiate(iPrefab) as GameObject;
+        GameObject iUIGObj = UnityEngine.Object.Instantiate(iPrefab) as GameObject;
         FirstPayRewardUIManage iUIManager = iUIGObj.GetComponent<FirstPayRewardUIManage>();
         if (iUIManager != null)
         {

@@ -425,7 +425,7 @@ public class MessageBoardSystem
         return m_sMessagesList[m_iDictionaryKey];
     }
 
-    public S_MessagesList GetMessagesList(ENUM_MessageBoardMsg emMsgType, int targetID)
+    public S_MessagesList GetMessagesList(ENUM_MessageBoardMsg emMsgType, int targetID = 0)
     {
         ENUM_MessageBoardUI emUIType = GetUITypeByMsgType(emMsgType);
         int iKey = CalDictionaryKey(emUIType, targetID);
@@ -1249,7 +1249,7 @@ public class MessageBoardSystem
     #endregion
 
     #region 介面切換(封包ChangeMessageUI)
-    public void ChangeUI(ENUM_MessageBoardUI emUIType, int targetID, string targetName, int targetPortrait)
+    public void ChangeUI(ENUM_MessageBoardUI emUIType, int targetID, string targetName = "", int targetPortrait = 0)
     {
         if (CheckBan())
             return;

@@ -47,7 +47,7 @@ public class Notice_LiftNoticePanel : MonoBehaviour {
 			{
 				// The diamond renewal cost is the breach diamond value scaled by a defined factor
 				// and rounded up. For example, 10 times 1.5 gives 15.
-				continueCount = Mathf.CeilToInt(noticeData.BreachDiamond*SentenceManager.GetDefineValueFloat(10001));
+				continueCount = Mathf.CeilToInt(noticeData.BreachDiamond*(float)SentenceManager.GetDefineValueFloat(10001));
 				continueIcon.spriteName = "Icon_Gem";
 				continueButton.SetLiftType(Notice_AcceptLiftNotice.LiftType.ContinueContract_Daimond);
 			}

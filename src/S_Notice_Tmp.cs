@@ -273,7 +273,7 @@ public class S_Notice_Tmp : I_BaseDBF
     {
         // The breach diamond cost is scaled by define value 10001 and rounded up, e.g. 10 × 1.25 =
         // 12.5 gives 13; any fraction above a whole number adds a full diamond.
-        return  (Mathf.CeilToInt(this.BreachDiamond * SentenceManager.GetDefineValueFloat(10001)));
+        return  (Mathf.CeilToInt(this.BreachDiamond * (float)SentenceManager.GetDefineValueFloat(10001)));
         
     }
 

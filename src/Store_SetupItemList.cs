@@ -144,7 +144,7 @@ public class Store_SetupItemList : MonoBehaviour
     {
 		if(storeData.Type == ENUM_GoodsType.ENUM_GoodsType_Item)
 		{
-	        S_ItemData itemData = GameDataDB.ItemDB.GetData(storeData.StoreID);
+	        S_Item_Tmp itemData = GameDataDB.ItemDB.GetData(storeData.StoreID);
 	
 	        if (itemData == null)
 	        {
@@ -160,7 +160,7 @@ public class Store_SetupItemList : MonoBehaviour
 	        }
 		}else if(storeData.Type == ENUM_GoodsType.ENUM_GoodsType_Furniture)
 		{
-	        S_ItemData itemData = GameDataDB.ItemDB.GetData(storeData.StoreID);
+	        S_Item_Tmp itemData = GameDataDB.ItemDB.GetData(storeData.StoreID);
 	
 	        if (itemData == null)
 	        {

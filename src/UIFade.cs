@@ -215,14 +215,14 @@ public class UIFade : MonoBehaviour
     /// <param name="moveOut"></param>
     /// <param name="moveIn"></param>
     /// <param name="onFadeEnd"></param>
-    public static void FadeOutFadeIn(GameObject moveOut, GameObject moveIn, OnFadeEndHandler onFadeEnd = null, object obj = null, float startDelay = 0f, bool iIsFadeOutCloseObj = true)
+    public static void FadeOutFadeIn(GameObject moveOut, GameObject moveIn = null, OnFadeEndHandler onFadeEnd = null, object obj = null, float startDelay = 0f, bool iIsFadeOutCloseObj = true)
     {
         // Each single object is wrapped in a one-element array. A null argument becomes a null
         // element and is skipped, not a null array.
         FadeOutFadeIn(new GameObject[] { moveOut }, new GameObject[] { moveIn }, onFadeEnd, obj, startDelay, iIsFadeOutCloseObj);
     }
 
-    public static void FadeOutFadeIn(GameObject[] moveOut, GameObject[] moveIn, OnFadeEndHandler onFadeEnd = null, object obj = null, float startDelay = 0f, bool iIsFadeOutCloseObj = true)
+    public static void FadeOutFadeIn(GameObject[] moveOut, GameObject[] moveIn = null, OnFadeEndHandler onFadeEnd = null, object obj = null, float startDelay = 0f, bool iIsFadeOutCloseObj = true)
     {
         SWDApplication.instance.StartCoroutine(ExecuteFadeOutFadeIn(moveOut, moveIn, onFadeEnd, obj, startDelay, iIsFadeOutCloseObj));
     }
@@ -319,12 +319,12 @@ public class UIFade : MonoBehaviour
     /// <param name="moveIn"></param>
     /// <param name="moveOut"></param>
     /// <param name="onFadeEnd"></param>
-    public static void FadeInFadeOut(GameObject moveIn, GameObject moveOut, OnFadeEndHandler onFadeEnd = null, object obj = null, bool iIsFadeOutCloseObj = true)
+    public static void FadeInFadeOut(GameObject moveIn, GameObject moveOut = null, OnFadeEndHandler onFadeEnd = null, object obj = null, bool iIsFadeOutCloseObj = true)
     {
         FadeInFadeOut(new GameObject[] { moveIn }, new GameObject[] { moveOut }, onFadeEnd, obj, iIsFadeOutCloseObj);
     }
 
-    public static void FadeInFadeOut(GameObject[] moveIn, GameObject[] moveOut, OnFadeEndHandler onFadeEnd = null, object obj = null, bool iIsFadeOutCloseObj = true)
+    public static void FadeInFadeOut(GameObject[] moveIn, GameObject[] moveOut = null, OnFadeEndHandler onFadeEnd = null, object obj = null, bool iIsFadeOutCloseObj = true)
     {
         SWDApplication.instance.StartCoroutine(ExecuteFadeInFadeOut(moveIn, moveOut, onFadeEnd, obj, iIsFadeOutCloseObj));
     }

@@ -46,7 +46,7 @@ public class UI_NewsEvent : MonoBehaviour
 		// Turns the work avatar back on only if this pop-up was the one that turned it off.
 		if (modelOn)
 		{
-			SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(sw: true);
+			SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(true);
 		}
 	}
 
@@ -56,7 +56,7 @@ public class UI_NewsEvent : MonoBehaviour
 		if (SWDApplication.instance.avatarSystem.IsWorkAvatarEnable())
 		{
 			modelOn = true;
-			SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(sw: false);
+			SWDApplication.instance.avatarSystem.SetWorkAvatarEnable(false);
 		}
 		// The dialogue is looked up at DialogueGUID + 1; StartDialogueAfterNews subtracts 1 again
 		// when starting it.

@@ -174,7 +174,7 @@ public class UltraTool : MonoBehaviour {
         SWDApplication.UniWarningDebug("SetType : " + ultratype);
     }
 
-    public void SetVarValue(UltraType type, int var1, string var2)
+    public void SetVarValue(UltraType type, int var1, string var2 = "")
     {
         ultratype = type;
         varInt = var1;
