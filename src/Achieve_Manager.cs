@@ -54,7 +54,7 @@ public class Achieve_Manager : MonoBehaviour
             {
                 accomplishDataGroup.Add(singleData.Value);
             }
-            else if (singleData.Value.emState == ENUM_AchievementState.ENUM_AchievementState_Unaccomplish)
+            else if (singleData.Value.emState == ENUM_AchievementState.ENUM_AchievementState_InProgress)
             {
                 unaccomplishDataGroup.Add(singleData.Value);
             }

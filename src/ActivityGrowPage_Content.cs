@@ -143,7 +143,7 @@ public class ActivityGrowPage_Content : ActivityGrowPage
 
         // Both button arrays need at least two entries. Index 1 is the one that can be used and
         // index 0 is the disabled look.
-        if (ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.CLOSE)// 如果還沒有參加活勳  則關閉領獎按鈕與顯示參加活動按鈕
+        if (ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.NONE)// 如果還沒有參加活勳  則關閉領獎按鈕與顯示參加活動按鈕
         {
             m_JoinButtons[0].SetActive(false);
             m_JoinButtons[1].SetActive(true);

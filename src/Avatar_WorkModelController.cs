@@ -64,7 +64,7 @@ public class Avatar_WorkModelController : MonoBehaviour
             {
                 if (tmp.Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Train)
                     selectModelType = ENUM_WorkModelType.ENUM_WorkModelType_LeisureDress;
-                else if (tmp.Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Nomal)
+                else if (tmp.Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Wage)
                     selectModelType = ENUM_WorkModelType.ENUM_WorkModelType_NormalDress;
                 ChangeWorkAnimation(selectModelType, tmp.JobsAct);
             }

@@ -34,7 +34,7 @@ public class Backpack_ItemInfo : MonoBehaviour
             if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_50) == 1)
             {
                 if (itemTmp.Type == ENUM_ItemType.ENUM_AbilityType_Mix ||
-                itemTmp.Type == ENUM_ItemType.ENUM_AbilityType_Read ||
+                itemTmp.Type == ENUM_ItemType.ENUM_ItemType_Use ||
                 itemTmp.Type == ENUM_ItemType.ENUM_ItemType_Lottery)
                 {
                     SetMixUseInfo(ref iMixNeed);
@@ -43,7 +43,7 @@ public class Backpack_ItemInfo : MonoBehaviour
             else
             {
                 if (itemTmp.Type == ENUM_ItemType.ENUM_AbilityType_Mix ||
-                    itemTmp.Type == ENUM_ItemType.ENUM_AbilityType_Read ||
+                    itemTmp.Type == ENUM_ItemType.ENUM_ItemType_Use ||
                     itemTmp.Type == ENUM_ItemType.ENUM_ItemType_Lottery)
                 {
                     SetMixUseInfo(ref iMixNeed);
@@ -100,7 +100,7 @@ public class Backpack_ItemInfo : MonoBehaviour
             {
                 button.text = SentenceManager.GetSystemSentence(11003);
             }
-            else if (itemTmp.Type == ENUM_ItemType.ENUM_AbilityType_Read ||
+            else if (itemTmp.Type == ENUM_ItemType.ENUM_ItemType_Use ||
                 itemTmp.Type == ENUM_ItemType.ENUM_ItemType_Lottery)
             {
                 button.text = SentenceManager.GetSystemSentence(11004);

@@ -176,7 +176,7 @@ public class Backpack_SetupItemList : MonoBehaviour
                             {
                                 continue;
                             }
-                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_AbilityType_Any ||
+                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_ItemType_Use ||
                                GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_ItemType_Lottery )
                             {
                                 itemList.Add(dictItem.Value);
@@ -193,7 +193,7 @@ public class Backpack_SetupItemList : MonoBehaviour
                             {
                                 continue;
                             }
-                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_AbilityType_Any )
+                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_ItemType_Use )
                             {
                                 itemList.Add(dictItem.Value);
                             }
@@ -348,7 +348,7 @@ public class Backpack_SetupItemList : MonoBehaviour
                                 continue;
                             }
 
-                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_AbilityType_Any ||
+                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_ItemType_Use ||
                                 GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_ItemType_Lottery )
                             {
                                 ++count;
@@ -365,7 +365,7 @@ public class Backpack_SetupItemList : MonoBehaviour
                                 continue;
                             }
 
-                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_AbilityType_Any )
+                            if (GameDataDB.ItemDB.GetData(dictItem.Value.iDBFID).Type == ENUM_ItemType.ENUM_ItemType_Use )
                             {
                                 ++count;
                             }

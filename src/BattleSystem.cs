@@ -550,7 +550,7 @@ public class BattleSystem {
 		m_BattleManager.RefreshBattleBonusAndRound(m_BattleReport.iBattlePromptDBFID, m_BattleReport.iRound);
 
 		//Draw
-		if (battlePlayResult.emeGameResult == ENUM_BattleGameResult.ENUM_BattleGameResult_Draw) {
+		if (battlePlayResult.emeGameResult == ENUM_BattleGameResult.ENUM_BattleGameResult_Deuce) {
 			return;
 		}
 

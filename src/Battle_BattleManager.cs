@@ -975,7 +975,7 @@ public class Battle_BattleManager : MonoBehaviour
 
         yield return new WaitForSeconds(0.5f);
 
-        if (gameResult == ENUM_BattleGameResult.ENUM_BattleGameResult_Continue)
+        if (gameResult == ENUM_BattleGameResult.ENUM_BattleGameResult_InProgress)
         {
             battleCard.SetActive(true);
 

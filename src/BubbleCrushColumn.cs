@@ -255,7 +255,7 @@ public class BubbleCrushColumn : MonoBehaviour
 
         int random = availList[UnityEngine.Random.Range(0,availList.Count)];
 
-        BubbleCrushBall ball = this.system.GetBallRandom((isPositive ? EBubbleCrushKind.PositiveEffect : EBubbleCrushKind.NegativeEffct), null);
+        BubbleCrushBall ball = this.system.GetBallRandom((isPositive ? EBubbleCrushKind.P_EffectVall : EBubbleCrushKind.N_EffectVall), null);
 
         if (ball != null) {
             ball.newBall = false;

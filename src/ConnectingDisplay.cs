@@ -20,7 +20,7 @@ public class ConnectingDisplay : MonoBehaviour
 	public void ChangingWear()
 	{
 		 // 僅是穿衣服
-		if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Cloth)
+		if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear)
 		{
 			changeWord.text = SentenceManager.GetSystemSentence(3222);
 		}

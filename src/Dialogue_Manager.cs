@@ -616,7 +616,7 @@ public class Dialogue_Manager : MonoBehaviour
             speakerPortraits[1].color = new Color(maskDepth, maskDepth, maskDepth);
             speakerPortraits[2].color = new Color(1f, 1f, 1f);
         }
-        else if (dialogueTmp.SpeakerPos == ENUM_SpeakerPosType.ENUM_SpeakerPosType_Unknow)
+        else if (dialogueTmp.SpeakerPos == ENUM_SpeakerPosType.ENUM_SpeakerPosType_None)
         {
             speakerPortraits[0].color = new Color(maskDepth, maskDepth, maskDepth);
             speakerPortraits[1].color = new Color(maskDepth, maskDepth, maskDepth);
@@ -777,7 +777,7 @@ public class Dialogue_Manager : MonoBehaviour
                 DialogueMask[0].SetActive(false);
                 DialogueMask[1].SetActive(false);
             }
-            else if (dialogueTmp.SpeakerPos == ENUM_SpeakerPosType.ENUM_SpeakerPosType_Unknow)
+            else if (dialogueTmp.SpeakerPos == ENUM_SpeakerPosType.ENUM_SpeakerPosType_None)
             {
                 DialogueMask[0].SetActive(true);
                 DialogueMask[1].SetActive(false);

@@ -41,7 +41,7 @@ public class DrawingBoxSystem
     List<int> m_DrawingBoxDataGUID;
     
     // 抽獎免費時間
-    private DateTime[] m_drawingBoxFreeTimes = new DateTime[(int)ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeTypeMax];
+    private DateTime[] m_drawingBoxFreeTimes = new DateTime[(int)ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeType_Max];
 
     public void SetAllTmps(List<S_DrawingBox_Tmp> allTmps) {
         // Null or empty input leaves any earlier list untouched rather than clearing it.
@@ -354,8 +354,8 @@ public class DrawingBoxSystem
     /// <returns></returns>
     public bool CanDrawingBoxFree(ENUM_DrawingBoxFreeType type)
     {
-        if (type <= ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeType_Error ||
-            type > ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeTypeMax)
+        if (type <= ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeType_None ||
+            type > ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeType_Max)
             return false;
 
         return true;
@@ -402,7 +402,7 @@ public class DrawingBoxSystem
         int comparisonNumber = (int) box.FreeType - 1;
 
         // 保護檢查
-        if (comparisonNumber < 0 && comparisonNumber >= (int) ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeTypeMax)
+        if (comparisonNumber < 0 && comparisonNumber >= (int) ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeType_Max)
             return;
 
         m_drawingBoxFreeTimes[comparisonNumber] = S_Tools.GetServerDateTime().AddSeconds(nextFreeTime);
@@ -431,7 +431,7 @@ public class DrawingBoxSystem
         int comparisonNumber = (int) DBF.FreeType - 1;
 
         // 保護檢查
-        if (comparisonNumber < 0 && comparisonNumber >= (int) ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeTypeMax)
+        if (comparisonNumber < 0 && comparisonNumber >= (int) ENUM_DrawingBoxFreeType.ENUM_DrawingBoxFreeType_Max)
             return Int32.MaxValue;
 
         var nextFreeTime = m_drawingBoxFreeTimes[comparisonNumber];

@@ -77,7 +77,7 @@ public class DrawingBox_AwardsBox : MonoBehaviour
                 SetICON(ResourceManager.Instance.GetUI(itemTmp.IconAtlas), itemTmp.IconSprite);
                 SetCount(count);
                 break;
-            case ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_ClothesType:
+            case ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes:
                 S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(GUID);
                 if (clothesTmp == null)
                 {

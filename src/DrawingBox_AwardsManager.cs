@@ -312,7 +312,7 @@ public class DrawingBox_AwardsManager : MonoBehaviour
                 SetDetailName(itemTmp.Name);
                 SetDetailRemark(itemTmp.Note);
                 break;
-            case ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_ClothesType:
+            case ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes:
                 S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(box.GUID);
                 if (clothesTmp == null)
                 {

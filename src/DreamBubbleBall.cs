@@ -262,7 +262,7 @@ public class DreamBubbleBall : MonoBehaviour
         {
             onDamage?.Invoke(this);
         }
-        if (m_StageType == EGameStageType.Bubble)
+        if (m_StageType == EGameStageType.OnslaughtBubble)
             SetSize();
     }
     /// <summary>
@@ -339,7 +339,7 @@ public class DreamBubbleBall : MonoBehaviour
     public void SetStageType(EGameStageType stageType)
     {
         m_StageType = stageType;
-        if (m_StageType == EGameStageType.Bubble)
+        if (m_StageType == EGameStageType.OnslaughtBubble)
             SetSize();
         else
             ResetSize();

@@ -69,8 +69,10 @@ public enum ENUM_FunctionSwitchType
     ENUM_FunctionSwitchType_53, //隐藏好友按钮系统开关
     ENUM_FunctionSwitchType_54, //书店未开放商品隐藏开关
     ENUM_FunctionSwitchType_55, //宝典周常
+    ENUM_FunctionSwitchType_Buy_To_Win, //一键购买开关
+    ENUM_FunctionSwitchType_SkipFriendSearch, //搜索好友后不直接申请
 	/// <summary>
-	/// Max is 56, one past switch 55. Use it as the size of any array indexed by switch.
+	/// Max is 58, one past the last switch. Use it as the size of any array indexed by switch.
 	/// </summary>
 	ENUM_FunctionSwitchType_Max,
 };

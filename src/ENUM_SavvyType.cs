@@ -4,6 +4,7 @@
 /// </summary>
 public enum ENUM_SavvyType
 {
+    EMPTY = -1,                 //不限類型
     ENUM_SavvyType_Acting = 0,
     ENUM_SavvyType_Song = 1,
     ENUM_SavvyType_Model = 2,

@@ -1,5 +1,5 @@
 /// <summary>
-/// Panels are contiguous from 0 to 9.
+/// Panels are contiguous from 0 to 10.
 /// </summary>
 public enum ENUM_StarAgencyPanelType
 {
@@ -13,4 +13,5 @@ public enum ENUM_StarAgencyPanelType
     StarAgencyGVG = 7,
     StarAgencyRank = 8,
     StarAgencyReward = 9,
+    StarAgencyRaise = 10,
 }

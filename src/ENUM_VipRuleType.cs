@@ -1,5 +1,5 @@
 /// <summary>
-/// Rules are contiguous from 0 to 12.
+/// Rules are contiguous from 0 to 13.
 /// </summary>
 public enum ENUM_VipRuleType
 {
@@ -16,4 +16,5 @@ public enum ENUM_VipRuleType
     RoleLevel_MaxAP = 10,
     BattleBonus = 11,
     WageBonus = 12,
+    ResetRule_RefreshFans = 13,
 }

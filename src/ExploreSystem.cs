@@ -20,8 +20,8 @@ public class ExploreSystem  {
 	/// every GUID again and skew the random draw.
 	/// </summary>
 	private bool InitialTopicListDone = false;
-	private S_TopicTypeList topicQuestionsList = new S_TopicTypeList((int)ENUM_TopicQuestionsType.MAX);
-	private S_TopicTypeList topicAnswerList = new S_TopicTypeList((int)ENUM_TopicAnswerType.MAX);
+	private S_TopicTypeList topicQuestionsList = new S_TopicTypeList((int)ENUM_TopicQuestionsType.ENUM_TopicQuestionsType_Max);
+	private S_TopicTypeList topicAnswerList = new S_TopicTypeList((int)ENUM_TopicAnswerType.ENUM_TopicAnswerType_Max);
 
 	public void InitialTopicList()
 	{

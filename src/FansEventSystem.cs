@@ -329,7 +329,7 @@ public class FansEventSystem
         // The first box runs the letter with the appointment diamond price; every later box is a
         // paid extra reward.
         int theMailGUID = currFocusGUID;
-        ENUM_RunFansType chType = m_CurrScene == EScene.Room ? ENUM_RunFansType.InRoom : ENUM_RunFansType.InMap;
+        ENUM_RunFansType chType = m_CurrScene == EScene.Room ? ENUM_RunFansType.ENUM_RunFansType_Quick : ENUM_RunFansType.ENUM_RunFansType_GoToScene;
 
         if (openedBoxsCount == 0)
         {
@@ -589,7 +589,7 @@ public class FansEventSystem
         int chCostDiamond = GetPromiseNeedDiamond();
         // The type is chosen the same way as the price, so a free appointment is always sent with
         // cost 0.
-        ENUM_TakeFansType chType = (GetSurplusPromiseTimes_Free() > 0 ? ENUM_TakeFansType.Free : ENUM_TakeFansType.CostDiamond);
+        ENUM_TakeFansType chType = (GetSurplusPromiseTimes_Free() > 0 ? ENUM_TakeFansType.ENUM_TakeFansType_Free : ENUM_TakeFansType.ENUM_TakeFansType_CostDiamond);
 
         JsonSlot_Fans.TakeFans(GUID, chType, chCostDiamond);
     }

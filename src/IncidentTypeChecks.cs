@@ -99,7 +99,7 @@ public class IncidentTypeCheck_Lovedatemessage : IIncidentTypeCheck
     public override bool CheckMessage()
     {
         // NPC invites count only while no date is in progress.
-        if (SWDApplication.instance.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_NONE &&
+        if (SWDApplication.instance.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_Wait &&
             SWDApplication.instance.loveDateSystem.GetNpcInviteCount() > 0)
         {
             return true;

@@ -152,7 +152,7 @@ public class Incident_ListTable : MonoBehaviour
             CreateSupport(false);
 
         //=====Loveday=====
-        if((int)SWDApplication.instance.loveDateSystem.m_DateData.emState == (int)ENUM_DateStateType.ENUM_DateStateType_Invite)
+        if((int)SWDApplication.instance.loveDateSystem.m_DateData.emState == (int)ENUM_DateStateType.ENUM_DateStateType_Wait)
         {
             int inviteCount = SWDApplication.instance.loveDateSystem.GetNpcInviteCount();
             if( inviteCount > 0)

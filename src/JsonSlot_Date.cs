@@ -377,9 +377,9 @@ public class JsonSlot_Date : BaseHandler
         PG.SetBase(true, 0);
         if (PG.Result == 0)
         {
-			// Agree shows the hero name and the favour gained in sentence 20026. Any other reply
+			// Apologize shows the hero name and the favour gained in sentence 20026. Any other reply
 			// shows the fixed sentence 20027.
-			if (PG.emMissReply == ENUM_MissReply.ENUM_MissReply_Agree)
+			if (PG.emMissReply == ENUM_MissReply.ENUM_MissReply_Apologize)
                 SWDApplication.instance.ShowConfirmWindow(string.Format(SentenceManager.GetSystemSentence(20026)
                                                                         , GameDataDB.NpcDataDB.GetData(SWDApplication.instance.loveDateSystem.m_DateData.iHeroID).ArtsName
                                                                         , PG.iAddFavorability));

@@ -174,7 +174,7 @@ public class JsonSlot_Notice : BaseHandler
 
             // A facility run starts the mini-game; a diamond or item run skips it and sends a
             // perfect rating straight away.
-            if (subData.emType == ENUM_RunSchedulesType.ENUM_RunSchedulesType_Facility)
+            if (subData.emType == ENUM_RunSchedulesType.ENUM_RunSchedulesType_General)
             {
                 GameObject tmpObj = SWDApplication.instance.noticeSystem.noticeGameParent;
                 SWDApplication.instance.noticeSystem.AddGameStagetStystem(NoticeSystem.ScheduleType.ShceduleType_Notice, subData.iDBFID, tmpObj);

@@ -153,7 +153,7 @@ public class JsonSlot_Social : BaseHandler
         RecvPacket.SetBase(true, 0);
 
         // "Already applied" counts as success for the visit screen.
-        if (RecvPacket.Result == 0 || RecvPacket.Result == (int)ENUM_ClientPacketResult.ENUM_ApplyForSocialResult_Already)
+        if (RecvPacket.Result == 0 || RecvPacket.Result == (int)ENUM_ClientPacketResult.ENUM_ApplyForSocialResult_Apply)
         {
             SWDApplication.UniWarningDebug("Apply Friend Success");
             if (VisitManager.instance != null)
@@ -188,7 +188,7 @@ public class JsonSlot_Social : BaseHandler
 
         // "No such friend" also refreshes the UI, because either way the target is not a friend
         // any more.
-        if (RecvPacket.Result == 0 || RecvPacket.Result == (int)ENUM_ClientPacketResult.ENUM_DeleteSocialResult_NoSocial) 
+        if (RecvPacket.Result == 0 || RecvPacket.Result == (int)ENUM_ClientPacketResult.ENUM_DeleteSocialResult_NoPlayer) 
         {
             IsRefreshSocialUI = true;
         }
@@ -213,7 +213,7 @@ public class JsonSlot_Social : BaseHandler
         // Refresh happens before the result check, so it also runs when the examine fails.
         IsRefreshSocialUI = true;
 
-        if (RecvPacket.Result == (int)ENUM_ClientPacketResult.ENUM_ExamineSocialResult_Success)
+        if (RecvPacket.Result == (int)ENUM_ClientPacketResult.ENUM_ClientPacketResult_Success)
         {
             if (RecvPacket.emType == ENUM_ExamineSocialType.ENUM_ExamineSocialType_Yes) // 同意
             {

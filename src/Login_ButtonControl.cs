@@ -15,7 +15,7 @@ public class Login_ButtonControl : MonoBehaviour
         if (initialDone)
             return;
 
-        if (SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_SERVER)
+        if (SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_NET)
         {
             switch (SWDApplication.instance.language)
             {

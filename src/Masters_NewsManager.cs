@@ -488,7 +488,7 @@ public class Masters_NewsManager : MonoBehaviour
             SWDApplication.instance.mastersSystem.mapRoleData = null;
         }
 
-        ENUM_MastersVoteType eMastersVoteType = accolade ? ENUM_MastersVoteType.ENUM_MastersVoteType_Good : ENUM_MastersVoteType.ENUM_MastersVoteType_Bad;
+        ENUM_MastersVoteType eMastersVoteType = accolade ? ENUM_MastersVoteType.ENUM_MastersVoteType_Approval : ENUM_MastersVoteType.ENUM_MastersVoteType_Oppose;
         JsonSlot_Masters.Vote(SWDApplication.instance.mastersSystem.GetWeeklyScheduleDBFID(), eMastersVoteType, ENUM_MastersBallotGrid.ENUM_MastersBallotGrid_Left, roleID);
 
     }

@@ -397,7 +397,7 @@ public class Notice_Gifting : MonoBehaviour {
         //回傳禮物喜愛度類別
         if (preference > 100)
         {
-            return (int)ENUM_GiftPreferenceType.ENUM_GiftPreferenceType_0;
+            return (int)ENUM_GiftPreferenceType.ENUM_GiftPreferenceType_1;
         }
         else if (preference < 50)
         {

@@ -145,10 +145,10 @@ public class QuestSystem
             if (data.QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_ServerEvent
                 || data.QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom)
                 continue;
-            // The scene must match only for All and None types, and only when SceneID is 0 or
+            // The scene must match only for All and Scene types, and only when SceneID is 0 or
             // more.
             if ((data.QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_All
-                || data.QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_None)
+                || data.QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_Scene)
                 && data.SceneID > -1
                 && roleSys.GetRole_SceneID() != data.SceneID)
                 continue;
@@ -223,10 +223,10 @@ public class QuestSystem
 
             // Only quests in Tracking move on. None-type quests start their closing dialogue here.
             // Quests 118, 114 and 104 are never set to Accomplish here and remain in Tracking.
-            if (roleSys.m_PlayerRoleData.sQuestData[questID].emState == ENUM_SetQuestStage.ENUM_SetQuestStage_Tracking)
+            if (roleSys.m_PlayerRoleData.sQuestData[questID].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
             {
                 int closeDialogID = GameDataDB.QuestDB.GetData(questID).FinishedDialogueID;
-                if (GameDataDB.QuestDB.GetData(questID).QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_None)
+                if (GameDataDB.QuestDB.GetData(questID).QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_Scene)
                 {
                     SWDApplication.instance.dialogueSystem.triggerType = DialogueSystem.TriggerType.TriggerType_Quest;
                     SWDApplication.instance.dialogueSystem.StartDialogue(closeDialogID);
@@ -327,7 +327,7 @@ public class QuestSystem
         if (openFunction >= ENUM_MainQuestOpenFunction.ENUM_MainQuestOpenFunction_6)
             if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(questID) == true)
             {
-                if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[questID].emState == ENUM_SetQuestStage.ENUM_SetQuestStage_Tracking)
+                if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[questID].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
                 {
                     //劇場劇情答題
                     if (main.QuestComplete == ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom

@@ -9,7 +9,7 @@ public class ResourceLoadFix : MonoBehaviour {
 		// for resources, and other languages show nothing. Remote bundles always show it.
 		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_LOCAL)
 		{
-			if(SWDApplication.instance.language == LanguageType.TraditionalChinese)
+			if(SWDApplication.instance.language == LanguageType.TranditionalChinese)
 			{
 				fixTarget.SetActive(true);
 			}else if(SWDApplication.instance.language == LanguageType.SimplifiedChinese)

@@ -164,9 +164,9 @@ public class RewardManager : MonoBehaviour
                         rewardIocnSprite = "Title_Action";
                     break;
                 case ENUM_RewardItemType.ENUM_RewardItemType_Exp:
-                    // GUIDs from Vocal up to, but not including, Max are savvy experience. Max
+                    // GUIDs from Acting up to, but not including, Max are savvy experience. Max
                     // itself is guild experience. Any other GUID leaves the name empty.
-                    if (rDatas[i].iItemGUID >= (int)ENUM_SavvyType.ENUM_SavvyType_Vocal && rDatas[i].iItemGUID < (int)ENUM_SavvyType.ENUM_SavvyType_Max)
+                    if (rDatas[i].iItemGUID >= (int)ENUM_SavvyType.ENUM_SavvyType_Acting && rDatas[i].iItemGUID < (int)ENUM_SavvyType.ENUM_SavvyType_Max)
                     {
                         rewardName = S_Savvy.GetSavvyWord((ENUM_SavvyType)rDatas[i].iItemGUID)
                             + SentenceManager.GetSystemSentence((int)SystemSentenceTable.Common_Exp);

@@ -198,7 +198,7 @@ public class RoleSystem
         }
         m_PlayerRoleData.sRoleBaseData.sArtistData.sAbility.Set(iValue, emType);
 
-        if (emType >= ENUM_AbilityType.ENUM_AbilityType_Spirit && emType <= ENUM_AbilityType.ENUM_AbilityType_Performance)
+        if (emType >= ENUM_AbilityType.ENUM_AbilityType_Acting && emType <= ENUM_AbilityType.ENUM_AbilityType_Pressure)
         {
             SWDApplication.instance.closeUpSystem.CheckTriggerCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_Ability);
         }
@@ -209,7 +209,7 @@ public class RoleSystem
     }
     public int GetMaxAbility(ENUM_AbilityType emAbilityType)
     {
-        if (emAbilityType >= ENUM_AbilityType.ENUM_AbilityType_Spirit && emAbilityType < ENUM_AbilityType.ENUM_AbilityType_Views) {
+        if (emAbilityType >= ENUM_AbilityType.ENUM_AbilityType_Acting && emAbilityType < ENUM_AbilityType.ENUM_AbilityType_Views) {
             ENUM_SavvyType emSavvy = (ENUM_SavvyType)emAbilityType;
             S_SavvyLevel_Tmp savvyLevelDataTemp = GameDataDB.SavvyLevelDB.GetData(GetSavvy(emSavvy));
             if (savvyLevelDataTemp == null)

@@ -86,11 +86,11 @@ public class RoomBGUI : MonoBehaviour {
 
             switch (uB.rooBG)
             {
-                // A Deep upgrade changes the Normal and Bed pieces and shows message 8001; Closet
+                // A Deep upgrade changes the Deep and Bed pieces and shows message 8001; Closet
                 // shows 8002; Trophy changes silently. The message is faded in once per furniture
                 // entry in the loop.
                 case ERoomBG.Deep:
-                    if (furns[i].roomBG == ERoomBG.Normal || furns[i].roomBG == ERoomBG.Bed)
+                    if (furns[i].roomBG == ERoomBG.Deep || furns[i].roomBG == ERoomBG.Bed)
                     {
                         furns[i].ChangeBGUI(uB.bgGuid);
                     }

@@ -34,7 +34,7 @@ public class RoomFurn : MonoBehaviour {
         bgLevel = lv;
         if (uiSpr == null)
             return;
-        if (roomBG != ERoomBG.Normal)
+        if (roomBG != ERoomBG.Deep)
             return;
         
         UIAtlas atlas = ResourceManager.Instance.GetRoom("BaseMapRoomA"+bgLevel.ToString("00"));

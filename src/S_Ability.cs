@@ -100,9 +100,9 @@ public class S_Ability
 
     public static string GetAbilitySpecialConditionsWord(ENUM_AbilitySpecialConditionsType type)
     {
-        // Special-condition values from Acting through Pressure are cast straight to ability
+        // Special-condition values from MinAbilityType through MaxAbilityType are cast straight to ability
         // types, so both enums must keep the same numbers over that range.
-        if (type >= ENUM_AbilitySpecialConditionsType.ENUM_AbilitySpecialConditionsType_Acting && type <= ENUM_AbilitySpecialConditionsType.ENUM_AbilitySpecialConditionsType_Pressure)
+        if (type >= ENUM_AbilitySpecialConditionsType.ENUM_AbilitySpecialConditionsType_MinAbilityType && type <= ENUM_AbilitySpecialConditionsType.ENUM_AbilitySpecialConditionsType_MaxAbilityType)
         {
             return GetAbilityWord((ENUM_AbilityType)type);
         }

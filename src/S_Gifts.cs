@@ -22,8 +22,8 @@ public class S_Gifts
 
     public void Set(int iSetValue, ENUM_GiftsType emType)
     {
-        // Writes outside Humor to Max are dropped without notice.
-        if (emType < ENUM_GiftsType.ENUM_GiftsType_Humor || emType >= ENUM_GiftsType.ENUM_GiftsType_Max)
+        // Writes outside Acting to Max are dropped without notice.
+        if (emType < ENUM_GiftsType.ENUM_GiftsType_Acting || emType >= ENUM_GiftsType.ENUM_GiftsType_Max)
             return;
 
         iValue[(int)emType] = iSetValue;
@@ -31,7 +31,7 @@ public class S_Gifts
 
     public int Get(ENUM_GiftsType emType)
     {
-        if (emType < ENUM_GiftsType.ENUM_GiftsType_Humor || emType >= ENUM_GiftsType.ENUM_GiftsType_Max)
+        if (emType < ENUM_GiftsType.ENUM_GiftsType_Acting || emType >= ENUM_GiftsType.ENUM_GiftsType_Max)
             return 0;
 
         return iValue[(int)emType];

@@ -21,8 +21,8 @@ public class S_NoticeBreach
 
     public bool Add(ENUM_CompanyType emType)
     {
-        // The lower bound is None, so only values below 0 and Max or above are rejected.
-        if (emType < ENUM_CompanyType.ENUM_CompanyType_None || emType >= ENUM_CompanyType.ENUM_CompanyType_Max)
+        // The lower bound is the first type, so only values below 0 and Max or above are rejected.
+        if (emType < ENUM_CompanyType.ENUM_CompanyType_1 || emType >= ENUM_CompanyType.ENUM_CompanyType_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -32,7 +32,7 @@ public class S_NoticeBreach
 
     public bool Set(ENUM_CompanyType emType, int iValue)
     {
-        if (emType < ENUM_CompanyType.ENUM_CompanyType_None || emType >= ENUM_CompanyType.ENUM_CompanyType_Max)
+        if (emType < ENUM_CompanyType.ENUM_CompanyType_1 || emType >= ENUM_CompanyType.ENUM_CompanyType_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -42,7 +42,7 @@ public class S_NoticeBreach
 
     public int Get(ENUM_CompanyType emType)
     {
-        if (emType < ENUM_CompanyType.ENUM_CompanyType_None || emType >= ENUM_CompanyType.ENUM_CompanyType_Max)
+        if (emType < ENUM_CompanyType.ENUM_CompanyType_1 || emType >= ENUM_CompanyType.ENUM_CompanyType_Max)
             return 0;
 
         return iCount[(int)emType];

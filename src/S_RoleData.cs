@@ -40,10 +40,10 @@ public class S_RoleData
     public Dictionary<int, S_LeaderboardAvatar>         sLeaderboardAvatar = new Dictionary<int, S_LeaderboardAvatar>();                                //排行榜formatter 資料的cache, 角色頭像
     public Dictionary<ENUM_LeaderboardType, int>        sLeaderboardRefreshTS = new Dictionary<ENUM_LeaderboardType, int>();                            //每個排行榜last refresh time    
     /// <summary>
-    /// Indexed by casting ENUM_OperationalRewardType to int, one element per value below ENUM_Max,
+    /// Indexed by casting ENUM_OperationalRewardType to int, one element per value below ENUM_OperationalRewardType_Max,
     /// each created in Init.
     /// </summary>
-    public S_OperationalReward[]                        sORData = new S_OperationalReward[(int)ENUM_OperationalRewardType.ENUM_Max];            //營運活動資料
+    public S_OperationalReward[]                        sORData = new S_OperationalReward[(int)ENUM_OperationalRewardType.ENUM_OperationalRewardType_Max];            //營運活動資料
     /// <summary>
     /// Indexed by ENUM_WorkPersonalBestType cast to int.
     /// </summary>
@@ -100,7 +100,7 @@ public class S_RoleData
 
         // Every slot gets an object here; SetOperationalReward and ClearOperationalReward write
         // into these and never create them.
-        for (int i = 0; i < (int)ENUM_OperationalRewardType.ENUM_Max; i++)
+        for (int i = 0; i < (int)ENUM_OperationalRewardType.ENUM_OperationalRewardType_Max; i++)
         {
             sORData[i] = new S_OperationalReward();
         }
@@ -860,9 +860,9 @@ public class S_RoleData
 
     public void SetOperationalReward(ENUM_OperationalRewardType emType, S_OperationalReward ORData)
     {
-        // Both bounds are exclusive: ENUM_Min and ENUM_Max are rejected, as is anything outside
+        // Both bounds are exclusive: Null and Max are rejected, as is anything outside
         // them.
-        if (emType <= ENUM_OperationalRewardType.ENUM_Min || emType >= ENUM_OperationalRewardType.ENUM_Max)
+        if (emType <= ENUM_OperationalRewardType.ENUM_OperationalRewardType_Null || emType >= ENUM_OperationalRewardType.ENUM_OperationalRewardType_Max)
         {
             return;
         }
@@ -878,7 +878,7 @@ public class S_RoleData
 
     public S_OperationalReward GetOperationalReward(ENUM_OperationalRewardType emType)
     {
-        if (emType <= ENUM_OperationalRewardType.ENUM_Min || emType >= ENUM_OperationalRewardType.ENUM_Max)
+        if (emType <= ENUM_OperationalRewardType.ENUM_OperationalRewardType_Null || emType >= ENUM_OperationalRewardType.ENUM_OperationalRewardType_Max)
         {
             // Callers must check for null on an out-of-range type.
             return null;
@@ -893,7 +893,7 @@ public class S_RoleData
     {
         // Resets each slot in place and never allocates, so it relies on Init having filled every
         // element.
-        for (int i = 0; i < (int)ENUM_OperationalRewardType.ENUM_Max; i++)
+        for (int i = 0; i < (int)ENUM_OperationalRewardType.ENUM_OperationalRewardType_Max; i++)
         {
             sORData[i].Init();
         }

@@ -24,7 +24,7 @@ public class S_WorkWageLv1
     /// </summary>
     public bool Add(ENUM_WorkWageLv1Type emType)
     {
-        if (emType < ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_ActressA || emType >= ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_Max)
+        if (emType < ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_1100 || emType >= ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -37,7 +37,7 @@ public class S_WorkWageLv1
     /// </summary>
     public bool Set(ENUM_WorkWageLv1Type emType, int iValue)
     {
-        if (emType < ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_ActressA || emType >= ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_Max)
+        if (emType < ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_1100 || emType >= ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -50,7 +50,7 @@ public class S_WorkWageLv1
     /// </summary>
     public int Get(ENUM_WorkWageLv1Type emType)
     {
-        if (emType < ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_ActressA || emType >= ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_Max)
+        if (emType < ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_1100 || emType >= ENUM_WorkWageLv1Type.ENUM_WorkWageLv1Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -80,7 +80,7 @@ public class S_WorkWageLv2
 
     public bool Add(ENUM_WorkWageLv2Type emType)
     {
-        if (emType < ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_ActressA || emType >= ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_Max)
+        if (emType < ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_1200 || emType >= ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -90,7 +90,7 @@ public class S_WorkWageLv2
 
     public bool Set(ENUM_WorkWageLv2Type emType, int iValue)
     {
-        if (emType < ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_ActressA || emType >= ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_Max)
+        if (emType < ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_1200 || emType >= ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -100,7 +100,7 @@ public class S_WorkWageLv2
 
     public int Get(ENUM_WorkWageLv2Type emType)
     {
-        if (emType < ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_ActressA || emType >= ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_Max)
+        if (emType < ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_1200 || emType >= ENUM_WorkWageLv2Type.ENUM_WorkWageLv2Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -130,7 +130,7 @@ public class S_WorkWageLv3
 
     public bool Add(ENUM_WorkWageLv3Type emType)
     {
-        if (emType < ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_ActressA || emType >= ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_Max)
+        if (emType < ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_1300 || emType >= ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -140,7 +140,7 @@ public class S_WorkWageLv3
 
     public bool Set(ENUM_WorkWageLv3Type emType, int iValue)
     {
-        if (emType < ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_ActressA || emType >= ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_Max)
+        if (emType < ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_1300 || emType >= ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -150,7 +150,7 @@ public class S_WorkWageLv3
 
     public int Get(ENUM_WorkWageLv3Type emType)
     {
-        if (emType < ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_ActressA || emType >= ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_Max)
+        if (emType < ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_1300 || emType >= ENUM_WorkWageLv3Type.ENUM_WorkWageLv3Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -180,7 +180,7 @@ public class S_WorkWageLv4
 
     public bool Add(ENUM_WorkWageLv4Type emType)
     {
-        if (emType < ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_ActressA || emType >= ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_Max)
+        if (emType < ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_1400 || emType >= ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -190,7 +190,7 @@ public class S_WorkWageLv4
 
     public bool Set(ENUM_WorkWageLv4Type emType, int iValue)
     {
-        if (emType < ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_ActressA || emType >= ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_Max)
+        if (emType < ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_1400 || emType >= ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -200,7 +200,7 @@ public class S_WorkWageLv4
 
     public int Get(ENUM_WorkWageLv4Type emType)
     {
-        if (emType < ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_ActressA || emType >= ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_Max)
+        if (emType < ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_1400 || emType >= ENUM_WorkWageLv4Type.ENUM_WorkWageLv4Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -230,7 +230,7 @@ public class S_WorkWageLv5
 
     public bool Add(ENUM_WorkWageLv5Type emType)
     {
-        if (emType < ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_ActressA || emType >= ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_Max)
+        if (emType < ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_1500 || emType >= ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -240,7 +240,7 @@ public class S_WorkWageLv5
 
     public bool Set(ENUM_WorkWageLv5Type emType, int iValue)
     {
-        if (emType < ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_ActressA || emType >= ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_Max)
+        if (emType < ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_1500 || emType >= ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -250,7 +250,7 @@ public class S_WorkWageLv5
 
     public int Get(ENUM_WorkWageLv5Type emType)
     {
-        if (emType < ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_ActressA || emType >= ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_Max)
+        if (emType < ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_1500 || emType >= ENUM_WorkWageLv5Type.ENUM_WorkWageLv5Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -283,7 +283,7 @@ public class S_WorkTrainLv1
     /// </summary>
     public bool Add(ENUM_WorkTrainLv1Type emType)
     {
-        if (emType < ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Idol || emType >= ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Max)
+        if (emType < ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_2100 || emType >= ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -293,7 +293,7 @@ public class S_WorkTrainLv1
 
     public bool Set(ENUM_WorkTrainLv1Type emType, int iValue)
     {
-        if (emType < ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Idol || emType >= ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Max)
+        if (emType < ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_2100 || emType >= ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -303,7 +303,7 @@ public class S_WorkTrainLv1
 
     public int Get(ENUM_WorkTrainLv1Type emType)
     {
-        if (emType < ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Idol || emType >= ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Max)
+        if (emType < ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_2100 || emType >= ENUM_WorkTrainLv1Type.ENUM_WorkTrainLv1Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -333,7 +333,7 @@ public class S_WorkTrainLv2
 
     public bool Add(ENUM_WorkTrainLv2Type emType)
     {
-        if (emType < ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Idol || emType >= ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Max)
+        if (emType < ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_2200 || emType >= ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -343,7 +343,7 @@ public class S_WorkTrainLv2
 
     public bool Set(ENUM_WorkTrainLv2Type emType, int iValue)
     {
-        if (emType < ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Idol || emType >= ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Max)
+        if (emType < ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_2200 || emType >= ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -353,7 +353,7 @@ public class S_WorkTrainLv2
 
     public int Get(ENUM_WorkTrainLv2Type emType)
     {
-        if (emType < ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Idol || emType >= ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Max)
+        if (emType < ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_2200 || emType >= ENUM_WorkTrainLv2Type.ENUM_WorkTrainLv2Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -383,7 +383,7 @@ public class S_WorkTrainLv3
 
     public bool Add(ENUM_WorkTrainLv3Type emType)
     {
-        if (emType < ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Idol || emType >= ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Max)
+        if (emType < ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_2300 || emType >= ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -393,7 +393,7 @@ public class S_WorkTrainLv3
 
     public bool Set(ENUM_WorkTrainLv3Type emType, int iValue)
     {
-        if (emType < ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Idol || emType >= ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Max)
+        if (emType < ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_2300 || emType >= ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -403,7 +403,7 @@ public class S_WorkTrainLv3
 
     public int Get(ENUM_WorkTrainLv3Type emType)
     {
-        if (emType < ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Idol || emType >= ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Max)
+        if (emType < ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_2300 || emType >= ENUM_WorkTrainLv3Type.ENUM_WorkTrainLv3Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -433,7 +433,7 @@ public class S_WorkTrainLv4
 
     public bool Add(ENUM_WorkTrainLv4Type emType)
     {
-        if (emType < ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Idol || emType >= ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Max)
+        if (emType < ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_2400 || emType >= ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -443,7 +443,7 @@ public class S_WorkTrainLv4
 
     public bool Set(ENUM_WorkTrainLv4Type emType, int iValue)
     {
-        if (emType < ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Idol || emType >= ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Max)
+        if (emType < ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_2400 || emType >= ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -453,7 +453,7 @@ public class S_WorkTrainLv4
 
     public int Get(ENUM_WorkTrainLv4Type emType)
     {
-        if (emType < ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Idol || emType >= ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Max)
+        if (emType < ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_2400 || emType >= ENUM_WorkTrainLv4Type.ENUM_WorkTrainLv4Type_Max)
             return 0;
 
         return iCount[(int)emType];
@@ -483,7 +483,7 @@ public class S_WorkTrainLv5
 
     public bool Add(ENUM_WorkTrainLv5Type emType)
     {
-        if (emType < ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Idol || emType >= ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Max)
+        if (emType < ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_2500 || emType >= ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Max)
             return false;
 
         iCount[(int)emType]++;
@@ -493,7 +493,7 @@ public class S_WorkTrainLv5
 
     public bool Set(ENUM_WorkTrainLv5Type emType, int iValue)
     {
-        if (emType < ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Idol || emType >= ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Max)
+        if (emType < ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_2500 || emType >= ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Max)
             return false;
 
         iCount[(int)emType] = iValue;
@@ -503,7 +503,7 @@ public class S_WorkTrainLv5
 
     public int Get(ENUM_WorkTrainLv5Type emType)
     {
-        if (emType < ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Idol || emType >= ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Max)
+        if (emType < ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_2500 || emType >= ENUM_WorkTrainLv5Type.ENUM_WorkTrainLv5Type_Max)
             return 0;
 
         return iCount[(int)emType];

@@ -299,7 +299,7 @@ public class StarAgencyManager : MonoBehaviour
             {
                 rankManager.SetPageFocus(StarAgencyRankPage.Page_Type.LastWeek);
             }
-            else if (ieType == ENUM_CompeteRankingDataType.ENUM_CompeteRankingDataType_NowAll || ieType == ENUM_CompeteRankingDataType.ENUM_CompeteRankingDataType_Role)
+            else if (ieType == ENUM_CompeteRankingDataType.ENUM_CompeteRankingDataType_NowAll || ieType == ENUM_CompeteRankingDataType.ENUM_CompeteRankingDataType_Now)
             {
                 rankManager.SetPageFocus(StarAgencyRankPage.Page_Type.ThisWeek);
             }

@@ -447,21 +447,21 @@ public class SuitSystem
             return;
         }
         // Slot 13 is read by index, so sWearData must have at least 14 entries.
-        int headPos = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_13];
+        int headPos = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_13];
         S_Clothes_Tmp headClothesTmp = GameDataDB.ClothesDB.GetData(headPos);
         if (null != headClothesTmp)
         {
-            if (clothesTmp.GetPosition() == (int)ENUM_ClothesGroup.ENUM_ClothesGroup_11 ||
-                clothesTmp.GetPosition() == (int)ENUM_ClothesGroup.ENUM_ClothesGroup_10 ||
-                clothesTmp.GetPosition() == (int)ENUM_ClothesGroup.ENUM_ClothesGroup_12)
+            if (clothesTmp.GetPosition() == (int)ENUM_WearPosition.ENUM_WearPosition_11 ||
+                clothesTmp.GetPosition() == (int)ENUM_WearPosition.ENUM_WearPosition_10 ||
+                clothesTmp.GetPosition() == (int)ENUM_WearPosition.ENUM_WearPosition_12)
             {
                 // Only the texture in slot 13 is removed from the avatar. Slots 10–12 are cleared
                 // only in the data.
                 SWDApplication.instance.avatarSystem.RemoveAvatarPartTexture(headPos);
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_10] = 0;
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_11] = 0;
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_12] = 0;
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_13] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_10] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_11] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_12] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_13] = 0;
             }
 
             SWDApplication.instance.avatarSystem.SetAvatarPartTexture(clothesGUID, true);
@@ -474,21 +474,21 @@ public class SuitSystem
             SWDApplication.instance.avatarSystem.SetAvatarPartTexture(clothesGUID, true);
             SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[clothesTmp.GetPosition()] = clothesGUID;
 
-            if (clothesTmp.GetPosition() == (int)ENUM_ClothesGroup.ENUM_ClothesGroup_13)
+            if (clothesTmp.GetPosition() == (int)ENUM_WearPosition.ENUM_WearPosition_13)
             {
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_10] = 0;
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_11] = 0;
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_12] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_10] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_11] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_12] = 0;
             }
 
-            if (clothesTmp.GetPosition() == (int)ENUM_ClothesGroup.ENUM_ClothesGroup_11)
+            if (clothesTmp.GetPosition() == (int)ENUM_WearPosition.ENUM_WearPosition_11)
             {
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_12] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_12] = 0;
             }
 
-            if (clothesTmp.GetPosition() == (int)ENUM_ClothesGroup.ENUM_ClothesGroup_12)
+            if (clothesTmp.GetPosition() == (int)ENUM_WearPosition.ENUM_WearPosition_12)
             {
-                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_ClothesGroup.ENUM_ClothesGroup_11] = 0;
+                SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[(int)ENUM_WearPosition.ENUM_WearPosition_11] = 0;
             }
 
             SWDApplication.UniDebug("Wear ShopItem : " + clothesGUID);

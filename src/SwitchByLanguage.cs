@@ -8,7 +8,7 @@ public class SwitchByLanguage : MonoBehaviour {
 	void Start () {
 
         // Languages other than these two leave every object as it was in the scene.
-        if( SWDApplication.instance.language == LanguageType.TraditionalChinese ){
+        if( SWDApplication.instance.language == LanguageType.TranditionalChinese ){
             for (int i = 0; i < m_tranditionalChinese.Length; i++) {
                 if (m_tranditionalChinese[i] == null) {
                     continue;

@@ -40,16 +40,16 @@ public class TitleSystem
 
                     if (artistTitleDataTmp != null)
                     {
-                        // A NoSex title is refused to a Man role and a Man title is refused to a
-                        // NoSex role; every other pairing passes this check.
-                        if (artistTitleDataTmp.Sex == ENUM_SexType.ENUM_SexType_NoSex)
+                        // A Woman title is refused to a Man role and a Man title is refused to a
+                        // Woman role; every other pairing passes this check.
+                        if (artistTitleDataTmp.Sex == ENUM_SexType.ENUM_SexType_Woman)
                         {
                             if (rsys.GetRoleSexType() == ENUM_SexType.ENUM_SexType_Man)
                                 return 0;
                         }
                         else if (artistTitleDataTmp.Sex == ENUM_SexType.ENUM_SexType_Man)
                         {
-                            if (rsys.GetRoleSexType() == ENUM_SexType.ENUM_SexType_NoSex)
+                            if (rsys.GetRoleSexType() == ENUM_SexType.ENUM_SexType_Woman)
                                 return 0;
                         }
 

@@ -147,7 +147,7 @@ public class UI_SetMainButtons : MonoBehaviour
     /// </summary>
     public void OpenSystemSetUI()
     {
-        UI_FunctionButtonEvent systemSetUI = expansionButtons[(int)ExpansionButtonType.EB_SystemSetting].GetComponent<UI_FunctionButtonEvent>();
+        UI_FunctionButtonEvent systemSetUI = expansionButtons[(int)ExpansionButtonType.EB_SysSet].GetComponent<UI_FunctionButtonEvent>();
         if (systemSetUI != null)
             systemSetUI.ActiveOnClick();
 	}
@@ -171,7 +171,7 @@ public class UI_SetMainButtons : MonoBehaviour
         // Only acts in the main scene, where these expansion buttons exist.
         if (!Application.loadedLevelName.Equals("Star_Main"))
             return;
-        UI_FunctionButtonEvent expansionButtonEvent = expansionButtons[(int)ExpansionButtonType.EB_SystemSetting].GetComponent<UI_FunctionButtonEvent>();
+        UI_FunctionButtonEvent expansionButtonEvent = expansionButtons[(int)ExpansionButtonType.EB_SysSet].GetComponent<UI_FunctionButtonEvent>();
         if (expansionButtonEvent != null)
             expansionButtonEvent.targetObject.SetActive(false);
     }

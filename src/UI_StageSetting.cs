@@ -142,7 +142,7 @@ public class UI_StageSetting : MonoBehaviour {
                 {
                     SWDApplication.instance.dialogueSystem.StartDialogueWithDelay(questData.DialogueID);
                 }
-                else if (questData.FinishedDialogueID > 0 && SWDApplication.instance.dialogueSystem.isQuestDialogue && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_None)
+                else if (questData.FinishedDialogueID > 0 && SWDApplication.instance.dialogueSystem.isQuestDialogue && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_Custom && questData.QuestComplete != ENUM_QuestCompleteType.ENUM_QuestCompleteType_Scene)
                 {
                     SWDApplication.instance.dialogueSystem.StartDialogueWithDelay(questData.FinishedDialogueID);
                 }
@@ -315,7 +315,7 @@ public class UI_StageSetting : MonoBehaviour {
 	/// Does nothing unless bundles come from update and asset bundles are initialised.
 	/// </summary>
 	void StartUpdateResource(){
-		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_UPDATE)
+		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_NET)
         {
             if (C_AssetBundleMgr.InitialResourceDone)
             {
@@ -382,7 +382,7 @@ public class UI_StageSetting : MonoBehaviour {
 	/// </summary>
 	public void OpenResourceLoader()
 	{
-		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_UPDATE){
+		if(SWDApplication.instance.readAssetBundleType == ENUM_LOAD_ASSETBUNDLE.ENUM_FROM_NET){
 			if(!C_AssetBundleMgr.InitialResourceDone){
 				return;
 			}

@@ -429,7 +429,7 @@ public class VisitManager : MonoBehaviour
 
             // Any other clothes image value leaves finalGUID at 0, which has no template, so that
             // slot is skipped.
-            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Default)
+            if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear)
             {
                 finalGUID = SWDApplication.instance.avatarSystem.defaultWearData[wearIndex];
             }
@@ -943,7 +943,7 @@ public class VisitManager : MonoBehaviour
 
     void PostServerAnswer()
     {
-        JsonSlot_Social.VisitTopic(m_VisitData.iTargetRoleID, m_IsRight ? ENUM_FriendVisitRewardAnswer.ENUM_FriendVisitRewardAnswer_Right : ENUM_FriendVisitRewardAnswer.ENUM_FriendVisitRewardAnswer_Wrong);
+        JsonSlot_Social.VisitTopic(m_VisitData.iTargetRoleID, m_IsRight ? ENUM_FriendVisitRewardAnswer.ENUM_FriendVisitRewardAnswer_Correct : ENUM_FriendVisitRewardAnswer.ENUM_FriendVisitRewardAnswer_Wrong);
     }
 
     /// <summary>

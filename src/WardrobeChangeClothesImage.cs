@@ -8,7 +8,7 @@ public class WardrobeChangeClothesImage : MonoBehaviour {
 	void Start () {
 
         // Any state besides None or Outfit leaves the toggle as the prefab set it.
-        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_None)
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None)
         {
             useDressUpToggle.enabled = false;
         }else if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit)

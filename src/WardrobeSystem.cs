@@ -270,7 +270,7 @@ public class WardrobeSystem
                         SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i] = defaultID;
                     }
                 }
-                else if (dressType == DressUpType.DressUpOutfit)//for outfit
+                else if (dressType == DressUpType.DressUpOutFit)//for outfit
                 {
                     for (int i = 0; i < (int)ENUM_WearPosition.ENUM_WearPosition_Max; ++i)
                     {

@@ -205,7 +205,7 @@ public class Work_ExcuteWorkOnClick : MonoBehaviour
                 workID = SWDApplication.instance.tempDataSystem.selectedWorkGUID;
                 S_WageEarners_Tmp tmp = GameDataDB.WageEarnersDB.GetData(workID);
                 if (tmp == null) return;
-                if (tmp.Type == ENUM_WageEarnersType.ENUM_WageEarnersType_General)
+                if (tmp.Type == ENUM_WageEarnersType.ENUM_WageEarnersType_Wage)
                 {
                     if (!SWDApplication.instance.questSystem.CheckMainQuestOpenFunction(ENUM_MainQuestOpenFunction.ENUM_MainQuestOpenFunction_2, workID))
                         return;

@@ -30,7 +30,7 @@ public class Work_ShowResult : MonoBehaviour
     void Update()
     {
         // Schedule flow. Only these three execute types react to the schedule success flag.
-        if (((type == Work_ExcuteWorkOnClick.ExcuteType.WorkExcute) 
+        if (((type == Work_ExcuteWorkOnClick.ExcuteType.Excute) 
             || (type == Work_ExcuteWorkOnClick.ExcuteType.EnforceExcute) 
             || (type == Work_ExcuteWorkOnClick.ExcuteType.QuickExcute))
             )
@@ -50,7 +50,7 @@ public class Work_ShowResult : MonoBehaviour
                 {
                     excuteInfo.SetWorkExcuteInfo(true);
                 }
-                else if (type == Work_ExcuteWorkOnClick.ExcuteType.WorkExcute )
+                else if (type == Work_ExcuteWorkOnClick.ExcuteType.Excute )
                 {
                     excuteInfo.SetWorkExcuteInfo(false);
                 }
