@@ -1,7 +1,9 @@
 using System.Text;
 
 /// <summary>
-/// DBF 檔案內容的解碼: 表格為 UTF-8 的 JSON 文字行
+/// DBF 檔案內容的解碼。
+/// The original table encoding is not in the sources and is not reproduced: the shipped .dbfs
+/// tables are plain UTF-8 JSON lines, so decoding gives their text.
 /// </summary>
 public static class C_FileCodec
 {

@@ -1,7 +1,9 @@
 using System;
 
 /// <summary>
-/// 封包內容的編碼與解碼: 內容原樣複製
+/// 封包內容的編碼與解碼。
+/// The original packet encoding is not in the sources; here the body goes over the wire as it is
+/// (copied, length unchanged). The server stand-in uses this same class.
 /// </summary>
 public static class PacketCodec
 {
