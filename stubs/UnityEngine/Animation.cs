@@ -51,10 +51,7 @@ namespace UnityEngine
 
     public partial class Animator : Behaviour
     {
-        readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-
         public void Play(string stateName) { }
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public float GetFloat(string name) => m_Floats.TryGetValue(name, out float f) ? f : 0f;
+        public void SetFloat(string name, float value) { }
     }
 }

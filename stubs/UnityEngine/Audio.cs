@@ -11,14 +11,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool mute;
         public bool loop;
 
         // A silent clip ends as soon as it starts.
         public bool isPlaying => false;
 
         public void Play() { }
-        public void Stop() { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

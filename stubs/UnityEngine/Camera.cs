@@ -39,7 +39,7 @@ namespace UnityEngine
         float pixelHeight => rect.height * (targetTexture != null ? targetTexture.height : Screen.height);
 
         // half height of the view at distance z in front of the camera
-        float HalfHeight(float z) => orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+        float HalfHeight(float z) => orthographic ? orthographicSize : z * System.MathF.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {

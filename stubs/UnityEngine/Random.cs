@@ -1,12 +1,9 @@
-// Stands in for the Unity engine: UnityEngine.Random, a seeded pseudo-random source.
+// Stands in for the Unity engine: UnityEngine.Random, a pseudo-random source.
 namespace UnityEngine
 {
     public static partial class Random
     {
-        static int s_Seed = System.Environment.TickCount;
-        static System.Random s_Rand = new System.Random(s_Seed);
-
-        public static int seed { get => s_Seed; set { s_Seed = value; s_Rand = new System.Random(value); } }
+        static readonly System.Random s_Rand = new System.Random();
 
         // [0, 1] inclusive
         public static float value => (float)(s_Rand.Next(0, 16777217) / 16777216.0);

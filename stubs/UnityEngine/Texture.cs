@@ -17,17 +17,16 @@ namespace UnityEngine
     public partial class RenderTexture : Texture
     {
         public static RenderTexture active;
-        public int depth;
 
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 
         public void Release() { }
     }
 
     public partial class Texture2D : Texture
     {
-        public TextureFormat format;
-        Color[] m_Pixels;
+        readonly TextureFormat format;
+        readonly Color[] m_Pixels;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
