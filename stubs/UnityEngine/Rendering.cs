@@ -1,7 +1,5 @@
 // Stands in for the Unity engine: renderers, materials, shaders, meshes, sprites and fonts. Nothing is drawn;
 // each keeps the values set on it and answers defaults.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public partial class Renderer : Component
@@ -31,7 +29,7 @@ namespace UnityEngine
                 }
                 return sharedMaterial;
             }
-            set => sharedMaterial = value;
+            set { sharedMaterial = value; m_Instanced = true; }
         }
     }
 
@@ -50,26 +48,18 @@ namespace UnityEngine
         public static Shader Find(string name) => new Shader { name = name };
     }
 
+    // Keeps its main colour and texture; other properties are not read back by anything.
     public partial class Material : Object
     {
-        readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-
         public Shader shader;
+        public Color color = Color.white;
+        public Texture mainTexture;
 
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-        public Material(Material source)
-        {
-            shader = source.shader; name = source.name;
-            m_Colors = new Dictionary<string, Color>(source.m_Colors);
-            m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-        }
+        public Material(Material source) { shader = source.shader; name = source.name; color = source.color; mainTexture = source.mainTexture; }
 
-        public Color color { get => m_Colors.TryGetValue("_Color", out Color c) ? c : Color.white; set => SetColor("_Color", value); }
-        public Texture mainTexture { get => m_Textures.TryGetValue("_MainTex", out Texture t) ? t : null; set => SetTexture("_MainTex", value); }
-
-        public void SetColor(string name, Color value) { m_Colors[name] = value; }
-        public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
+        public void SetColor(string name, Color value) { if (name == "_Color") color = value; }
+        public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; }
         public void SetFloat(string name, float value) { }
         public void SetTextureOffset(string name, Vector2 value) { }
         public void SetTextureScale(string name, Vector2 value) { }
@@ -84,7 +74,7 @@ namespace UnityEngine
     {
         public Mesh sharedMesh;
 
-        // Reading mesh gives this filter its own mesh, as Unity does.
+        // Reading mesh makes one when none is set.
         public Mesh mesh
         {
             get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; }
