@@ -95,9 +95,9 @@ namespace UnityEngine
                 return new Vector3(p.x * m_LocalScale.x, p.y * m_LocalScale.y, p.z * m_LocalScale.z);
             }
         }
-        public Vector3 forward { get { return Rotate(rotation, new Vector3(0f, 0f, 1f)); } }
-        public Vector3 right { get { return Rotate(rotation, new Vector3(1f, 0f, 0f)); } }
-        public Vector3 up { get { return Rotate(rotation, new Vector3(0f, 1f, 0f)); } }
+        public Vector3 forward { get { return Rotate(rotation, new Vector3(0f, 0f, 1f)); } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 right { get { return Rotate(rotation, new Vector3(1f, 0f, 0f)); } set { rotation = FromTo(new Vector3(1f, 0f, 0f), value); } }
+        public Vector3 up { get { return Rotate(rotation, new Vector3(0f, 1f, 0f)); } set { rotation = FromTo(new Vector3(0f, 1f, 0f), value); } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -177,6 +177,18 @@ namespace UnityEngine
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
             if (n == 0f) return new Quaternion(0f, 0f, 0f, 1f);
             return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+        }
+        // The shortest rotation taking the unit axis a onto the direction of b.
+        static Quaternion FromTo(Vector3 a, Vector3 b)
+        {
+            float len = (float)System.Math.Sqrt(b.x * b.x + b.y * b.y + b.z * b.z);
+            if (len == 0f) return new Quaternion(0f, 0f, 0f, 1f);
+            b = new Vector3(b.x / len, b.y / len, b.z / len);
+            float d = a.x * b.x + a.y * b.y + a.z * b.z;
+            if (d < -0.999999f) return a.x != 0f ? new Quaternion(0f, 1f, 0f, 0f) : new Quaternion(1f, 0f, 0f, 0f);
+            Quaternion q = new Quaternion(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x, 1f + d);
+            float n = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+            return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
         }
         static Vector3 Rotate(Quaternion q, Vector3 v)
         {
