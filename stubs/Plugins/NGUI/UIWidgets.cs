@@ -87,13 +87,10 @@ public class UIWidget : UIRect
 
 	public virtual Material material { get { return null; } set { } }
 
-	public virtual int minWidth { get { return 2; } }
-	public virtual int minHeight { get { return 2; } }
-
 	public void SetDimensions(int w, int h)
 	{
-		w = Mathf.Max(w, minWidth);
-		h = Mathf.Max(h, minHeight);
+		w = Mathf.Max(w, 2);
+		h = Mathf.Max(h, 2);
 		if (mWidth == w && mHeight == h) return;
 		mWidth = w;
 		mHeight = h;
