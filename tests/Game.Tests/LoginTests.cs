@@ -47,6 +47,20 @@ public class LoginTests : IDisposable
         Application.LoadLevel(GameDefine.SCENE_STARDOM_LOGIN);
         EngineLoop.Step(GamePlayer.FrameTime);
 
+        // The server list picks the WorldList row and keeps its gateway address.
+        GameObject serverList = new GameObject("ServerList");
+        GameObject serverItem = new GameObject("ServerItem");
+        serverItem.transform.parent = serverList.transform;
+        serverItem.SetActive(false);
+        Login_SelectServer selectServer = serverItem.AddComponent<Login_SelectServer>();
+        selectServer.selectServerName = serverList.AddComponent<UILabel>();
+        selectServer.serverName = serverItem.AddComponent<UILabel>();
+        selectServer.disableAfterClick = new GameObject("ServerListPanel");
+        Login_SetServerList setServerList = serverList.AddComponent<Login_SetServerList>();
+        setServerList.listItem = serverItem;
+        setServerList.topFrame = new GameObject("TopFrame");
+        setServerList.backgroundFrame = setServerList.topFrame.AddComponent<UISprite>();
+
         GameObject loginView = new GameObject("LoginView");
         GameObject createRoleView = new GameObject("CreateRoleView");
         createRoleView.SetActive(false);
