@@ -192,10 +192,10 @@ public class SWDApplication : MonoBehaviour
         fansSystem = new FansSystem();
         scheduleSystem = new ScheduleSystem();
 
-        // 跨場景的畫面：連線中/公告，載入畫面(更新進度)
-        connectDisplay = CreateUIObject("ConnectingDisplay");
-        InitialLoadingImage();
+        // 場景上GameRoot下的物件：載入畫面(更新進度)與Avatar
         patchSystem = new PatchSystem(gsScript, LoadingImage.GetComponent<PatchProgress>());
+        Avatar_PartSelector avatar = GetComponentInChildren<Avatar_PartSelector>();
+        avatarSystem.Initialize(avatar, avatar.avaterMainCamera);
 
         // 註冊封包(建構時註冊發送冷卻與接收處理)
         new JsonSlot_Patch(this, RegisterServerListenerType.RegisterServerListenerType_VersionServer);
@@ -459,17 +459,6 @@ public class SWDApplication : MonoBehaviour
 
     #region 視窗
     /// <summary>
-    /// 產生介面物件(GameObjectPrefab)，跨場景的掛在GameRoot下
-    /// </summary>
-    GameObject CreateUIObject(string prefabName)
-    {
-        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab(prefabName);
-        GameObject obj = (prefab != null) ? Instantiate(prefab) as GameObject : new GameObject(prefabName);
-        obj.transform.parent = transform;
-        return obj;
-    }
-
-    /// <summary>
     /// 產生視窗，預制對象上沒有該元件時不產生
     /// </summary>
     T CreateWindow<T>(string prefabName) where T : Component
@@ -604,22 +593,13 @@ public class SWDApplication : MonoBehaviour
     }
 
     /// <summary>
-    /// 載入畫面：PatchProgress顯示更新/讀檔進度與提示；預制對象沒有時補上它用到的物件
+    /// 載入畫面回到只顯示提示(關掉更新與讀檔進度)
     /// </summary>
     public void InitialLoadingImage()
     {
-        if (LoadingImage != null)
-            return;
-        LoadingImage = CreateUIObject("LoadingImage");
-        if (LoadingImage.GetComponent<PatchProgress>() == null)
-        {
-            PatchProgress progress = LoadingImage.AddComponent<PatchProgress>();
-            progress.progressUI = new GameObject("ProgressUI");
-            progress.progressUI.transform.parent = LoadingImage.transform;
-            progress.progressPercent = progress.progressUI.AddComponent<UILabel>();
-            progress.totalProgress = progress.progressPercent;
-            progress.progressUI.SetActive(false);
-        }
+        PatchProgress progress = LoadingImage.GetComponent<PatchProgress>();
+        progress.HidePercent();
+        progress.HIdeLoadDBFProgress();
     }
 
     public void OpenLoading()

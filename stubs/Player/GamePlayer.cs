@@ -1,7 +1,8 @@
 // Stands in for the Unity player: what it does when the game starts. It points the Application paths at the
-// repo's StreamingAssets/ and a data folder, creates the "GameRoot" object that the first scene held (the hub
-// SWDApplication and GameSetting), keeps it across level loads, and runs the engine stand-in's frame loop at
-// about 30 frames a second until Application.Quit.
+// repo's StreamingAssets/ and a data folder, loads the first scene's "GameRoot" object (the hub SWDApplication,
+// GameSetting, and the objects under it that the hub's Inspector fields name: the loading image, the
+// connecting display and the avatar, with the parts of them the code uses), keeps it across level loads, and
+// runs the engine stand-in's frame loop at about 30 frames a second until Application.Quit.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -20,11 +21,59 @@ public static class GamePlayer
         Directory.CreateDirectory(persistentDataPath);
         EngineLoop.SetPaths(repoRoot, Path.Combine(repoRoot, "StreamingAssets"), persistentDataPath);
 
+        // As a scene loads: every object and field is in place before the first Awake.
         GameObject gameRoot = new GameObject("GameRoot");
+        gameRoot.SetActive(false);
         gameRoot.AddComponent<GameSetting>();
-        gameRoot.AddComponent<SWDApplication>();
+        SWDApplication hub = gameRoot.AddComponent<SWDApplication>();
+        hub.LoadingImage = LoadingImage(gameRoot.transform);
+        hub.connectDisplay = ConnectingDisplay(gameRoot.transform);
+        Avatar(gameRoot.transform);
         UnityEngine.Object.DontDestroyOnLoad(gameRoot);
+        gameRoot.SetActive(true);
         return gameRoot;
+    }
+
+    static GameObject Child(Transform parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent;
+        return child;
+    }
+
+    // The loading image, with the progress line PatchProgress writes.
+    static GameObject LoadingImage(Transform parent)
+    {
+        GameObject loadingImage = Child(parent, "LoadingImage");
+        PatchProgress progress = loadingImage.AddComponent<PatchProgress>();
+        progress.progressUI = Child(loadingImage.transform, "Progress");
+        progress.progressPercent = progress.progressUI.AddComponent<UILabel>();
+        progress.totalProgress = Child(progress.progressUI.transform, "TotalProgress").AddComponent<UILabel>();
+        progress.progressUI.SetActive(false);
+        return loadingImage;
+    }
+
+    // The connecting layer, with its connecting panel, sample mark and wear-change label.
+    static GameObject ConnectingDisplay(Transform parent)
+    {
+        GameObject root = Child(parent, "ConnectingDisplay");
+        ConnectingDisplay display = root.AddComponent<ConnectingDisplay>();
+        display.connectPanel = Child(root.transform, "ConnectPanel");
+        display.connectPanel.SetActive(false);
+        display.sampleMark = Child(root.transform, "SampleMark");
+        display.changeWord = Child(root.transform, "ChangeWord").AddComponent<UILabel>();
+        display.changeWord.gameObject.SetActive(false);
+        return root;
+    }
+
+    // The avatar the systems dress and pose: its content, the girl model and the camera that draws her.
+    static void Avatar(Transform parent)
+    {
+        GameObject root = Child(parent, "Avatar");
+        Avatar_PartSelector avatar = root.AddComponent<Avatar_PartSelector>();
+        avatar.content = Child(root.transform, "Content");
+        avatar.avatarGirl = Child(avatar.content.transform, "AvatarGirl");
+        avatar.avaterMainCamera = Child(root.transform, "AvatarCamera").AddComponent<Camera>();
     }
 
     /// <summary>
