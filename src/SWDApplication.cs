@@ -358,10 +358,6 @@ public class SWDApplication : MonoBehaviour
         ShowConfirmWindow(SentenceManager.GetSystemSentence(1006));
     }
 
-    void OnApplicationQuit()
-    {
-        DisconnectAllServer();
-    }
     #endregion
 
     #region 除錯輸出

@@ -104,5 +104,7 @@ public static class GamePlayer
             if (wait > 0)
                 Thread.Sleep((int)wait);
         }
+        // The player process ends with the game, connection threads included.
+        Environment.Exit(0);
     }
 }
