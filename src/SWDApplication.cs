@@ -192,7 +192,7 @@ public class SWDApplication : MonoBehaviour
         fansSystem = new FansSystem();
         scheduleSystem = new ScheduleSystem();
 
-        // 場景上GameRoot下的物件：載入畫面(更新進度)與Avatar
+        // 場景上GameRoot下的物件：載入畫面(更新進度)、連線中畫面(connectDisplay)與Avatar
         patchSystem = new PatchSystem(gsScript, LoadingImage.GetComponent<PatchProgress>());
         Avatar_PartSelector avatar = GetComponentInChildren<Avatar_PartSelector>();
         avatarSystem.Initialize(avatar, avatar.avaterMainCamera);
@@ -552,19 +552,12 @@ public class SWDApplication : MonoBehaviour
             window.OpenUI(type, GUID);
     }
 
-    ConnectingDisplay GetConnectingDisplay()
-    {
-        return (connectDisplay != null) ? connectDisplay.GetComponent<ConnectingDisplay>() : null;
-    }
-
     /// <summary>
     /// 樣本浮水印：讀完資料後顯示，登入成功後關閉
     /// </summary>
     public void ShowSampleMark(bool show)
     {
-        ConnectingDisplay display = GetConnectingDisplay();
-        if (display != null)
-            display.ShowSampleMark(show);
+        connectDisplay.GetComponent<ConnectingDisplay>().ShowSampleMark(show);
     }
 
     public void SampleDetect()
@@ -574,18 +567,12 @@ public class SWDApplication : MonoBehaviour
 
     public void SwitchConnecttingEnable(bool enable)
     {
-        ConnectingDisplay display = GetConnectingDisplay();
-        if (display != null)
-            display.SetConnectActive(enable);
+        connectDisplay.GetComponent<ConnectingDisplay>().SetConnectActive(enable);
     }
 
     public void OpenAnnouncementUI()
     {
-        ConnectingDisplay display = GetConnectingDisplay();
-        if (display != null)
-            display.AddAnnouncementUI();
-        else
-            InitResourceSystem();
+        connectDisplay.GetComponent<ConnectingDisplay>().AddAnnouncementUI();
     }
 
     /// <summary>
