@@ -763,7 +763,7 @@ public class Dialogue_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Mask 0 covers the avatar and mask 1 the NPCs. All speaking clears both masks, and Unknow
+    /// Mask 0 covers the avatar and mask 1 the NPCs. All speaking clears both masks, and None
     /// dims only the avatar, whatever isGary says.
     /// </summary>
     public void SetArtistColor(bool isGary)

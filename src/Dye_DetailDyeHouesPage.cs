@@ -51,7 +51,7 @@ public class Dye_DetailDyeHouesPage : Dye_DetailpageBase
         SetProductInfo();
         SetCostInfo();
 
-        // The button starts open only for CouldAdvance; SetAllMaterial below may then close it on
+        // The button starts open only for Allow; SetAllMaterial below may then close it on
         // any shortage, so it must run after this.
         if (iFormulaData.e_MakeStatus == DyeSystem.ENUM_MakeStatus.Allow)
         {

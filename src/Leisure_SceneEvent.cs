@@ -56,7 +56,7 @@ public class Leisure_SceneEvent_Quest : Leisure_SceneEvent
         eventType = ENUM_LeisureEventType.ENUM_LeisureEventType_Quest;
     }
     /// <summary>
-    /// Returns Quest when any quest in the Execute state targets this scene and meets its
+    /// Returns Quest when any quest in the InProgress state targets this scene and meets its
     /// conditions. Null entries and quests not yet started are skipped.
     /// </summary>
     public override ENUM_LeisureEventType CheckHoldEvent(int sceneGUID)

@@ -221,8 +221,8 @@ public class QuestSystem
                 && roleSys.GetRole_EventFlag(data.CheckEventFlag) == false)
                 continue;
 
-            // Only quests in Tracking move on. None-type quests start their closing dialogue here.
-            // Quests 118, 114 and 104 are never set to Accomplish here and remain in Tracking.
+            // Only quests in InProgress move on. Scene-type quests start their closing dialogue here.
+            // Quests 118, 114 and 104 are never set to Accomplish here and remain in InProgress.
             if (roleSys.m_PlayerRoleData.sQuestData[questID].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
             {
                 int closeDialogID = GameDataDB.QuestDB.GetData(questID).FinishedDialogueID;
@@ -323,7 +323,7 @@ public class QuestSystem
             return false;
         }
         // From function _6 on, opening a feature while the current custom-type main quest is
-        // Tracking sets it to Accomplish, except for _10 and _11. Either way the feature opens.
+        // InProgress sets it to Accomplish, except for _10 and _11. Either way the feature opens.
         if (openFunction >= ENUM_MainQuestOpenFunction.ENUM_MainQuestOpenFunction_6)
             if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(questID) == true)
             {

@@ -58,7 +58,7 @@ public class Quest_QuestContent : MonoBehaviour
 		if((Time.frameCount % 5) == 0)	// To avoid multiple close, use the Frame Count Mod as a gate
 		{
 			// Accomplish shows the finish animation once, guarded by isShow, and arms the claim
-			// button with the current QuestID. Accepted undoes both. Other states leave the view
+			// button with the current QuestID. InProgress undoes both. Other states leave the view
 			// as it is.
 			if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[QuestID].emState == ENUM_QuestState.ENUM_QuestState_Accomplish)
 			{

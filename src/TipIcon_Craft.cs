@@ -51,7 +51,7 @@ public class TipIcon_Craft : ITipIcon {
 		for(int i=0;i<i_Amount;i++)
 		{
 			S_Craft_Tmp t_data = GameDataDB.CraftDB.GetDataByOrder();
-			// Keeps recipes reported Not_Open for argument 1 that are shown as activity recipes.
+			// Keeps recipes reported Immature for argument 1 that are shown as activity recipes.
 			// Each GUID is stored once.
 			if(CraftSystem.CheckMakeStatus(t_data,1) == CraftSystem.ENUM_MakeStatus.Immature &&
 				CraftSystem.IsShowActivityRecipe(t_data))

@@ -72,7 +72,7 @@ public class TipIcon_Dye : ITipIcon {
 		for(int i=0;i<i_Amount;i++)
 		{
 			S_DyeMaker_Tmp t_data = GameDataDB.DyeMakerDB.GetDataByOrder();
-			// Keeps makers reported 不開啟 for argument 1 that are shown as activity recipes, without
+			// Keeps makers reported Shortage for argument 1 that are shown as activity recipes, without
 			// duplicates.
 			if(DyeSystem.CheckDyeMakerStatus(t_data,1) == DyeSystem.ENUM_MakeStatus.Shortage &&
 			   DyeSystem.IsShowDyeMakerActivityRecipe(t_data))

@@ -267,7 +267,7 @@ public class UserGuide_Trigger : MonoBehaviour
 		{
 			if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(101))
 			{
-				// Neither branch fires for a state other than Processing or Accomplish, so the
+				// Neither branch fires for a state other than InProgress or Accomplish, so the
 				// objects keep whatever state they had.
 				if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[101].emState == ENUM_QuestState.ENUM_QuestState_InProgress)
 				{

@@ -524,7 +524,7 @@ public class Work_ChooseNotice : MonoBehaviour {
         if (m_EvaluationUIGOs == null || m_EvaluationUIGOs.Length < 3)
             return;
 
-        // The objects fill up cumulatively: D lights the first, C the first two, B and above all
+        // The objects fill up cumulatively: _1 lights the first, _2 the first two, _3 all
         // three.
         m_EvaluationUIGOs[0].SetActive(evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_1);
         m_EvaluationUIGOs[1].SetActive(evaluation >= ENUM_GameEvaluation.ENUM_GameEvaluation_2);
