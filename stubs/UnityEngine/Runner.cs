@@ -65,6 +65,7 @@ namespace UnityEngine
         }
         static void Wake(MonoBehaviour mb)
         {
+            if (!mb.m_GameObject.activeInHierarchy) return;
             if (!mb.m_Awoken)
             {
                 mb.m_Awoken = true;
@@ -114,7 +115,6 @@ namespace UnityEngine
             if (obj.m_Destroyed) return;
             if (obj is GameObject go)
             {
-                bool active = go.activeInHierarchy;
                 List<GameObject> tree = new List<GameObject>();
                 go.Collect(tree);
                 foreach (GameObject g in tree)
