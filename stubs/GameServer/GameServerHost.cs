@@ -56,11 +56,12 @@ namespace GameServer
 
         public void Start(GameServerSettings settings)
         {
+            // Port 0 takes a free port; the settings then hold the ports in use.
             this.settings = settings;
-            Listen("version", settings.versionPort);
-            Listen("gateway", settings.gatewayPort);
-            Listen("main", settings.mainPort);
-            Listen("chat", settings.chatPort);
+            settings.versionPort = Listen("version", settings.versionPort);
+            settings.gatewayPort = Listen("gateway", settings.gatewayPort);
+            settings.mainPort = Listen("main", settings.mainPort);
+            settings.chatPort = Listen("chat", settings.chatPort);
         }
 
         public void Stop()
@@ -96,12 +97,13 @@ namespace GameServer
             }
         }
 
-        void Listen(string service, int port)
+        int Listen(string service, int port)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             listeners.Add(listener);
             new Thread(() => Accept(listener, service)) { IsBackground = true }.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
         void Accept(TcpListener listener, string service)

@@ -13,23 +13,21 @@ using Xunit;
 public class LoginTests : IDisposable
 {
     GameServerHost server = new GameServerHost();
-    GameServerSettings settings;
     string dataPath = Path.Combine(Path.GetTempPath(), "LoginTests_" + Guid.NewGuid().ToString("N"));
     GameObject loginButton;
     GameObject loginItem;
     GameObject createButton;
     UIInput nameInput;
 
-    public LoginTests()
-    {
-        settings = GameServerSettings.Load(Path.Combine(GamePlayer.FindRepoRoot(), "stubs", "GameServer", "settings.json"));
-    }
+    // Free ports, so that test runs side by side do not meet; the world row is pointed at them.
+    GameServerSettings settings = new GameServerSettings { gatewayCapacity = 100 };
 
     public void Dispose()
     {
         EngineLoop.Reset();
         server.Stop();
-        Directory.Delete(dataPath, true);
+        if (Directory.Exists(dataPath))
+            Directory.Delete(dataPath, true);
     }
 
     /// <summary>
@@ -43,6 +41,7 @@ public class LoginTests : IDisposable
         GameDataDB.InitialDone = false;
         GamePlayer.Start(GamePlayer.FindRepoRoot(), dataPath);
         StepUntil(() => GameDataDB.InitialDone && SWDApplication.instance.versionTmp != null);
+        GameDataDB.WorldListDB.GetData(1).Port = settings.gatewayPort;
 
         Application.LoadLevel(GameDefine.SCENE_STARDOM_LOGIN);
         EngineLoop.Step(GamePlayer.FrameTime);
