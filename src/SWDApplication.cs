@@ -117,16 +117,13 @@ public class SWDApplication : MonoBehaviour
     private Dictionary<PacketID, DateTime> m_PacketUnlockTime = new Dictionary<PacketID, DateTime>();
     // 等待回應的起始時間(Ticks)，0表示沒有等待中的封包；EndPackageTimer在收封包的執行緒上呼叫
     private long m_PackageTimerTicks = 0;
-    /// <summary>
-    /// 畫面淡入淡出時暫停觸控
-    /// </summary>
-    public static bool touchEnable { get; private set; }
+    // 畫面淡入淡出時暫停觸控(沒有觸控輸入，只記錄狀態)
+    private static bool m_TouchEnable = true;
 
     #region Life_Cycle
     void Awake()
     {
         instance = this;
-        touchEnable = true;
         DontDestroyOnLoad(gameObject);
         UniDebug("SWDApplication Awake");
 
@@ -439,12 +436,12 @@ public class SWDApplication : MonoBehaviour
 
     public static void EnableTouch()
     {
-        touchEnable = true;
+        m_TouchEnable = true;
     }
 
     public static void DisableTouch()
     {
-        touchEnable = false;
+        m_TouchEnable = false;
     }
 
     public void GameObjectEnableTouch()
