@@ -7,124 +7,22 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Login from the program's start against the server stand-in on loopback: the hub as stubs/Player
-/// starts it, and the Star_Login pieces the buttons are clicked on.
+/// Login from the program's start against the server stand-in on loopback.
 /// </summary>
 public class LoginTests : IDisposable
 {
-    GameServerHost server = new GameServerHost();
-    string dataPath = Path.Combine(Path.GetTempPath(), "LoginTests_" + Guid.NewGuid().ToString("N"));
-    GameObject loginButton;
-    GameObject loginItem;
-    GameObject createButton;
-    UIInput nameInput;
-
-    // Free ports, so that test runs side by side do not meet; the world row is pointed at them.
-    GameServerSettings settings = new GameServerSettings { gatewayCapacity = 100 };
+    LoginScene scene = new LoginScene();
 
     public void Dispose()
     {
-        EngineLoop.Reset();
-        server.Stop();
-        if (Directory.Exists(dataPath))
-            Directory.Delete(dataPath, true);
-    }
-
-    /// <summary>
-    /// Starts the server stand-in and the program, waits for the tables, then opens Star_Login with
-    /// its login button, login item and create-role view (name input and create button).
-    /// </summary>
-    void StartToLogin()
-    {
-        server.Start(settings);
-        EngineLoop.Reset();
-        GameDataDB.InitialDone = false;
-        GamePlayer.Start(GamePlayer.FindRepoRoot(), dataPath);
-        StepUntil(() => GameDataDB.InitialDone && SWDApplication.instance.versionTmp != null);
-        GameDataDB.WorldListDB.GetData(1).Port = settings.gatewayPort;
-
-        Application.LoadLevel(GameDefine.SCENE_STARDOM_LOGIN);
-        EngineLoop.Step(GamePlayer.FrameTime);
-
-        // The server list picks the WorldList row and keeps its gateway address.
-        GameObject serverList = new GameObject("ServerList");
-        GameObject serverItem = new GameObject("ServerItem");
-        serverItem.transform.parent = serverList.transform;
-        serverItem.SetActive(false);
-        Login_SelectServer selectServer = serverItem.AddComponent<Login_SelectServer>();
-        selectServer.selectServerName = serverList.AddComponent<UILabel>();
-        selectServer.serverName = serverItem.AddComponent<UILabel>();
-        selectServer.disableAfterClick = new GameObject("ServerListPanel");
-        Login_SetServerList setServerList = serverList.AddComponent<Login_SetServerList>();
-        setServerList.listItem = serverItem;
-        setServerList.topFrame = new GameObject("TopFrame");
-        setServerList.backgroundFrame = setServerList.topFrame.AddComponent<UISprite>();
-
-        GameObject loginView = new GameObject("LoginView");
-        GameObject createRoleView = new GameObject("CreateRoleView");
-        createRoleView.SetActive(false);
-        loginItem = new GameObject("LoginItem");
-        loginItem.transform.parent = loginView.transform;
-        loginItem.SetActive(false);
-
-        loginButton = new GameObject("LoginButton");
-        loginButton.transform.parent = loginView.transform;
-        Login_LoginEvent loginEvent = loginButton.AddComponent<Login_LoginEvent>();
-        loginEvent.parentView = loginView;
-        loginEvent.nextView = new GameObject[] { createRoleView };
-        loginEvent.versionLabel = loginButton.AddComponent<UILabel>();
-        Login_LoginHandler handler = loginView.AddComponent<Login_LoginHandler>();
-        handler.loginItem = loginItem;
-        handler.parentView = loginView;
-        handler.nextView = loginEvent.nextView;
-
-        GameObject nameObject = new GameObject("NameInput");
-        nameObject.transform.parent = createRoleView.transform;
-        nameInput = nameObject.AddComponent<UIInput>();
-        createButton = new GameObject("CreateButton");
-        createButton.transform.parent = createRoleView.transform;
-        SaveInputStringOnClick saveName = createButton.AddComponent<SaveInputStringOnClick>();
-        saveName.type = SaveInputStringOnClick.StringType.RoleName;
-        saveName.inputObjet = nameObject;
-        createButton.AddComponent<Login_CreateRole>();
-    }
-
-    static void StepUntil(Func<bool> done)
-    {
-        Stopwatch clock = Stopwatch.StartNew();
-        while (!done() && clock.Elapsed.TotalSeconds < 20)
-        {
-            EngineLoop.Step(GamePlayer.FrameTime);
-            Thread.Sleep(2);
-        }
-        Assert.True(done());
-    }
-
-    static ENUM_LoginState loginState
-    {
-        get { return SWDApplication.instance.tempDataSystem.loginState; }
-    }
-
-    void ClickLoginToCreateRole()
-    {
-        loginButton.SendMessage("OnClick");
-        StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_WaitCreateRole);
-    }
-
-    void ClickCreateRole(string name)
-    {
-        nameInput.value = name;
-        createButton.SendMessage("OnClick");
+        scene.Dispose();
     }
 
     [Fact]
     public void NewAccountCreatesRoleAndLogsIn()
     {
-        StartToLogin();
-        ClickLoginToCreateRole();
-        ClickCreateRole("Amy");
+        scene.LogIn("Amy");
 
-        StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && SWDApplication.instance.roleSystem.CheckRoleSyncFinish());
         Assert.Equal(GameDefine.SCENE_STARDOM_MAIN, SWDApplication.instance.loadedLevelName);
         Assert.Equal("Amy", SWDApplication.instance.roleSystem.GetRoleName());
     }
@@ -132,9 +30,9 @@ public class LoginTests : IDisposable
     [Fact]
     public void IllegalRoleNameIsNotSent()
     {
-        StartToLogin();
-        ClickLoginToCreateRole();
-        ClickCreateRole("Amy Lee");
+        scene.StartToLogin();
+        scene.ClickLoginToCreateRole();
+        scene.ClickCreateRole("Amy Lee");
 
         Stopwatch clock = Stopwatch.StartNew();
         while (clock.Elapsed.TotalSeconds < 1)
@@ -142,20 +40,20 @@ public class LoginTests : IDisposable
             EngineLoop.Step(GamePlayer.FrameTime);
             Thread.Sleep(2);
         }
-        Assert.Equal(ENUM_LoginState.ENUM_LoginState_WaitCreateRole, loginState);
+        Assert.Equal(ENUM_LoginState.ENUM_LoginState_WaitCreateRole, LoginScene.loginState);
     }
 
     [Fact]
     public void BannedRoleGetsLoginItemBackAndStaysConnected()
     {
-        StartToLogin();
-        ClickLoginToCreateRole();
-        ClickCreateRole("Amy");
+        scene.StartToLogin();
+        scene.ClickLoginToCreateRole();
+        scene.ClickCreateRole("Amy");
         // The role is stored on the server before the client takes the answer and logs in.
-        Assert.True(SpinWait.SpinUntil(() => server.BanRole("Amy", 7200), 5000));
+        Assert.True(SpinWait.SpinUntil(() => scene.server.BanRole("Amy", 7200), 5000));
 
-        StepUntil(() => loginItem.activeSelf);
-        Assert.Equal(ENUM_LoginState.ENUM_LoginState_WaitLogin, loginState);
+        LoginScene.StepUntil(() => scene.loginItem.activeSelf);
+        Assert.Equal(ENUM_LoginState.ENUM_LoginState_WaitLogin, LoginScene.loginState);
         Assert.True(SWDApplication.instance.mainServerService.isConnected());
         Assert.NotEqual(GameDefine.SCENE_STARDOM_MAIN, SWDApplication.instance.loadedLevelName);
     }
@@ -163,10 +61,10 @@ public class LoginTests : IDisposable
     [Fact]
     public void FullGatewayClosesTheGame()
     {
-        settings.gatewayCapacity = 0;
-        StartToLogin();
-        loginButton.SendMessage("OnClick");
+        scene.settings.gatewayCapacity = 0;
+        scene.StartToLogin();
+        scene.loginButton.SendMessage("OnClick");
 
-        StepUntil(() => Application.loadedLevelName == GameDefine.SCENE_STARDOM_CLOSESYSTEM);
+        LoginScene.StepUntil(() => Application.loadedLevelName == GameDefine.SCENE_STARDOM_CLOSESYSTEM);
     }
 }

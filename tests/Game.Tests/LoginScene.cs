@@ -1,0 +1,130 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The login scene against the server stand-in on loopback: the hub as stubs/Player
+/// starts it, and the Star_Login pieces the buttons are clicked on.
+/// </summary>
+public class LoginScene : IDisposable
+{
+    public GameServerHost server = new GameServerHost();
+    string dataPath = Path.Combine(Path.GetTempPath(), "LoginTests_" + Guid.NewGuid().ToString("N"));
+    public GameObject loginButton;
+    public GameObject loginItem;
+    public GameObject createButton;
+    public UIInput nameInput;
+
+    // Free ports, so that test runs side by side do not meet; the world row is pointed at them.
+    public GameServerSettings settings = new GameServerSettings { gatewayCapacity = 100 };
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+        server.Stop();
+        if (Directory.Exists(dataPath))
+            Directory.Delete(dataPath, true);
+    }
+
+    /// <summary>
+    /// Starts the server stand-in and the program, waits for the tables, then opens Star_Login with
+    /// its login button, login item and create-role view (name input and create button).
+    /// </summary>
+    public void StartToLogin()
+    {
+        server.Start(settings);
+        EngineLoop.Reset();
+        GameDataDB.InitialDone = false;
+        GamePlayer.Start(GamePlayer.FindRepoRoot(), dataPath);
+        StepUntil(() => GameDataDB.InitialDone && SWDApplication.instance.versionTmp != null);
+        GameDataDB.WorldListDB.GetData(1).Port = settings.gatewayPort;
+
+        Application.LoadLevel(GameDefine.SCENE_STARDOM_LOGIN);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        // The server list picks the WorldList row and keeps its gateway address.
+        GameObject serverList = new GameObject("ServerList");
+        GameObject serverItem = new GameObject("ServerItem");
+        serverItem.transform.parent = serverList.transform;
+        serverItem.SetActive(false);
+        Login_SelectServer selectServer = serverItem.AddComponent<Login_SelectServer>();
+        selectServer.selectServerName = serverList.AddComponent<UILabel>();
+        selectServer.serverName = serverItem.AddComponent<UILabel>();
+        selectServer.disableAfterClick = new GameObject("ServerListPanel");
+        Login_SetServerList setServerList = serverList.AddComponent<Login_SetServerList>();
+        setServerList.listItem = serverItem;
+        setServerList.topFrame = new GameObject("TopFrame");
+        setServerList.backgroundFrame = setServerList.topFrame.AddComponent<UISprite>();
+
+        GameObject loginView = new GameObject("LoginView");
+        GameObject createRoleView = new GameObject("CreateRoleView");
+        createRoleView.SetActive(false);
+        loginItem = new GameObject("LoginItem");
+        loginItem.transform.parent = loginView.transform;
+        loginItem.SetActive(false);
+
+        loginButton = new GameObject("LoginButton");
+        loginButton.transform.parent = loginView.transform;
+        Login_LoginEvent loginEvent = loginButton.AddComponent<Login_LoginEvent>();
+        loginEvent.parentView = loginView;
+        loginEvent.nextView = new GameObject[] { createRoleView };
+        loginEvent.versionLabel = loginButton.AddComponent<UILabel>();
+        Login_LoginHandler handler = loginView.AddComponent<Login_LoginHandler>();
+        handler.loginItem = loginItem;
+        handler.parentView = loginView;
+        handler.nextView = loginEvent.nextView;
+
+        GameObject nameObject = new GameObject("NameInput");
+        nameObject.transform.parent = createRoleView.transform;
+        nameInput = nameObject.AddComponent<UIInput>();
+        createButton = new GameObject("CreateButton");
+        createButton.transform.parent = createRoleView.transform;
+        SaveInputStringOnClick saveName = createButton.AddComponent<SaveInputStringOnClick>();
+        saveName.type = SaveInputStringOnClick.StringType.RoleName;
+        saveName.inputObjet = nameObject;
+        createButton.AddComponent<Login_CreateRole>();
+    }
+
+    public static void StepUntil(Func<bool> done)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!done() && clock.Elapsed.TotalSeconds < 20)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+        Assert.True(done());
+    }
+
+    public static ENUM_LoginState loginState
+    {
+        get { return SWDApplication.instance.tempDataSystem.loginState; }
+    }
+
+    public void ClickLoginToCreateRole()
+    {
+        loginButton.SendMessage("OnClick");
+        StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_WaitCreateRole);
+    }
+
+    public void ClickCreateRole(string name)
+    {
+        nameInput.value = name;
+        createButton.SendMessage("OnClick");
+    }
+
+    /// <summary>
+    /// Starts the program, creates a role named <paramref name="name"/> and logs in until the role sync ends.
+    /// </summary>
+    public void LogIn(string name)
+    {
+        StartToLogin();
+        ClickLoginToCreateRole();
+        ClickCreateRole(name);
+        StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && SWDApplication.instance.roleSystem.CheckRoleSyncFinish());
+    }
+}
