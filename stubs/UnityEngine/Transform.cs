@@ -82,8 +82,8 @@ namespace UnityEngine
         }
         public Quaternion rotation
         {
-            get { return m_Parent == null ? m_LocalRotation : Mul(m_Parent.rotation, m_LocalRotation); }
-            set { m_LocalRotation = m_Parent == null ? value : Mul(Inverse(m_Parent.rotation), value); }
+            get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
+            set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale
@@ -95,28 +95,28 @@ namespace UnityEngine
                 return new Vector3(p.x * m_LocalScale.x, p.y * m_LocalScale.y, p.z * m_LocalScale.z);
             }
         }
-        public Vector3 forward { get { return Rotate(rotation, new Vector3(0f, 0f, 1f)); } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return Rotate(rotation, new Vector3(1f, 0f, 0f)); } set { rotation = FromTo(new Vector3(1f, 0f, 0f), value); } }
-        public Vector3 up { get { return Rotate(rotation, new Vector3(0f, 1f, 0f)); } set { rotation = FromTo(new Vector3(0f, 1f, 0f), value); } }
+        public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } set { rotation = FromTo(new Vector3(1f, 0f, 0f), value); } }
+        public Vector3 up { get { return rotation * new Vector3(0f, 1f, 0f); } set { rotation = FromTo(new Vector3(0f, 1f, 0f), value); } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 s = m_LocalScale;
-            Vector3 v = Rotate(m_LocalRotation, new Vector3(p.x * s.x, p.y * s.y, p.z * s.z));
+            Vector3 v = m_LocalRotation * new Vector3(p.x * s.x, p.y * s.y, p.z * s.z);
             v = new Vector3(v.x + m_LocalPosition.x, v.y + m_LocalPosition.y, v.z + m_LocalPosition.z);
             return m_Parent == null ? v : m_Parent.TransformPoint(v);
         }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             if (m_Parent != null) p = m_Parent.InverseTransformPoint(p);
-            Vector3 v = Rotate(Inverse(m_LocalRotation), new Vector3(p.x - m_LocalPosition.x, p.y - m_LocalPosition.y, p.z - m_LocalPosition.z));
+            Vector3 v = Quaternion.Inverse(m_LocalRotation) * new Vector3(p.x - m_LocalPosition.x, p.y - m_LocalPosition.y, p.z - m_LocalPosition.z);
             return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return Rotate(rotation, d); }
-        public Vector3 TransformVector(Vector3 v) { Vector3 s = lossyScale; return Rotate(rotation, new Vector3(v.x * s.x, v.y * s.y, v.z * s.z)); }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 TransformVector(Vector3 v) { Vector3 s = lossyScale; return rotation * new Vector3(v.x * s.x, v.y * s.y, v.z * s.z); }
         public Vector3 InverseTransformVector(Vector3 v)
         {
-            Vector3 r = Rotate(Inverse(rotation), v), s = lossyScale;
+            Vector3 r = Quaternion.Inverse(rotation) * v, s = lossyScale;
             return new Vector3(Div(r.x, s.x), Div(r.y, s.y), Div(r.z, s.z));
         }
 
@@ -126,7 +126,7 @@ namespace UnityEngine
             Vector3 t = TransformDirection(translation), p = position;
             position = new Vector3(p.x + t.x, p.y + t.y, p.z + t.z);
         }
-        public void Rotate(float x, float y, float z) { m_LocalRotation = Mul(m_LocalRotation, Quaternion.Euler(x, y, z)); }
+        public void Rotate(float x, float y, float z) { m_LocalRotation = m_LocalRotation * Quaternion.Euler(x, y, z); }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
@@ -162,22 +162,8 @@ namespace UnityEngine
             }
         }
 
-        // --- quaternion helpers (kept here so the tree needs only the fields of Quaternion) ---
+        // --- helpers ---
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-        static Quaternion Mul(Quaternion a, Quaternion b)
-        {
-            return new Quaternion(
-                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-        }
-        static Quaternion Inverse(Quaternion q)
-        {
-            float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
-            if (n == 0f) return new Quaternion(0f, 0f, 0f, 1f);
-            return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-        }
         // The shortest rotation taking the unit axis a onto the direction of b.
         static Quaternion FromTo(Vector3 a, Vector3 b)
         {
@@ -189,11 +175,6 @@ namespace UnityEngine
             Quaternion q = new Quaternion(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x, 1f + d);
             float n = (float)System.Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
             return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
-        }
-        static Vector3 Rotate(Quaternion q, Vector3 v)
-        {
-            Quaternion r = Mul(Mul(q, new Quaternion(v.x, v.y, v.z, 0f)), Inverse(q));
-            return new Vector3(r.x, r.y, r.z);
         }
     }
 }
