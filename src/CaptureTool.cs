@@ -93,19 +93,6 @@ public class CaptureTool : MonoBehaviour
     //呼叫擷取
     public Texture2D GetStardomRenderTexture(Camera cam)
     {
-        if (cam == null || cam.targetTexture == null)
-            return null;
-
-        int width = cam.targetTexture.width;
-        int height = cam.targetTexture.height;
-        Texture2D finalTex = new Texture2D(width, height, TextureFormat.ARGB32, false);
-
-        RenderTexture.active = cam.targetTexture;
-        cam.Render();
-        finalTex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
-        RenderTexture.active = null;
-        finalTex.Apply();
-
-        return finalTex;
+        return S_Tools.GetStardomRenderTexture(cam);
     }
 }
