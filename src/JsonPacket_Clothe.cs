@@ -290,7 +290,7 @@ public class JsonSlot_Clothes : BaseHandler
                     {
                         //讀取或是套用完成, 將load來的資料, 存回defaultWearData
                         int iSlot = 0;
-                        if (clothesImageTypeTmp == ENUM_ClothesImage.ENUM_CLothesImage_None) {
+                        if (clothesImageTypeTmp == ENUM_ClothesImage.ENUM_ClothesImage_Wear) {
                             SWDApplication.instance.avatarSystem.SetDefaultWearData();
                             iSlot = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iWearSlot;
                         } else if (clothesImageTypeTmp == ENUM_ClothesImage.ENUM_ClothesImage_Outfit) {
@@ -316,7 +316,7 @@ public class JsonSlot_Clothes : BaseHandler
                         }
                         else {
                             wearClothesSuccess = ENUM_WearClothesResult.ENUM_WearClothesResult_Success;
-                            if (clothesImageTypeTmp == ENUM_ClothesImage.ENUM_CLothesImage_None) {
+                            if (clothesImageTypeTmp == ENUM_ClothesImage.ENUM_ClothesImage_Wear) {
                                 SWDApplication.instance.avatarSystem.SetDefaultWearData();
                             }
                         }

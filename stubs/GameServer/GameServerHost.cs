@@ -97,6 +97,16 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Sends a server push (a role-sync packet) to every connected main-server client.
+        /// </summary>
+        public void Push(JSONPG_ResultBase packet)
+        {
+            lock (sync)
+                foreach (Client client in clients.Where(c => c.service == "main"))
+                    Send(client, packet);
+        }
+
         int Listen(string service, int port)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);

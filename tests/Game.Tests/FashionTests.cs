@@ -1,0 +1,205 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The fashion jobs (wardrobe, salon, suits, strengthen, dye, craft, room design) on a logged-in
+/// role against the server stand-in on loopback.
+/// </summary>
+public class FashionTests : IDisposable
+{
+    LoginScene scene = new LoginScene();
+
+    public FashionTests()
+    {
+        scene.LogIn("Fay");
+        // The wear/salon reply state is static in the game; a earlier test's leftover is cleared.
+        JsonSlot_Clothes.wearClothesSuccess = ENUM_WearClothesResult.ENUM_WearClothesResult_None;
+    }
+
+    public void Dispose()
+    {
+        scene.Dispose();
+    }
+
+    static SWDApplication App { get { return SWDApplication.instance; } }
+    static S_RoleData Role { get { return SWDApplication.instance.roleSystem.m_PlayerRoleData; } }
+
+    // A serialized field as the prefab's Inspector holds it.
+    static void SetField(object target, string name, object value)
+    {
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    // The placeholder asset the game instantiates for a prefab name; components added here are on every copy.
+    static GameObject Prefab(string name)
+    {
+        return ResourceManager.Instance.GetGameObjectPrefab(name);
+    }
+
+    static void StepFor(double seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+    }
+
+    static GameObject Translated(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<UI_TranslateGameObject>();
+        return go;
+    }
+
+    // The lobby Wardrobe button opens MainWardrobe, whose return button is held by the prefab.
+    UI_ReturnButtonEvent OpenWardrobe()
+    {
+        UI_ReturnButtonEvent back = Prefab("MainWardrobe").AddComponent<UI_ReturnButtonEvent>();
+        back.returnEvent = UI_ReturnButtonEvent.ReturnEvent.Wardrobe;
+        back.eventObject = new GameObject[] { Translated("ChangeWord") };
+        back.disableParent = true;
+
+        UI_FunctionButtonEvent lobby = new GameObject("Button_Wardrobe").AddComponent<UI_FunctionButtonEvent>();
+        lobby.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Wardrobe;
+        lobby.targetObject = new GameObject("UI Root");
+        lobby.buttons = new GameObject[] { new GameObject("MainButtons"), new GameObject("SubButtons"), new GameObject("PlayerStatus") };
+        lobby.OnClick();
+        Assert.NotNull(App.wardrobeSystem.m_WardrobeUI);
+        return App.wardrobeSystem.m_WardrobeUI.GetComponent<UI_ReturnButtonEvent>();
+    }
+
+    // A clothes list entry in the wardrobe, clicked.
+    static void ClickClothes(int clothesGUID)
+    {
+        Avatar_ClothesInfo entry = new GameObject("Clothes_" + clothesGUID).AddComponent<Avatar_ClothesInfo>();
+        entry.clothesGUID = clothesGUID;
+        entry.SendMessage("OnClick");
+    }
+
+    [Fact]
+    public void WardrobeReturnWearsNewDressAndKeepsIt()
+    {
+        UI_ReturnButtonEvent back = OpenWardrobe();
+        ClickClothes(9302);
+        Assert.Equal(9302, Role.sWearData[13]);
+
+        back.SendMessage("OnClick");
+        LoginScene.StepUntil(() => App.wardrobeSystem.m_WardrobeUI == null);
+        // The avatar is dressed again from the saved wear 1.2 s after the wardrobe closes.
+        StepFor(1.5);
+
+        Assert.Equal(9302, Role.sWearData[13]);
+        Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
+    }
+
+    [Fact]
+    public void WardrobeReturnWithTopOnlySendsNothing()
+    {
+        UI_ReturnButtonEvent back = OpenWardrobe();
+        ClickClothes(9303);
+
+        back.SendMessage("OnClick");
+        StepFor(0.5);
+
+        Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_Wear));
+        Assert.NotNull(App.wardrobeSystem.m_WardrobeUI);
+        Assert.Equal(0, App.avatarSystem.defaultWearData[10]);
+    }
+
+    [Theory]
+    [InlineData(300, true)]
+    [InlineData(299, false)]
+    public void SalonPurchaseIsPaidOnlyWithEnoughMoney(int money, bool bought)
+    {
+        Role.sRoleBaseData.iMoney = money;
+        int hairColor = Role.sRoleBaseData.iHairColor;
+
+        // The salon panel: its return button and the accept button.
+        GameObject panel = new GameObject("SalonPanel");
+        UI_ReturnButtonEvent back = new GameObject("Button_Return").AddComponent<UI_ReturnButtonEvent>();
+        back.returnEvent = UI_ReturnButtonEvent.ReturnEvent.Salon;
+        back.eventObject = new GameObject[] { new GameObject("MainButtons"), Translated("SalonList"), Translated("SalonPrice") };
+        back.parentObject = panel;
+        back.disableParent = true;
+        GameObject acceptObject = new GameObject("Button_Accept");
+        acceptObject.AddComponent<BoxCollider>();
+        acceptObject.AddComponent<Avatar_AcceptSalonPurchase>().returnButton = back;
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        // The hair entry and a colour entry, clicked.
+        Avatar_ClothesInfo hair = new GameObject("Salon_9301").AddComponent<Avatar_ClothesInfo>();
+        hair.isSalonItem = true;
+        GameObject icon = new GameObject("Icon");
+        icon.AddComponent<UISprite>();
+        hair.gameObject.AddComponent<UIButton>().tweenTarget = icon;
+        hair.tickIcon = icon.GetComponent<UISprite>();
+        hair.SetClothesItemGUID(9301);
+        hair.SendMessage("OnClick");
+        Avatar_ClothesInfo color = new GameObject("Color_2").AddComponent<Avatar_ClothesInfo>();
+        color.SetColorGUID(2, ENUM_SalonPosition.ENUM_SalonPosition_0);
+        color.SendMessage("OnClick");
+
+        acceptObject.SendMessage("OnClick");
+        if (bought)
+        {
+            LoginScene.StepUntil(() => !panel.activeSelf);
+            Assert.Equal(2, Role.sRoleBaseData.iHairColor);
+        }
+        else
+        {
+            StepFor(0.5);
+            Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_Salon));
+            Assert.True(panel.activeSelf);
+            Assert.Equal(hairColor, Role.sRoleBaseData.iHairColor);
+        }
+    }
+
+    // The suit browser as its UI drives it: ready, expand a suit, act, close again.
+    static void InExpandedSuit(Action act)
+    {
+        SuitSystem suits = App.suitSystem;
+        suits.OnFinishedOpera();
+        suits.OnExpand_Infor(null);
+        suits.OnFinishedOpera();
+        act();
+        suits.OnCloseExpansion_Infor();
+        suits.OnFinishedOpera();
+    }
+
+    [Fact]
+    public void SuitChosenToWearIsWornOnExit()
+    {
+        S_Suit_Tmp suit = GameDataDB.SuitDB.GetData(9301);
+        InExpandedSuit(() => App.suitSystem.OnClickWear(suit));
+        App.suitSystem.ExitSystem();
+
+        Assert.Equal(9304, Role.sWearData[1]);
+        Assert.Equal(9302, Role.sWearData[13]);
+        LoginScene.StepUntil(() => App.avatarSystem.defaultWearData[13] == 9302);
+    }
+
+    [Fact]
+    public void SuitRewardIsAskedOnlyOnceCollected()
+    {
+        S_Suit_Tmp suit = GameDataDB.SuitDB.GetData(9301);
+        InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
+        Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_SuitReward));
+
+        // The server's record of claimed suit rewards makes the suit count as collected.
+        JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag();
+        flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag;
+        flags.sFlag = new uint[] { 1u << suit.Flag, 0, 0, 0 };
+        scene.server.Push(flags);
+        LoginScene.StepUntil(() => App.suitSystem.CheckCollected(suit));
+
+        StepFor(1.1);
+        InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
+        Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_SuitReward));
+    }
+}
