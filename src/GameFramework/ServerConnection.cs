@@ -469,9 +469,11 @@ namespace GameFramework
             }
             finally
             {
+                // A connect that completed at once may hand out a wait handle shared by all such results.
+                if (!ar.CompletedSynchronously)
+                    wh.Close();
                 // connecting is cleared on every path, so after a failure connect can be called
                 // again. After a success, connected alone blocks a second connect.
-                wh.Close();
                 this.connecting = false;
             }
         }

@@ -202,4 +202,140 @@ public class FashionTests : IDisposable
         InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
         Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_SuitReward));
     }
+
+    [Fact]
+    public void RenamedStorageSlotShowsItsNewName()
+    {
+        GameObject window = new GameObject("ChangeNameWindow");
+        window.SetActive(false);
+        UIInput input = new GameObject("NameInput").AddComponent<UIInput>();
+        window.AddComponent<WardrobeChangeDressUpName>().strInput = input;
+        window.SetActive(true);
+        UILabel slotName = new GameObject("SuitName").AddComponent<UILabel>();
+        slotName.text = "1";
+
+        WardrobeChangeDressUpName.instance.OpenChangeNameWindow(ENUM_ClothesImage.ENUM_ClothesImage_Wear, 1, slotName);
+        input.value = "Park";
+        WardrobeChangeDressUpName.instance.AccessChangeName();
+
+        LoginScene.StepUntil(() => !window.activeSelf);
+        Assert.Equal("Park", slotName.text);
+    }
+
+    // The strengthen screen as its prefab holds it, open on the group of an owned jacket, the jacket chosen.
+    StrengthenUIManager OpenStrengthenOnJacket()
+    {
+        JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
+        owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
+        owned.iDBFID = 9304;
+        scene.server.Push(owned);
+        LoginScene.StepUntil(() => Role.sClothesData.ContainsKey(9304));
+
+        GameObject ui = new GameObject("StrengthenUI");
+        ui.SetActive(false);
+        StrengthenUIManager manager = ui.AddComponent<StrengthenUIManager>();
+        StrengthenUI_BoxManager boxes = new GameObject("Boxes").AddComponent<StrengthenUI_BoxManager>();
+        GameObject boxPrefab = Prefab("StrengthenClothesBox");
+        boxPrefab.AddComponent<StrengthenUI_ClotgesBox>();
+        SetField(boxes, "prefabGO", boxPrefab);
+        SetField(manager, "boxUIManager", boxes);
+        SetField(manager, "valUIManager", new GameObject("Values").AddComponent<StrengthenUI_ValueManager>());
+        SetField(manager, "uiLabItemName", new GameObject("ItemName").AddComponent<UILabel>());
+        ui.SetActive(true);
+
+        App.strengthenSystem.OnStrengthenUISwitch(true, ENUM_ClothesGroup.ENUM_ClothesGroup_0);
+        manager.GetClothesData(0).SendMessage("OnClick");
+        Assert.Equal("Denim Jacket", ((UILabel)typeof(StrengthenUIManager).GetField("uiLabItemName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager)).text);
+        return manager;
+    }
+
+    // A successful upgrade rebuilds the clothes boxes.
+    static bool Upgraded(StrengthenUIManager manager, StrengthenUI_ClotgesBox before)
+    {
+        return manager.GetClothesData(0) != before;
+    }
+
+    [Theory]
+    [InlineData(100, true)]
+    [InlineData(99, false)]
+    public void StrengthenIsSentOnlyWithEnoughMoney(int money, bool sent)
+    {
+        Role.sRoleBaseData.iMoney = money;
+        StrengthenUIManager manager = OpenStrengthenOnJacket();
+        StrengthenUI_ClotgesBox box = manager.GetClothesData(0);
+
+        manager.OnClickExecute();
+        if (sent)
+            LoginScene.StepUntil(() => Upgraded(manager, box));
+        else
+        {
+            StepFor(0.5);
+            Assert.False(Upgraded(manager, box));
+            Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_Upgrade));
+        }
+    }
+
+    [Fact]
+    public void StrengthenWaitsForItsCooldown()
+    {
+        Role.sRoleBaseData.iMoney = 1000;
+        StrengthenUIManager manager = OpenStrengthenOnJacket();
+        StrengthenUI_ClotgesBox box = manager.GetClothesData(0);
+        manager.OnClickExecute();
+        LoginScene.StepUntil(() => Upgraded(manager, box));
+
+        box = manager.GetClothesData(0);
+        manager.OnClickExecute();
+        StepFor(0.3);
+        Assert.False(Upgraded(manager, box));
+
+        StepFor(0.8);
+        manager.OnClickExecute();
+        LoginScene.StepUntil(() => Upgraded(manager, box));
+    }
+
+    [Fact]
+    public void RoomDesignShowsTheFurnitureTheServerHolds()
+    {
+        JSONPG_MtoC_RoleSync_FurnitureData furniture = new JSONPG_MtoC_RoleSync_FurnitureData();
+        furniture.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData;
+        furniture.sFurnitureData = new int[] { 0, 0, 0, 0, 0, 0, 9301, 0, 0, 0 };
+        scene.server.Push(furniture);
+        LoginScene.StepUntil(() => App.roomSystem.m_FurnitureDataList.Count == 10);
+
+        // MainRoomDesign as the prefab holds it: the room parts RoomManager finds by path, its sprites and labels.
+        GameObject prefab = Prefab("MainRoomDesign");
+        string[] parts = { "Empty_floor/main_Floor", "Empty_wall/main_Wall_L", "Empty_wall/main_Wall_R", "Empty_Mural/main_Mural",
+            "Empty_Carpet_one/main_Carpet_one", "Empty_CornerDecoration/main_CornerDecoration", "Empty_Wardrobe/main_Wardrobe",
+            "Empty_Bed/main_Bed", "Empty_Dresser/main_Dresser", "Empty_Sofa/main_Sofa" };
+        foreach (string part in parts)
+        {
+            Transform parent = prefab.transform;
+            foreach (string name in ("MainCamera/RoomDesign/ItemList/" + part).Split('/'))
+            {
+                Transform child = parent.Find(name) ?? new GameObject(name).transform;
+                child.parent = parent;
+                parent = child;
+            }
+        }
+        RoomManager room = prefab.AddComponent<RoomManager>();
+        SetField(room, "ObjectArray", new GameObject[10]);
+        room.mainRoomSetClone = new System.Collections.Generic.List<GameObject>();
+        room.mainRoomDesignClone = new System.Collections.Generic.List<GameObject>();
+        room.ObjectFurniture = new UISprite[10];
+        for (int i = 0; i < 10; i++)
+            room.SpriteFurnitureList[i] = new GameObject("Furniture" + i).AddComponent<UISprite>();
+        room.RoomLvLable = new GameObject("RoomLv").AddComponent<UILabel>();
+        room.RoomSuit = new GameObject("RoomSuit");
+
+        UI_FunctionButtonEvent lobby = new GameObject("Button_Room").AddComponent<UI_FunctionButtonEvent>();
+        lobby.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.RoomDesign;
+        lobby.targetObject = new GameObject("UI Root");
+        lobby.buttons = new GameObject[0];
+        lobby.OnClick();
+
+        LoginScene.StepUntil(() => App.roomSystem.m_RoomManager.gameObject.activeSelf);
+        Assert.Equal(furniture.sFurnitureData, App.roomSystem.m_TmpFurnitureDataList.ToArray());
+        Assert.Equal("Furniture_9301", App.roomSystem.m_RoomManager.SpriteFurnitureList[3].spriteName);
+    }
 }
