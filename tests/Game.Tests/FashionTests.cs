@@ -338,4 +338,59 @@ public class FashionTests : IDisposable
         Assert.Equal(furniture.sFurnitureData, App.roomSystem.m_TmpFurnitureDataList.ToArray());
         Assert.Equal("Furniture_9301", App.roomSystem.m_RoomManager.SpriteFurnitureList[3].spriteName);
     }
+
+    [Fact]
+    public void SavingWearToStorageSlotRecordsIt()
+    {
+        // The server's storage slot 1, as the role sync brings it.
+        JSONPG_MtoC_RoleSync_UpdateClothesStorage storage = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
+        storage.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
+        storage.emClothesImage = ENUM_ClothesImage.ENUM_ClothesImage_Wear;
+        storage.iSlot = 1;
+        storage.sClothesDBFID = new int[20];
+        scene.server.Push(storage);
+        LoginScene.StepUntil(() => Role.sWearStorage.ContainsKey(1));
+
+        WardrobeDressUpButtonInfo slot = new GameObject("Slot1").AddComponent<WardrobeDressUpButtonInfo>();
+        slot.slotIndex = slot.gameObject.AddComponent<UILabel>();
+        slot.suitName = new GameObject("SuitName").AddComponent<UILabel>();
+        slot.background = slot.gameObject.AddComponent<UISprite>();
+        slot.selectedIcon = new GameObject("Selected").AddComponent<UISprite>();
+        slot.lockIcon = new GameObject("Lock").AddComponent<UISprite>();
+        slot.saveOrLoadUI = new GameObject("SaveOrLoad");
+        slot.saveOrLoadUI.SetActive(false);
+        slot.SetupDressUpButton(1, DressUpType.DressUpWear);
+        ClickClothes(9302);
+
+        slot.SaveDressUpData();
+        LoginScene.StepUntil(() => App.wardrobeSystem.DressUpSaveOrLoad == 0);
+        Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
+        Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_ClothesStorage));
+    }
+
+    [Fact]
+    public void DyeHouseAnswerClosesTheDetailPage()
+    {
+        // DyeUI as the prefab holds it: the recipe page with its two group buttons, and the detail page.
+        DyeUIManager manager = Prefab("DyeUI").AddComponent<DyeUIManager>();
+        GameObject formulaPage = new GameObject("FormulaPage");
+        Dye_FormulaManage formula = formulaPage.AddComponent<Dye_FormulaManage>();
+        SetField(formula, "m_GroupButtons", new System.Collections.Generic.List<IDye_FormulaButton> {
+            formulaPage.AddComponent<Dye_FormulaDyeMakeButton>(), formulaPage.AddComponent<Dye_FormulaDyeHouseButton>() });
+        Dye_DetailManager detail = new GameObject("DetailPage").AddComponent<Dye_DetailManager>();
+        SetField(manager, "m_FormulaManage", formula);
+        SetField(manager, "m_DetailManage", detail);
+        // The lobby's activity entrance, whose buttons the dye entry hides.
+        GameObject entrance = new GameObject("ActivityEntrance");
+        entrance.SetActive(false);
+        App.activitySystem.SetEntranceButton(entrance.AddComponent<Activity_EntranceButton>());
+
+        new GameObject("Button_Dye").AddComponent<Dye_EntryButtom>().OnClickEntryButton();
+        StepFor(0.5);
+        Assert.True(detail.gameObject.activeSelf);
+        App.dyeSystem.ExecuteDyeHouse(9301);
+
+        LoginScene.StepUntil(() => !detail.gameObject.activeSelf);
+        Assert.True(formulaPage.activeSelf);
+    }
 }
