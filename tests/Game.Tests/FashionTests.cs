@@ -393,4 +393,46 @@ public class FashionTests : IDisposable
         LoginScene.StepUntil(() => !detail.gameObject.activeSelf);
         Assert.True(formulaPage.activeSelf);
     }
+
+    [Theory]
+    [InlineData(50, true)]
+    [InlineData(49, false)]
+    public void StorageUnlockIsSentOnlyWithEnoughDiamonds(int diamonds, bool sent)
+    {
+        Role.sRoleBaseData.iDiamond = diamonds;
+        // The confirm button of the unlock check window, priced at 50 diamonds.
+        UltraTool confirm = new GameObject("Button_OK").AddComponent<UltraTool>();
+        confirm.SetVarValue(UltraType.UnlockWearStorage, 50);
+
+        confirm.SendMessage("OnClick");
+        Assert.Equal(!sent, BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_StorageUnlock));
+    }
+
+    [Fact]
+    public void CraftAnswerStartsTheMakeAnimation()
+    {
+        // CraftSelectUI as the prefab holds it: level and exp labels, one group button, the make animation.
+        CraftUIManager manager = Prefab("CraftSelectUI").AddComponent<CraftUIManager>();
+        SetField(manager, "m_CraftLevel", new GameObject("CraftLevel").AddComponent<UILabel>());
+        SetField(manager, "m_CraftExp", new GameObject("CraftExp").AddComponent<UILabel>());
+        SetField(manager, "m_AllGroupButtons", new Craft_GroupButton_Item[] { new GameObject("Group_Item").AddComponent<Craft_GroupButton_Item>() });
+        SetField(manager, "m_MakeAnimationTime", 30f);
+        GameObject animationPanel = new GameObject("MakeAnimation");
+        animationPanel.SetActive(false);
+        Craft_AnimationController controller = animationPanel.AddComponent<Craft_AnimationController>();
+        SetField(controller, "m_Animation", animationPanel.AddComponent<Animation>());
+        foreach (string ball in new[] { "m_LeftBall", "m_LeftRollBall", "m_RightBall", "m_RightRollBall", "m_Clockwork" })
+            SetField(controller, ball, new GameObject(ball).AddComponent<UISpriteAnimation>());
+        SetField(controller, "m_ResultObj", new GameObject("Result"));
+        Craft_AnimationUI animation = animationPanel.AddComponent<Craft_AnimationUI>();
+        animation.m_AnimationController = controller;
+        SetField(manager, "m_AnimationUI", animation);
+
+        new GameObject("Button_Craft").AddComponent<Craft_EntryButton>().OnClickEntryButton();
+        CraftUIManager opened = UnityEngine.Object.FindObjectOfType<CraftUIManager>();
+        Assert.Equal("0", ((UILabel)typeof(CraftUIManager).GetField("m_CraftLevel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(opened)).text);
+
+        opened.PostCrafte(1);
+        LoginScene.StepUntil(() => animationPanel.activeSelf);
+    }
 }
