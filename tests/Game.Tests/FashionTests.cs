@@ -435,4 +435,32 @@ public class FashionTests : IDisposable
         opened.PostCrafte(1);
         LoginScene.StepUntil(() => animationPanel.activeSelf);
     }
+
+    [Fact]
+    public void FurnitureSuitRewardAnswerShowsTheSuitAsClaimed()
+    {
+        // The server's record of claimed furniture-suit rewards, flag 3 being suit 9301's.
+        JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag();
+        flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag;
+        flags.sFlag = new uint[] { 1u << 3, 0, 0, 0 };
+        scene.server.Push(flags);
+        LoginScene.StepUntil(() => Role.sRoleBaseData.sFurnitureRewardFlag.GetFlag(3));
+
+        // The furniture-suit list with one suit row: its reward button, and its set button still hidden.
+        GameObject listObject = new GameObject("FurnitureSuitList");
+        listObject.SetActive(false);
+        UI_SetFurnitureSuitItemList list = listObject.AddComponent<UI_SetFurnitureSuitItemList>();
+        list.RewardButton = new System.Collections.Generic.List<GameObject> { new GameObject("Button_Reward") };
+        list.SetButton = new System.Collections.Generic.List<GameObject> { new GameObject("Button_Set") };
+        list.SetButton[0].SetActive(false);
+        App.roomSystem.m_SetFurnitureSuitItemList = list;
+        UI_FurnitureReward reward = list.RewardButton[0].AddComponent<UI_FurnitureReward>();
+        SetField(reward, "s_furSuitItemList", list);
+        reward.getFurnitureRweard = 9301;
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        reward.OnClick();
+        LoginScene.StepUntil(() => list.SetButton[0].activeSelf);
+        Assert.False(list.RewardButton[0].activeSelf);
+    }
 }
