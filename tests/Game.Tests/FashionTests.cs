@@ -339,15 +339,14 @@ public class FashionTests : IDisposable
         Assert.Equal("Furniture_9301", App.roomSystem.m_RoomManager.SpriteFurnitureList[3].spriteName);
     }
 
-    [Fact]
-    public void SavingWearToStorageSlotRecordsIt()
+    // Wear storage slot 1 as the role sync brings it, and its button on the dress-up ring.
+    WardrobeDressUpButtonInfo StorageSlot(int[] clothes)
     {
-        // The server's storage slot 1, as the role sync brings it.
         JSONPG_MtoC_RoleSync_UpdateClothesStorage storage = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
         storage.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
         storage.emClothesImage = ENUM_ClothesImage.ENUM_ClothesImage_Wear;
         storage.iSlot = 1;
-        storage.sClothesDBFID = new int[20];
+        storage.sClothesDBFID = clothes;
         scene.server.Push(storage);
         LoginScene.StepUntil(() => Role.sWearStorage.ContainsKey(1));
 
@@ -360,12 +359,32 @@ public class FashionTests : IDisposable
         slot.saveOrLoadUI = new GameObject("SaveOrLoad");
         slot.saveOrLoadUI.SetActive(false);
         slot.SetupDressUpButton(1, DressUpType.DressUpWear);
+        return slot;
+    }
+
+    [Fact]
+    public void SavingWearToStorageSlotRecordsIt()
+    {
+        WardrobeDressUpButtonInfo slot = StorageSlot(new int[20]);
         ClickClothes(9302);
 
         slot.SaveDressUpData();
         LoginScene.StepUntil(() => App.wardrobeSystem.DressUpSaveOrLoad == 0);
         Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
         Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_ClothesStorage));
+    }
+
+    [Fact]
+    public void LoadingStorageSlotMakesItTheSavedWear()
+    {
+        int[] stored = new int[20];
+        stored[13] = 9302;
+        WardrobeDressUpButtonInfo slot = StorageSlot(stored);
+
+        slot.LoadDressUpData();
+        Assert.Equal(9302, Role.sWearData[13]);
+        LoginScene.StepUntil(() => JsonSlot_Clothes.wearClothesSuccess == ENUM_WearClothesResult.ENUM_WearClothesResult_None);
+        Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
     }
 
     [Fact]
