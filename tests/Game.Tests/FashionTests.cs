@@ -16,7 +16,7 @@ public class FashionTests : IDisposable
     public FashionTests()
     {
         scene.LogIn("Fay");
-        // The wear/salon reply state is static in the game; a earlier test's leftover is cleared.
+        // The wear/salon reply state is static in the game; an earlier test's leftover is cleared.
         JsonSlot_Clothes.wearClothesSuccess = ENUM_WearClothesResult.ENUM_WearClothesResult_None;
     }
 
@@ -48,6 +48,12 @@ public class FashionTests : IDisposable
             EngineLoop.Step(GamePlayer.FrameTime);
             Thread.Sleep(2);
         }
+    }
+
+    // A request that went out holds its packet's cooldown (asking again takes the cooldown too).
+    static bool Sent(PacketID id)
+    {
+        return !BaseHandler.CheckPacketUnlockTime(id);
     }
 
     static GameObject Translated(string name)
@@ -107,7 +113,7 @@ public class FashionTests : IDisposable
         back.SendMessage("OnClick");
         StepFor(0.5);
 
-        Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_Wear));
+        Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Wear));
         Assert.NotNull(App.wardrobeSystem.m_WardrobeUI);
         Assert.Equal(0, App.avatarSystem.defaultWearData[10]);
     }
@@ -154,7 +160,7 @@ public class FashionTests : IDisposable
         else
         {
             StepFor(0.5);
-            Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_Salon));
+            Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Salon));
             Assert.True(panel.activeSelf);
             Assert.Equal(hairColor, Role.sRoleBaseData.iHairColor);
         }
@@ -184,23 +190,37 @@ public class FashionTests : IDisposable
         LoginScene.StepUntil(() => App.avatarSystem.defaultWearData[13] == 9302);
     }
 
+    // A piece of clothing the role owns, as the role sync brings it.
+    void Own(int clothesGUID)
+    {
+        JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
+        owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
+        owned.iDBFID = clothesGUID;
+        scene.server.Push(owned);
+        LoginScene.StepUntil(() => Role.sClothesData.ContainsKey(clothesGUID));
+    }
+
     [Fact]
     public void SuitRewardIsAskedOnlyOnceCollected()
     {
         S_Suit_Tmp suit = GameDataDB.SuitDB.GetData(9301);
         InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
-        Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_SuitReward));
+        Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_SuitReward));
 
-        // The server's record of claimed suit rewards makes the suit count as collected.
+        Own(9304);
+        Own(9302);
+        Assert.Equal(1, App.suitSystem.CheckInactiveCount());
+        // The check above took the packet's cooldown.
+        StepFor(1.1);
+        InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
+        Assert.True(Sent(PacketID.ENUM_JSONPG_CtoM_SuitReward));
+
+        // The server's record of claimed suit rewards takes the suit off the unclaimed count.
         JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag();
         flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag;
         flags.sFlag = new uint[] { 1u << suit.Flag, 0, 0, 0 };
         scene.server.Push(flags);
-        LoginScene.StepUntil(() => App.suitSystem.CheckCollected(suit));
-
-        StepFor(1.1);
-        InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
-        Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_SuitReward));
+        LoginScene.StepUntil(() => App.suitSystem.CheckInactiveCount() == 0);
     }
 
     [Fact]
@@ -225,11 +245,7 @@ public class FashionTests : IDisposable
     // The strengthen screen as its prefab holds it, open on the group of an owned jacket, the jacket chosen.
     StrengthenUIManager OpenStrengthenOnJacket()
     {
-        JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
-        owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
-        owned.iDBFID = 9304;
-        scene.server.Push(owned);
-        LoginScene.StepUntil(() => Role.sClothesData.ContainsKey(9304));
+        Own(9304);
 
         GameObject ui = new GameObject("StrengthenUI");
         ui.SetActive(false);
@@ -271,7 +287,7 @@ public class FashionTests : IDisposable
         {
             StepFor(0.5);
             Assert.False(Upgraded(manager, box));
-            Assert.True(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_Upgrade));
+            Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Upgrade));
         }
     }
 
@@ -371,7 +387,7 @@ public class FashionTests : IDisposable
         slot.SaveDressUpData();
         LoginScene.StepUntil(() => App.wardrobeSystem.DressUpSaveOrLoad == 0);
         Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
-        Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_ClothesStorage));
+        Assert.True(Sent(PacketID.ENUM_JSONPG_CtoM_ClothesStorage));
     }
 
     [Fact]
@@ -424,7 +440,7 @@ public class FashionTests : IDisposable
         confirm.SetVarValue(UltraType.UnlockWearStorage, 50);
 
         confirm.SendMessage("OnClick");
-        Assert.Equal(!sent, BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_StorageUnlock));
+        Assert.Equal(sent, Sent(PacketID.ENUM_JSONPG_CtoM_StorageUnlock));
     }
 
     [Fact]
