@@ -1,0 +1,501 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The fashion jobs (wardrobe, salon, suits, strengthen, dye, craft, room design) on a logged-in
+/// role against the server stand-in on loopback.
+/// </summary>
+public class FashionTests : IDisposable
+{
+    LoginScene scene = new LoginScene();
+
+    public FashionTests()
+    {
+        scene.LogIn("Fay");
+        // The wear/salon reply state is static in the game; an earlier test's leftover is cleared.
+        JsonSlot_Clothes.wearClothesSuccess = ENUM_WearClothesResult.ENUM_WearClothesResult_None;
+    }
+
+    public void Dispose()
+    {
+        scene.Dispose();
+    }
+
+    static SWDApplication App { get { return SWDApplication.instance; } }
+    static S_RoleData Role { get { return SWDApplication.instance.roleSystem.m_PlayerRoleData; } }
+
+    // A serialized field as the prefab's Inspector holds it.
+    static void SetField(object target, string name, object value)
+    {
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    // The placeholder asset the game instantiates for a prefab name; components added here are on every copy.
+    static GameObject Prefab(string name)
+    {
+        return ResourceManager.Instance.GetGameObjectPrefab(name);
+    }
+
+    static void StepFor(double seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+    }
+
+    // A request that went out holds its packet's cooldown (asking again takes the cooldown too).
+    static bool Sent(PacketID id)
+    {
+        return !BaseHandler.CheckPacketUnlockTime(id);
+    }
+
+    static GameObject Translated(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<UI_TranslateGameObject>();
+        return go;
+    }
+
+    // The lobby Wardrobe button opens MainWardrobe, whose return button is held by the prefab.
+    UI_ReturnButtonEvent OpenWardrobe()
+    {
+        UI_ReturnButtonEvent back = Prefab("MainWardrobe").AddComponent<UI_ReturnButtonEvent>();
+        back.returnEvent = UI_ReturnButtonEvent.ReturnEvent.Wardrobe;
+        back.eventObject = new GameObject[] { Translated("ChangeWord") };
+        back.disableParent = true;
+
+        UI_FunctionButtonEvent lobby = new GameObject("Button_Wardrobe").AddComponent<UI_FunctionButtonEvent>();
+        lobby.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Wardrobe;
+        lobby.targetObject = new GameObject("UI Root");
+        lobby.buttons = new GameObject[] { new GameObject("MainButtons"), new GameObject("SubButtons"), new GameObject("PlayerStatus") };
+        lobby.OnClick();
+        Assert.NotNull(App.wardrobeSystem.m_WardrobeUI);
+        return App.wardrobeSystem.m_WardrobeUI.GetComponent<UI_ReturnButtonEvent>();
+    }
+
+    // A clothes list entry in the wardrobe, clicked.
+    static void ClickClothes(int clothesGUID)
+    {
+        Avatar_ClothesInfo entry = new GameObject("Clothes_" + clothesGUID).AddComponent<Avatar_ClothesInfo>();
+        entry.clothesGUID = clothesGUID;
+        entry.SendMessage("OnClick");
+    }
+
+    [Fact]
+    public void WardrobeReturnWearsNewDressAndKeepsIt()
+    {
+        UI_ReturnButtonEvent back = OpenWardrobe();
+        ClickClothes(9302);
+        Assert.Equal(9302, Role.sWearData[13]);
+
+        back.SendMessage("OnClick");
+        LoginScene.StepUntil(() => App.wardrobeSystem.m_WardrobeUI == null);
+        // The avatar is dressed again from the saved wear 1.2 s after the wardrobe closes.
+        StepFor(1.5);
+
+        Assert.Equal(9302, Role.sWearData[13]);
+        Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
+    }
+
+    [Fact]
+    public void WardrobeReturnWithTopOnlySendsNothing()
+    {
+        UI_ReturnButtonEvent back = OpenWardrobe();
+        ClickClothes(9303);
+
+        back.SendMessage("OnClick");
+        StepFor(0.5);
+
+        Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Wear));
+        Assert.NotNull(App.wardrobeSystem.m_WardrobeUI);
+        Assert.Equal(0, App.avatarSystem.defaultWearData[10]);
+    }
+
+    [Theory]
+    [InlineData(300, true)]
+    [InlineData(299, false)]
+    public void SalonPurchaseIsPaidOnlyWithEnoughMoney(int money, bool bought)
+    {
+        Role.sRoleBaseData.iMoney = money;
+        int hairColor = Role.sRoleBaseData.iHairColor;
+
+        // The salon panel: its return button and the accept button.
+        GameObject panel = new GameObject("SalonPanel");
+        UI_ReturnButtonEvent back = new GameObject("Button_Return").AddComponent<UI_ReturnButtonEvent>();
+        back.returnEvent = UI_ReturnButtonEvent.ReturnEvent.Salon;
+        back.eventObject = new GameObject[] { new GameObject("MainButtons"), Translated("SalonList"), Translated("SalonPrice") };
+        back.parentObject = panel;
+        back.disableParent = true;
+        GameObject acceptObject = new GameObject("Button_Accept");
+        acceptObject.AddComponent<BoxCollider>();
+        acceptObject.AddComponent<Avatar_AcceptSalonPurchase>().returnButton = back;
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        // The hair entry and a colour entry, clicked.
+        Avatar_ClothesInfo hair = new GameObject("Salon_9301").AddComponent<Avatar_ClothesInfo>();
+        hair.isSalonItem = true;
+        GameObject icon = new GameObject("Icon");
+        icon.AddComponent<UISprite>();
+        hair.gameObject.AddComponent<UIButton>().tweenTarget = icon;
+        hair.tickIcon = icon.GetComponent<UISprite>();
+        hair.SetClothesItemGUID(9301);
+        hair.SendMessage("OnClick");
+        Avatar_ClothesInfo color = new GameObject("Color_2").AddComponent<Avatar_ClothesInfo>();
+        color.SetColorGUID(2, ENUM_SalonPosition.ENUM_SalonPosition_0);
+        color.SendMessage("OnClick");
+
+        acceptObject.SendMessage("OnClick");
+        if (bought)
+        {
+            LoginScene.StepUntil(() => !panel.activeSelf);
+            Assert.Equal(2, Role.sRoleBaseData.iHairColor);
+        }
+        else
+        {
+            StepFor(0.5);
+            Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Salon));
+            Assert.True(panel.activeSelf);
+            Assert.Equal(hairColor, Role.sRoleBaseData.iHairColor);
+        }
+    }
+
+    // The suit browser as its UI drives it: ready, expand a suit, act, close again.
+    static void InExpandedSuit(Action act)
+    {
+        SuitSystem suits = App.suitSystem;
+        suits.OnFinishedOpera();
+        suits.OnExpand_Infor(null);
+        suits.OnFinishedOpera();
+        act();
+        suits.OnCloseExpansion_Infor();
+        suits.OnFinishedOpera();
+    }
+
+    [Fact]
+    public void SuitChosenToWearIsWornOnExit()
+    {
+        S_Suit_Tmp suit = GameDataDB.SuitDB.GetData(9301);
+        InExpandedSuit(() => App.suitSystem.OnClickWear(suit));
+        App.suitSystem.ExitSystem();
+
+        Assert.Equal(9304, Role.sWearData[1]);
+        Assert.Equal(9302, Role.sWearData[13]);
+        LoginScene.StepUntil(() => App.avatarSystem.defaultWearData[13] == 9302);
+    }
+
+    // A piece of clothing the role owns, as the role sync brings it.
+    void Own(int clothesGUID)
+    {
+        JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
+        owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
+        owned.iDBFID = clothesGUID;
+        scene.server.Push(owned);
+        LoginScene.StepUntil(() => Role.sClothesData.ContainsKey(clothesGUID));
+    }
+
+    [Fact]
+    public void SuitRewardIsAskedOnlyOnceCollected()
+    {
+        S_Suit_Tmp suit = GameDataDB.SuitDB.GetData(9301);
+        InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
+        Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_SuitReward));
+
+        Own(9304);
+        Own(9302);
+        Assert.Equal(1, App.suitSystem.CheckInactiveCount());
+        // The check above took the packet's cooldown.
+        StepFor(1.1);
+        InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
+        Assert.True(Sent(PacketID.ENUM_JSONPG_CtoM_SuitReward));
+
+        // The server's record of claimed suit rewards takes the suit off the unclaimed count.
+        JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag();
+        flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag;
+        flags.sFlag = new uint[] { 1u << suit.Flag, 0, 0, 0 };
+        scene.server.Push(flags);
+        LoginScene.StepUntil(() => App.suitSystem.CheckInactiveCount() == 0);
+    }
+
+    [Fact]
+    public void RenamedStorageSlotShowsItsNewName()
+    {
+        GameObject window = new GameObject("ChangeNameWindow");
+        window.SetActive(false);
+        UIInput input = new GameObject("NameInput").AddComponent<UIInput>();
+        window.AddComponent<WardrobeChangeDressUpName>().strInput = input;
+        window.SetActive(true);
+        UILabel slotName = new GameObject("SuitName").AddComponent<UILabel>();
+        slotName.text = "1";
+
+        WardrobeChangeDressUpName.instance.OpenChangeNameWindow(ENUM_ClothesImage.ENUM_ClothesImage_Wear, 1, slotName);
+        input.value = "Park";
+        WardrobeChangeDressUpName.instance.AccessChangeName();
+
+        LoginScene.StepUntil(() => !window.activeSelf);
+        Assert.Equal("Park", slotName.text);
+    }
+
+    // The strengthen screen as its prefab holds it, open on the group of an owned jacket, the jacket chosen.
+    StrengthenUIManager OpenStrengthenOnJacket()
+    {
+        Own(9304);
+
+        GameObject ui = new GameObject("StrengthenUI");
+        ui.SetActive(false);
+        StrengthenUIManager manager = ui.AddComponent<StrengthenUIManager>();
+        StrengthenUI_BoxManager boxes = new GameObject("Boxes").AddComponent<StrengthenUI_BoxManager>();
+        GameObject boxPrefab = Prefab("StrengthenClothesBox");
+        boxPrefab.AddComponent<StrengthenUI_ClotgesBox>();
+        SetField(boxes, "prefabGO", boxPrefab);
+        SetField(manager, "boxUIManager", boxes);
+        SetField(manager, "valUIManager", new GameObject("Values").AddComponent<StrengthenUI_ValueManager>());
+        SetField(manager, "uiLabItemName", new GameObject("ItemName").AddComponent<UILabel>());
+        ui.SetActive(true);
+
+        App.strengthenSystem.OnStrengthenUISwitch(true, ENUM_ClothesGroup.ENUM_ClothesGroup_0);
+        manager.GetClothesData(0).SendMessage("OnClick");
+        Assert.Equal("Denim Jacket", ((UILabel)typeof(StrengthenUIManager).GetField("uiLabItemName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager)).text);
+        return manager;
+    }
+
+    // A successful upgrade rebuilds the clothes boxes.
+    static bool Upgraded(StrengthenUIManager manager, StrengthenUI_ClotgesBox before)
+    {
+        return manager.GetClothesData(0) != before;
+    }
+
+    [Theory]
+    [InlineData(100, true)]
+    [InlineData(99, false)]
+    public void StrengthenIsSentOnlyWithEnoughMoney(int money, bool sent)
+    {
+        Role.sRoleBaseData.iMoney = money;
+        StrengthenUIManager manager = OpenStrengthenOnJacket();
+        StrengthenUI_ClotgesBox box = manager.GetClothesData(0);
+
+        manager.OnClickExecute();
+        if (sent)
+            LoginScene.StepUntil(() => Upgraded(manager, box));
+        else
+        {
+            StepFor(0.5);
+            Assert.False(Upgraded(manager, box));
+            Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Upgrade));
+        }
+    }
+
+    [Fact]
+    public void StrengthenWaitsForItsCooldown()
+    {
+        Role.sRoleBaseData.iMoney = 1000;
+        StrengthenUIManager manager = OpenStrengthenOnJacket();
+        StrengthenUI_ClotgesBox box = manager.GetClothesData(0);
+        manager.OnClickExecute();
+        LoginScene.StepUntil(() => Upgraded(manager, box));
+
+        box = manager.GetClothesData(0);
+        manager.OnClickExecute();
+        StepFor(0.3);
+        Assert.False(Upgraded(manager, box));
+
+        StepFor(0.8);
+        manager.OnClickExecute();
+        LoginScene.StepUntil(() => Upgraded(manager, box));
+    }
+
+    [Fact]
+    public void RoomDesignShowsTheFurnitureTheServerHolds()
+    {
+        JSONPG_MtoC_RoleSync_FurnitureData furniture = new JSONPG_MtoC_RoleSync_FurnitureData();
+        furniture.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData;
+        furniture.sFurnitureData = new int[] { 0, 0, 0, 0, 0, 0, 9301, 0, 0, 0 };
+        scene.server.Push(furniture);
+        LoginScene.StepUntil(() => App.roomSystem.m_FurnitureDataList.Count == 10);
+
+        // MainRoomDesign as the prefab holds it: the room parts RoomManager finds by path, its sprites and labels.
+        GameObject prefab = Prefab("MainRoomDesign");
+        string[] parts = { "Empty_floor/main_Floor", "Empty_wall/main_Wall_L", "Empty_wall/main_Wall_R", "Empty_Mural/main_Mural",
+            "Empty_Carpet_one/main_Carpet_one", "Empty_CornerDecoration/main_CornerDecoration", "Empty_Wardrobe/main_Wardrobe",
+            "Empty_Bed/main_Bed", "Empty_Dresser/main_Dresser", "Empty_Sofa/main_Sofa" };
+        foreach (string part in parts)
+        {
+            Transform parent = prefab.transform;
+            foreach (string name in ("MainCamera/RoomDesign/ItemList/" + part).Split('/'))
+            {
+                Transform child = parent.Find(name) ?? new GameObject(name).transform;
+                child.parent = parent;
+                parent = child;
+            }
+        }
+        RoomManager room = prefab.AddComponent<RoomManager>();
+        SetField(room, "ObjectArray", new GameObject[10]);
+        room.mainRoomSetClone = new System.Collections.Generic.List<GameObject>();
+        room.mainRoomDesignClone = new System.Collections.Generic.List<GameObject>();
+        room.ObjectFurniture = new UISprite[10];
+        for (int i = 0; i < 10; i++)
+            room.SpriteFurnitureList[i] = new GameObject("Furniture" + i).AddComponent<UISprite>();
+        room.RoomLvLable = new GameObject("RoomLv").AddComponent<UILabel>();
+        room.RoomSuit = new GameObject("RoomSuit");
+
+        UI_FunctionButtonEvent lobby = new GameObject("Button_Room").AddComponent<UI_FunctionButtonEvent>();
+        lobby.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.RoomDesign;
+        lobby.targetObject = new GameObject("UI Root");
+        lobby.buttons = new GameObject[0];
+        lobby.OnClick();
+
+        LoginScene.StepUntil(() => App.roomSystem.m_RoomManager.gameObject.activeSelf);
+        Assert.Equal(furniture.sFurnitureData, App.roomSystem.m_TmpFurnitureDataList.ToArray());
+        Assert.Equal("Furniture_9301", App.roomSystem.m_RoomManager.SpriteFurnitureList[3].spriteName);
+    }
+
+    // Wear storage slot 1 as the role sync brings it, and its button on the dress-up ring.
+    WardrobeDressUpButtonInfo StorageSlot(int[] clothes)
+    {
+        JSONPG_MtoC_RoleSync_UpdateClothesStorage storage = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
+        storage.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
+        storage.emClothesImage = ENUM_ClothesImage.ENUM_ClothesImage_Wear;
+        storage.iSlot = 1;
+        storage.sClothesDBFID = clothes;
+        scene.server.Push(storage);
+        LoginScene.StepUntil(() => Role.sWearStorage.ContainsKey(1));
+
+        WardrobeDressUpButtonInfo slot = new GameObject("Slot1").AddComponent<WardrobeDressUpButtonInfo>();
+        slot.slotIndex = slot.gameObject.AddComponent<UILabel>();
+        slot.suitName = new GameObject("SuitName").AddComponent<UILabel>();
+        slot.background = slot.gameObject.AddComponent<UISprite>();
+        slot.selectedIcon = new GameObject("Selected").AddComponent<UISprite>();
+        slot.lockIcon = new GameObject("Lock").AddComponent<UISprite>();
+        slot.saveOrLoadUI = new GameObject("SaveOrLoad");
+        slot.saveOrLoadUI.SetActive(false);
+        slot.SetupDressUpButton(1, DressUpType.DressUpWear);
+        return slot;
+    }
+
+    [Fact]
+    public void SavingWearToStorageSlotRecordsIt()
+    {
+        WardrobeDressUpButtonInfo slot = StorageSlot(new int[20]);
+        ClickClothes(9302);
+
+        slot.SaveDressUpData();
+        LoginScene.StepUntil(() => App.wardrobeSystem.DressUpSaveOrLoad == 0);
+        Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
+        Assert.True(Sent(PacketID.ENUM_JSONPG_CtoM_ClothesStorage));
+    }
+
+    [Fact]
+    public void LoadingStorageSlotMakesItTheSavedWear()
+    {
+        int[] stored = new int[20];
+        stored[13] = 9302;
+        WardrobeDressUpButtonInfo slot = StorageSlot(stored);
+
+        slot.LoadDressUpData();
+        Assert.Equal(9302, Role.sWearData[13]);
+        LoginScene.StepUntil(() => JsonSlot_Clothes.wearClothesSuccess == ENUM_WearClothesResult.ENUM_WearClothesResult_None);
+        Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
+    }
+
+    [Fact]
+    public void DyeHouseAnswerClosesTheDetailPage()
+    {
+        // DyeUI as the prefab holds it: the recipe page with its two group buttons, and the detail page.
+        DyeUIManager manager = Prefab("DyeUI").AddComponent<DyeUIManager>();
+        GameObject formulaPage = new GameObject("FormulaPage");
+        Dye_FormulaManage formula = formulaPage.AddComponent<Dye_FormulaManage>();
+        SetField(formula, "m_GroupButtons", new System.Collections.Generic.List<IDye_FormulaButton> {
+            formulaPage.AddComponent<Dye_FormulaDyeMakeButton>(), formulaPage.AddComponent<Dye_FormulaDyeHouseButton>() });
+        Dye_DetailManager detail = new GameObject("DetailPage").AddComponent<Dye_DetailManager>();
+        SetField(manager, "m_FormulaManage", formula);
+        SetField(manager, "m_DetailManage", detail);
+        // The lobby's activity entrance, whose buttons the dye entry hides.
+        GameObject entrance = new GameObject("ActivityEntrance");
+        entrance.SetActive(false);
+        App.activitySystem.SetEntranceButton(entrance.AddComponent<Activity_EntranceButton>());
+
+        new GameObject("Button_Dye").AddComponent<Dye_EntryButtom>().OnClickEntryButton();
+        StepFor(0.5);
+        Assert.True(detail.gameObject.activeSelf);
+        App.dyeSystem.ExecuteDyeHouse(9301);
+
+        LoginScene.StepUntil(() => !detail.gameObject.activeSelf);
+        Assert.True(formulaPage.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(50, true)]
+    [InlineData(49, false)]
+    public void StorageUnlockIsSentOnlyWithEnoughDiamonds(int diamonds, bool sent)
+    {
+        Role.sRoleBaseData.iDiamond = diamonds;
+        // The confirm button of the unlock check window, priced at 50 diamonds.
+        UltraTool confirm = new GameObject("Button_OK").AddComponent<UltraTool>();
+        confirm.SetVarValue(UltraType.UnlockWearStorage, 50);
+
+        confirm.SendMessage("OnClick");
+        Assert.Equal(sent, Sent(PacketID.ENUM_JSONPG_CtoM_StorageUnlock));
+    }
+
+    [Fact]
+    public void CraftAnswerStartsTheMakeAnimation()
+    {
+        // CraftSelectUI as the prefab holds it: level and exp labels, one group button, the make animation.
+        CraftUIManager manager = Prefab("CraftSelectUI").AddComponent<CraftUIManager>();
+        SetField(manager, "m_CraftLevel", new GameObject("CraftLevel").AddComponent<UILabel>());
+        SetField(manager, "m_CraftExp", new GameObject("CraftExp").AddComponent<UILabel>());
+        SetField(manager, "m_AllGroupButtons", new Craft_GroupButton_Item[] { new GameObject("Group_Item").AddComponent<Craft_GroupButton_Item>() });
+        SetField(manager, "m_MakeAnimationTime", 30f);
+        GameObject animationPanel = new GameObject("MakeAnimation");
+        animationPanel.SetActive(false);
+        Craft_AnimationController controller = animationPanel.AddComponent<Craft_AnimationController>();
+        SetField(controller, "m_Animation", animationPanel.AddComponent<Animation>());
+        foreach (string ball in new[] { "m_LeftBall", "m_LeftRollBall", "m_RightBall", "m_RightRollBall", "m_Clockwork" })
+            SetField(controller, ball, new GameObject(ball).AddComponent<UISpriteAnimation>());
+        SetField(controller, "m_ResultObj", new GameObject("Result"));
+        Craft_AnimationUI animation = animationPanel.AddComponent<Craft_AnimationUI>();
+        animation.m_AnimationController = controller;
+        SetField(manager, "m_AnimationUI", animation);
+
+        new GameObject("Button_Craft").AddComponent<Craft_EntryButton>().OnClickEntryButton();
+        CraftUIManager opened = UnityEngine.Object.FindObjectOfType<CraftUIManager>();
+        Assert.Equal("0", ((UILabel)typeof(CraftUIManager).GetField("m_CraftLevel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(opened)).text);
+
+        opened.PostCrafte(1);
+        LoginScene.StepUntil(() => animationPanel.activeSelf);
+    }
+
+    [Fact]
+    public void FurnitureSuitRewardAnswerShowsTheSuitAsClaimed()
+    {
+        // The server's record of claimed furniture-suit rewards, flag 3 being suit 9301's.
+        JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag();
+        flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag;
+        flags.sFlag = new uint[] { 1u << 3, 0, 0, 0 };
+        scene.server.Push(flags);
+        LoginScene.StepUntil(() => Role.sRoleBaseData.sFurnitureRewardFlag.GetFlag(3));
+
+        // The furniture-suit list with one suit row: its reward button, and its set button still hidden.
+        GameObject listObject = new GameObject("FurnitureSuitList");
+        listObject.SetActive(false);
+        UI_SetFurnitureSuitItemList list = listObject.AddComponent<UI_SetFurnitureSuitItemList>();
+        list.RewardButton = new System.Collections.Generic.List<GameObject> { new GameObject("Button_Reward") };
+        list.SetButton = new System.Collections.Generic.List<GameObject> { new GameObject("Button_Set") };
+        list.SetButton[0].SetActive(false);
+        App.roomSystem.m_SetFurnitureSuitItemList = list;
+        UI_FurnitureReward reward = list.RewardButton[0].AddComponent<UI_FurnitureReward>();
+        SetField(reward, "s_furSuitItemList", list);
+        reward.getFurnitureRweard = 9301;
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        reward.OnClick();
+        LoginScene.StepUntil(() => list.SetButton[0].activeSelf);
+        Assert.False(list.RewardButton[0].activeSelf);
+    }
+}
