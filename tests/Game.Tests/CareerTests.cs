@@ -15,6 +15,9 @@ public class CareerTests : IDisposable
     public CareerTests()
     {
         scene.LogIn("Amy");
+        // What Star_Empty's stage setting does next: load the level the login asked for (Star_Main).
+        Application.LoadLevel(SWDApplication.instance.loadedLevelName);
+        EngineLoop.Step(GamePlayer.FrameTime);
     }
 
     public void Dispose()
@@ -96,11 +99,29 @@ public class CareerTests : IDisposable
     [Fact]
     public void AchievementButtonOpensTheAchievementScreen()
     {
+        // The lobby's main buttons, with the system menu the screen closes.
+        GameObject lobby = new GameObject("MainButtons");
+        lobby.SetActive(false);
+        UI_SetMainButtons mainButtons = lobby.AddComponent<UI_SetMainButtons>();
+        mainButtons.buttons = new GameObject[0];
+        mainButtons.baseFrame = new GameObject("BaseFrame");
+        mainButtons.expansionbackBtn = new GameObject("ExpansionBack");
+        mainButtons.expansionButtons = new GameObject[(int)ExpansionButtonType.EB_Max];
+        for (int i = 0; i < mainButtons.expansionButtons.Length; i++)
+        {
+            mainButtons.expansionButtons[i] = new GameObject("Expansion" + i);
+            mainButtons.expansionButtons[i].transform.parent = lobby.transform;
+        }
+        UI_FunctionButtonEvent systemButton = mainButtons.expansionButtons[(int)ExpansionButtonType.EB_SysSet].AddComponent<UI_FunctionButtonEvent>();
+        systemButton.targetObject = new GameObject("SystemMenu");
+        SWDApplication.instance.userGuideSystem.InitialMainButtons(mainButtons);
+
         GameObject button = new GameObject("AchieveButton");
         button.AddComponent<Achieve_ButtonEvent>().type = Achieve_ButtonEvent.AchieveButtonType.AchieveButtonType_OpenUI;
         button.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => GameObject.Find("AchieveUI") != null);
+        Assert.False(systemButton.targetObject.activeSelf);
     }
 
     [Fact]
@@ -121,5 +142,101 @@ public class CareerTests : IDisposable
 
         LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_100) != null);
         Assert.Equal(7, SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_100).iValue);
+    }
+
+    // ---------- Notices (gigs) ----------
+
+    [Fact]
+    public void ContactPlaceOpensTheCompanyOfTheScene()
+    {
+        GameObject map = new GameObject("Map");
+        GameObject place = new GameObject("ContactPlace");
+        place.transform.parent = map.transform;
+        Leisure_EntryScene entry = place.AddComponent<Leisure_EntryScene>();
+        entry.mapObject = map;
+        entry.sceneObject = new GameObject("SceneContent");
+        entry.sceneObject.SetActive(false);
+        entry.sceneIcon = place.AddComponent<UISprite>();
+        entry.questButton = new GameObject("QuestButton");
+        entry.InitialEntryScene(9200);
+        SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
+        place.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => entry.sceneObject.activeSelf);
+        Assert.False(map.activeSelf);
+        Assert.Equal(9200, SWDApplication.instance.tempDataSystem.selectedCompany);
+    }
+
+    /// <summary>The offer screen as its prefab holds it: list, offer content, accept button with its feedback.</summary>
+    Notice_AcceptNotice AcceptButton(Notice_AcceptNotice.AcceptType type)
+    {
+        GameObject list = new GameObject("NoticeList");
+        list.SetActive(false);
+        list.AddComponent<Notice_SetupNoticeList>().nextRefreshTime = new UILabel[0];
+        list.SetActive(true);
+        GameObject content = new GameObject("NoticeContent");
+        GameObject button = new GameObject("AcceptButton");
+        button.transform.parent = content.transform;
+        button.SetActive(false);
+        Notice_AcceptNotice accept = button.AddComponent<Notice_AcceptNotice>();
+        accept.type = type;
+        accept.noticeList = list.GetComponent<Notice_SetupNoticeList>();
+        accept.noticeContent = content.AddComponent<Notice_NoticeContent>();
+        accept.totalAcceptTime = button.AddComponent<UILabel>();
+        accept.contaceFeedback = new GameObject("Feedback").AddComponent<Notice_ContactFeedback>();
+        accept.contaceFeedback.dialogue = accept.contaceFeedback.gameObject.AddComponent<UILabel>();
+        accept.contaceFeedback.m_Frame = new GameObject("FeedbackFrame");
+        accept.contaceFeedback.m_Frame.SetActive(false);
+        button.SetActive(true);
+        accept.SetNoticeID(9200);
+        return accept;
+    }
+
+    [Fact]
+    public void AcceptingAnOfferTakesItAndClosesTheOffer()
+    {
+        role.sRoleBaseData.iAP = 2;
+        Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Enforce);
+        accept.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);
+        Assert.True(accept.contaceFeedback.m_Frame.activeSelf);
+    }
+
+    [Fact]
+    public void OfferIsNotTakenWithoutTwoAP()
+    {
+        role.sRoleBaseData.iAP = 1;
+        Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Enforce);
+        accept.SendMessage("OnClick");
+
+        StepFor(0.3);
+        Assert.True(accept.noticeContent.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void PaidGigRunSkipsTheGameWithATopRating()
+    {
+        JsonSlot_Notice.noticeGameSuccess = false;
+        JsonSlot_Notice.RunNotice(9200, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond);
+
+        LoginScene.StepUntil(() => JsonSlot_Notice.noticeGameSuccess);
+        Assert.True(JsonSlot_Notice.ExcuteSuccess);
+        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_3, SWDApplication.instance.noticeSystem.gameEvaluation);
+    }
+
+    [Fact]
+    public void RepeatedGigRunCountsTheFinishedGig()
+    {
+        JsonSlot_Notice.noticeGameSuccess = false;
+        JsonSlot_Notice.RunMoreNotice(9200, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostItem, 3);
+        LoginScene.StepUntil(() => JsonSlot_Notice.noticeGameSuccess);
+        Assert.Equal(0, role.GetNoticeFinishCount(ENUM_NoticeTargetType.ENUM_NoticeTargetType_1));
+
+        // The server reports the gig finished with its wages.
+        Push(new JSONPG_MtoC_RunMoreNoticeResult { iDBFID = 9200, iFinish = 1, iDemote = 1, iReferenceServerData = 1, iWage = 40, sAbility = new int[0], iItemGUID = new int[0], iItemCount = new int[0] }, PacketID.ENUM_JSONPG_MtoC_RunMoreNoticeResult);
+        LoginScene.StepUntil(() => role.GetNoticeFinishCount(ENUM_NoticeTargetType.ENUM_NoticeTargetType_1) == 1);
+        Assert.Equal(40, SWDApplication.instance.noticeSystem.NoticeFinishWage.iWage);
+        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_2, SWDApplication.instance.noticeSystem.gameEvaluation);
     }
 }
