@@ -149,38 +149,43 @@ public class CareerTests : IDisposable
     [Fact]
     public void ContactPlaceOpensTheCompanyOfTheScene()
     {
-        GameObject map = new GameObject("Map");
-        GameObject place = new GameObject("ContactPlace");
-        place.transform.parent = map.transform;
-        Leisure_EntryScene entry = place.AddComponent<Leisure_EntryScene>();
-        entry.mapObject = map;
-        entry.sceneObject = new GameObject("SceneContent");
-        entry.sceneObject.SetActive(false);
-        entry.sceneIcon = place.AddComponent<UISprite>();
-        entry.questButton = new GameObject("QuestButton");
-        entry.InitialEntryScene(9200);
+        Leisure_EntryScene entry = Place(9200);
         SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
-        place.SendMessage("OnClick");
+        entry.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => entry.sceneObject.activeSelf);
-        Assert.False(map.activeSelf);
+        Assert.False(entry.mapObject.activeSelf);
         Assert.Equal(9200, SWDApplication.instance.tempDataSystem.selectedCompany);
+    }
+
+    /// <summary>The company's offer list as its prefab holds it: an item template, the list group and the "no offers" sign.</summary>
+    static Notice_SetupNoticeList NoticeList()
+    {
+        GameObject list = new GameObject("NoticeList");
+        list.SetActive(false);
+        Notice_SetupNoticeList noticeList = list.AddComponent<Notice_SetupNoticeList>();
+        noticeList.nextRefreshTime = new UILabel[0];
+        noticeList.listGroup = new GameObject("ListGroup");
+        noticeList.listGroup.transform.parent = list.transform;
+        noticeList.noticeItem = new GameObject("NoticeItem");
+        noticeList.noticeItem.transform.parent = noticeList.listGroup.transform;
+        noticeList.noticeItem.SetActive(false);
+        noticeList.noContent = new GameObject("NoContent");
+        noticeList.noContent.transform.parent = list.transform;
+        list.SetActive(true);
+        return noticeList;
     }
 
     /// <summary>The offer screen as its prefab holds it: list, offer content, accept button with its feedback.</summary>
     Notice_AcceptNotice AcceptButton(Notice_AcceptNotice.AcceptType type)
     {
-        GameObject list = new GameObject("NoticeList");
-        list.SetActive(false);
-        list.AddComponent<Notice_SetupNoticeList>().nextRefreshTime = new UILabel[0];
-        list.SetActive(true);
         GameObject content = new GameObject("NoticeContent");
         GameObject button = new GameObject("AcceptButton");
         button.transform.parent = content.transform;
         button.SetActive(false);
         Notice_AcceptNotice accept = button.AddComponent<Notice_AcceptNotice>();
         accept.type = type;
-        accept.noticeList = list.GetComponent<Notice_SetupNoticeList>();
+        accept.noticeList = NoticeList();
         accept.noticeContent = content.AddComponent<Notice_NoticeContent>();
         accept.totalAcceptTime = button.AddComponent<UILabel>();
         accept.contaceFeedback = new GameObject("Feedback").AddComponent<Notice_ContactFeedback>();
@@ -238,5 +243,76 @@ public class CareerTests : IDisposable
         LoginScene.StepUntil(() => role.GetNoticeFinishCount(ENUM_NoticeTargetType.ENUM_NoticeTargetType_1) == 1);
         Assert.Equal(40, SWDApplication.instance.noticeSystem.NoticeFinishWage.iWage);
         Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_2, SWDApplication.instance.noticeSystem.gameEvaluation);
+    }
+
+    [Fact]
+    public void RefreshedOfferListShowsTheCompanyOffers()
+    {
+        SWDApplication.instance.tempDataSystem.selectedCompany = 9200;
+        Notice_SetupNoticeList list = NoticeList();
+        Push(new JSONPG_MtoC_RoleSync_UpdateCompanyData { iDBFID = 9200, sNotice = new int[] { 9200, 0 } }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCompanyData);
+        LoginScene.StepUntil(() => SWDApplication.instance.noticeSystem.GetCompanyData() != null);
+
+        GameObject button = new GameObject("RefreshButton");
+        button.AddComponent<UltraTool>().SetVarValue(UltraType.RefreshNoticeList);
+        button.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => list.listGroup.transform.childCount == 2);
+        Assert.False(list.noContent.activeSelf);
+    }
+
+    [Fact]
+    public void WorkFinishPushSetsTheRecordedCounts()
+    {
+        JSONPG_MtoC_RoleSync_WorkFinishRecord record = new JSONPG_MtoC_RoleSync_WorkFinishRecord
+        {
+            sWorkWageLv1 = new int[] { 0, 0, 4, 0, 0, 0, 0, 0 },
+            sWorkWageLv2 = new int[8], sWorkWageLv3 = new int[8], sWorkWageLv4 = new int[8], sWorkWageLv5 = new int[8],
+            sWorkTrainLv1 = new int[8], sWorkTrainLv2 = new int[8], sWorkTrainLv3 = new int[8], sWorkTrainLv4 = new int[8],
+            sWorkTrainLv5 = new int[] { 0, 0, 0, 0, 0, 0, 0, 6 },
+        };
+        Push(record, PacketID.ENUM_JSONPG_MtoC_RoleSync_WorkFinishRecord);
+
+        LoginScene.StepUntil(() => role.GetWorkFinishCount(2507) == 6);
+        Assert.Equal(4, role.GetWorkFinishCount(1102));
+    }
+
+    // ---------- Arena ----------
+
+    /// <summary>A place on the leisure map as the map prefab holds it.</summary>
+    static Leisure_EntryScene Place(int sceneID)
+    {
+        GameObject map = new GameObject("Map");
+        GameObject place = new GameObject("Place" + sceneID);
+        place.transform.parent = map.transform;
+        Leisure_EntryScene entry = place.AddComponent<Leisure_EntryScene>();
+        entry.mapObject = map;
+        entry.sceneObject = new GameObject("SceneContent");
+        entry.sceneObject.SetActive(false);
+        entry.sceneIcon = place.AddComponent<UISprite>();
+        entry.questButton = new GameObject("QuestButton");
+        entry.InitialEntryScene(sceneID);
+        return entry;
+    }
+
+    [Fact]
+    public void ArenaStaysClosedWhileItsSwitchIsOff()
+    {
+        Assert.Equal(0, GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_3));
+        Leisure_EntryScene arena = Place(9201);
+        arena.SendMessage("OnClick");
+
+        StepFor(0.3);
+        Assert.Equal(0, role.sRoleBaseData.iSceneID);
+        Assert.True(arena.mapObject.activeSelf);
+    }
+
+    [Fact]
+    public void FailedArenaOpeningKeepsTheCountdownAndOpensNoArena()
+    {
+        Push(new JSONPG_MtoC_BattleOpenUIResult { Result = 1, iCountdown = 30, iListEmpty = 1 }, PacketID.ENUM_JSONPG_MtoC_BattleOpenUIResult);
+
+        LoginScene.StepUntil(() => SWDApplication.instance.battleSystem.GetCountdown() == 30);
+        Assert.Null(GameObject.Find("UIArena"));
     }
 }
