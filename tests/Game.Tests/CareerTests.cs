@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -35,6 +36,12 @@ public class CareerTests : IDisposable
     {
         packet.PKID = (int)id;
         scene.server.Push("main", packet);
+    }
+
+    /// <summary>Sets a serialized field the way the prefab holds it.</summary>
+    static void Serialized(object component, string field, object value)
+    {
+        component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, value);
     }
 
     static void StepFor(double seconds)
@@ -314,5 +321,56 @@ public class CareerTests : IDisposable
 
         LoginScene.StepUntil(() => SWDApplication.instance.battleSystem.GetCountdown() == 30);
         Assert.Null(GameObject.Find("UIArena"));
+    }
+
+    [Fact]
+    public void HiringCareerHelpShowsTheHelper()
+    {
+        GameObject helpUI = new GameObject("FriendHelpUI");
+        Work_FriendHelpUI friendHelp = helpUI.AddComponent<Work_FriendHelpUI>();
+        GameObject helpButton = new GameObject("HelpButton");
+        helpButton.SetActive(false);
+        Serialized(friendHelp, "m_HelpButton_Notice", helpButton.AddComponent<Work_ExcuteWorkOnClick>());
+        Serialized(friendHelp, "uiPages", new GameObject[] { new GameObject("DataPage"), new GameObject("AskPage") });
+        friendHelp.OnClickRequire();
+
+        LoginScene.StepUntil(() => friendHelp.support == ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Careers);
+        Assert.NotNull(friendHelp.helpers);
+    }
+
+    // ---------- Role status ----------
+
+    [Fact]
+    public void TalentResetShowsTheRoleTalentsAgain()
+    {
+        // The role status screen with its talent page: eight rows of five stars and the added-points label.
+        GameObject screen = new GameObject("RoleStatus");
+        screen.SetActive(false);
+        GameObject page = new GameObject("TalentPage");
+        page.transform.parent = screen.transform;
+        UI_SetRoleTalent talent = page.AddComponent<UI_SetRoleTalent>();
+        Transform[] rows = new Transform[8];
+        for (int i = 0; i < rows.Length; i++)
+        {
+            rows[i] = new GameObject("Talent" + i).transform;
+            rows[i].parent = page.transform;
+            for (int j = 0; j < 5; j++)
+                new GameObject("Star" + j).AddComponent<UISprite>().transform.parent = rows[i];
+        }
+        Serialized(talent, "allTalentStarParents", rows);
+        UILabel added = page.AddComponent<UILabel>();
+        Serialized(talent, "uiLabAddpend", added);
+        screen.AddComponent<UI_RoleStatusSwitch>();
+        screen.SetActive(true);
+        Assert.Equal("0/20", added.text);
+
+        // The server's reset comes with the new talents, then the result.
+        SWDApplication.instance.roleSystem.SetGifts(9, ENUM_GiftsType.ENUM_GiftsType_Acting);
+        SWDApplication.instance.roleSystem.SetGifts(4, ENUM_GiftsType.ENUM_GiftsType_Song);
+        talent.ExecuteTalentReset();
+
+        LoginScene.StepUntil(() => added.text == "3/20");
+        Assert.True(rows[0].GetChild(4).gameObject.activeSelf);
+        Assert.False(rows[1].GetChild(4).gameObject.activeSelf);
     }
 }
