@@ -226,15 +226,77 @@ public class CareerTests : IDisposable
         Assert.True(accept.noticeContent.gameObject.activeSelf);
     }
 
-    [Fact]
-    public void PaidGigRunSkipsTheGameWithATopRating()
+    /// <summary>The work screen's quick-run button for the selected gig, as the WorkUI prefab holds it.</summary>
+    static Work_ExcuteWorkOnClick QuickGigButton()
     {
-        JsonSlot_Notice.noticeGameSuccess = false;
-        JsonSlot_Notice.RunNotice(9200, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond);
+        GameObject panel = new GameObject("WorkPanel");
+        panel.SetActive(false);
+        GameObject list = new GameObject("WorkList");
+        list.transform.parent = panel.transform;
+        GameObject execute = new GameObject("ExecutePanel");
+        execute.transform.parent = panel.transform;
+        GameObject button = new GameObject("QuickButton");
+        button.transform.parent = execute.transform;
+        Work_ExcuteWorkOnClick click = button.AddComponent<Work_ExcuteWorkOnClick>();
+        click.type = Work_ExcuteWorkOnClick.ExcuteType.QuickExcuteNotice;
+        click.workListObjects = new GameObject[] { list, execute };
+        click.detectResultObject = panel.AddComponent<Work_ShowResult>();
+        panel.SetActive(true);
+        SWDApplication.instance.tempDataSystem.selectedWorkGUID = 0;
+        SWDApplication.instance.tempDataSystem.selectedNoticeGUID = 9200;
+        return click;
+    }
 
-        LoginScene.StepUntil(() => JsonSlot_Notice.noticeGameSuccess);
-        Assert.True(JsonSlot_Notice.ExcuteSuccess);
-        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_3, SWDApplication.instance.noticeSystem.gameEvaluation);
+    /// <summary>The server's role sync after the gig 9200 was taken.</summary>
+    void TakenGig()
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateNoticeData { iDBFID = 9200, iTotalCount = 3, iEndTime = 3600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData);
+        LoginScene.StepUntil(() => role.sNoticeData.ContainsKey(9200));
+    }
+
+    [Fact]
+    public void QuickGigRunSkipsTheGameWithATopRating()
+    {
+        TakenGig();
+        role.sWearData[13] = 9300;
+        role.sRoleBaseData.iAP = 2;
+        JsonSlot_Notice.noticeGameSuccess = false;
+        Work_ExcuteWorkOnClick button = QuickGigButton();
+        button.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => !button.workListObjects[0].activeSelf);
+        LoginScene.StepUntil(() => SWDApplication.instance.noticeSystem.gameEvaluation == ENUM_GameEvaluation.ENUM_GameEvaluation_3);
+        StepFor(0.5);   // the button's click lock runs out
+    }
+
+    [Theory]
+    [InlineData("outfit")]
+    [InlineData("taken")]
+    [InlineData("AP")]
+    public void QuickGigRunNeedsOutfitTakenGigAndAP(string missing)
+    {
+        if (missing != "taken")
+            TakenGig();
+        if (missing != "outfit")
+            role.sWearData[13] = 9300;
+        role.sRoleBaseData.iAP = missing == "AP" ? 1 : 2;
+        JsonSlot_Notice.ExcuteSuccess = false;
+        Work_ExcuteWorkOnClick button = QuickGigButton();
+        button.SendMessage("OnClick");
+
+        StepFor(0.6);
+        Assert.False(JsonSlot_Notice.ExcuteSuccess);
+        Assert.True(button.workListObjects[0].activeSelf);
+    }
+
+    [Fact]
+    public void DroppedGigLeavesTheRoleData()
+    {
+        TakenGig();
+        Assert.True(role.sNoticeData[9200].sEndTimeForClient > S_Tools.GetServerDateTime().AddMinutes(59));
+
+        Push(new JSONPG_MtoC_RoleSync_DelNoticeData { iDBFID = 9200 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_DelNoticeData);
+        LoginScene.StepUntil(() => !role.sNoticeData.ContainsKey(9200));
     }
 
     [Fact]
