@@ -290,6 +290,33 @@ public class CareerTests : IDisposable
     }
 
     [Fact]
+    public void EndingABreachedGigClearsTheSelectedGig()
+    {
+        // The work screen's gig page, showing no gigs.
+        GameObject page = new GameObject("NoticePage");
+        page.SetActive(false);
+        Work_SetupWorkList workList = page.AddComponent<Work_SetupWorkList>();
+        workList.workType = Work_SetupWorkList.WorkType.Notice;
+        workList.listItem = new GameObject("WorkItem");
+        workList.listItem.transform.parent = page.transform;
+        workList.listItem.SetActive(false);
+        workList.detailButton = new GameObject("DetailButton");
+        Serialized(workList, "m_ArrowGO_L", new GameObject("ArrowL"));
+        Serialized(workList, "m_ArrowGO_R", new GameObject("ArrowR"));
+        SWDApplication.instance.tempDataSystem.selectedNoticeGUID = 9200;
+        page.SetActive(true);
+        StepFor(0.2);
+
+        GameObject confirm = new GameObject("ConfirmButton");
+        confirm.AddComponent<UltraTool>().SetVarValue(UltraType.TerminateBreach, 9200);
+        confirm.SendMessage("OnClick");
+        Assert.Equal(9200, SWDApplication.instance.eventSystem.workScene);
+
+        LoginScene.StepUntil(() => SWDApplication.instance.tempDataSystem.selectedNoticeGUID == 0);
+        Assert.Equal(0, SWDApplication.instance.eventSystem.workScene);
+    }
+
+    [Fact]
     public void DroppedGigLeavesTheRoleData()
     {
         TakenGig();
@@ -434,5 +461,45 @@ public class CareerTests : IDisposable
         LoginScene.StepUntil(() => added.text == "3/20");
         Assert.True(rows[0].GetChild(4).gameObject.activeSelf);
         Assert.False(rows[1].GetChild(4).gameObject.activeSelf);
+    }
+
+    /// <summary>The role status screen's savvy page with its acting row, as its prefab holds it.</summary>
+    static UI_SetRoleSavvy SavvyPage(out UI_EachSavvy acting, out UILabel actingPoints)
+    {
+        GameObject screen = new GameObject("RoleStatus");
+        screen.SetActive(false);
+        UI_RoleStatusSwitch statusSwitch = screen.AddComponent<UI_RoleStatusSwitch>();
+        Serialized(statusSwitch, "checkBoxGO", new GameObject("CheckBox"));
+        Serialized(statusSwitch, "uiLabCheckBox", screen.AddComponent<UILabel>());
+        GameObject page = new GameObject("SavvyPage");
+        page.transform.parent = screen.transform;
+        UI_SetRoleSavvy savvy = page.AddComponent<UI_SetRoleSavvy>();
+        GameObject row = new GameObject("ActingRow");
+        row.transform.parent = page.transform;
+        acting = row.AddComponent<UI_EachSavvy>();
+        acting.savvyType = ENUM_SavvyType.ENUM_SavvyType_Acting;
+        actingPoints = row.AddComponent<UILabel>();
+        Serialized(acting, "uiLabPoint", actingPoints);
+        screen.SetActive(true);
+        return savvy;
+    }
+
+    [Theory]
+    [InlineData(10, "1")]
+    [InlineData(9, "0")]
+    public void SavvyPurchaseNeedsItsDiamonds(int diamonds, string pointsShown)
+    {
+        role.sRoleBaseData.iDiamond = diamonds;
+        UI_EachSavvy acting;
+        UILabel actingPoints;
+        UI_SetRoleSavvy savvy = SavvyPage(out acting, out actingPoints);
+        acting.OnClickAdd();
+        savvy.ExecuteSavvyAdd();
+        // The server raises the savvy in its role sync before the result.
+        SWDApplication.instance.roleSystem.SetSavvy(1, ENUM_SavvyType.ENUM_SavvyType_Acting);
+
+        LoginScene.StepUntil(() => actingPoints.text == pointsShown);
+        StepFor(0.3);
+        Assert.Equal(pointsShown, actingPoints.text);
     }
 }
