@@ -373,6 +373,31 @@ public class CareerTests : IDisposable
         Assert.Equal(4, role.GetWorkFinishCount(1102));
     }
 
+    [Fact]
+    public void PersonalBestPushesStoreTheScores()
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateWorkPersonalBest { emType = ENUM_WorkPersonalBestType.ENUM_WorkPersonalBestType_3, iScore = 880 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateWorkPersonalBest);
+        Push(new JSONPG_MtoC_RoleSync_UpdateNoticePersonalBest { emType = ENUM_NoticePersonalBestType.ENUM_NoticePersonalBestType_Score, iScore = 450 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticePersonalBest);
+
+        LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.GetNoticePersonalBest(ENUM_NoticePersonalBestType.ENUM_NoticePersonalBestType_Score) == 450);
+        // A job's best is kept by the last digit of its id.
+        Assert.Equal(880, SWDApplication.instance.roleSystem.GetWorkPersonalBest(1203));
+    }
+
+    [Fact]
+    public void GigRecordPushesSetFinishAndBreachCounts()
+    {
+        int[] finished = new int[14];
+        finished[1] = 5;
+        int[] breached = new int[9];
+        breached[2] = 1;
+        Push(new JSONPG_MtoC_RoleSync_NoticeFinishRecord { sNoticeTarget = finished }, PacketID.ENUM_JSONPG_MtoC_RoleSync_NoticeFinishRecord);
+        Push(new JSONPG_MtoC_RoleSync_NoticeBreachRecord { sNoticeBreach = breached }, PacketID.ENUM_JSONPG_MtoC_RoleSync_NoticeBreachRecord);
+
+        LoginScene.StepUntil(() => role.sRoleBaseData.sNoticeBreach.Get(ENUM_CompanyType.ENUM_CompanyType_3) == 1);
+        Assert.Equal(5, role.GetNoticeFinishCount(ENUM_NoticeTargetType.ENUM_NoticeTargetType_1));
+    }
+
     // ---------- Arena ----------
 
     /// <summary>A place on the leisure map as the map prefab holds it.</summary>
