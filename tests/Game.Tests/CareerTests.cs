@@ -91,14 +91,20 @@ public class CareerTests : IDisposable
 
     // ---------- Titles ----------
 
-    [Fact]
-    public void ChangeTitleShowsTheGotTitleEffectLater()
+    [Theory]
+    [InlineData(30, true)]
+    [InlineData(29, false)]
+    public void NextActingTitleNeedsItsAbility(int acting, bool earned)
     {
-        SWDApplication.instance.titleSystem.immediateEffect = false;
-        JsonSlot_Title.ChangeTitle(9200, ENUM_SavvyType.ENUM_SavvyType_Acting, 1, true);
+        role.sRoleBaseData.sArtistData.sAbility.Set(acting, ENUM_AbilityType.ENUM_AbilityType_Acting);
+        SWDApplication.instance.titleSystem.CheckChangeTitle(false);
 
-        LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.IsShowGotTitleEffect());
-        Assert.Equal(9200, SWDApplication.instance.roleSystem.GetShowGotTitleID());
+        if (earned)
+            LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.IsShowGotTitleEffect());
+        else
+            StepFor(0.3);
+        Assert.Equal(earned, SWDApplication.instance.roleSystem.IsShowGotTitleEffect());
+        Assert.Equal(earned ? 9201 : 0, SWDApplication.instance.roleSystem.GetShowGotTitleID());
     }
 
     // ---------- Achievements ----------
