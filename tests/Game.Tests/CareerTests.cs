@@ -67,6 +67,22 @@ public class CareerTests : IDisposable
     }
 
     [Fact]
+    public void LobbyWorkButtonOpensOneWorkScreenAndHidesTheMenu()
+    {
+        GameObject menu = new GameObject("MainMenu");
+        GameObject lobbyButton = new GameObject("WorkButton");
+        UI_FunctionButtonEvent work = lobbyButton.AddComponent<UI_FunctionButtonEvent>();
+        work.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Work;
+        work.buttons = new GameObject[] { menu };
+        work.OnClick();
+        work.OnClick();
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<GameObject>(), o => o.name == "WorkUI");
+        Assert.False(menu.activeSelf);
+    }
+
+    [Fact]
     public void WorkRequestInsideItsCooldownIsNotSent()
     {
         JsonSlot_Schedule.MakeSchedules(1101, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond, ENUM_GameEvaluation.ENUM_GameEvaluation_3, ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Solo, 0);
