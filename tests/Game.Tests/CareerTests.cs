@@ -474,6 +474,16 @@ public class CareerTests : IDisposable
         Assert.NotNull(friendHelp.helpers);
     }
 
+    [Fact]
+    public void BattleRecordsAreAgedFromTheServerClock()
+    {
+        // The record list's answer: the server's clock stands two hours past a record of time 0.
+        Push(new JSONPG_MtoC_BattleRecordResult { iCorrectionTime = 7200 }, PacketID.ENUM_JSONPG_MtoC_BattleRecordResult);
+
+        LoginScene.StepUntil(() => SWDApplication.instance.battleSystem.CalEventTime(0) == "2 h ago");
+        Assert.Equal("Just now", SWDApplication.instance.battleSystem.CalEventTime(7170));
+    }
+
     // ---------- Role status ----------
 
     [Fact]
