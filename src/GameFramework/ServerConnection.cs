@@ -414,7 +414,6 @@ namespace GameFramework
             socketConnection = TempDataSystem.GetTcpClient(hostName, port.ToString());
 
             IAsyncResult ar = socketConnection.BeginConnect(hostName, port, null, null);
-            WaitHandle wh = ar.AsyncWaitHandle;
 
             DateTime last = DateTime.UtcNow;
 
@@ -469,11 +468,10 @@ namespace GameFramework
             }
             finally
             {
-                // A connect that completed at once may hand out a wait handle shared by all such results.
-                if (!ar.CompletedSynchronously)
-                    wh.Close();
                 // connecting is cleared on every path, so after a failure connect can be called
                 // again. After a success, connected alone blocks a second connect.
+                // The wait handle stays open: a connect that completes at once hands back the runtime's
+                // shared completed task, whose handle the next connect waits on.
                 this.connecting = false;
             }
         }

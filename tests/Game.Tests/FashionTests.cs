@@ -196,7 +196,7 @@ public class FashionTests : IDisposable
         JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
         owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
         owned.iDBFID = clothesGUID;
-        scene.server.Push(owned);
+        scene.server.Push("main", owned);
         LoginScene.StepUntil(() => Role.sClothesData.ContainsKey(clothesGUID));
     }
 
@@ -219,7 +219,7 @@ public class FashionTests : IDisposable
         JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag();
         flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag;
         flags.sFlag = new uint[] { 1u << suit.Flag, 0, 0, 0 };
-        scene.server.Push(flags);
+        scene.server.Push("main", flags);
         LoginScene.StepUntil(() => App.suitSystem.CheckInactiveCount() == 0);
     }
 
@@ -316,7 +316,7 @@ public class FashionTests : IDisposable
         JSONPG_MtoC_RoleSync_FurnitureData furniture = new JSONPG_MtoC_RoleSync_FurnitureData();
         furniture.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData;
         furniture.sFurnitureData = new int[] { 0, 0, 0, 0, 0, 0, 9301, 0, 0, 0 };
-        scene.server.Push(furniture);
+        scene.server.Push("main", furniture);
         LoginScene.StepUntil(() => App.roomSystem.m_FurnitureDataList.Count == 10);
 
         // MainRoomDesign as the prefab holds it: the room parts RoomManager finds by path, its sprites and labels.
@@ -363,7 +363,7 @@ public class FashionTests : IDisposable
         storage.emClothesImage = ENUM_ClothesImage.ENUM_ClothesImage_Wear;
         storage.iSlot = 1;
         storage.sClothesDBFID = clothes;
-        scene.server.Push(storage);
+        scene.server.Push("main", storage);
         LoginScene.StepUntil(() => Role.sWearStorage.ContainsKey(1));
 
         WardrobeDressUpButtonInfo slot = new GameObject("Slot1").AddComponent<WardrobeDressUpButtonInfo>();
@@ -478,7 +478,7 @@ public class FashionTests : IDisposable
         JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag();
         flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag;
         flags.sFlag = new uint[] { 1u << 3, 0, 0, 0 };
-        scene.server.Push(flags);
+        scene.server.Push("main", flags);
         LoginScene.StepUntil(() => Role.sRoleBaseData.sFurnitureRewardFlag.GetFlag(3));
 
         // The furniture-suit list with one suit row: its reward button, and its set button still hidden.
