@@ -140,4 +140,225 @@ public class CoreTests : IDisposable
         Assert.Equal(text, window.label.text);
         Assert.Equal(updateButton, window.confirmButton.GetComponent<UltraTool>() != null);
     }
+
+    // ---- Settings, consent, announcements, SDK, screenshots ----
+
+    static T Inactive<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject child = Child(parent, name);
+        child.SetActive(false);
+        return child.AddComponent<T>();
+    }
+
+    [Fact]
+    public void SoundOffButtonSavesAndMutesTheMusic()
+    {
+        scene.LogIn("Amy");
+        GameObject menu = new GameObject("SoundMenu");
+        Option_SoundEnable off = Inactive<Option_SoundEnable>(menu, "BGMOff");
+        off.type = Option_SoundEnable.SoundType.BGM_Off;
+        off.disableButton = off.gameObject;
+        off.enableButton = Child(menu, "BGMOn");
+        off.gameObject.SetActive(true);
+
+        off.SendMessage("OnClick");
+
+        Assert.Equal(0, app.gsScript.GlobalGetInt(ENUM_GlobalPrefsInt.SystemSoundBGM));
+        Assert.Equal(0f, app.soundSetting.GetBGMVolumeFromAudioSource());
+        Assert.False(off.gameObject.activeSelf);
+        Assert.True(off.enableButton.activeSelf);
+    }
+
+    [Fact]
+    public void SoundSliderSetsAndSavesTheEffectVolume()
+    {
+        scene.LogIn("Amy");
+        GameObject menu = new GameObject("SoundMenu");
+        Option_SoundVolume volume = Inactive<Option_SoundVolume>(menu, "SEVolume");
+        volume.type = Option_SoundVolume.VolumeType.SE;
+        volume.slider = volume.gameObject.AddComponent<UISlider>();
+        volume.gameObject.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        volume.slider.value = 0.25f;
+
+        LoginScene.StepUntil(() => app.soundSetting.GetSEVolume() == 0.25f);
+        Assert.Equal(0.25f, app.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundSEVolume));
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void TermsConsentGatesTheResourceDownload(bool accept)
+    {
+        scene.StartToLogin();
+        BuildConfirmWindow();
+        new GameObject("Labels").AddComponent<FixUILabelTool>().labels = new UILabel[0];
+        ConnectingDisplay display = app.connectDisplay.GetComponent<ConnectingDisplay>();
+        AuthorizeManager terms = Inactive<AuthorizeManager>(app.connectDisplay, "Authorize");
+        terms.authorize = Child(terms.gameObject, "Window");
+        terms.authorize.SetActive(false);
+        terms.authorizeContent = Child(terms.authorize, "Content").AddComponent<UILabel>();
+        terms.authorizeContent.gameObject.AddComponent<BoxCollider>();
+        terms.acceptButton = Child(terms.authorize, "Accept");
+        terms.rejectButton = Child(terms.authorize, "Reject");
+        terms.closeButton = Child(terms.authorize, "Close");
+        terms.gameObject.SetActive(true);
+        display.authorizeManager = terms;
+        GameObject stageObject = new GameObject("Stage");
+        stageObject.SetActive(false);
+        UI_StageSetting stage = stageObject.AddComponent<UI_StageSetting>();
+        stage.stageType = UI_StageSetting.StageType.Login;
+        stage.behaviourObject = new GameObject("ResourceUpdate");
+        stage.behaviourObject.SetActive(false);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        display.OpenAuthorize(true);
+        Assert.True(terms.authorize.activeSelf);
+        Assert.Equal(GameDataDB.SentenceUserDB.GetData(1).Sentence, terms.authorizeContent.text);
+        Assert.True(terms.acceptButton.activeSelf);
+        if (accept)
+            terms.AcceptAuthorize();
+        else
+            terms.RejectAuthorize();
+        stage.OpenResourceLoader();
+
+        Assert.False(terms.authorize.activeSelf);
+        Assert.Equal(accept, stage.behaviourObject.activeSelf);
+        Assert.Equal(accept ? 0 : 1, ConfirmWindows().Length);
+        // Once accepted, the terms no longer open by themselves.
+        display.OpenAuthorize(true);
+        Assert.Equal(!accept, terms.authorize.activeSelf);
+    }
+
+    [Fact]
+    public void AnnouncementBoardListsServerNewsThenTableNews()
+    {
+        scene.StartToLogin();
+        app.localListTmp.VersionPort = scene.settings.versionPort;
+        app.InitVersionConnect();
+        LoginScene.StepUntil(() => app.versionServerService.isConnected());
+        scene.server.Push("version", new JSONPG_VtoC_UpdateAnnouncement
+        {
+            PKID = (int)PacketID.ENUM_JSONPG_VtoC_UpdateAnnouncement, iGUID = 1, strSubject = "Maintenance", strContent = "Tonight from two to four.", strWebUrl = ""
+        });
+        LoginScene.StepUntil(() => app.tempDataSystem.serverAnnouncement.Count == 1);
+
+        AnnouncementManager board = Inactive<AnnouncementManager>(app.connectDisplay, "Announcement");
+        AnnouncementContent item = Inactive<AnnouncementContent>(board.gameObject, "Item");
+        item.title = Child(item.gameObject, "Title").AddComponent<UILabel>();
+        item.content = Child(item.gameObject, "Content").AddComponent<UILabel>();
+        board.announcementItem = item.gameObject;
+        ConnectingDisplay display = app.connectDisplay.GetComponent<ConnectingDisplay>();
+        display.announcementManager = board;
+        app.language = LanguageType.SimplifiedChinese;
+        display.AddAnnouncementUI();
+        app.language = LanguageType.English;
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        string[] titles = board.GetComponentsInChildren<AnnouncementContent>().Where(c => c != item).Select(c => c.title.text).ToArray();
+        Assert.Equal(new[] { "Maintenance", "Studio news" }, titles);
+    }
+
+    [Theory]
+    [InlineData(ENUM_SDKType.ENUM_SDKType_ZALRANEX, true, false)]
+    [InlineData(ENUM_SDKType.ENUM_SDKType_quicksdk, false, true)]
+    public void SDKLogoutButton(ENUM_SDKType sdk, bool closes, bool quickLogout)
+    {
+        scene.LogIn("Amy");
+        app.sdkType = sdk;
+        UI_FunctionButtonEvent button = new GameObject("SDKLogout").AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.SDKLogout;
+        button.buttons = new GameObject[0];
+        int calls = quicksdk.QuickSDK.getInstance().calls.Count(c => c == "logout");
+
+        button.SendMessage("OnClick");
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        Assert.Equal(closes, Application.loadedLevelName == GameDefine.SCENE_STARDOM_CLOSESYSTEM);
+        Assert.Equal(quickLogout ? calls + 1 : calls, quicksdk.QuickSDK.getInstance().calls.Count(c => c == "logout"));
+    }
+
+    [Fact]
+    public void CloseUpPhotoIsSavedAndReadBackForTheMagazine()
+    {
+        scene.LogIn("Amy");
+        app.closeUpSystem.CloseUpGUID = 9100;
+        CloseUpButtonEvent capture = Inactive<CloseUpButtonEvent>(new GameObject("CloseUpRoot"), "Capture");
+        capture.closeUpEvent = CloseUpButtonEvent.CUEvent.CU_CapturePhoto;
+        capture.previewTexture = Child(capture.gameObject, "Preview").AddComponent<UITexture>();
+        capture.eventObject = Child(capture.gameObject, "Flash");
+        capture.eventObject.SetActive(false);
+        capture.gameObject.SetActive(true);
+
+        capture.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => capture.previewTexture.mainTexture != null);
+        Assert.True(File.Exists(app.captureTool.GetMagazineTexturePath(9100)));
+        UITexture magazine = new GameObject("Magazine").AddComponent<UITexture>();
+        Assert.True(app.captureTool.GetMagazineTexture(9100, magazine));
+        LoginScene.StepUntil(() => magazine.mainTexture != null);
+        Assert.Equal(Screen.width, magazine.mainTexture.width);
+    }
+
+    // ---- CG memories and close-up photos ----
+
+    [Fact]
+    public void UnlockingACGMemorySendsTheRequestAndTakesTheFlag()
+    {
+        scene.LogIn("Amy");
+        BuildConfirmWindow();
+        app.ShowCheckWindow(CheckWindowType.UnlockCGStory, 9100);
+        UI_SetupConfirmWindow check = ConfirmWindows().Single();
+        Assert.Equal("Unlock this memory for 20 diamonds?", check.label.text);
+
+        check.checkOk.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => ConfirmWindows().Any(w => w.label.text == "Command sent."));
+        Push(new JSONPG_MtoC_RoleSync_UpdateCGMemoriesFlag { sFlag = new uint[] { 1u << 5 } }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCGMemoriesFlag);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.sCGMemoriesFlag.GetFlag(GameDataDB.CGMemoriesDB.GetData(9100).ConditionFlag));
+    }
+
+    void PushMoney(int money)
+    {
+        Push(new JSONPG_MtoC_RoleSync_SetValueForInt { emType = ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Money, iValue = money },
+            PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt);
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_Money() == money);
+    }
+
+    [Theory]
+    [InlineData(999, 0)]
+    [InlineData(1000, 9100)]
+    public void SavingsTriggerTheCloseUpFromTheTable(int money, int closeUp)
+    {
+        scene.LogIn("Amy");
+
+        PushMoney(money);
+
+        if (closeUp > 0)
+            LoginScene.StepUntil(() => app.closeUpSystem.CloseUpEvent);
+        else
+            Step(0.3f);
+        Assert.Equal(closeUp > 0, app.closeUpSystem.CloseUpEvent);
+        Assert.Equal(closeUp, app.closeUpSystem.CloseUpGUID);
+    }
+
+    [Fact]
+    public void AcceptedPhotoIsTakenAndNotTriggeredAgain()
+    {
+        scene.LogIn("Amy");
+        PushMoney(1000);
+        LoginScene.StepUntil(() => app.closeUpSystem.CloseUpEvent);
+        CloseUpButtonEvent accept = new GameObject("AcceptPhoto").AddComponent<CloseUpButtonEvent>();
+        accept.closeUpEvent = CloseUpButtonEvent.CUEvent.CU_AcceptPhoto;
+        accept.eventObject = new GameObject("NewsPaper");
+        accept.eventObject.AddComponent<SwitchGameobjectEnable>();
+
+        accept.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => app.closeUpSystem.AcceptPhotoSuccess);
+        Push(new JSONPG_MtoC_RoleSync_UpdateCloseUpData { iDBFID = 9100, iPoser = 1 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCloseUpData);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sCloseUpData.ContainsKey(9100));
+        Assert.Equal(0, app.closeUpSystem.CalCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_Money));
+    }
 }
