@@ -2,7 +2,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
+using System.Net.Sockets;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -139,6 +143,71 @@ public class CoreTests : IDisposable
         UI_SetupConfirmWindow window = ConfirmWindows()[0];
         Assert.Equal(text, window.label.text);
         Assert.Equal(updateButton, window.confirmButton.GetComponent<UltraTool>() != null);
+    }
+
+    // ---- Patch list ----
+
+    /// <summary>
+    /// The patch server's update list on a free loopback port. Only the list can be fetched there:
+    /// the files themselves go through DownLoadDataHttp's raw GET on port 80.
+    /// </summary>
+    static HttpListener ServePatchList(string xml, out string address, out int[] served)
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        HttpListener http = new HttpListener();
+        http.Prefixes.Add(address + "/");
+        http.Start();
+        int[] count = served = new int[1];
+        Task.Run(() =>
+        {
+            while (http.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = http.GetContext(); }
+                catch (HttpListenerException) { return; }
+                catch (ObjectDisposedException) { return; }
+                byte[] body = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath.EndsWith("/DBF/UpdateList.xml") ? xml : "");
+                context.Response.StatusCode = body.Length > 0 ? 200 : 404;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+                Interlocked.Increment(ref count[0]);
+            }
+        });
+        return http;
+    }
+
+    [Theory]
+    [InlineData("20261201", false)]
+    [InlineData("20261101", true)]
+    public void PatchListQueuesOnlyTablesWithANewTime(string savedTime, bool queued)
+    {
+        scene.StartToLogin();
+        string address;
+        int[] served;
+        using (HttpListener http = ServePatchList(
+            "<UpdateList><File Name=\"Announcement.dbfs\" Dir=\"Main\" Time=\"20261201\" MD5=\"00\"/></UpdateList>", out address, out served))
+        {
+            app.localListTmp.IP = address;
+            app.gsScript.SaveUserPrefString("Announcement", savedTime);
+            GameDataDB.UpdateDBFCount = 0;
+            GameDataDB.NewDBFDownloading = false;
+            GameDataDB.DBFPathDictionary.Clear();
+
+            app.StartCoroutine(GameDataDB.DetectDBFUpdate());
+
+            LoginScene.StepUntil(() => served[0] == (queued ? 2 : 1) && (!queued || GameDataDB.DBFPathDictionary.Count == 1));
+            Step(queued ? 0f : 0.2f);
+        }
+        Assert.Equal(queued, GameDataDB.NewDBFDownloading);
+        Assert.Equal(queued ? 1 : 0, GameDataDB.DBFPathDictionary.Count);
+        if (queued)
+        {
+            Assert.Equal(address + "/patch/" + app.version + "/android/DBF/Main/Announcement.dbfs", GameDataDB.DBFPathDictionary["Announcement"].DBFPath);
+            Assert.Equal(string.Empty, app.gsScript.LoadUserPrefString("Announcement"));
+        }
     }
 
     // ---- Settings, consent, announcements, SDK, screenshots ----
@@ -360,5 +429,9 @@ public class CoreTests : IDisposable
         Push(new JSONPG_MtoC_RoleSync_UpdateCloseUpData { iDBFID = 9100, iPoser = 1 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCloseUpData);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sCloseUpData.ContainsKey(9100));
         Assert.Equal(0, app.closeUpSystem.CalCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_Money));
+
+        Push(new JSONPG_MtoC_RoleSync_DelCloseUpData { iDBFID = 9100 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_DelCloseUpData);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sCloseUpData.Count == 0);
+        Assert.Equal(9100, app.closeUpSystem.CalCloseUp(ENUM_CheckTriggerCloseUpType.ENUM_CheckTriggerCloseUpType_Money));
     }
 }
