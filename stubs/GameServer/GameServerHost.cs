@@ -97,6 +97,13 @@ namespace GameServer
             }
         }
 
+        /// <summary>The clients the named service has accepted so far and still serves.</summary>
+        public int ClientCount(string service)
+        {
+            lock (sync)
+                return clients.Count(c => c.service == service);
+        }
+
         /// <summary>
         /// Sends a packet the server pushes on its own (a role-sync push, or a result carrying an
         /// error code) to every client connected to the named service ("main", "chat", "version").

@@ -306,7 +306,7 @@ public class CoreTests : IDisposable
         scene.StartToLogin();
         app.localListTmp.VersionPort = scene.settings.versionPort;
         app.InitVersionConnect();
-        LoginScene.StepUntil(() => app.versionServerService.isConnected());
+        LoginScene.StepUntil(() => app.versionServerService.isConnected() && scene.server.ClientCount("version") == 1);
         scene.server.Push("version", new JSONPG_VtoC_UpdateAnnouncement
         {
             PKID = (int)PacketID.ENUM_JSONPG_VtoC_UpdateAnnouncement, iGUID = 1, strSubject = "Maintenance", strContent = "Tonight from two to four.", strWebUrl = ""
