@@ -97,9 +97,16 @@ namespace GameServer
             }
         }
 
+        /// <summary>The clients the named service has accepted so far and still serves.</summary>
+        public int ClientCount(string service)
+        {
+            lock (sync)
+                return clients.Count(c => c.service == service);
+        }
+
         /// <summary>
-        /// Sends a packet to every connected client of the service ("main", "chat", ...), as the
-        /// servers push role-sync data and answers; the caller fills it in.
+        /// Sends a packet the server pushes on its own (a role-sync push, or a result carrying an
+        /// error code) to every client connected to the named service ("main", "chat", "version").
         /// </summary>
         public void Push(string service, JSONPG_ResultBase packet)
         {
