@@ -114,6 +114,7 @@ namespace GameServer
                 try { tcp = listener.AcceptTcpClient(); }
                 catch (SocketException) { return; }
                 catch (ObjectDisposedException) { return; }
+                catch (InvalidOperationException) { return; }
 
                 Client client = new Client { tcp = tcp, service = service };
                 lock (sync)

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using quicksdk;
 using UnityEngine;
@@ -14,21 +14,28 @@ using Xunit;
 public class CommerceTests : IDisposable
 {
     LoginScene scene = new LoginScene();
-    TextWriter consoleOut = Console.Out;
-    StringWriter log = new StringWriter();
 
     public CommerceTests()
     {
-        // The game's log lines (Debug.Log) are also kept, for what it only reports there.
-        Console.SetOut(new TeeWriter(consoleOut, log));
         scene.LogIn("Amy");
+        // The confirm window prefab as the game's art holds it, so the messages the game shows can be read.
+        GameObject window = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
+        UI_SetupConfirmWindow setup = window.AddComponent<UI_SetupConfirmWindow>();
+        foreach (string panel in new[] { "windowsPanel", "stringPanel", "lessItemPanel", "confirmButton", "checkButton" })
+            Set(setup, panel, Child(window, panel));
+        setup.label = Child(window, "Label").AddComponent<UILabel>();
     }
 
     public void Dispose()
     {
         QuickSDK.payAnswersPaid = false;
-        Console.SetOut(consoleOut);
         scene.Dispose();
+    }
+
+    /// <summary>The texts of the confirm windows on screen.</summary>
+    static string[] Messages()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Select(w => w.label.text).ToArray();
     }
 
     static SWDApplication app { get { return SWDApplication.instance; } }
@@ -49,6 +56,101 @@ public class CommerceTests : IDisposable
             EngineLoop.Step(GamePlayer.FrameTime);
             Thread.Sleep(2);
         }
+    }
+
+    /// <summary>Sets a field the prefab holds (also the private [SerializeField] ones).</summary>
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    // ---------- Backpack / item lottery ----------
+
+    [Theory]
+    [InlineData(94, false)]
+    [InlineData(95, true)]
+    public void BackpackOpensOnlyFromTheMainQuestThatOpensFunction9(int mainQuest, bool opens)
+    {
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest = mainQuest;
+        GameObject lobby = new GameObject("StardomMain");
+        UI_FunctionButtonEvent button = Child(lobby, "Backpack").AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Backpack;
+        button.targetObject = Child(lobby, "BackpackRoot");
+        button.buttons = new GameObject[0];
+
+        button.OnClick();
+
+        Assert.Equal(opens, app.wardrobeSystem.m_BackpackUI != null);
+        Assert.Equal(opens, !Messages().Contains("Finish the stock room first."));
+    }
+
+    /// <summary>The lottery box page of the backpack as its prefab holds it.</summary>
+    static Backpack_LotteryItemInfo LotteryPage()
+    {
+        GameObject backpack = new GameObject("UIBackpack");
+        backpack.SetActive(false);
+        app.wardrobeSystem.m_BackpackManager = backpack.AddComponent<Backpack_Manager>();
+        GameObject info = Child(backpack, "ItemInfo");
+        app.wardrobeSystem.m_BackpackManager.itemInfo = info;
+        Backpack_LotteryItemInfo page = info.AddComponent<Backpack_LotteryItemInfo>();
+        foreach (string label in new[] { "m_UseOneBtnLabel", "m_UseTenBtnLabel", "m_OwnCountLabel", "m_ItemNameLabel" })
+            Set(page, label, Child(info, label).AddComponent<UILabel>());
+        Set(page, "m_ItemSprite", Child(info, "Icon").AddComponent<UISprite>());
+        foreach (string name in new[] { "m_UseOneButton", "m_UseTenButton" })
+        {
+            GameObject button = Child(info, name);
+            button.AddComponent<BoxCollider>();
+            Set(page, name, button.AddComponent<UIButton>());
+        }
+        return page;
+    }
+
+    [Theory]
+    [InlineData(9, false)]
+    [InlineData(10, true)]
+    public void TenPullsAreUsedOnlyWithTenBoxes(int owned, bool used)
+    {
+        app.roleSystem.UpdateItemData(new S_ItemData { iDBFID = 9401, iCount = owned });
+        JsonSlot_Item.USE_ITEM_SUCCESS = false;
+        Backpack_LotteryItemInfo page = LotteryPage();
+        page.OpenUI(GameDataDB.ItemDB.GetData(9401));
+
+        Assert.Equal(owned.ToString(), page.transform.Find("m_OwnCountLabel").GetComponent<UILabel>().text);
+        Assert.Equal(used, page.transform.Find("m_UseTenButton").GetComponent<BoxCollider>().enabled);
+        page.ClickTenTimes();
+
+        if (used)
+            LoginScene.StepUntil(() => JsonSlot_Item.USE_ITEM_SUCCESS);
+        else
+        {
+            StepFor(0.5);
+            Assert.False(JsonSlot_Item.USE_ITEM_SUCCESS);
+        }
+    }
+
+    // ---------- Mail / rewards and serial codes ----------
+
+    [Fact]
+    public void SerialCodeIsRedeemedAndItsPanelCloses()
+    {
+        GameObject root = new GameObject("RewardRoot");
+        root.SetActive(false);
+        RewardManager manager = root.AddComponent<RewardManager>();
+        Set(manager, "serialRewardBtn", Child(root, "SerialButton"));
+        GameObject panel = Child(root, "SerialPanel");
+        Set(manager, "serialRewardPanel", panel);
+        RewardSerialCode serialCode = panel.AddComponent<RewardSerialCode>();
+        serialCode.serialInput = Child(panel, "Input").AddComponent<UIInput>();
+        serialCode.rewardBox = Child(root, "RewardBox");
+        serialCode.rewardBox.SetActive(false);
+        serialCode.closeButton = Child(panel, "Close").AddComponent<UI_ReturnButtonEvent>();
+        root.SetActive(true);
+
+        serialCode.serialInput.value = "GIFT-2024";
+        serialCode.VerifySerialCode();
+
+        LoginScene.StepUntil(() => !panel.activeSelf);
+        Assert.True(serialCode.rewardBox.activeSelf);
     }
 
     // ---------- In-app purchase ----------
@@ -106,17 +208,6 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => InAppPurchase_PayButton.instance == null);
 
         Assert.Contains("pay gems_60", QuickSDK.getInstance().calls);
-        Assert.Equal(paid, log.ToString().Contains("ShowConfirmWindow : 支付成功"));
+        Assert.Equal(paid, Messages().Contains("支付成功"));
     }
-}
-
-/// <summary>Writes to two writers.</summary>
-class TeeWriter : TextWriter
-{
-    readonly TextWriter first, second;
-    public TeeWriter(TextWriter first, TextWriter second) { this.first = first; this.second = second; }
-    public override System.Text.Encoding Encoding { get { return first.Encoding; } }
-    public override void Write(char value) { lock (this) { first.Write(value); second.Write(value); } }
-    public override void Write(string value) { lock (this) { first.Write(value); second.Write(value); } }
-    public override void WriteLine(string value) { lock (this) { first.WriteLine(value); second.WriteLine(value); } }
 }
