@@ -153,6 +153,81 @@ public class CommerceTests : IDisposable
         Assert.True(serialCode.rewardBox.activeSelf);
     }
 
+    // ---------- Shop / mall ----------
+
+    [Fact]
+    public void MallPurchaseGoesBackToTheShelf()
+    {
+        // The mall UI prefab as the art holds it: shelf, confirm window and item description.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ShoppingMallUI");
+        ShoppingMallManager manager = prefab.AddComponent<ShoppingMallManager>();
+        manager.shopPanel = Child(prefab, "ShopPanel");
+        manager.confirmPanel = Child(prefab, "ConfirmPanel");
+        ShoppingMallConfirmWindows confirm = manager.confirmPanel.AddComponent<ShoppingMallConfirmWindows>();
+        confirm.confirmBuy = Child(manager.confirmPanel, "ConfirmBuy");
+        confirm.confirmRefresh = Child(manager.confirmPanel, "ConfirmRefresh");
+        confirm.buyItemIcon = Child(manager.confirmPanel, "Icon").AddComponent<UISprite>();
+        confirm.buyitemCount = Child(manager.confirmPanel, "Count").AddComponent<UILabel>();
+        manager.itemDescription = Child(prefab, "Description").AddComponent<ShoppingMallItemDescription>();
+        manager.itemDescription.item = Child(manager.itemDescription.gameObject, "Item");
+        manager.itemDescription.buyButton = Child(manager.itemDescription.gameObject, "Buy");
+
+        app.shoppingMallSystem.AddShoppingMallUI(1, true);
+        manager = app.shoppingMallSystem.m_Manager;
+        confirm = manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>();
+        Assert.True(manager.shopPanel.activeSelf);
+        // A good picked from the shelf: its confirm window is up.
+        manager.shopPanel.SetActive(false);
+        confirm.SetBuyConfirmInfo(9401, 0);
+        Assert.Equal("2", confirm.buyitemCount.text);
+        Assert.True(confirm.confirmBuy.activeSelf);
+
+        confirm.BuyGoods();
+
+        LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
+        Assert.False(manager.confirmPanel.activeSelf);
+        Assert.False(manager.itemDescription.item.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(9, false)]
+    [InlineData(10, true)]
+    public void ClothesAreBoughtOnlyWithEnoughDiamonds(int diamonds, bool bought)
+    {
+        app.roleSystem.SetRole_Diamond(diamonds);
+        // The wardrobe's shopping cart, recounted after each purchase.
+        GameObject cart = new GameObject("ShoppingCar");
+        Shop_ShoppingCarManager cartManager = cart.AddComponent<Shop_ShoppingCarManager>();
+        cartManager.clothesTotal = Child(cart, "Clothes").AddComponent<UILabel>();
+        cartManager.moneyTotal = Child(cart, "Money").AddComponent<UILabel>();
+        cartManager.diamondTotal = Child(cart, "Diamond").AddComponent<UILabel>();
+        cartManager.buyAllBtn = Child(cart, "BuyAll");
+        cartManager.buyAllBtn.AddComponent<UIButton>();
+        cartManager.buyAllBtn.AddComponent<BoxCollider>();
+        app.wardrobeSystem.m_ShoppingCarManager = cartManager;
+        // The buy window for one piece of clothing.
+        GameObject window = new GameObject("BuyItemWindows");
+        Shop_CheckBuyItem buy = window.AddComponent<Shop_CheckBuyItem>();
+        buy.buyOneUI = Child(window, "BuyOne");
+        buy.buyAllUI = Child(window, "BuyAll");
+        buy.itemIcon = Child(window, "Icon").AddComponent<UISprite>();
+        buy.itemCostDiamond = Child(window, "Diamond").AddComponent<UISprite>();
+        buy.itemCostMoney = Child(window, "Money").AddComponent<UISprite>();
+        buy.itemCostValue = Child(window, "Cost").AddComponent<UILabel>();
+        buy.SetBuyOneItemContent(9401);
+        Assert.Equal("10", buy.itemCostValue.text);
+
+        buy.BuyOne();
+
+        if (bought)
+            LoginScene.StepUntil(() => cartManager.diamondTotal.text != "");
+        else
+        {
+            StepFor(0.5);
+            Assert.Equal("", cartManager.diamondTotal.text);
+        }
+    }
+
     // ---------- In-app purchase ----------
 
     /// <summary>The top-up store as its prefab holds it, with one package button as the template.</summary>
