@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -197,6 +198,7 @@ public class CommerceTests : IDisposable
         app.roleSystem.SetRole_Diamond(diamonds);
         // The wardrobe's shopping cart, recounted after each purchase.
         GameObject cart = new GameObject("ShoppingCar");
+        cart.SetActive(false);
         Shop_ShoppingCarManager cartManager = cart.AddComponent<Shop_ShoppingCarManager>();
         cartManager.clothesTotal = Child(cart, "Clothes").AddComponent<UILabel>();
         cartManager.moneyTotal = Child(cart, "Money").AddComponent<UILabel>();
@@ -204,6 +206,7 @@ public class CommerceTests : IDisposable
         cartManager.buyAllBtn = Child(cart, "BuyAll");
         cartManager.buyAllBtn.AddComponent<UIButton>();
         cartManager.buyAllBtn.AddComponent<BoxCollider>();
+        cart.SetActive(true);
         app.wardrobeSystem.m_ShoppingCarManager = cartManager;
         // The buy window for one piece of clothing.
         GameObject window = new GameObject("BuyItemWindows");
@@ -217,14 +220,96 @@ public class CommerceTests : IDisposable
         buy.SetBuyOneItemContent(9401);
         Assert.Equal("10", buy.itemCostValue.text);
 
+        // The cart was counted when it opened; a purchase has it counted again.
+        cartManager.diamondTotal.text = "x";
         buy.BuyOne();
 
         if (bought)
-            LoginScene.StepUntil(() => cartManager.diamondTotal.text != "");
+            LoginScene.StepUntil(() => cartManager.diamondTotal.text != "x");
         else
         {
             StepFor(0.5);
-            Assert.Equal("", cartManager.diamondTotal.text);
+            Assert.Equal("x", cartManager.diamondTotal.text);
+        }
+    }
+
+    // ---------- VIP ----------
+
+    [Fact]
+    public void VipRewardClaimRedrawsThePageAsClaimed()
+    {
+        GameObject root = new GameObject("VipInfoUI");
+        root.SetActive(false);
+        VIP_VipInfoManager vip = root.AddComponent<VIP_VipInfoManager>();
+        vip.currentVip = Child(root, "Vip").AddComponent<UILabel>();
+        vip.currentExp = Child(root, "Exp").AddComponent<UIProgressBar>();
+        vip.expValue = Child(root, "ExpValue").AddComponent<UILabel>();
+        vip.tipTitle = Child(root, "Tip").AddComponent<UILabel>();
+        vip.ruleItem = Child(root, "RuleItem");
+        vip.ruleItem.SetActive(false);
+        vip.pageUp = Child(root, "PageUp");
+        vip.pageDown = Child(root, "PageDown");
+        List<VIP_VipRewardBox> boxes = new List<VIP_VipRewardBox>();
+        for (int i = 0; i < 5; i++)
+            boxes.Add(Child(root, "RewardBox" + i).AddComponent<VIP_VipRewardBox>());
+        Set(vip, "m_AllRewardBoxs", boxes);
+        GameObject getButton = Child(root, "GetButton");
+        Set(vip, "m_ColGetButton", getButton.AddComponent<BoxCollider>());
+        Set(vip, "m_UILabGetButton", Child(getButton, "Label").AddComponent<UILabel>());
+        root.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        Assert.Equal("100", vip.expValue.text.Split('/')[1]);
+        Assert.True(getButton.GetComponent<BoxCollider>().enabled);
+
+        vip.OnClickGet();
+        // The server marks the level's reward as taken (RS_SetValueForUINT VIPRewardFlag) before it answers.
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.sVIPRewardFlag.SetFlagOn(0);
+
+        LoginScene.StepUntil(() => !getButton.GetComponent<BoxCollider>().enabled);
+    }
+
+    // ---------- Drawing box ----------
+
+    [Theory]
+    [InlineData(20991231, true)]
+    [InlineData(20000102, false)]
+    public void DrawingBoxOpensOnlyWhileABoxRuns(int endDate, bool runs)
+    {
+        GameDataDB.FunctionSwitchDB.GetData(7).Value_0 = 1;
+        GameDataDB.InitFunctionSwitch();
+        GameDataDB.DrawingBoxDB.GetData(9401).End_Date = endDate;
+        new GameObject("StarCamera").AddComponent<Camera>();
+        // The drawing box UI prefab: its background template and title.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/DrawingBoxUI");
+        DrawingBoxUIManager ui = prefab.AddComponent<DrawingBoxUIManager>();
+        GameObject background = Child(prefab, "Background");
+        background.AddComponent<TweenPosition>();
+        Set(ui, "m_UISprBGPrefab", background.AddComponent<UISprite>());
+        Set(ui, "m_UILabTitle", Child(prefab, "Title").AddComponent<UILabel>());
+        Set(ui, "m_NewBGGOs", new GameObject[0]);
+        // The entrance on the map, with the room behind it.
+        GameObject map = new GameObject("Room");
+        map.SetActive(false);
+        DrawingBox_Button entrance = map.AddComponent<DrawingBox_Button>();
+        GameObject button = Child(map, "Button");
+        Set(entrance, "m_Button_GO", button);
+        GameObject room = Child(map, "RoomObjects");
+        Set(entrance, "m_RoolGOs", new[] { room });
+        map.SetActive(true);
+        Assert.Equal(runs, button.activeSelf);
+
+        entrance.OnClickButton();
+
+        if (runs)
+        {
+            LoginScene.StepUntil(() => !room.activeSelf);
+            Assert.Contains("Lucky Spin", UnityEngine.Object.FindObjectsOfType<DrawingBoxUIManager>()
+                .Select(m => m.transform.Find("Title").GetComponent<UILabel>().text));
+        }
+        else
+        {
+            StepFor(0.5);
+            Assert.True(room.activeSelf);
         }
     }
 
