@@ -131,13 +131,41 @@ public class CommerceTests : IDisposable
 
     // ---------- Mail / rewards and serial codes ----------
 
-    [Fact]
-    public void SerialCodeIsRedeemedAndItsPanelCloses()
+    /// <summary>The gift box UI as its prefab holds it: list template, message page, serial-code panel.</summary>
+    static RewardManager GiftBox()
     {
         GameObject root = new GameObject("RewardRoot");
         root.SetActive(false);
         RewardManager manager = root.AddComponent<RewardManager>();
         Set(manager, "serialRewardBtn", Child(root, "SerialButton"));
+        Set(manager, "uiLabRewardCount", Child(root, "Count").AddComponent<UILabel>());
+        UI_FunctionButtonEvent open = Child(root, "Open").AddComponent<UI_FunctionButtonEvent>();
+        open.buttons = new GameObject[0];
+        Set(manager, "uiFBE", open);
+
+        GameObject box = Child(Child(root, "Grid"), "RewardBox");
+        box.SetActive(false);
+        RewardBox rewardBox = box.AddComponent<RewardBox>();
+        foreach (string sprite in new[] { "m_MailIcon", "uiSprICON" })
+            Set(rewardBox, sprite, Child(box, sprite).AddComponent<UISprite>());
+        foreach (string label in new[] { "uiLabName", "uiLabRemark" })
+            Set(rewardBox, label, Child(box, label).AddComponent<UILabel>());
+        GameObject[] buttons = { Child(box, "Got"), Child(box, "Get"), Child(box, "Deleted"), Child(box, "Read") };
+        buttons[2].SetActive(false);
+        Set(rewardBox, "collectButtonGOs", buttons);
+        Set(manager, "rewardBoxGo", box);
+
+        GameObject page = Child(root, "MessagePage");
+        page.SetActive(false);
+        RewardSerialCodePage messagePage = page.AddComponent<RewardSerialCodePage>();
+        foreach (string go in new[] { "m_FadeObj", "m_ToBrowserBtn", "m_SerialCodeCopyBtn" })
+            Set(messagePage, go, Child(page, go));
+        foreach (string label in new[] { "m_ContentLabel", "m_TitleLabel", "m_BrowserBtnLabel", "m_RewardNameLabel", "m_RewardBtnLabel" })
+            Set(messagePage, label, Child(page, label).AddComponent<UILabel>());
+        foreach (string sprite in new[] { "m_BrowserBtnSprite", "m_RewardIcon" })
+            Set(messagePage, sprite, Child(page, sprite).AddComponent<UISprite>());
+        Set(manager, "m_SerialCodePage", messagePage);
+
         GameObject panel = Child(root, "SerialPanel");
         Set(manager, "serialRewardPanel", panel);
         RewardSerialCode serialCode = panel.AddComponent<RewardSerialCode>();
@@ -146,6 +174,43 @@ public class CommerceTests : IDisposable
         serialCode.rewardBox.SetActive(false);
         serialCode.closeButton = Child(panel, "Close").AddComponent<UI_ReturnButtonEvent>();
         root.SetActive(true);
+        return manager;
+    }
+
+    [Fact]
+    public void MailIsSyncedOpenedAndDeleted()
+    {
+        // The role has one message the client has not got yet: opening the gift box asks for it.
+        app.roleSystem.SetRole_RewardDataCount(1);
+        RewardManager manager = GiftBox();
+        manager.OnClick();
+        // The server sends the message (RS_UpdateRewardData) before it answers.
+        app.roleSystem.UpdateRewardData(new S_RewardData { ui64Serial = "9401", strName = "Agency", strContent = "Welcome aboard." });
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<RewardBox>().Any(b => b.ui64Serial == 9401));
+        RewardBox box = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == 9401);
+        Assert.Equal("Agency", box.GetRemark());
+        Assert.Equal("1/100", manager.transform.Find("Count").GetComponent<UILabel>().text);
+        Assert.True(box.transform.Find("Read").gameObject.activeSelf);
+        Assert.False(box.transform.Find("Deleted").gameObject.activeSelf);
+
+        box.OpenRewardSerialCodePage();
+        RewardSerialCodePage page = manager.transform.Find("MessagePage").GetComponent<RewardSerialCodePage>();
+        Assert.Equal("Welcome aboard.", page.transform.Find("m_ContentLabel").GetComponent<UILabel>().text);
+        LoginScene.StepUntil(() => page.m_IsPageOpen);
+        page.OnDeletReward(true);
+
+        LoginScene.StepUntil(() => box.transform.Find("Deleted").gameObject.activeSelf);
+        Assert.False(box.transform.Find("Read").gameObject.activeSelf);
+        Assert.False(page.m_IsPageOpen);
+    }
+
+    [Fact]
+    public void SerialCodeIsRedeemedAndItsPanelCloses()
+    {
+        RewardManager manager = GiftBox();
+        GameObject panel = manager.transform.Find("SerialPanel").gameObject;
+        RewardSerialCode serialCode = panel.GetComponent<RewardSerialCode>();
 
         serialCode.serialInput.value = "GIFT-2024";
         serialCode.VerifySerialCode();
