@@ -333,6 +333,31 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => !getButton.GetComponent<BoxCollider>().enabled);
     }
 
+    [Fact]
+    public void IqiyiVipRewardIsOfferedToMembersAndClaimed()
+    {
+        GameObject root = new GameObject("IQIYI_VIPButton");
+        root.SetActive(false);
+        VIP_IqiyiButton button = root.AddComponent<VIP_IqiyiButton>();
+        Set(button, "vipSprite", root.AddComponent<UISprite>());
+        Set(button, "vipButton", root.AddComponent<UIButton>());
+        Set(button, "vipButtonText", Child(root, "Label").AddComponent<UILabel>());
+        root.SetActive(true);
+        Assert.Equal(VIP_IqiyiButton.ButtonType.buttonJoing, button.buttonType);
+
+        // The SDK reports a member; the button offers the reward when shown again.
+        app.PPSGetVipType("1");
+        root.SetActive(false);
+        root.SetActive(true);
+        Assert.Equal(VIP_IqiyiButton.ButtonType.buttonGetReward, button.buttonType);
+
+        button.ClickButton();
+        // The server records today's claim (role sync) before it answers.
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iIqiyiVipRewardYearDay = 1;
+
+        LoginScene.StepUntil(() => button.buttonType == VIP_IqiyiButton.ButtonType.buttonAlready);
+    }
+
     // ---------- Drawing box ----------
 
     [Theory]
