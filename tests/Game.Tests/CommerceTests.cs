@@ -221,29 +221,53 @@ public class CommerceTests : IDisposable
 
     // ---------- Shop / mall ----------
 
-    [Fact]
-    public void MallPurchaseGoesBackToTheShelf()
+    /// <summary>
+    /// Opens the mall (store 1) as the map's mall entry does once the store data is in, with the UI
+    /// prefab as the art holds it: shelf with its goods tile, confirm window and item description.
+    /// </summary>
+    static ShoppingMallManager OpenMall(S_GoodsStoreData store)
     {
-        // The mall UI prefab as the art holds it: shelf, confirm window and item description.
         GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ShoppingMallUI");
         ShoppingMallManager manager = prefab.AddComponent<ShoppingMallManager>();
         manager.shopPanel = Child(prefab, "ShopPanel");
+        manager.ItemGrid = Child(manager.shopPanel, "Grid").AddComponent<UIGrid>();
+        manager.itemInfo = Child(manager.ItemGrid.gameObject, "Goods");
+        manager.itemInfo.SetActive(false);
         manager.confirmPanel = Child(prefab, "ConfirmPanel");
+        manager.confirmPanel.SetActive(false);
         ShoppingMallConfirmWindows confirm = manager.confirmPanel.AddComponent<ShoppingMallConfirmWindows>();
         confirm.confirmBuy = Child(manager.confirmPanel, "ConfirmBuy");
         confirm.confirmRefresh = Child(manager.confirmPanel, "ConfirmRefresh");
         confirm.buyItemIcon = Child(manager.confirmPanel, "Icon").AddComponent<UISprite>();
         confirm.buyitemCount = Child(manager.confirmPanel, "Count").AddComponent<UILabel>();
+        confirm.refreshDescription = Child(manager.confirmPanel, "Refresh").AddComponent<UILabel>();
         manager.itemDescription = Child(prefab, "Description").AddComponent<ShoppingMallItemDescription>();
         manager.itemDescription.item = Child(manager.itemDescription.gameObject, "Item");
         manager.itemDescription.buyButton = Child(manager.itemDescription.gameObject, "Buy");
 
+        // The store's goods as the role sync (RS_UpdateGoodsStoreData) keeps them.
+        store.iDBFID = 1;
+        store.sGoods[0] = 9401;
+        app.shoppingMallSystem.UpdateGoodsStoreData(store);
         app.shoppingMallSystem.AddShoppingMallUI(1, true);
-        manager = app.shoppingMallSystem.m_Manager;
-        confirm = manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>();
+        return app.shoppingMallSystem.m_Manager;
+    }
+
+    static int GoodsTiles(ShoppingMallManager manager)
+    {
+        return manager.ItemGrid.transform.childCount - 1;
+    }
+
+    [Fact]
+    public void MallPurchaseGoesBackToTheShelf()
+    {
+        ShoppingMallManager manager = OpenMall(new S_GoodsStoreData());
+        ShoppingMallConfirmWindows confirm = manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>();
         Assert.True(manager.shopPanel.activeSelf);
+        Assert.Equal(1, GoodsTiles(manager));
         // A good picked from the shelf: its confirm window is up.
         manager.shopPanel.SetActive(false);
+        manager.confirmPanel.SetActive(true);
         confirm.SetBuyConfirmInfo(9401, 0);
         Assert.Equal("2", confirm.buyitemCount.text);
         Assert.True(confirm.confirmBuy.activeSelf);
@@ -253,6 +277,28 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
         Assert.False(manager.confirmPanel.activeSelf);
         Assert.False(manager.itemDescription.item.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(0, 20, true)]
+    [InlineData(3, 100, false)]
+    [InlineData(1, 20, false)]
+    public void MallGoodsAreRefreshedWithinTheDailyResetsAndDiamonds(int resetsDone, int diamonds, bool refreshed)
+    {
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods = 3;
+        app.roleSystem.SetRole_Diamond(diamonds);
+        ShoppingMallManager manager = OpenMall(new S_GoodsStoreData { iResetCount = resetsDone });
+
+        manager.RefreshGoods();
+
+        Assert.Equal(refreshed, manager.confirmPanel.activeSelf);
+        if (!refreshed)
+            return;
+        Assert.Equal(20, app.tempDataSystem.goodsStoreRefreshCostDiamond);
+        manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>().RefreshGoods();
+        LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
+        Assert.False(manager.confirmPanel.activeSelf);
+        Assert.Equal(1, GoodsTiles(manager));
     }
 
     [Theory]
