@@ -301,6 +301,53 @@ public class CommerceTests : IDisposable
         Assert.Equal(1, GoodsTiles(manager));
     }
 
+    /// <summary>A store button as the store list's template holds it.</summary>
+    static Store_ItemButtonEvent StoreButton(GameObject parent, string name)
+    {
+        GameObject go = Child(parent, name);
+        Store_ItemButtonEvent button = go.AddComponent<Store_ItemButtonEvent>();
+        button.cashPrice = Child(go, "Cash");
+        button.diamondPrice = Child(go, "Diamond");
+        button.moneyPrice = Child(go, "Money");
+        button.priceValue = Child(go, "Price").AddComponent<UILabel>();
+        button.quantityValue = Child(go, "Quantity").AddComponent<UILabel>();
+        button.itemIcon = Child(go, "Icon").AddComponent<UISprite>();
+        return button;
+    }
+
+    [Fact]
+    public void ItemMallPriceFollowsTheDayPurchasesAndIsPaidOnConfirm()
+    {
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 1;
+        // The yes/no purchase dialog prefab.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/TrueFalseItem");
+        TrueFalseItem dialog = prefab.AddComponent<TrueFalseItem>();
+        Set(dialog, "m_UILabText", Child(prefab, "Text").AddComponent<UILabel>());
+        Set(dialog, "itemInfo", StoreButton(prefab, "Item"));
+        Set(dialog, "itemName", Child(prefab, "Name").AddComponent<UILabel>());
+        Set(dialog, "itemDescription", Child(prefab, "Description").AddComponent<UILabel>());
+        // The store list with its button template.
+        GameObject root = new GameObject("StoreMenuRoot");
+        root.SetActive(false);
+        Store_SetupItemList list = root.AddComponent<Store_SetupItemList>();
+        list.storeType = Store_SetupItemList.StoreType.Money;
+        list.itemButton = StoreButton(root, "ItemButton").gameObject;
+        list.itemButton.SetActive(false);
+        root.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        Store_ItemButtonEvent button = root.GetComponentsInChildren<Store_ItemButtonEvent>().Single(b => b.gameObject != list.itemButton);
+        Assert.Equal("20", button.priceValue.text);
+        Assert.True(button.diamondPrice.activeSelf);
+
+        button.SendMessage("OnClick");
+        Assert.Equal("Lucky Box", TrueFalseItem.instance.transform.Find("Name").GetComponent<UILabel>().text);
+        TrueFalseItem.instance.OnClickYes();
+        // The server counts the purchase (role sync) before it answers.
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 2;
+
+        LoginScene.StepUntil(() => button.priceValue.text == "30");
+    }
+
     [Theory]
     [InlineData(9, false)]
     [InlineData(10, true)]
