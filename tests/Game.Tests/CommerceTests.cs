@@ -1,0 +1,556 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using quicksdk;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Commerce jobs (shops, in-app purchase, VIP, backpack lottery, drawing box, mail and serial codes)
+/// through the game's own code against the server stand-in.
+/// </summary>
+public class CommerceTests : IDisposable
+{
+    LoginScene scene = new LoginScene();
+
+    public CommerceTests()
+    {
+        scene.LogIn("Amy");
+        // The confirm window prefab as the game's art holds it, so the messages the game shows can be read.
+        GameObject window = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
+        UI_SetupConfirmWindow setup = window.AddComponent<UI_SetupConfirmWindow>();
+        foreach (string panel in new[] { "windowsPanel", "stringPanel", "lessItemPanel", "confirmButton", "checkButton" })
+            Set(setup, panel, Child(window, panel));
+        setup.label = Child(window, "Label").AddComponent<UILabel>();
+    }
+
+    public void Dispose()
+    {
+        QuickSDK.payAnswersPaid = false;
+        scene.Dispose();
+    }
+
+    /// <summary>The texts of the confirm windows on screen.</summary>
+    static string[] Messages()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Select(w => w.label.text).ToArray();
+    }
+
+    static SWDApplication app { get { return SWDApplication.instance; } }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
+    }
+
+    /// <summary>Steps frames for a while (for things that must NOT happen).</summary>
+    static void StepFor(double seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+    }
+
+    /// <summary>Sets a field the prefab holds (also the private [SerializeField] ones).</summary>
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    // ---------- Backpack / item lottery ----------
+
+    [Theory]
+    [InlineData(94, false)]
+    [InlineData(95, true)]
+    public void BackpackOpensOnlyFromTheMainQuestThatOpensFunction9(int mainQuest, bool opens)
+    {
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest = mainQuest;
+        GameObject lobby = new GameObject("StardomMain");
+        UI_FunctionButtonEvent button = Child(lobby, "Backpack").AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Backpack;
+        button.targetObject = Child(lobby, "BackpackRoot");
+        button.buttons = new GameObject[0];
+
+        button.OnClick();
+
+        Assert.Equal(opens, app.wardrobeSystem.m_BackpackUI != null);
+        Assert.Equal(opens, !Messages().Contains("Finish the stock room first."));
+    }
+
+    /// <summary>The lottery box page of the backpack as its prefab holds it.</summary>
+    static Backpack_LotteryItemInfo LotteryPage()
+    {
+        GameObject backpack = new GameObject("UIBackpack");
+        backpack.SetActive(false);
+        app.wardrobeSystem.m_BackpackManager = backpack.AddComponent<Backpack_Manager>();
+        GameObject info = Child(backpack, "ItemInfo");
+        app.wardrobeSystem.m_BackpackManager.itemInfo = info;
+        Backpack_LotteryItemInfo page = info.AddComponent<Backpack_LotteryItemInfo>();
+        foreach (string label in new[] { "m_UseOneBtnLabel", "m_UseTenBtnLabel", "m_OwnCountLabel", "m_ItemNameLabel" })
+            Set(page, label, Child(info, label).AddComponent<UILabel>());
+        Set(page, "m_ItemSprite", Child(info, "Icon").AddComponent<UISprite>());
+        foreach (string name in new[] { "m_UseOneButton", "m_UseTenButton" })
+        {
+            GameObject button = Child(info, name);
+            button.AddComponent<BoxCollider>();
+            Set(page, name, button.AddComponent<UIButton>());
+        }
+        return page;
+    }
+
+    [Theory]
+    [InlineData(9, false)]
+    [InlineData(10, true)]
+    public void TenPullsAreUsedOnlyWithTenBoxes(int owned, bool used)
+    {
+        app.roleSystem.UpdateItemData(new S_ItemData { iDBFID = 9401, iCount = owned });
+        JsonSlot_Item.USE_ITEM_SUCCESS = false;
+        Backpack_LotteryItemInfo page = LotteryPage();
+        page.OpenUI(GameDataDB.ItemDB.GetData(9401));
+
+        Assert.Equal(owned.ToString(), page.transform.Find("m_OwnCountLabel").GetComponent<UILabel>().text);
+        Assert.Equal(used, page.transform.Find("m_UseTenButton").GetComponent<BoxCollider>().enabled);
+        page.ClickTenTimes();
+
+        if (used)
+            LoginScene.StepUntil(() => JsonSlot_Item.USE_ITEM_SUCCESS);
+        else
+        {
+            StepFor(0.5);
+            Assert.False(JsonSlot_Item.USE_ITEM_SUCCESS);
+        }
+    }
+
+    // ---------- Mail / rewards and serial codes ----------
+
+    /// <summary>The gift box UI as its prefab holds it: list template, message page, serial-code panel.</summary>
+    static RewardManager GiftBox()
+    {
+        GameObject root = new GameObject("RewardRoot");
+        root.SetActive(false);
+        RewardManager manager = root.AddComponent<RewardManager>();
+        Set(manager, "serialRewardBtn", Child(root, "SerialButton"));
+        Set(manager, "uiLabRewardCount", Child(root, "Count").AddComponent<UILabel>());
+        UI_FunctionButtonEvent open = Child(root, "Open").AddComponent<UI_FunctionButtonEvent>();
+        open.buttons = new GameObject[0];
+        Set(manager, "uiFBE", open);
+
+        GameObject box = Child(Child(root, "Grid"), "RewardBox");
+        box.SetActive(false);
+        RewardBox rewardBox = box.AddComponent<RewardBox>();
+        foreach (string sprite in new[] { "m_MailIcon", "uiSprICON" })
+            Set(rewardBox, sprite, Child(box, sprite).AddComponent<UISprite>());
+        foreach (string label in new[] { "uiLabName", "uiLabRemark" })
+            Set(rewardBox, label, Child(box, label).AddComponent<UILabel>());
+        GameObject[] buttons = { Child(box, "Got"), Child(box, "Get"), Child(box, "Deleted"), Child(box, "Read") };
+        buttons[2].SetActive(false);
+        Set(rewardBox, "collectButtonGOs", buttons);
+        Set(manager, "rewardBoxGo", box);
+
+        GameObject page = Child(root, "MessagePage");
+        page.SetActive(false);
+        RewardSerialCodePage messagePage = page.AddComponent<RewardSerialCodePage>();
+        foreach (string go in new[] { "m_FadeObj", "m_ToBrowserBtn", "m_SerialCodeCopyBtn" })
+            Set(messagePage, go, Child(page, go));
+        foreach (string label in new[] { "m_ContentLabel", "m_TitleLabel", "m_BrowserBtnLabel", "m_RewardNameLabel", "m_RewardBtnLabel" })
+            Set(messagePage, label, Child(page, label).AddComponent<UILabel>());
+        foreach (string sprite in new[] { "m_BrowserBtnSprite", "m_RewardIcon" })
+            Set(messagePage, sprite, Child(page, sprite).AddComponent<UISprite>());
+        Set(manager, "m_SerialCodePage", messagePage);
+
+        GameObject panel = Child(root, "SerialPanel");
+        Set(manager, "serialRewardPanel", panel);
+        RewardSerialCode serialCode = panel.AddComponent<RewardSerialCode>();
+        serialCode.serialInput = Child(panel, "Input").AddComponent<UIInput>();
+        serialCode.rewardBox = Child(root, "RewardBox");
+        serialCode.rewardBox.SetActive(false);
+        serialCode.closeButton = Child(panel, "Close").AddComponent<UI_ReturnButtonEvent>();
+        root.SetActive(true);
+        return manager;
+    }
+
+    [Fact]
+    public void MailIsSyncedOpenedAndDeleted()
+    {
+        // The role has one message the client has not got yet: opening the gift box asks for it.
+        app.roleSystem.SetRole_RewardDataCount(1);
+        RewardManager manager = GiftBox();
+        manager.OnClick();
+        // The server sends the message (RS_UpdateRewardData) before it answers.
+        app.roleSystem.UpdateRewardData(new S_RewardData { ui64Serial = "9401", strName = "Agency", strContent = "Welcome aboard." });
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<RewardBox>().Any(b => b.ui64Serial == 9401));
+        RewardBox box = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == 9401);
+        Assert.Equal("Agency", box.GetRemark());
+        Assert.Equal("1/100", manager.transform.Find("Count").GetComponent<UILabel>().text);
+        Assert.True(box.transform.Find("Read").gameObject.activeSelf);
+        Assert.False(box.transform.Find("Deleted").gameObject.activeSelf);
+
+        box.OpenRewardSerialCodePage();
+        RewardSerialCodePage page = manager.transform.Find("MessagePage").GetComponent<RewardSerialCodePage>();
+        Assert.Equal("Welcome aboard.", page.transform.Find("m_ContentLabel").GetComponent<UILabel>().text);
+        LoginScene.StepUntil(() => page.m_IsPageOpen);
+        page.OnDeletReward(true);
+
+        LoginScene.StepUntil(() => box.transform.Find("Deleted").gameObject.activeSelf);
+        Assert.False(box.transform.Find("Read").gameObject.activeSelf);
+        Assert.False(page.m_IsPageOpen);
+    }
+
+    [Fact]
+    public void SerialCodeIsRedeemedAndItsPanelCloses()
+    {
+        RewardManager manager = GiftBox();
+        GameObject panel = manager.transform.Find("SerialPanel").gameObject;
+        RewardSerialCode serialCode = panel.GetComponent<RewardSerialCode>();
+
+        serialCode.serialInput.value = "GIFT-2024";
+        serialCode.VerifySerialCode();
+
+        LoginScene.StepUntil(() => !panel.activeSelf);
+        Assert.True(serialCode.rewardBox.activeSelf);
+    }
+
+    // ---------- Shop / mall ----------
+
+    /// <summary>
+    /// Opens the mall (store 1) as the map's mall entry does once the store data is in, with the UI
+    /// prefab as the art holds it: shelf with its goods tile, confirm window and item description.
+    /// </summary>
+    static ShoppingMallManager OpenMall(S_GoodsStoreData store)
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ShoppingMallUI");
+        ShoppingMallManager manager = prefab.AddComponent<ShoppingMallManager>();
+        manager.shopPanel = Child(prefab, "ShopPanel");
+        manager.ItemGrid = Child(manager.shopPanel, "Grid").AddComponent<UIGrid>();
+        manager.itemInfo = Child(manager.ItemGrid.gameObject, "Goods");
+        manager.itemInfo.SetActive(false);
+        manager.confirmPanel = Child(prefab, "ConfirmPanel");
+        manager.confirmPanel.SetActive(false);
+        ShoppingMallConfirmWindows confirm = manager.confirmPanel.AddComponent<ShoppingMallConfirmWindows>();
+        confirm.confirmBuy = Child(manager.confirmPanel, "ConfirmBuy");
+        confirm.confirmRefresh = Child(manager.confirmPanel, "ConfirmRefresh");
+        confirm.buyItemIcon = Child(manager.confirmPanel, "Icon").AddComponent<UISprite>();
+        confirm.buyitemCount = Child(manager.confirmPanel, "Count").AddComponent<UILabel>();
+        confirm.refreshDescription = Child(manager.confirmPanel, "Refresh").AddComponent<UILabel>();
+        manager.itemDescription = Child(prefab, "Description").AddComponent<ShoppingMallItemDescription>();
+        manager.itemDescription.item = Child(manager.itemDescription.gameObject, "Item");
+        manager.itemDescription.buyButton = Child(manager.itemDescription.gameObject, "Buy");
+
+        // The store's goods as the role sync (RS_UpdateGoodsStoreData) keeps them.
+        store.iDBFID = 1;
+        store.sGoods[0] = 9401;
+        app.shoppingMallSystem.UpdateGoodsStoreData(store);
+        app.shoppingMallSystem.AddShoppingMallUI(1, true);
+        return app.shoppingMallSystem.m_Manager;
+    }
+
+    static int GoodsTiles(ShoppingMallManager manager)
+    {
+        return manager.ItemGrid.transform.childCount - 1;
+    }
+
+    [Fact]
+    public void MallPurchaseGoesBackToTheShelf()
+    {
+        ShoppingMallManager manager = OpenMall(new S_GoodsStoreData());
+        ShoppingMallConfirmWindows confirm = manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>();
+        Assert.True(manager.shopPanel.activeSelf);
+        Assert.Equal(1, GoodsTiles(manager));
+        // A good picked from the shelf: its confirm window is up.
+        manager.shopPanel.SetActive(false);
+        manager.confirmPanel.SetActive(true);
+        confirm.SetBuyConfirmInfo(9401, 0);
+        Assert.Equal("2", confirm.buyitemCount.text);
+        Assert.True(confirm.confirmBuy.activeSelf);
+
+        confirm.BuyGoods();
+
+        LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
+        Assert.False(manager.confirmPanel.activeSelf);
+        Assert.False(manager.itemDescription.item.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(0, 20, true)]
+    [InlineData(3, 100, false)]
+    [InlineData(1, 20, false)]
+    public void MallGoodsAreRefreshedWithinTheDailyResetsAndDiamonds(int resetsDone, int diamonds, bool refreshed)
+    {
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods = 3;
+        app.roleSystem.SetRole_Diamond(diamonds);
+        ShoppingMallManager manager = OpenMall(new S_GoodsStoreData { iResetCount = resetsDone });
+
+        manager.RefreshGoods();
+
+        Assert.Equal(refreshed, manager.confirmPanel.activeSelf);
+        if (!refreshed)
+            return;
+        Assert.Equal(20, app.tempDataSystem.goodsStoreRefreshCostDiamond);
+        manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>().RefreshGoods();
+        LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
+        Assert.False(manager.confirmPanel.activeSelf);
+        Assert.Equal(1, GoodsTiles(manager));
+    }
+
+    /// <summary>A store button as the store list's template holds it.</summary>
+    static Store_ItemButtonEvent StoreButton(GameObject parent, string name)
+    {
+        GameObject go = Child(parent, name);
+        Store_ItemButtonEvent button = go.AddComponent<Store_ItemButtonEvent>();
+        button.cashPrice = Child(go, "Cash");
+        button.diamondPrice = Child(go, "Diamond");
+        button.moneyPrice = Child(go, "Money");
+        button.priceValue = Child(go, "Price").AddComponent<UILabel>();
+        button.quantityValue = Child(go, "Quantity").AddComponent<UILabel>();
+        button.itemIcon = Child(go, "Icon").AddComponent<UISprite>();
+        return button;
+    }
+
+    [Fact]
+    public void ItemMallPriceFollowsTheDayPurchasesAndIsPaidOnConfirm()
+    {
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 1;
+        // The yes/no purchase dialog prefab.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/TrueFalseItem");
+        TrueFalseItem dialog = prefab.AddComponent<TrueFalseItem>();
+        Set(dialog, "m_UILabText", Child(prefab, "Text").AddComponent<UILabel>());
+        Set(dialog, "itemInfo", StoreButton(prefab, "Item"));
+        Set(dialog, "itemName", Child(prefab, "Name").AddComponent<UILabel>());
+        Set(dialog, "itemDescription", Child(prefab, "Description").AddComponent<UILabel>());
+        // The store list with its button template.
+        GameObject root = new GameObject("StoreMenuRoot");
+        root.SetActive(false);
+        Store_SetupItemList list = root.AddComponent<Store_SetupItemList>();
+        list.storeType = Store_SetupItemList.StoreType.Money;
+        list.itemButton = StoreButton(root, "ItemButton").gameObject;
+        list.itemButton.SetActive(false);
+        root.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        Store_ItemButtonEvent button = root.GetComponentsInChildren<Store_ItemButtonEvent>().Single(b => b.gameObject != list.itemButton);
+        Assert.Equal("20", button.priceValue.text);
+        Assert.True(button.diamondPrice.activeSelf);
+
+        button.SendMessage("OnClick");
+        Assert.Equal("Lucky Box", TrueFalseItem.instance.transform.Find("Name").GetComponent<UILabel>().text);
+        TrueFalseItem.instance.OnClickYes();
+        // The server counts the purchase (role sync) before it answers.
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 2;
+
+        LoginScene.StepUntil(() => button.priceValue.text == "30");
+    }
+
+    [Theory]
+    [InlineData(9, false)]
+    [InlineData(10, true)]
+    public void ClothesAreBoughtOnlyWithEnoughDiamonds(int diamonds, bool bought)
+    {
+        app.roleSystem.SetRole_Diamond(diamonds);
+        // The wardrobe's shopping cart, recounted after each purchase.
+        GameObject cart = new GameObject("ShoppingCar");
+        cart.SetActive(false);
+        Shop_ShoppingCarManager cartManager = cart.AddComponent<Shop_ShoppingCarManager>();
+        cartManager.clothesTotal = Child(cart, "Clothes").AddComponent<UILabel>();
+        cartManager.moneyTotal = Child(cart, "Money").AddComponent<UILabel>();
+        cartManager.diamondTotal = Child(cart, "Diamond").AddComponent<UILabel>();
+        cartManager.buyAllBtn = Child(cart, "BuyAll");
+        cartManager.buyAllBtn.AddComponent<UIButton>();
+        cartManager.buyAllBtn.AddComponent<BoxCollider>();
+        cart.SetActive(true);
+        app.wardrobeSystem.m_ShoppingCarManager = cartManager;
+        // The buy window for one piece of clothing.
+        GameObject window = new GameObject("BuyItemWindows");
+        Shop_CheckBuyItem buy = window.AddComponent<Shop_CheckBuyItem>();
+        buy.buyOneUI = Child(window, "BuyOne");
+        buy.buyAllUI = Child(window, "BuyAll");
+        buy.itemIcon = Child(window, "Icon").AddComponent<UISprite>();
+        buy.itemCostDiamond = Child(window, "Diamond").AddComponent<UISprite>();
+        buy.itemCostMoney = Child(window, "Money").AddComponent<UISprite>();
+        buy.itemCostValue = Child(window, "Cost").AddComponent<UILabel>();
+        buy.SetBuyOneItemContent(9401);
+        Assert.Equal("10", buy.itemCostValue.text);
+
+        // The cart was counted when it opened; a purchase has it counted again.
+        cartManager.diamondTotal.text = "x";
+        buy.BuyOne();
+
+        if (bought)
+            LoginScene.StepUntil(() => cartManager.diamondTotal.text != "x");
+        else
+        {
+            StepFor(0.5);
+            Assert.Equal("x", cartManager.diamondTotal.text);
+        }
+    }
+
+    // ---------- VIP ----------
+
+    [Fact]
+    public void VipRewardClaimRedrawsThePageAsClaimed()
+    {
+        GameObject root = new GameObject("VipInfoUI");
+        root.SetActive(false);
+        VIP_VipInfoManager vip = root.AddComponent<VIP_VipInfoManager>();
+        vip.currentVip = Child(root, "Vip").AddComponent<UILabel>();
+        vip.currentExp = Child(root, "Exp").AddComponent<UIProgressBar>();
+        vip.expValue = Child(root, "ExpValue").AddComponent<UILabel>();
+        vip.tipTitle = Child(root, "Tip").AddComponent<UILabel>();
+        vip.ruleItem = Child(root, "RuleItem");
+        vip.ruleItem.SetActive(false);
+        vip.pageUp = Child(root, "PageUp");
+        vip.pageDown = Child(root, "PageDown");
+        List<VIP_VipRewardBox> boxes = new List<VIP_VipRewardBox>();
+        for (int i = 0; i < 5; i++)
+            boxes.Add(Child(root, "RewardBox" + i).AddComponent<VIP_VipRewardBox>());
+        Set(vip, "m_AllRewardBoxs", boxes);
+        GameObject getButton = Child(root, "GetButton");
+        Set(vip, "m_ColGetButton", getButton.AddComponent<BoxCollider>());
+        Set(vip, "m_UILabGetButton", Child(getButton, "Label").AddComponent<UILabel>());
+        root.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        Assert.Equal("100", vip.expValue.text.Split('/')[1]);
+        Assert.True(getButton.GetComponent<BoxCollider>().enabled);
+
+        vip.OnClickGet();
+        // The server marks the level's reward as taken (RS_SetValueForUINT VIPRewardFlag) before it answers.
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.sVIPRewardFlag.SetFlagOn(0);
+
+        LoginScene.StepUntil(() => !getButton.GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void IqiyiVipRewardIsOfferedToMembersAndClaimed()
+    {
+        GameObject root = new GameObject("IQIYI_VIPButton");
+        root.SetActive(false);
+        VIP_IqiyiButton button = root.AddComponent<VIP_IqiyiButton>();
+        Set(button, "vipSprite", root.AddComponent<UISprite>());
+        Set(button, "vipButton", root.AddComponent<UIButton>());
+        Set(button, "vipButtonText", Child(root, "Label").AddComponent<UILabel>());
+        root.SetActive(true);
+        Assert.Equal(VIP_IqiyiButton.ButtonType.buttonJoing, button.buttonType);
+
+        // The SDK reports a member; the button offers the reward when shown again.
+        app.PPSGetVipType("1");
+        root.SetActive(false);
+        root.SetActive(true);
+        Assert.Equal(VIP_IqiyiButton.ButtonType.buttonGetReward, button.buttonType);
+
+        button.ClickButton();
+        // The server records today's claim (role sync) before it answers.
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iIqiyiVipRewardYearDay = 1;
+
+        LoginScene.StepUntil(() => button.buttonType == VIP_IqiyiButton.ButtonType.buttonAlready);
+    }
+
+    // ---------- Drawing box ----------
+
+    [Theory]
+    [InlineData(20991231, true)]
+    [InlineData(20000102, false)]
+    public void DrawingBoxOpensOnlyWhileABoxRuns(int endDate, bool runs)
+    {
+        GameDataDB.FunctionSwitchDB.GetData(7).Value_0 = 1;
+        GameDataDB.InitFunctionSwitch();
+        GameDataDB.DrawingBoxDB.GetData(9401).End_Date = endDate;
+        new GameObject("StarCamera").AddComponent<Camera>();
+        // The drawing box UI prefab: its background template and title.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/DrawingBoxUI");
+        DrawingBoxUIManager ui = prefab.AddComponent<DrawingBoxUIManager>();
+        GameObject background = Child(prefab, "Background");
+        background.AddComponent<TweenPosition>();
+        Set(ui, "m_UISprBGPrefab", background.AddComponent<UISprite>());
+        Set(ui, "m_UILabTitle", Child(prefab, "Title").AddComponent<UILabel>());
+        Set(ui, "m_NewBGGOs", new GameObject[0]);
+        // The entrance on the map, with the room behind it.
+        GameObject map = new GameObject("Room");
+        map.SetActive(false);
+        DrawingBox_Button entrance = map.AddComponent<DrawingBox_Button>();
+        GameObject button = Child(map, "Button");
+        Set(entrance, "m_Button_GO", button);
+        GameObject room = Child(map, "RoomObjects");
+        Set(entrance, "m_RoolGOs", new[] { room });
+        map.SetActive(true);
+        Assert.Equal(runs, button.activeSelf);
+
+        entrance.OnClickButton();
+
+        if (runs)
+        {
+            LoginScene.StepUntil(() => !room.activeSelf);
+            Assert.Contains("Lucky Spin", UnityEngine.Object.FindObjectsOfType<DrawingBoxUIManager>()
+                .Select(m => m.transform.Find("Title").GetComponent<UILabel>().text));
+        }
+        else
+        {
+            StepFor(0.5);
+            Assert.True(room.activeSelf);
+        }
+    }
+
+    // ---------- In-app purchase ----------
+
+    /// <summary>The top-up store as its prefab holds it, with one package button as the template.</summary>
+    static InAppPurchase_Manager TopUpStore()
+    {
+        GameObject root = new GameObject("InAppPurchaseRoot");
+        root.SetActive(false);
+        InAppPurchase_Manager store = root.AddComponent<InAppPurchase_Manager>();
+        store.currentVip = Child(root, "Vip").AddComponent<UILabel>();
+        store.currentExp = Child(root, "Exp").AddComponent<UIProgressBar>();
+        store.expValue = Child(root, "ExpValue").AddComponent<UILabel>();
+        store.levelupTip = Child(root, "LevelupTip");
+        store.mainPanel = Child(root, "MainPanel");
+        store.returnButton = Child(root, "Return");
+        store.purchaseItem = Child(store.mainPanel, "PurchaseItem");
+        InAppPurchase_PayButton button = store.purchaseItem.AddComponent<InAppPurchase_PayButton>();
+        button.quantity = Child(store.purchaseItem, "Quantity").AddComponent<UILabel>();
+        button.costMoney = Child(store.purchaseItem, "Cost").AddComponent<UILabel>();
+        button.monthCard = Child(store.purchaseItem, "MonthCard");
+        button.doubleQunatity = Child(store.purchaseItem, "Double");
+        button.itemIcon = Child(store.purchaseItem, "Icon").AddComponent<UISprite>();
+        store.purchaseItem.SetActive(false);
+        root.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        return store;
+    }
+
+    /// <summary>A quicksdk build: the hub registers its SDK listener as its Awake does for that channel.</summary>
+    static void UseQuickSdk()
+    {
+        app.sdkType = ENUM_SDKType.ENUM_SDKType_quicksdk;
+        app.gameObject.AddComponent<QuickSDKEventHandler>().SetQuickSDKListener();
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TopUpOrderGoesToTheSdkAndIsDeliveredOnlyWhenPaid(bool paid)
+    {
+        UseQuickSdk();
+        QuickSDK.payAnswersPaid = paid;
+        QuickSDK.getInstance().calls.Clear();
+        InAppPurchase_Manager store = TopUpStore();
+
+        // Only the package of this channel is listed.
+        InAppPurchase_PayButton[] buttons = store.mainPanel.GetComponentsInChildren<InAppPurchase_PayButton>()
+            .Where(b => b.gameObject != store.purchaseItem).ToArray();
+        Assert.Equal(new[] { 9401 }, buttons.Select(b => b.payID));
+        Assert.Equal("+60", buttons[0].quantity.text);
+
+        buttons[0].SendMessage("OnClick");
+        Assert.Same(buttons[0], InAppPurchase_PayButton.instance);
+        LoginScene.StepUntil(() => InAppPurchase_PayButton.instance == null);
+
+        Assert.Contains("pay gems_60", QuickSDK.getInstance().calls);
+        Assert.Equal(paid, Messages().Contains("支付成功"));
+    }
+}
