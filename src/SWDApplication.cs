@@ -256,6 +256,7 @@ public class SWDApplication : MonoBehaviour
         questSystem.Update();
         userGuideSystem.Update();
         scheduleSystem.Update();
+        messageBoardSystem.Update();
 
         UpdateLoginState();
         CheckPackageTimeOut();

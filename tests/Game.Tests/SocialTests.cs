@@ -1,0 +1,159 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Social jobs (chat, friends, visits, incidents, leaderboard, masters, star agency) and the
+/// mini-game rules, each started the way the game starts it after a login against the server stand-in.
+/// </summary>
+public class SocialTests : IDisposable
+{
+    LoginScene scene = new LoginScene();
+
+    public SocialTests()
+    {
+        scene.LogIn("Amy");
+    }
+
+    public void Dispose()
+    {
+        scene.Dispose();
+    }
+
+    static SWDApplication app
+    {
+        get { return SWDApplication.instance; }
+    }
+
+    /// <summary>Steps frames for a while, for checks that something does not happen.</summary>
+    static void StepFor(double seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+    }
+
+    #region Chat
+
+    /// <summary>
+    /// The lobby chat button and the chat room as their prefabs hold them (every widget they name is
+    /// an object with the NGUI parts it is read for); the room opens through the button's click.
+    /// </summary>
+    static UI_ChatRoom OpenChatRoom()
+    {
+        GameObject root = new GameObject("ChatRoom");
+        root.SetActive(false);
+        UI_ChatRoom room = root.AddComponent<UI_ChatRoom>();
+        Fill(room, root);
+        Fill(room.ChatButton, root);
+        room.ChatInput.ChatRoom = root;
+        room.ChatInput.InputLabel = room.ChatInputText;
+        room.ChatButton.ChatRoomObject = root;
+        room.ChatButton.transform.parent = new GameObject("Lobby").transform;
+
+        room.ChatButton.SendMessage("OnClick");
+        Assert.True(root.activeSelf);
+        return room;
+    }
+
+    static void Fill(Component component, GameObject root)
+    {
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (field.FieldType == typeof(GameObject))
+                field.SetValue(component, Widget(field.Name, root));
+            else if (field.FieldType == typeof(GameObject[]))
+                field.SetValue(component, Enumerable.Range(0, 4).Select(i => Widget(field.Name + i, root)).ToArray());
+            else if (typeof(Component).IsAssignableFrom(field.FieldType))
+            {
+                GameObject widget = Widget(field.Name, root);
+                field.SetValue(component, widget.GetComponent(field.FieldType) ?? widget.AddComponent(field.FieldType));
+            }
+        }
+    }
+
+    static GameObject Widget(string name, GameObject parent)
+    {
+        GameObject widget = new GameObject(name);
+        widget.transform.parent = parent.transform;
+        widget.AddComponent<UIPanel>();
+        widget.AddComponent<UILabel>();
+        widget.AddComponent<UISprite>();
+        widget.AddComponent<UIButton>();
+        widget.AddComponent<UIInput>();
+        widget.AddComponent<TweenPosition>();
+        return widget;
+    }
+
+    static void TypeAndSend(UI_ChatRoom room, string text)
+    {
+        room.ChatInputText.GetComponent<UIInput>().value = text;
+        room.ChatInput.SendMessage("OnClick");
+    }
+
+    static S_MessagesData[] WorldMessages()
+    {
+        return app.messageBoardSystem.GetMessagesList(ENUM_MessageBoardMsg.ENUM_MessageBoardMsg_World).sMessagesData.Values.ToArray();
+    }
+
+    [Fact]
+    public void WorldChatMessageComesBackToTheBoardAndClearsTheInput()
+    {
+        UI_ChatRoom room = OpenChatRoom();
+        int remain = app.messageBoardSystem.msgSendRemain;
+
+        TypeAndSend(room, "Hello all");
+
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Hello all"));
+        S_MessagesData message = WorldMessages().Single(m => m.strContents == "Hello all");
+        Assert.Equal("Amy", message.strRoleName);
+        Assert.Equal(app.roleSystem.GetRoleID(), message.iRoleID);
+        Assert.Equal(remain - 1, app.messageBoardSystem.msgSendRemain);
+        LoginScene.StepUntil(() => room.ChatInputText.GetComponent<UIInput>().value == string.Empty);
+    }
+
+    public enum ChatBlock { NoSendsLeft, TooLong, Banned }
+
+    [Theory]
+    [InlineData(ChatBlock.NoSendsLeft)]
+    [InlineData(ChatBlock.TooLong)]
+    [InlineData(ChatBlock.Banned)]
+    public void BlockedWorldChatSendsNothing(ChatBlock block)
+    {
+        UI_ChatRoom room = OpenChatRoom();
+        string text = "Hello all";
+        if (block == ChatBlock.NoSendsLeft)
+            app.messageBoardSystem.msgSendRemain = 0;
+        if (block == ChatBlock.TooLong)
+            text = new string('a', room.wordInputLimit + 1);
+        if (block == ChatBlock.Banned)
+            app.tempDataSystem.banChatTime = S_Tools.GetServerDateTime().AddHours(2);
+
+        TypeAndSend(room, text);
+
+        StepFor(0.5);
+        Assert.Empty(WorldMessages());
+        Assert.Equal(text, room.ChatInputText.GetComponent<UIInput>().value);
+    }
+
+    [Fact]
+    public void GameMasterSendsPastTheWorldLimit()
+    {
+        UI_ChatRoom room = OpenChatRoom();
+        app.messageBoardSystem.msgSendRemain = 0;
+        app.tempDataSystem.CanUseGMTool = true;
+
+        TypeAndSend(room, "Hello all");
+
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Hello all"));
+    }
+
+    #endregion
+}
