@@ -125,6 +125,11 @@ namespace GameServer
                         Send(client, new JSONPG_GtoC_ConnectionsFull { PKID = (int)PacketID.ENUM_JSONPG_GtoC_ConnectionsFull });
                         continue;
                     }
+                    if (service == "chat" && settings.chatFull)
+                    {
+                        Send(client, new JSONPG_CHtoC_ConnectionsFull { PKID = (int)PacketID.ENUM_JSONPG_CHtoC_ConnectionsFull });
+                        continue;
+                    }
                 }
                 new Thread(() => Read(client)) { IsBackground = true }.Start();
             }

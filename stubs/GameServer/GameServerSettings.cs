@@ -13,6 +13,8 @@ namespace GameServer
         public int chatPort;
         // Gateway connections beyond this many are answered with GtoC_ConnectionsFull.
         public int gatewayCapacity;
+        // A full chat server answers every chat connection with CHtoC_ConnectionsFull.
+        public bool chatFull;
 
         public static GameServerSettings Load(string path)
         {

@@ -14,11 +14,6 @@ public class SocialTests : IDisposable
 {
     LoginScene scene = new LoginScene();
 
-    public SocialTests()
-    {
-        scene.LogIn("Amy");
-    }
-
     public void Dispose()
     {
         scene.Dispose();
@@ -46,8 +41,9 @@ public class SocialTests : IDisposable
     /// The lobby chat button and the chat room as their prefabs hold them (every widget they name is
     /// an object with the NGUI parts it is read for); the room opens through the button's click.
     /// </summary>
-    static UI_ChatRoom OpenChatRoom()
+    UI_ChatRoom OpenChatRoom()
     {
+        scene.LogIn("Amy");
         GameObject root = new GameObject("ChatRoom");
         root.SetActive(false);
         UI_ChatRoom room = root.AddComponent<UI_ChatRoom>();
@@ -153,6 +149,31 @@ public class SocialTests : IDisposable
         TypeAndSend(room, "Hello all");
 
         LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Hello all"));
+    }
+
+    [Fact]
+    public void CheckdbfInWorldChatReportsTablesTheServerLacks()
+    {
+        UI_ChatRoom room = OpenChatRoom();
+        string table = GameDataDB.ServerCheckDbfDictionary.Keys.First();
+
+        TypeAndSend(room, "checkdbf");
+
+        // The server stand-in holds no tables: it counts none of each.
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.iRoleID == 0 && m.strContents.EndsWith(":" + table)));
+        Assert.DoesNotContain(WorldMessages(), m => m.strContents == "checkdbf");
+        Assert.Equal(string.Empty, room.ChatInputText.GetComponent<UIInput>().value);
+    }
+
+    [Fact]
+    public void FullChatServerIsLeftAndTheGameGoesOn()
+    {
+        scene.settings.chatFull = true;
+        scene.LogIn("Amy");
+
+        StepFor(0.5);
+        Assert.False(app.chatServerService.isConnected());
+        Assert.True(app.mainServerService.isConnected());
     }
 
     #endregion
