@@ -97,6 +97,17 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Sends a packet to every connected client of the service ("main", "chat", ...), as the
+        /// servers push role-sync data and answers; the caller fills it in.
+        /// </summary>
+        public void Push(string service, JSONPG_ResultBase packet)
+        {
+            lock (sync)
+                foreach (Client client in clients.Where(c => c.service == service))
+                    Send(client, packet);
+        }
+
         int Listen(string service, int port)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
@@ -208,6 +219,12 @@ namespace GameServer
             foreach (FieldInfo field in type.GetFields())
                 if (request.ContainsKey(field.Name))
                     fields[field.Name] = request[field.Name];
+                else if (field.FieldType.IsArray)
+                {
+                    // An array the request does not carry comes back empty, as a list with nothing in it.
+                    fields[field.Name] = new JsonData();
+                    fields[field.Name].SetJsonType(JsonType.Array);
+                }
             JSONPG_ResultBase result = (JSONPG_ResultBase)toObject.MakeGenericMethod(type).Invoke(null, new object[] { fields.ToJson() });
             result.PKID = (int)resultID;
             result.Result = 0;

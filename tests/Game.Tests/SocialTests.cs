@@ -19,9 +19,31 @@ public class SocialTests : IDisposable
         scene.Dispose();
     }
 
+    public SocialTests()
+    {
+        JsonSlot_Social.IsActiveSocialPacket = false;
+        JsonSlot_Social.IsRefreshSocialUI = false;
+    }
+
     static SWDApplication app
     {
         get { return SWDApplication.instance; }
+    }
+
+    static S_RoleBaseData baseData
+    {
+        get { return app.roleSystem.m_PlayerRoleData.sRoleBaseData; }
+    }
+
+    /// <summary>Sets a serialized field, as the prefab holds it.</summary>
+    static void Set(object component, string field, object value)
+    {
+        component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(component, value);
+    }
+
+    static T Get<T>(object component, string field)
+    {
+        return (T)component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(component);
     }
 
     /// <summary>Steps frames for a while, for checks that something does not happen.</summary>
@@ -174,6 +196,77 @@ public class SocialTests : IDisposable
         StepFor(0.5);
         Assert.False(app.chatServerService.isConnected());
         Assert.True(app.mainServerService.isConnected());
+    }
+
+    #endregion
+
+    #region Friends
+
+    /// <summary>The add-friend page with its search and recommendation tabs, as the prefab holds them.</summary>
+    static Friend_AddManager OpenAddFriendPage()
+    {
+        GameObject page = new GameObject("FriendAdd");
+        page.SetActive(false);
+        Friend_AddManager manager = page.AddComponent<Friend_AddManager>();
+        Friend_AddSearchManager search = new GameObject("Search").AddComponent<Friend_AddSearchManager>();
+        Set(search, "m_Input", new GameObject("Input").AddComponent<UIInput>());
+        Set(search, "m_Friend", new GameObject("FriendFace").AddComponent<Friend_SetFriendFace>());
+        Friend_AddRecommendManager recommend = new GameObject("Recommend").AddComponent<Friend_AddRecommendManager>();
+        recommend.gameObject.SetActive(false);
+        Set(manager, "m_Search", search);
+        Set(manager, "m_Recommend", recommend);
+        page.SetActive(true);
+        return manager;
+    }
+
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(30, false)]
+    public void SearchedRoleIsAskedToBeAFriendUnlessTheFriendListIsFull(int friends, bool invited)
+    {
+        scene.LogIn("Amy");
+        baseData.iMaxFriendCount = 30;
+        baseData.iFriendCount = friends;
+        Friend_AddSearchManager search = Get<Friend_AddSearchManager>(OpenAddFriendPage(), "m_Search");
+        GameObject face = Get<Friend_SetFriendFace>(search, "m_Friend").gameObject;
+
+        Get<UIInput>(search, "m_Input").value = "2A";
+        search.OnClickSearch();
+
+        // The search answer asks for the friendship at once; its answer closes the found face.
+        Assert.True(JsonSlot_Social.IsActiveSocialPacket);
+        StepFor(0.5);
+        Assert.Equal(invited, !JsonSlot_Social.IsActiveSocialPacket);
+        Assert.Equal(invited, !face.activeSelf);
+    }
+
+    [Fact]
+    public void RecommendListIsFetchedOnceADay()
+    {
+        scene.LogIn("Amy");
+        Friend_AddManager manager = OpenAddFriendPage();
+        Friend_AddRecommendManager recommend = Get<Friend_AddRecommendManager>(manager, "m_Recommend");
+        Assert.True(recommend.CheckUpdate());
+
+        manager.OnClickRecommend();
+
+        LoginScene.StepUntil(() => !recommend.CheckUpdate());
+        LoginScene.StepUntil(() => recommend.gameObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AnsweringOrDeletingAFriendRefreshesTheFriendLists(bool answer)
+    {
+        scene.LogIn("Amy");
+
+        if (answer)
+            JsonSlot_Social.ExamineSocial(42, ENUM_ExamineSocialType.ENUM_ExamineSocialType_Yes);
+        else
+            JsonSlot_Social.DeleteSocial(42);
+
+        LoginScene.StepUntil(() => JsonSlot_Social.IsRefreshSocialUI);
     }
 
     #endregion
