@@ -89,6 +89,17 @@ public class SocialTests : IDisposable
                 field.SetValue(component, Widget(field.Name, root));
             else if (field.FieldType == typeof(GameObject[]))
                 field.SetValue(component, Enumerable.Range(0, 4).Select(i => Widget(field.Name + i, root)).ToArray());
+            else if (field.FieldType.IsArray && typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+            {
+                Type element = field.FieldType.GetElementType();
+                Array widgets = Array.CreateInstance(element, 4);
+                for (int i = 0; i < 4; i++)
+                {
+                    GameObject widget = Widget(field.Name + i, root);
+                    widgets.SetValue(widget.GetComponent(element) ?? widget.AddComponent(element), i);
+                }
+                field.SetValue(component, widgets);
+            }
             else if (typeof(Component).IsAssignableFrom(field.FieldType))
             {
                 GameObject widget = Widget(field.Name, root);
@@ -267,6 +278,54 @@ public class SocialTests : IDisposable
             JsonSlot_Social.DeleteSocial(42);
 
         LoginScene.StepUntil(() => JsonSlot_Social.IsRefreshSocialUI);
+    }
+
+    #endregion
+
+    #region Leaderboard
+
+    void Push(JSONPG_ResultBase packet, PacketID id)
+    {
+        packet.PKID = (int)id;
+        scene.server.Push("main", packet);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void LeaderboardTabShowsTheOwnRow(bool ranked)
+    {
+        scene.LogIn("Amy");
+        app.roleSystem.SetRole_Money(1234);
+        ENUM_LeaderboardType money = ENUM_LeaderboardType.ENUM_LeaderboardType_1;
+        if (ranked)
+        {
+            Push(new JSONPG_MtoC_RoleSync_UpdateLeaderboardData { emType = money, iRank = 3, iRoleID = app.roleSystem.GetRoleID(), strRoleName = "Amy", iValue = 777 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateLeaderboardData);
+            LoginScene.StepUntil(() => app.roleSystem.GetLeaderboardList(money).sLeaderboardData.Count == 1);
+        }
+        GameObject rank = new GameObject("UIRank");
+        rank.SetActive(false);
+        Leaderboard_Manager manager = rank.AddComponent<Leaderboard_Manager>();
+        Fill(manager, rank);
+        Leaderboard_ItemDetail own = manager.ownLeaderboardDetail;
+        Fill(own, rank);
+        own.selfDetail = true;
+        foreach (GameObject digits in own.rankPngGroup)
+            digits.AddComponent<PngNumber>();
+        rank.SetActive(true);
+        GameObject tab = new GameObject("MoneyTab");
+        Leaderboard_ButtonEvent button = tab.AddComponent<Leaderboard_ButtonEvent>();
+        button.buttonEvent = Leaderboard_ButtonEvent.ButtonEvent.Leaderboard_2Money;
+        button.eventObject = rank;
+
+        tab.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => own.rankDetail[0].text == "Amy");
+        Assert.EndsWith(ranked ? "777" : "1234", own.rankDetail[1].text);
+        Assert.Equal(!ranked, own.selectedMask.enabled);
+        Assert.Equal(ranked, own.rankPngGroup[0].activeSelf);
+        if (ranked)
+            Assert.Equal(3, own.rankPngGroup[0].GetComponent<PngNumber>().rank);
     }
 
     #endregion
