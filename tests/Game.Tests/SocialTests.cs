@@ -307,6 +307,7 @@ public class SocialTests : IDisposable
         rank.SetActive(false);
         Leaderboard_Manager manager = rank.AddComponent<Leaderboard_Manager>();
         Fill(manager, rank);
+        manager.subButtonController.enabled = false;
         Leaderboard_ItemDetail own = manager.ownLeaderboardDetail;
         Fill(own, rank);
         own.selfDetail = true;
