@@ -330,4 +330,68 @@ public class SocialTests : IDisposable
     }
 
     #endregion
+
+    #region Masters
+
+    [Fact]
+    public void MastersButtonAsksForTheContestInfoAndBuildsTheScreen()
+    {
+        scene.LogIn("Amy");
+        GameObject button = new GameObject("MastersButton");
+        button.SetActive(false);
+        MastersUIManager masters = button.AddComponent<MastersUIManager>();
+        GameObject parent = new GameObject("MastersParent");
+        Set(masters, "parentGO", parent);
+        button.SetActive(true);
+        Assert.Equal(-1, app.mastersSystem.iMinWeeklyScheduleDBFID);
+
+        button.SendMessage("OnClick");
+
+        Assert.Equal(parent.transform, Get<GameObject>(masters, "rootGO").transform.parent);
+        LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
+        Assert.Same(masters, app.mastersSystem.uiManager);
+    }
+
+    [Theory]
+    [InlineData("Registration", ENUM_ClientPacketResult.ENUM_RegistrationResult_TimeError)]
+    [InlineData("Vote", ENUM_ClientPacketResult.ENUM_VoteResult_TimeError)]
+    [InlineData("VoteReward", ENUM_ClientPacketResult.ENUM_VoteRewardResult_TimeError)]
+    [InlineData("GetMastersRanking", ENUM_ClientPacketResult.ENUM_GetMastersRankingResult_TimeError)]
+    [InlineData("MastersCanvassing", ENUM_ClientPacketResult.ENUM_MastersCanvassingResult_TimeError)]
+    [InlineData("AskRank", ENUM_ClientPacketResult.ENUM_AskRankResult_TimeError)]
+    public void MastersAnswerOutsideTheContestTimeMarksItTimedOut(string packet, ENUM_ClientPacketResult result)
+    {
+        scene.LogIn("Amy");
+        JSONPG_ResultBase answer = (JSONPG_ResultBase)Activator.CreateInstance(typeof(PacketID).Assembly.GetType("JSONPG_MtoC_" + packet + "Result"));
+        answer.Result = (int)result;
+
+        Push(answer, (PacketID)Enum.Parse(typeof(PacketID), "ENUM_JSONPG_MtoC_" + packet + "Result"));
+
+        LoginScene.StepUntil(() => app.mastersSystem.isTimeOut);
+    }
+
+    #endregion
+
+    #region Star agency
+
+    [Theory]
+    [InlineData(9601, ENUM_StarAgencyPanelType.StarAgencyLobby)]
+    [InlineData(0, ENUM_StarAgencyPanelType.StarAgencyList)]
+    public void StarAgencyScreenOpensTheLobbyForMembersAndTheListForOthers(int agency, ENUM_StarAgencyPanelType opened)
+    {
+        scene.LogIn("Amy");
+        baseData.iStarAgency = agency;
+        GameObject ui = new GameObject("StarAgencyUI");
+        ui.SetActive(false);
+        StarAgencyManager manager = ui.AddComponent<StarAgencyManager>();
+        Fill(manager, ui);
+        app.starAgencySystem.m_StarAgencyManager = manager;
+        ui.SetActive(true);
+
+        GameObject panel = opened == ENUM_StarAgencyPanelType.StarAgencyLobby ? manager.agencyLobbyPanel : manager.agencyListPanel;
+        LoginScene.StepUntil(() => panel.activeSelf && !manager.agencyRankPanel.activeSelf);
+        Assert.Equal(opened == ENUM_StarAgencyPanelType.StarAgencyList, manager.agencyListPanel.activeSelf);
+    }
+
+    #endregion
 }
