@@ -115,6 +115,8 @@ public class AccuracySystem : MonoBehaviour
     private bool m_DirectionIsP;
     private void Open(OnFinishedHandler onFinished, int perc_2, int perc_3, int v)
     {
+        m_OnFinished = onFinished;
+
         // Any missing widget finishes at once with a two-star grade instead of opening.
         if (m_UISprLevel_1 == null)
         {
@@ -143,8 +145,6 @@ public class AccuracySystem : MonoBehaviour
             OnUIFadeOutFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_2);
             return;
         }
-
-        m_OnFinished = onFinished;
 
         CalculateArea(perc_2, perc_3);
 

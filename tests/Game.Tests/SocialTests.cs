@@ -60,8 +60,8 @@ public class SocialTests : IDisposable
     #region Chat
 
     /// <summary>
-    /// The lobby chat button and the chat room as their prefabs hold them (every widget they name is
-    /// an object with the NGUI parts it is read for); the room opens through the button's click.
+    /// The lobby chat button and the chat room as their prefabs hold them (every widget they name,
+    /// public or serialized, is an object with the NGUI parts it is read for); the room opens through the button's click.
     /// </summary>
     UI_ChatRoom OpenChatRoom()
     {
@@ -74,6 +74,7 @@ public class SocialTests : IDisposable
         room.ChatInput.ChatRoom = root;
         room.ChatInput.InputLabel = room.ChatInputText;
         room.ChatButton.ChatRoomObject = root;
+        room.ChannelBar.AddComponent<TweenPosition>();
         room.ChatButton.transform.parent = new GameObject("Lobby").transform;
 
         room.ChatButton.SendMessage("OnClick");
@@ -83,8 +84,10 @@ public class SocialTests : IDisposable
 
     static void Fill(Component component, GameObject root)
     {
-        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
         {
+            if (!field.IsPublic && !field.IsDefined(typeof(SerializeField)))
+                continue;
             if (field.FieldType == typeof(GameObject))
                 field.SetValue(component, Widget(field.Name, root));
             else if (field.FieldType == typeof(GameObject[]))
@@ -117,7 +120,6 @@ public class SocialTests : IDisposable
         widget.AddComponent<UISprite>();
         widget.AddComponent<UIButton>();
         widget.AddComponent<UIInput>();
-        widget.AddComponent<TweenPosition>();
         return widget;
     }
 
@@ -391,6 +393,71 @@ public class SocialTests : IDisposable
         GameObject panel = opened == ENUM_StarAgencyPanelType.StarAgencyLobby ? manager.agencyLobbyPanel : manager.agencyListPanel;
         LoginScene.StepUntil(() => panel.activeSelf && !manager.agencyRankPanel.activeSelf);
         Assert.Equal(opened == ENUM_StarAgencyPanelType.StarAgencyList, manager.agencyListPanel.activeSelf);
+    }
+
+    #endregion
+
+    #region Mini-games
+
+    [Theory]
+    [InlineData(0, ENUM_GameEvaluation.ENUM_GameEvaluation_0)]
+    [InlineData(9601, ENUM_GameEvaluation.ENUM_GameEvaluation_3)]
+    public void MiniGameWithoutItsArtEndsAtOnceWithItsKindsFallbackEvaluation(int stage, ENUM_GameEvaluation expected)
+    {
+        // No stage row means Game001, a stage prefab; Game101 is a special-UI game. Their prefabs
+        // are art the project lacks, so neither holds its game script.
+        scene.LogIn("Amy");
+        GameStageSystem system = new GameObject("GameStageSystem").AddComponent<GameStageSystem>();
+        ENUM_GameEvaluation? evaluation = null;
+        bool passed = true;
+
+        system.StartExecute((e, score, isPass, obj) => { evaluation = e; passed = isPass; }, stage, string.Empty, string.Empty);
+
+        Assert.Equal(expected, evaluation);
+        Assert.False(passed);
+    }
+
+    public enum Stop { InThreeStarZone, InTwoStarZone, OutsideTheZones, NoWidgets }
+
+    /// <summary>
+    /// The timing game of work training, its prefab holding the bar (400 wide), the two zone
+    /// sprites and the marker; stopped where <paramref name="stop"/> says, the marker not moving.
+    /// </summary>
+    [Theory]
+    [InlineData(Stop.InThreeStarZone, ENUM_GameEvaluation.ENUM_GameEvaluation_3)]
+    [InlineData(Stop.InTwoStarZone, ENUM_GameEvaluation.ENUM_GameEvaluation_2)]
+    [InlineData(Stop.OutsideTheZones, ENUM_GameEvaluation.ENUM_GameEvaluation_1)]
+    [InlineData(Stop.NoWidgets, ENUM_GameEvaluation.ENUM_GameEvaluation_2)]
+    public void AccuracyGameGradesWhereTheMarkerStops(Stop stop, ENUM_GameEvaluation expected)
+    {
+        scene.LogIn("Amy");
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("AccuracySystem");
+        AccuracySystem game = prefab.AddComponent<AccuracySystem>();
+        if (stop != Stop.NoWidgets)
+        {
+            Fill(game, prefab);
+            foreach (string zone in new[] { "m_UISprLevel_1", "m_UISprLevel_2", "m_UISprLevel_3" })
+                Get<UISprite>(game, zone).width = 400;
+        }
+        ENUM_GameEvaluation? evaluation = null;
+
+        AccuracySystem.OpenSystem(e => evaluation = e, 25, 10, 0);
+
+        if (stop != Stop.NoWidgets)
+        {
+            AccuracySystem open = (AccuracySystem)typeof(AccuracySystem).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            LoginScene.StepUntil(() => Get<object>(open, "m_Step").ToString() == "Operable");
+            int twoStart = Get<int>(open, "m_Level_2StartPixel"), twoEnd = Get<int>(open, "m_Level_2Endixel");
+            int threeStart = Get<int>(open, "m_Level_3StartPixel"), threeEnd = Get<int>(open, "m_Level_3Endixel");
+            float x = stop == Stop.InThreeStarZone ? (threeStart + threeEnd) / 2f
+                : stop == Stop.OutsideTheZones ? -10f
+                : threeStart - twoStart > 2 ? twoStart + 1 : twoEnd - 1;
+            Get<Transform>(open, "m_DiamondTrans").localPosition = new Vector3(x, 0, 0);
+            open.OnClickScreen();
+        }
+
+        LoginScene.StepUntil(() => evaluation != null);
+        Assert.Equal(expected, evaluation);
     }
 
     #endregion
