@@ -471,7 +471,8 @@ namespace GameFramework
             {
                 // connecting is cleared on every path, so after a failure connect can be called
                 // again. After a success, connected alone blocks a second connect.
-                wh.Close();
+                // The wait handle stays open: a connect that completes at once hands back the runtime's
+                // shared completed task, whose handle the next connect waits on.
                 this.connecting = false;
             }
         }
