@@ -461,4 +461,54 @@ public class SocialTests : IDisposable
     }
 
     #endregion
+
+    #region Incidents
+
+    /// <summary>The incident board as its prefab holds it, its my-assistance page closed.</summary>
+    static IncidentManager OpenIncidentBoard()
+    {
+        GameObject board = new GameObject("IncidentUI");
+        board.SetActive(false);
+        IncidentManager manager = board.AddComponent<IncidentManager>();
+        Fill(manager, board);
+        Fill(manager.getAssistanceTable, board);
+        foreach (Incident_GetAssistanceBox box in Get<Incident_GetAssistanceBox[]>(manager.getAssistanceTable, "getItems"))
+            Fill(box, board);
+        manager.getAssistanceTable.gameObject.SetActive(false);
+        board.SetActive(true);
+        return manager;
+    }
+
+    [Fact]
+    public void AnsweringAFriendsSupportRequestShowsTheMoneyItGives()
+    {
+        scene.LogIn("Amy");
+        IncidentManager manager = OpenIncidentBoard();
+        manager.buttonICON.gameObject.SetActive(false);
+        Push(new JSONPG_MtoC_RoleSync_UpdateOfflineMessage { iID = 9601, iSenderRoleID = 42, strSenderRoleName = "Ben", emType = ENUM_OfflineMessageType.ENUM_OfflineMessageType_RequestSupport, tEndTime = 3600, iDBFID = 9601 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOfflineMessage);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sOfflineMessage.ContainsKey(9601));
+        Assert.True(manager.buttonICON.gameObject.activeSelf);
+
+        manager.OnClickReplyFriend(9601);
+
+        LoginScene.StepUntil(() => manager.getAssistanceTable.gameObject.activeSelf);
+        Incident_GetAssistanceBox money = Get<Incident_GetAssistanceBox[]>(manager.getAssistanceTable, "getItems")[0];
+        Assert.Equal("icon_Money", Get<UISprite>(money, "uiSprIcon").spriteName);
+    }
+
+    [Fact]
+    public void AnswerToAnExpiredSupportRequestGoesBackToTheIncidentList()
+    {
+        scene.LogIn("Amy");
+        IncidentManager manager = OpenIncidentBoard();
+        manager.incidentListTable.gameObject.SetActive(false);
+
+        Push(new JSONPG_MtoC_ReturnSupportResult { Result = (int)ENUM_ClientPacketResult.ENUM_ReturnSupportResult_TimeOut }, PacketID.ENUM_JSONPG_MtoC_ReturnSupportResult);
+
+        LoginScene.StepUntil(() => manager.incidentListTable.gameObject.activeSelf);
+        Assert.False(manager.replyTable.gameObject.activeSelf);
+        Assert.False(manager.getAssistanceTable.gameObject.activeSelf);
+    }
+
+    #endregion
 }
