@@ -464,7 +464,7 @@ public class SocialTests : IDisposable
 
     #region Incidents
 
-    /// <summary>The incident board as its prefab holds it, its my-assistance page closed.</summary>
+    /// <summary>The incident board as its prefab holds it, its detail pages closed.</summary>
     static IncidentManager OpenIncidentBoard()
     {
         GameObject board = new GameObject("IncidentUI");
@@ -474,7 +474,11 @@ public class SocialTests : IDisposable
         Fill(manager.getAssistanceTable, board);
         foreach (Incident_GetAssistanceBox box in Get<Incident_GetAssistanceBox[]>(manager.getAssistanceTable, "getItems"))
             Fill(box, board);
+        Fill(manager.shortMessageTable, board);
         manager.getAssistanceTable.gameObject.SetActive(false);
+        manager.shortMessageTable.gameObject.SetActive(false);
+        manager.closeUpTable.gameObject.SetActive(false);
+        manager.friendTable.gameObject.SetActive(false);
         board.SetActive(true);
         return manager;
     }
@@ -508,6 +512,46 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => manager.incidentListTable.gameObject.activeSelf);
         Assert.False(manager.replyTable.gameObject.activeSelf);
         Assert.False(manager.getAssistanceTable.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void OpeningAShortMessageShowsItOnceAndDeletesIt()
+    {
+        scene.LogIn("Amy");
+        IncidentManager manager = OpenIncidentBoard();
+        Push(new JSONPG_MtoC_RoleSync_UpdateShortMessage { emSyncType = ENUM_SyncShortMessageType.ENUM_SyncShortMessageType_Add, iSMID = 9601, iDBFID = 9601 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateShortMessage);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sShortMessage.ContainsKey(9601));
+        GameObject row = new GameObject("ShortMessageRow");
+        Incident_CloseUpBox box = row.AddComponent<Incident_CloseUpBox>();
+        Set(box, "shortMessageID", 9601);
+        Set(box, "content", "See you at the studio");
+
+        row.SendMessage("OnClick");
+
+        Assert.True(manager.shortMessageTable.gameObject.activeSelf);
+        Assert.False(manager.incidentListTable.gameObject.activeSelf);
+        Assert.Equal("See you at the studio", Get<UILabel>(manager.shortMessageTable, "messageContent").text);
+        Assert.False(app.roleSystem.m_PlayerRoleData.sShortMessage.ContainsKey(9601));
+    }
+
+    #endregion
+
+    #region Visiting
+
+    [Fact]
+    public void ViewingAVisitedRolesAwardsOpensTheTrophyPageOnTheAvatarLayer()
+    {
+        scene.LogIn("Amy");
+        GameObject lobby = new GameObject("StardomMain");
+        lobby.SetActive(false);
+        Fill(app.userGuideSystem.m_mainButtons = lobby.AddComponent<UI_SetMainButtons>(), lobby);
+        GameObject root = new GameObject("VisitRoot");
+        VisitManager visit = root.AddComponent<VisitManager>();
+
+        visit.RequestTargetAwards(42);
+
+        LoginScene.StepUntil(() => app.awardsSystem.m_awardCupPage != null);
+        Assert.Equal(31, app.awardsSystem.m_awardCupPage.layer);
     }
 
     #endregion
