@@ -187,6 +187,31 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
+    public void WhisperNoticeLightsTheChatButton()
+    {
+        UI_ChatRoom room = OpenChatRoom();
+
+        Push(new JSONPG_MtoC_RoleSync_NotifyMessages { iRoleID = 42, strRoleName = "Ben", iUnreadCount = 1 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_NotifyMessages);
+
+        LoginScene.StepUntil(() => room.ChatButton.ChatButtonTween.enabled);
+        Assert.Equal(1, app.messageBoardSystem.GetPersonMessagesUnreadCount());
+        Assert.Equal("Ben", app.messageBoardSystem.GetPersonMessagesTitle(42).strRoleName);
+    }
+
+    [Fact]
+    public void WhisperIntoTheOpenConversationIsRead()
+    {
+        UI_ChatRoom room = OpenChatRoom();
+        room.OpenWhisperChannel(42, "Ben", 0);
+
+        scene.server.Push("chat", new JSONPG_CHtoC_SyncMessage { PKID = (int)PacketID.ENUM_JSONPG_CHtoC_SyncMessage, emMsgType = ENUM_MessageBoardMsg.ENUM_MessageBoardMsg_Person, ui64ID = "9601", iRoleID = 42, strRoleName = "Ben", strContents = "Hi Amy", iTargetID = 42, strTime = string.Empty });
+
+        LoginScene.StepUntil(() => app.messageBoardSystem.GetMessagesList(ENUM_MessageBoardMsg.ENUM_MessageBoardMsg_Person, 42).sMessagesData.ContainsKey(9601));
+        Assert.Equal(9601, app.messageBoardSystem.GetPersonMessagesTitle(42).iLastReadID);
+        Assert.Equal(0, app.messageBoardSystem.GetPersonMessagesUnreadCount());
+    }
+
+    [Fact]
     public void CheckdbfInWorldChatReportsTablesTheServerLacks()
     {
         UI_ChatRoom room = OpenChatRoom();
