@@ -401,10 +401,8 @@ public class SocialTests : IDisposable
 
     #region Star agency
 
-    [Theory]
-    [InlineData(9601, ENUM_StarAgencyPanelType.StarAgencyLobby)]
-    [InlineData(0, ENUM_StarAgencyPanelType.StarAgencyList)]
-    public void StarAgencyScreenOpensTheLobbyForMembersAndTheListForOthers(int agency, ENUM_StarAgencyPanelType opened)
+    /// <summary>The star agency screen as its prefab holds it, opened by a role of that agency (0: none).</summary>
+    StarAgencyManager OpenStarAgency(int agency)
     {
         scene.LogIn("Amy");
         baseData.iStarAgency = agency;
@@ -412,12 +410,38 @@ public class SocialTests : IDisposable
         ui.SetActive(false);
         StarAgencyManager manager = ui.AddComponent<StarAgencyManager>();
         Fill(manager, ui);
+        // The rank panel keeps the ranking it is handed; its tab pages (the rows drawn) are not built.
+        manager.agencyRankPanel.AddComponent<StarAgencyRankUIManage>().enabled = false;
         app.starAgencySystem.m_StarAgencyManager = manager;
         ui.SetActive(true);
+        return manager;
+    }
+
+    [Theory]
+    [InlineData(9601, ENUM_StarAgencyPanelType.StarAgencyLobby)]
+    [InlineData(0, ENUM_StarAgencyPanelType.StarAgencyList)]
+    public void StarAgencyScreenOpensTheLobbyForMembersAndTheListForOthers(int agency, ENUM_StarAgencyPanelType opened)
+    {
+        StarAgencyManager manager = OpenStarAgency(agency);
 
         GameObject panel = opened == ENUM_StarAgencyPanelType.StarAgencyLobby ? manager.agencyLobbyPanel : manager.agencyListPanel;
         LoginScene.StepUntil(() => panel.activeSelf && !manager.agencyRankPanel.activeSelf);
         Assert.Equal(opened == ENUM_StarAgencyPanelType.StarAgencyList, manager.agencyListPanel.activeSelf);
+    }
+
+    [Fact]
+    public void StarAgencyRankingSkipsUnknownAgenciesAndKeepsTheirPlaces()
+    {
+        StarAgencyManager manager = OpenStarAgency(0);
+        LoginScene.StepUntil(() => !manager.agencyRankPanel.activeSelf);
+        ENUM_CompeteRankingDataType thisWeek = ENUM_CompeteRankingDataType.ENUM_CompeteRankingDataType_Now;
+
+        Push(new JSONPG_MtoC_GetSACompeteRankingDataResult { emType = thisWeek, SARank = new[] { 9601, 9999, 9602 }, SAScore = new[] { 50, 40 }, iNextUpdateTime = 600 }, PacketID.ENUM_JSONPG_MtoC_GetSACompeteRankingDataResult);
+
+        LoginScene.StepUntil(() => manager.agencyRankPanel.activeSelf);
+        var ranks = manager.agencyRankPanel.GetComponent<StarAgencyRankUIManage>().CompanyList.Select(r => (r.iRank, r.iRoleID, r.strRoleName, r.iScore));
+        Assert.Equal(new[] { (1, 9601, "Agency One", 50), (3, 9602, "Agency Two", 0) }, ranks);
+        Assert.False(app.starAgencySystem.IsDataRefresh());
     }
 
     #endregion
