@@ -23,6 +23,8 @@ public class SocialTests : IDisposable
     {
         JsonSlot_Social.IsActiveSocialPacket = false;
         JsonSlot_Social.IsRefreshSocialUI = false;
+        JsonSlot_Leaderboard.RequestLeaderboardDataSuccess = false;
+        JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess = false;
     }
 
     static SWDApplication app
@@ -317,6 +319,15 @@ public class SocialTests : IDisposable
         scene.server.Push("main", packet);
     }
 
+    /// <summary>A rank row as the list prefab holds it: labels, the mask and the 1-4 digit rank numbers.</summary>
+    static Leaderboard_ItemDetail FillRankRow(Leaderboard_ItemDetail row, GameObject root)
+    {
+        Fill(row, root);
+        foreach (GameObject digits in row.rankPngGroup)
+            digits.AddComponent<PngNumber>();
+        return row;
+    }
+
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -335,11 +346,8 @@ public class SocialTests : IDisposable
         Leaderboard_Manager manager = rank.AddComponent<Leaderboard_Manager>();
         Fill(manager, rank);
         manager.subButtonController.enabled = false;
-        Leaderboard_ItemDetail own = manager.ownLeaderboardDetail;
-        Fill(own, rank);
+        Leaderboard_ItemDetail own = FillRankRow(manager.ownLeaderboardDetail, rank);
         own.selfDetail = true;
-        foreach (GameObject digits in own.rankPngGroup)
-            digits.AddComponent<PngNumber>();
         rank.SetActive(true);
         GameObject tab = new GameObject("MoneyTab");
         Leaderboard_ButtonEvent button = tab.AddComponent<Leaderboard_ButtonEvent>();
@@ -354,6 +362,25 @@ public class SocialTests : IDisposable
         Assert.Equal(ranked, own.rankPngGroup[0].activeSelf);
         if (ranked)
             Assert.Equal(3, own.rankPngGroup[0].GetComponent<PngNumber>().rank);
+    }
+
+    [Fact]
+    public void PickingARankedRoleAsksTheServerForItsLooksAndUnlocksReturnOnTheAnswer()
+    {
+        scene.LogIn("Amy");
+        GameObject rowObject = new GameObject("RankRow");
+        rowObject.SetActive(false);
+        Leaderboard_ItemDetail row = FillRankRow(rowObject.AddComponent<Leaderboard_ItemDetail>(), rowObject);
+        BoxCollider returnCollider = row.returnButton.AddComponent<BoxCollider>();
+        rowObject.SetActive(true);
+        row.SetRankItemDetail(42, 2, new[] { "Ben", "5000", "10" });
+
+        rowObject.SendMessage("OnClick");
+
+        Assert.Equal(42, app.leaderboardSystem.currentSelectRole);
+        Assert.False(returnCollider.enabled);
+        LoginScene.StepUntil(() => returnCollider.enabled);
+        Assert.False(JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess);
     }
 
     #endregion
