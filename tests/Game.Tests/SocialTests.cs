@@ -309,6 +309,28 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => JsonSlot_Social.IsRefreshSocialUI);
     }
 
+    [Fact]
+    public void CollectingAVisitsPopularityShowsTheVisitMessage()
+    {
+        scene.LogIn("Amy");
+        GameObject list = new GameObject("FriendApplyList");
+        list.SetActive(false);
+        Friend_SetupFriendList applyList = list.AddComponent<Friend_SetupFriendList>();
+        applyList.type = Friend_SetupFriendList.ListType.FriendApply;
+        GameObject message = new GameObject("VisitMessage");
+        message.SetActive(false);
+        new GameObject("Text").AddComponent<UILabel>().transform.parent = message.transform;
+        Set(applyList, "m_VisitMessageGO", message);
+        list.SetActive(true);
+
+        JsonSlot_Social.ComeToVisitReward(9601);
+
+        LoginScene.StepUntil(() => message.activeSelf);
+        Assert.Equal(Friend_SetupFriendList.EExecuteMessageType.VisitFriend, Get<Friend_SetupFriendList.EExecuteMessageType>(applyList, "m_MSGType"));
+        // The list takes the refresh.
+        LoginScene.StepUntil(() => !JsonSlot_Social.IsRefreshSocialUI);
+    }
+
     #endregion
 
     #region Leaderboard
