@@ -65,9 +65,8 @@ public class SocialTests : IDisposable
     /// The lobby chat button and the chat room as their prefabs hold them (every widget they name,
     /// public or serialized, is an object with the NGUI parts it is read for); the room opens through the button's click.
     /// </summary>
-    UI_ChatRoom OpenChatRoom()
+    static UI_ChatRoom OpenChatRoom()
     {
-        scene.LogIn("Amy");
         GameObject root = new GameObject("ChatRoom");
         root.SetActive(false);
         UI_ChatRoom room = root.AddComponent<UI_ChatRoom>();
@@ -139,6 +138,7 @@ public class SocialTests : IDisposable
     [Fact]
     public void WorldChatMessageComesBackToTheBoardAndClearsTheInput()
     {
+        scene.LogIn("Amy");
         UI_ChatRoom room = OpenChatRoom();
         int remain = app.messageBoardSystem.msgSendRemain;
 
@@ -152,6 +152,21 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => room.ChatInputText.GetComponent<UIInput>().value == string.Empty);
     }
 
+    [Fact]
+    public void WorldSendsComeBackOverTimeFromTheSavedCount()
+    {
+        scene.LogIn("Amy");
+        // Three sends left, saved 610 s ago: the sends come back one per 5 minutes (define 1803).
+        string key = app.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsString.SendRemain.ToString());
+        app.gsScript.RoleSetStringArray(key, new[] { "3", S_Tools.GetServerDateTime().AddSeconds(-610).ToString() });
+
+        UI_ChatRoom room = OpenChatRoom();
+
+        LoginScene.StepUntil(() => room.ChatRemainTimesLabel.GetComponent<UILabel>().text == "5");
+        Assert.Equal("6", room.ChatRemainMaxLabel.GetComponent<UILabel>().text);
+        Assert.Equal(5, app.messageBoardSystem.msgSendRemain);
+    }
+
     public enum ChatBlock { NoSendsLeft, TooLong, Banned }
 
     [Theory]
@@ -160,6 +175,7 @@ public class SocialTests : IDisposable
     [InlineData(ChatBlock.Banned)]
     public void BlockedWorldChatSendsNothing(ChatBlock block)
     {
+        scene.LogIn("Amy");
         UI_ChatRoom room = OpenChatRoom();
         string text = "Hello all";
         if (block == ChatBlock.NoSendsLeft)
@@ -179,6 +195,7 @@ public class SocialTests : IDisposable
     [Fact]
     public void GameMasterSendsPastTheWorldLimit()
     {
+        scene.LogIn("Amy");
         UI_ChatRoom room = OpenChatRoom();
         app.messageBoardSystem.msgSendRemain = 0;
         app.tempDataSystem.CanUseGMTool = true;
@@ -191,6 +208,7 @@ public class SocialTests : IDisposable
     [Fact]
     public void WhisperNoticeLightsTheChatButton()
     {
+        scene.LogIn("Amy");
         UI_ChatRoom room = OpenChatRoom();
 
         Push(new JSONPG_MtoC_RoleSync_NotifyMessages { iRoleID = 42, strRoleName = "Ben", iUnreadCount = 1 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_NotifyMessages);
@@ -203,6 +221,7 @@ public class SocialTests : IDisposable
     [Fact]
     public void WhisperIntoTheOpenConversationIsRead()
     {
+        scene.LogIn("Amy");
         UI_ChatRoom room = OpenChatRoom();
         room.OpenWhisperChannel(42, "Ben", 0);
 
@@ -216,6 +235,7 @@ public class SocialTests : IDisposable
     [Fact]
     public void CheckdbfInWorldChatReportsTablesTheServerLacks()
     {
+        scene.LogIn("Amy");
         UI_ChatRoom room = OpenChatRoom();
         string table = GameDataDB.ServerCheckDbfDictionary.Keys.First();
 
