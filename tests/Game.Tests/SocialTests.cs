@@ -59,30 +59,10 @@ public class SocialTests : IDisposable
         }
     }
 
-    #region Chat
-
     /// <summary>
-    /// The lobby chat button and the chat room as their prefabs hold them (every widget they name,
-    /// public or serialized, is an object with the NGUI parts it is read for); the room opens through the button's click.
+    /// Gives a component the widgets its prefab would hold: each public or serialized GameObject,
+    /// component or array of them that it names becomes a child object (arrays: four).
     /// </summary>
-    static UI_ChatRoom OpenChatRoom()
-    {
-        GameObject root = new GameObject("ChatRoom");
-        root.SetActive(false);
-        UI_ChatRoom room = root.AddComponent<UI_ChatRoom>();
-        Fill(room, root);
-        Fill(room.ChatButton, root);
-        room.ChatInput.ChatRoom = root;
-        room.ChatInput.InputLabel = room.ChatInputText;
-        room.ChatButton.ChatRoomObject = root;
-        room.ChannelBar.AddComponent<TweenPosition>();
-        room.ChatButton.transform.parent = new GameObject("Lobby").transform;
-
-        room.ChatButton.SendMessage("OnClick");
-        Assert.True(root.activeSelf);
-        return room;
-    }
-
     static void Fill(Component component, GameObject root)
     {
         foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
@@ -122,6 +102,37 @@ public class SocialTests : IDisposable
         widget.AddComponent<UIButton>();
         widget.AddComponent<UIInput>();
         return widget;
+    }
+
+    /// <summary>The server sends a packet of its own (a role-sync push or an answer it decided) to the main connection.</summary>
+    void Push(JSONPG_ResultBase packet, PacketID id)
+    {
+        packet.PKID = (int)id;
+        scene.server.Push("main", packet);
+    }
+
+    #region Chat
+
+    /// <summary>
+    /// The lobby chat button and the chat room as their prefabs hold them; the room opens through
+    /// the button's click.
+    /// </summary>
+    static UI_ChatRoom OpenChatRoom()
+    {
+        GameObject root = new GameObject("ChatRoom");
+        root.SetActive(false);
+        UI_ChatRoom room = root.AddComponent<UI_ChatRoom>();
+        Fill(room, root);
+        Fill(room.ChatButton, root);
+        room.ChatInput.ChatRoom = root;
+        room.ChatInput.InputLabel = room.ChatInputText;
+        room.ChatButton.ChatRoomObject = root;
+        room.ChannelBar.AddComponent<TweenPosition>();
+        room.ChatButton.transform.parent = new GameObject("Lobby").transform;
+
+        room.ChatButton.SendMessage("OnClick");
+        Assert.True(root.activeSelf);
+        return room;
     }
 
     static void TypeAndSend(UI_ChatRoom room, string text)
@@ -354,12 +365,6 @@ public class SocialTests : IDisposable
     #endregion
 
     #region Leaderboard
-
-    void Push(JSONPG_ResultBase packet, PacketID id)
-    {
-        packet.PKID = (int)id;
-        scene.server.Push("main", packet);
-    }
 
     /// <summary>A rank row as the list prefab holds it: labels, the mask and the 1-4 digit rank numbers.</summary>
     static Leaderboard_ItemDetail FillRankRow(Leaderboard_ItemDetail row, GameObject root)
