@@ -1,0 +1,681 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Social jobs (chat, friends, visits, incidents, leaderboard, masters, star agency) and the
+/// mini-game rules, each started the way the game starts it after a login against the server stand-in.
+/// </summary>
+public class SocialTests : IDisposable
+{
+    LoginScene scene = new LoginScene();
+
+    public void Dispose()
+    {
+        scene.Dispose();
+    }
+
+    public SocialTests()
+    {
+        JsonSlot_Social.IsActiveSocialPacket = false;
+        JsonSlot_Social.IsRefreshSocialUI = false;
+        JsonSlot_Leaderboard.RequestLeaderboardDataSuccess = false;
+        JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess = false;
+    }
+
+    static SWDApplication app
+    {
+        get { return SWDApplication.instance; }
+    }
+
+    static S_RoleBaseData baseData
+    {
+        get { return app.roleSystem.m_PlayerRoleData.sRoleBaseData; }
+    }
+
+    /// <summary>Sets a serialized field, as the prefab holds it.</summary>
+    static void Set(object component, string field, object value)
+    {
+        component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(component, value);
+    }
+
+    static T Get<T>(object component, string field)
+    {
+        return (T)component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(component);
+    }
+
+    /// <summary>Steps frames for a while, for checks that something does not happen.</summary>
+    static void StepFor(double seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (clock.Elapsed.TotalSeconds < seconds)
+        {
+            EngineLoop.Step(GamePlayer.FrameTime);
+            Thread.Sleep(2);
+        }
+    }
+
+    /// <summary>
+    /// Gives a component the widgets its prefab would hold: each public or serialized GameObject,
+    /// component or array of them that it names becomes a child object (arrays: four).
+    /// </summary>
+    static void Fill(Component component, GameObject root)
+    {
+        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+        {
+            if (!field.IsPublic && !field.IsDefined(typeof(SerializeField)))
+                continue;
+            if (field.FieldType == typeof(GameObject))
+                field.SetValue(component, Widget(field.Name, root));
+            else if (field.FieldType == typeof(GameObject[]))
+                field.SetValue(component, Enumerable.Range(0, 4).Select(i => Widget(field.Name + i, root)).ToArray());
+            else if (field.FieldType.IsArray && typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+            {
+                Type element = field.FieldType.GetElementType();
+                Array widgets = Array.CreateInstance(element, 4);
+                for (int i = 0; i < 4; i++)
+                {
+                    GameObject widget = Widget(field.Name + i, root);
+                    widgets.SetValue(widget.GetComponent(element) ?? widget.AddComponent(element), i);
+                }
+                field.SetValue(component, widgets);
+            }
+            else if (typeof(Component).IsAssignableFrom(field.FieldType))
+            {
+                GameObject widget = Widget(field.Name, root);
+                field.SetValue(component, widget.GetComponent(field.FieldType) ?? widget.AddComponent(field.FieldType));
+            }
+        }
+    }
+
+    static GameObject Widget(string name, GameObject parent)
+    {
+        GameObject widget = new GameObject(name);
+        widget.transform.parent = parent.transform;
+        widget.AddComponent<UIPanel>();
+        widget.AddComponent<UILabel>();
+        widget.AddComponent<UISprite>();
+        widget.AddComponent<UIButton>();
+        widget.AddComponent<UIInput>();
+        return widget;
+    }
+
+    /// <summary>The server sends a packet of its own (a role-sync push or an answer it decided) to the main connection.</summary>
+    void Push(JSONPG_ResultBase packet, PacketID id)
+    {
+        packet.PKID = (int)id;
+        scene.server.Push("main", packet);
+    }
+
+    #region Chat
+
+    /// <summary>
+    /// The lobby chat button and the chat room as their prefabs hold them; the room opens through
+    /// the button's click.
+    /// </summary>
+    static UI_ChatRoom OpenChatRoom()
+    {
+        GameObject root = new GameObject("ChatRoom");
+        root.SetActive(false);
+        UI_ChatRoom room = root.AddComponent<UI_ChatRoom>();
+        Fill(room, root);
+        Fill(room.ChatButton, root);
+        room.ChatInput.ChatRoom = root;
+        room.ChatInput.InputLabel = room.ChatInputText;
+        room.ChatButton.ChatRoomObject = root;
+        room.ChannelBar.AddComponent<TweenPosition>();
+        room.ChatButton.transform.parent = new GameObject("Lobby").transform;
+
+        room.ChatButton.SendMessage("OnClick");
+        Assert.True(root.activeSelf);
+        return room;
+    }
+
+    static void TypeAndSend(UI_ChatRoom room, string text)
+    {
+        room.ChatInputText.GetComponent<UIInput>().value = text;
+        room.ChatInput.SendMessage("OnClick");
+    }
+
+    static S_MessagesData[] WorldMessages()
+    {
+        return app.messageBoardSystem.GetMessagesList(ENUM_MessageBoardMsg.ENUM_MessageBoardMsg_World).sMessagesData.Values.ToArray();
+    }
+
+    [Fact]
+    public void WorldChatMessageComesBackToTheBoardAndClearsTheInput()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+        int remain = app.messageBoardSystem.msgSendRemain;
+
+        TypeAndSend(room, "Hello all");
+
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Hello all"));
+        S_MessagesData message = WorldMessages().Single(m => m.strContents == "Hello all");
+        Assert.Equal("Amy", message.strRoleName);
+        Assert.Equal(app.roleSystem.GetRoleID(), message.iRoleID);
+        Assert.Equal(remain - 1, app.messageBoardSystem.msgSendRemain);
+        LoginScene.StepUntil(() => room.ChatInputText.GetComponent<UIInput>().value == string.Empty);
+    }
+
+    [Fact]
+    public void WorldSendsComeBackOverTimeFromTheSavedCount()
+    {
+        scene.LogIn("Amy");
+        // Three sends left, saved 610 s ago: the sends come back one per 5 minutes (define 1803).
+        string key = app.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsString.SendRemain.ToString());
+        app.gsScript.RoleSetStringArray(key, new[] { "3", S_Tools.GetServerDateTime().AddSeconds(-610).ToString() });
+
+        UI_ChatRoom room = OpenChatRoom();
+
+        LoginScene.StepUntil(() => room.ChatRemainTimesLabel.GetComponent<UILabel>().text == "5");
+        Assert.Equal("6", room.ChatRemainMaxLabel.GetComponent<UILabel>().text);
+        Assert.Equal(5, app.messageBoardSystem.msgSendRemain);
+    }
+
+    public enum ChatBlock { NoSendsLeft, TooLong, Banned }
+
+    [Theory]
+    [InlineData(ChatBlock.NoSendsLeft)]
+    [InlineData(ChatBlock.TooLong)]
+    [InlineData(ChatBlock.Banned)]
+    public void BlockedWorldChatSendsNothing(ChatBlock block)
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+        string text = "Hello all";
+        if (block == ChatBlock.NoSendsLeft)
+            app.messageBoardSystem.msgSendRemain = 0;
+        if (block == ChatBlock.TooLong)
+            text = new string('a', room.wordInputLimit + 1);
+        if (block == ChatBlock.Banned)
+            app.tempDataSystem.banChatTime = S_Tools.GetServerDateTime().AddHours(2);
+
+        TypeAndSend(room, text);
+
+        StepFor(0.5);
+        Assert.Empty(WorldMessages());
+        Assert.Equal(text, room.ChatInputText.GetComponent<UIInput>().value);
+    }
+
+    [Fact]
+    public void GameMasterSendsPastTheWorldLimit()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+        app.messageBoardSystem.msgSendRemain = 0;
+        app.tempDataSystem.CanUseGMTool = true;
+
+        TypeAndSend(room, "Hello all");
+
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Hello all"));
+    }
+
+    [Fact]
+    public void WhisperNoticeLightsTheChatButton()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+
+        Push(new JSONPG_MtoC_RoleSync_NotifyMessages { iRoleID = 42, strRoleName = "Ben", iUnreadCount = 1 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_NotifyMessages);
+
+        LoginScene.StepUntil(() => room.ChatButton.ChatButtonTween.enabled);
+        Assert.Equal(1, app.messageBoardSystem.GetPersonMessagesUnreadCount());
+        Assert.Equal("Ben", app.messageBoardSystem.GetPersonMessagesTitle(42).strRoleName);
+    }
+
+    [Fact]
+    public void WhisperIntoTheOpenConversationIsRead()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+        room.OpenWhisperChannel(42, "Ben", 0);
+
+        scene.server.Push("chat", new JSONPG_CHtoC_SyncMessage { PKID = (int)PacketID.ENUM_JSONPG_CHtoC_SyncMessage, emMsgType = ENUM_MessageBoardMsg.ENUM_MessageBoardMsg_Person, ui64ID = "9601", iRoleID = 42, strRoleName = "Ben", strContents = "Hi Amy", iTargetID = 42, strTime = string.Empty });
+
+        LoginScene.StepUntil(() => app.messageBoardSystem.GetMessagesList(ENUM_MessageBoardMsg.ENUM_MessageBoardMsg_Person, 42).sMessagesData.ContainsKey(9601));
+        Assert.Equal(9601, app.messageBoardSystem.GetPersonMessagesTitle(42).iLastReadID);
+        Assert.Equal(0, app.messageBoardSystem.GetPersonMessagesUnreadCount());
+    }
+
+    [Fact]
+    public void CheckdbfInWorldChatReportsTablesTheServerLacks()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+        string table = GameDataDB.ServerCheckDbfDictionary.Keys.First();
+
+        TypeAndSend(room, "checkdbf");
+
+        // The server stand-in holds no tables: it counts none of each.
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.iRoleID == 0 && m.strContents.EndsWith(":" + table)));
+        Assert.DoesNotContain(WorldMessages(), m => m.strContents == "checkdbf");
+        Assert.Equal(string.Empty, room.ChatInputText.GetComponent<UIInput>().value);
+    }
+
+    [Fact]
+    public void FullChatServerIsLeftAndTheGameGoesOn()
+    {
+        scene.settings.chatFull = true;
+        scene.LogIn("Amy");
+
+        StepFor(0.5);
+        Assert.False(app.chatServerService.isConnected());
+        Assert.True(app.mainServerService.isConnected());
+    }
+
+    #endregion
+
+    #region Friends
+
+    /// <summary>The add-friend page with its search and recommendation tabs, as the prefab holds them.</summary>
+    static Friend_AddManager OpenAddFriendPage()
+    {
+        GameObject page = new GameObject("FriendAdd");
+        page.SetActive(false);
+        Friend_AddManager manager = page.AddComponent<Friend_AddManager>();
+        Friend_AddSearchManager search = new GameObject("Search").AddComponent<Friend_AddSearchManager>();
+        Set(search, "m_Input", new GameObject("Input").AddComponent<UIInput>());
+        Set(search, "m_Friend", new GameObject("FriendFace").AddComponent<Friend_SetFriendFace>());
+        Friend_AddRecommendManager recommend = new GameObject("Recommend").AddComponent<Friend_AddRecommendManager>();
+        recommend.gameObject.SetActive(false);
+        Set(manager, "m_Search", search);
+        Set(manager, "m_Recommend", recommend);
+        page.SetActive(true);
+        return manager;
+    }
+
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(30, false)]
+    public void SearchedRoleIsAskedToBeAFriendUnlessTheFriendListIsFull(int friends, bool invited)
+    {
+        scene.LogIn("Amy");
+        baseData.iMaxFriendCount = 30;
+        baseData.iFriendCount = friends;
+        Friend_AddSearchManager search = Get<Friend_AddSearchManager>(OpenAddFriendPage(), "m_Search");
+        GameObject face = Get<Friend_SetFriendFace>(search, "m_Friend").gameObject;
+
+        Get<UIInput>(search, "m_Input").value = "2A";
+        search.OnClickSearch();
+
+        // The search answer asks for the friendship at once; its answer closes the found face.
+        Assert.True(JsonSlot_Social.IsActiveSocialPacket);
+        StepFor(0.5);
+        Assert.Equal(invited, !JsonSlot_Social.IsActiveSocialPacket);
+        Assert.Equal(invited, !face.activeSelf);
+    }
+
+    [Fact]
+    public void RecommendListIsFetchedOnceADay()
+    {
+        scene.LogIn("Amy");
+        Friend_AddManager manager = OpenAddFriendPage();
+        Friend_AddRecommendManager recommend = Get<Friend_AddRecommendManager>(manager, "m_Recommend");
+        Assert.True(recommend.CheckUpdate());
+
+        manager.OnClickRecommend();
+
+        LoginScene.StepUntil(() => !recommend.CheckUpdate());
+        LoginScene.StepUntil(() => recommend.gameObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AnsweringOrDeletingAFriendRefreshesTheFriendLists(bool answer)
+    {
+        scene.LogIn("Amy");
+
+        if (answer)
+            JsonSlot_Social.ExamineSocial(42, ENUM_ExamineSocialType.ENUM_ExamineSocialType_Yes);
+        else
+            JsonSlot_Social.DeleteSocial(42);
+
+        LoginScene.StepUntil(() => JsonSlot_Social.IsRefreshSocialUI);
+    }
+
+    [Fact]
+    public void CollectingAVisitsPopularityShowsTheVisitMessage()
+    {
+        scene.LogIn("Amy");
+        GameObject list = new GameObject("FriendApplyList");
+        list.SetActive(false);
+        Friend_SetupFriendList applyList = list.AddComponent<Friend_SetupFriendList>();
+        applyList.type = Friend_SetupFriendList.ListType.FriendApply;
+        GameObject message = new GameObject("VisitMessage");
+        message.SetActive(false);
+        new GameObject("Text").AddComponent<UILabel>().transform.parent = message.transform;
+        Set(applyList, "m_VisitMessageGO", message);
+        list.SetActive(true);
+
+        JsonSlot_Social.ComeToVisitReward(9601);
+
+        LoginScene.StepUntil(() => message.activeSelf);
+        Assert.Equal(Friend_SetupFriendList.EExecuteMessageType.VisitFriend, Get<Friend_SetupFriendList.EExecuteMessageType>(applyList, "m_MSGType"));
+        // The list takes the refresh.
+        LoginScene.StepUntil(() => !JsonSlot_Social.IsRefreshSocialUI);
+    }
+
+    #endregion
+
+    #region Leaderboard
+
+    /// <summary>A rank row as the list prefab holds it: labels, the mask and the 1-4 digit rank numbers.</summary>
+    static Leaderboard_ItemDetail FillRankRow(Leaderboard_ItemDetail row, GameObject root)
+    {
+        Fill(row, root);
+        foreach (GameObject digits in row.rankPngGroup)
+            digits.AddComponent<PngNumber>();
+        return row;
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void LeaderboardTabShowsTheOwnRow(bool ranked)
+    {
+        scene.LogIn("Amy");
+        app.roleSystem.SetRole_Money(1234);
+        ENUM_LeaderboardType money = ENUM_LeaderboardType.ENUM_LeaderboardType_1;
+        if (ranked)
+        {
+            Push(new JSONPG_MtoC_RoleSync_UpdateLeaderboardData { emType = money, iRank = 3, iRoleID = app.roleSystem.GetRoleID(), strRoleName = "Amy", iValue = 777 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateLeaderboardData);
+            LoginScene.StepUntil(() => app.roleSystem.GetLeaderboardList(money).sLeaderboardData.Count == 1);
+        }
+        GameObject rank = new GameObject("UIRank");
+        rank.SetActive(false);
+        Leaderboard_Manager manager = rank.AddComponent<Leaderboard_Manager>();
+        Fill(manager, rank);
+        manager.subButtonController.enabled = false;
+        Leaderboard_ItemDetail own = FillRankRow(manager.ownLeaderboardDetail, rank);
+        own.selfDetail = true;
+        rank.SetActive(true);
+        GameObject tab = new GameObject("MoneyTab");
+        Leaderboard_ButtonEvent button = tab.AddComponent<Leaderboard_ButtonEvent>();
+        button.buttonEvent = Leaderboard_ButtonEvent.ButtonEvent.Leaderboard_2Money;
+        button.eventObject = rank;
+
+        tab.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => own.rankDetail[0].text == "Amy");
+        Assert.EndsWith(ranked ? "777" : "1234", own.rankDetail[1].text);
+        Assert.Equal(!ranked, own.selectedMask.enabled);
+        Assert.Equal(ranked, own.rankPngGroup[0].activeSelf);
+        if (ranked)
+            Assert.Equal(3, own.rankPngGroup[0].GetComponent<PngNumber>().rank);
+    }
+
+    [Fact]
+    public void PickingARankedRoleAsksTheServerForItsLooksAndUnlocksReturnOnTheAnswer()
+    {
+        scene.LogIn("Amy");
+        GameObject rowObject = new GameObject("RankRow");
+        rowObject.SetActive(false);
+        Leaderboard_ItemDetail row = FillRankRow(rowObject.AddComponent<Leaderboard_ItemDetail>(), rowObject);
+        BoxCollider returnCollider = row.returnButton.AddComponent<BoxCollider>();
+        rowObject.SetActive(true);
+        row.SetRankItemDetail(42, 2, new[] { "Ben", "5000", "10" });
+
+        rowObject.SendMessage("OnClick");
+
+        Assert.Equal(42, app.leaderboardSystem.currentSelectRole);
+        Assert.False(returnCollider.enabled);
+        LoginScene.StepUntil(() => returnCollider.enabled);
+        Assert.False(JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess);
+    }
+
+    #endregion
+
+    #region Masters
+
+    [Fact]
+    public void MastersButtonAsksForTheContestInfoAndBuildsTheScreen()
+    {
+        scene.LogIn("Amy");
+        GameObject button = new GameObject("MastersButton");
+        button.SetActive(false);
+        MastersUIManager masters = button.AddComponent<MastersUIManager>();
+        GameObject parent = new GameObject("MastersParent");
+        Set(masters, "parentGO", parent);
+        button.SetActive(true);
+        Assert.Equal(-1, app.mastersSystem.iMinWeeklyScheduleDBFID);
+
+        button.SendMessage("OnClick");
+
+        Assert.Equal(parent.transform, Get<GameObject>(masters, "rootGO").transform.parent);
+        LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
+        Assert.Same(masters, app.mastersSystem.uiManager);
+    }
+
+    [Theory]
+    [InlineData("Registration", ENUM_ClientPacketResult.ENUM_RegistrationResult_TimeError)]
+    [InlineData("Vote", ENUM_ClientPacketResult.ENUM_VoteResult_TimeError)]
+    [InlineData("VoteReward", ENUM_ClientPacketResult.ENUM_VoteRewardResult_TimeError)]
+    [InlineData("GetMastersRanking", ENUM_ClientPacketResult.ENUM_GetMastersRankingResult_TimeError)]
+    [InlineData("MastersCanvassing", ENUM_ClientPacketResult.ENUM_MastersCanvassingResult_TimeError)]
+    [InlineData("AskRank", ENUM_ClientPacketResult.ENUM_AskRankResult_TimeError)]
+    public void MastersAnswerOutsideTheContestTimeMarksItTimedOut(string packet, ENUM_ClientPacketResult result)
+    {
+        scene.LogIn("Amy");
+        JSONPG_ResultBase answer = (JSONPG_ResultBase)Activator.CreateInstance(typeof(PacketID).Assembly.GetType("JSONPG_MtoC_" + packet + "Result"));
+        answer.Result = (int)result;
+
+        Push(answer, (PacketID)Enum.Parse(typeof(PacketID), "ENUM_JSONPG_MtoC_" + packet + "Result"));
+
+        LoginScene.StepUntil(() => app.mastersSystem.isTimeOut);
+    }
+
+    #endregion
+
+    #region Star agency
+
+    /// <summary>The star agency screen as its prefab holds it, opened by a role of that agency (0: none).</summary>
+    StarAgencyManager OpenStarAgency(int agency)
+    {
+        scene.LogIn("Amy");
+        baseData.iStarAgency = agency;
+        GameObject ui = new GameObject("StarAgencyUI");
+        ui.SetActive(false);
+        StarAgencyManager manager = ui.AddComponent<StarAgencyManager>();
+        Fill(manager, ui);
+        // The rank panel keeps the ranking it is handed; its tab pages (the rows drawn) are not built.
+        manager.agencyRankPanel.AddComponent<StarAgencyRankUIManage>().enabled = false;
+        app.starAgencySystem.m_StarAgencyManager = manager;
+        ui.SetActive(true);
+        return manager;
+    }
+
+    [Theory]
+    [InlineData(9601, ENUM_StarAgencyPanelType.StarAgencyLobby)]
+    [InlineData(0, ENUM_StarAgencyPanelType.StarAgencyList)]
+    public void StarAgencyScreenOpensTheLobbyForMembersAndTheListForOthers(int agency, ENUM_StarAgencyPanelType opened)
+    {
+        StarAgencyManager manager = OpenStarAgency(agency);
+
+        GameObject panel = opened == ENUM_StarAgencyPanelType.StarAgencyLobby ? manager.agencyLobbyPanel : manager.agencyListPanel;
+        LoginScene.StepUntil(() => panel.activeSelf && !manager.agencyRankPanel.activeSelf);
+        Assert.Equal(opened == ENUM_StarAgencyPanelType.StarAgencyList, manager.agencyListPanel.activeSelf);
+    }
+
+    [Fact]
+    public void StarAgencyRankingSkipsUnknownAgenciesAndKeepsTheirPlaces()
+    {
+        StarAgencyManager manager = OpenStarAgency(0);
+        LoginScene.StepUntil(() => !manager.agencyRankPanel.activeSelf);
+        ENUM_CompeteRankingDataType thisWeek = ENUM_CompeteRankingDataType.ENUM_CompeteRankingDataType_Now;
+
+        Push(new JSONPG_MtoC_GetSACompeteRankingDataResult { emType = thisWeek, SARank = new[] { 9601, 9999, 9602 }, SAScore = new[] { 50, 40 }, iNextUpdateTime = 600 }, PacketID.ENUM_JSONPG_MtoC_GetSACompeteRankingDataResult);
+
+        LoginScene.StepUntil(() => manager.agencyRankPanel.activeSelf);
+        var ranks = manager.agencyRankPanel.GetComponent<StarAgencyRankUIManage>().CompanyList.Select(r => (r.iRank, r.iRoleID, r.strRoleName, r.iScore));
+        Assert.Equal(new[] { (1, 9601, "Agency One", 50), (3, 9602, "Agency Two", 0) }, ranks);
+        Assert.False(app.starAgencySystem.IsDataRefresh());
+    }
+
+    #endregion
+
+    #region Mini-games
+
+    [Theory]
+    [InlineData(0, ENUM_GameEvaluation.ENUM_GameEvaluation_0)]
+    [InlineData(9601, ENUM_GameEvaluation.ENUM_GameEvaluation_3)]
+    public void MiniGameWithoutItsArtEndsAtOnceWithItsKindsFallbackEvaluation(int stage, ENUM_GameEvaluation expected)
+    {
+        // No stage row means Game001, a stage prefab; Game101 is a special-UI game. Their prefabs
+        // are art the project lacks, so neither holds its game script.
+        scene.LogIn("Amy");
+        GameStageSystem system = new GameObject("GameStageSystem").AddComponent<GameStageSystem>();
+        ENUM_GameEvaluation? evaluation = null;
+        bool passed = true;
+
+        system.StartExecute((e, score, isPass, obj) => { evaluation = e; passed = isPass; }, stage, string.Empty, string.Empty);
+
+        Assert.Equal(expected, evaluation);
+        Assert.False(passed);
+    }
+
+    public enum Stop { InThreeStarZone, InTwoStarZone, OutsideTheZones, NoWidgets }
+
+    /// <summary>
+    /// The timing game of work training, its prefab holding the bar (400 wide), the two zone
+    /// sprites and the marker; stopped where <paramref name="stop"/> says, the marker not moving.
+    /// </summary>
+    [Theory]
+    [InlineData(Stop.InThreeStarZone, ENUM_GameEvaluation.ENUM_GameEvaluation_3)]
+    [InlineData(Stop.InTwoStarZone, ENUM_GameEvaluation.ENUM_GameEvaluation_2)]
+    [InlineData(Stop.OutsideTheZones, ENUM_GameEvaluation.ENUM_GameEvaluation_1)]
+    [InlineData(Stop.NoWidgets, ENUM_GameEvaluation.ENUM_GameEvaluation_2)]
+    public void AccuracyGameGradesWhereTheMarkerStops(Stop stop, ENUM_GameEvaluation expected)
+    {
+        scene.LogIn("Amy");
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("AccuracySystem");
+        AccuracySystem game = prefab.AddComponent<AccuracySystem>();
+        if (stop != Stop.NoWidgets)
+        {
+            Fill(game, prefab);
+            foreach (string zone in new[] { "m_UISprLevel_1", "m_UISprLevel_2", "m_UISprLevel_3" })
+                Get<UISprite>(game, zone).width = 400;
+        }
+        ENUM_GameEvaluation? evaluation = null;
+
+        AccuracySystem.OpenSystem(e => evaluation = e, 25, 10, 0);
+
+        if (stop != Stop.NoWidgets)
+        {
+            AccuracySystem open = (AccuracySystem)typeof(AccuracySystem).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            LoginScene.StepUntil(() => Get<object>(open, "m_Step").ToString() == "Operable");
+            int twoStart = Get<int>(open, "m_Level_2StartPixel"), twoEnd = Get<int>(open, "m_Level_2Endixel");
+            int threeStart = Get<int>(open, "m_Level_3StartPixel"), threeEnd = Get<int>(open, "m_Level_3Endixel");
+            float x = stop == Stop.InThreeStarZone ? (threeStart + threeEnd) / 2f
+                : stop == Stop.OutsideTheZones ? -10f
+                : threeStart - twoStart > 2 ? twoStart + 1 : twoEnd - 1;
+            Get<Transform>(open, "m_DiamondTrans").localPosition = new Vector3(x, 0, 0);
+            open.OnClickScreen();
+        }
+
+        LoginScene.StepUntil(() => evaluation != null);
+        Assert.Equal(expected, evaluation);
+    }
+
+    #endregion
+
+    #region Incidents
+
+    /// <summary>The incident board as its prefab holds it, its detail pages closed.</summary>
+    static IncidentManager OpenIncidentBoard()
+    {
+        GameObject board = new GameObject("IncidentUI");
+        board.SetActive(false);
+        IncidentManager manager = board.AddComponent<IncidentManager>();
+        Fill(manager, board);
+        Fill(manager.getAssistanceTable, board);
+        foreach (Incident_GetAssistanceBox box in Get<Incident_GetAssistanceBox[]>(manager.getAssistanceTable, "getItems"))
+            Fill(box, board);
+        Fill(manager.shortMessageTable, board);
+        manager.getAssistanceTable.gameObject.SetActive(false);
+        manager.shortMessageTable.gameObject.SetActive(false);
+        manager.closeUpTable.gameObject.SetActive(false);
+        manager.friendTable.gameObject.SetActive(false);
+        board.SetActive(true);
+        return manager;
+    }
+
+    [Fact]
+    public void AnsweringAFriendsSupportRequestShowsTheMoneyItGives()
+    {
+        scene.LogIn("Amy");
+        IncidentManager manager = OpenIncidentBoard();
+        manager.buttonICON.gameObject.SetActive(false);
+        Push(new JSONPG_MtoC_RoleSync_UpdateOfflineMessage { iID = 9601, iSenderRoleID = 42, strSenderRoleName = "Ben", emType = ENUM_OfflineMessageType.ENUM_OfflineMessageType_RequestSupport, tEndTime = 3600, iDBFID = 9601 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOfflineMessage);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sOfflineMessage.ContainsKey(9601));
+        Assert.True(manager.buttonICON.gameObject.activeSelf);
+
+        manager.OnClickReplyFriend(9601);
+
+        LoginScene.StepUntil(() => manager.getAssistanceTable.gameObject.activeSelf);
+        Incident_GetAssistanceBox money = Get<Incident_GetAssistanceBox[]>(manager.getAssistanceTable, "getItems")[0];
+        Assert.Equal("icon_Money", Get<UISprite>(money, "uiSprIcon").spriteName);
+    }
+
+    [Fact]
+    public void AnswerToAnExpiredSupportRequestGoesBackToTheIncidentList()
+    {
+        scene.LogIn("Amy");
+        IncidentManager manager = OpenIncidentBoard();
+        manager.incidentListTable.gameObject.SetActive(false);
+
+        Push(new JSONPG_MtoC_ReturnSupportResult { Result = (int)ENUM_ClientPacketResult.ENUM_ReturnSupportResult_TimeOut }, PacketID.ENUM_JSONPG_MtoC_ReturnSupportResult);
+
+        LoginScene.StepUntil(() => manager.incidentListTable.gameObject.activeSelf);
+        Assert.False(manager.replyTable.gameObject.activeSelf);
+        Assert.False(manager.getAssistanceTable.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void OpeningAShortMessageShowsItOnceAndDeletesIt()
+    {
+        scene.LogIn("Amy");
+        IncidentManager manager = OpenIncidentBoard();
+        Push(new JSONPG_MtoC_RoleSync_UpdateShortMessage { emSyncType = ENUM_SyncShortMessageType.ENUM_SyncShortMessageType_Add, iSMID = 9601, iDBFID = 9601 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateShortMessage);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sShortMessage.ContainsKey(9601));
+        GameObject row = new GameObject("ShortMessageRow");
+        Incident_CloseUpBox box = row.AddComponent<Incident_CloseUpBox>();
+        Set(box, "shortMessageID", 9601);
+        Set(box, "content", "See you at the studio");
+
+        row.SendMessage("OnClick");
+
+        Assert.True(manager.shortMessageTable.gameObject.activeSelf);
+        Assert.False(manager.incidentListTable.gameObject.activeSelf);
+        Assert.Equal("See you at the studio", Get<UILabel>(manager.shortMessageTable, "messageContent").text);
+        Assert.False(app.roleSystem.m_PlayerRoleData.sShortMessage.ContainsKey(9601));
+    }
+
+    #endregion
+
+    #region Visiting
+
+    [Fact]
+    public void ViewingAVisitedRolesAwardsOpensTheTrophyPageOnTheAvatarLayer()
+    {
+        scene.LogIn("Amy");
+        GameObject lobby = new GameObject("StardomMain");
+        lobby.SetActive(false);
+        Fill(app.userGuideSystem.m_mainButtons = lobby.AddComponent<UI_SetMainButtons>(), lobby);
+        GameObject root = new GameObject("VisitRoot");
+        VisitManager visit = root.AddComponent<VisitManager>();
+
+        visit.RequestTargetAwards(42);
+
+        LoginScene.StepUntil(() => app.awardsSystem.m_awardCupPage != null);
+        Assert.Equal(31, app.awardsSystem.m_awardCupPage.layer);
+    }
+
+    #endregion
+}
