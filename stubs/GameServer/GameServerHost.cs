@@ -97,6 +97,17 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Sends a packet the server pushes on its own (a role-sync push, or a result carrying an
+        /// error code) to every client connected to the named service ("main", "chat", "version").
+        /// </summary>
+        public void Push(string service, JSONPG_ResultBase packet)
+        {
+            lock (sync)
+                foreach (Client client in clients.Where(c => c.service == service))
+                    Send(client, packet);
+        }
+
         int Listen(string service, int port)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
