@@ -96,4 +96,82 @@ public class ActivityTests : IDisposable
         Assert.Equal(new[] { 9500 }, Boxes().Select(b => b.guid));
         Assert.True(ActivityFestivalSystem.instance.IsActivityOpen(9500));
     }
+
+    /// <summary>The festival counters as the server's info answer brings them, then the event chosen on the board.</summary>
+    void FestivalInfo(Activity_EntranceButton entrance, int coupons, int points)
+    {
+        Push(new JSONPG_MtoC_ActivityInfoResult { iDBFID = 9500, iActivityCoupons = coupons, iActivityPoint = points }, PacketID.ENUM_JSONPG_MtoC_ActivityInfoResult);
+        bool notify = false;
+        LoginScene.StepUntil(() => entrance.GetNotifyData(ref notify, ENUM_ActivityType.ENUM_ActivityType_0, 9500));
+        app.activitySystem.BeforeOpenUI(ENUM_ActivityType.ENUM_ActivityType_0, 9500);
+    }
+
+    [Fact]
+    public void ResetActivityPointTakesThePointsTheServerLeaves()
+    {
+        FestivalInfo(BuildEntrance(), 0, 7);
+        Assert.Equal(7, ActivityFestivalSystem.instance.iTimes);
+
+        JsonSlot_Activity.ResetActivityPoint(9500, 0);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iTimes == 0);
+    }
+
+    [Fact]
+    public void GameEvaluationStoresCountersOfTheEvent()
+    {
+        FestivalInfo(BuildEntrance(), 4, 7);
+
+        JsonSlot_Activity.ActivityGameEvaluation(9500, ENUM_GameEvaluation.ENUM_GameEvaluation_1, 100);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iCoupons == 0 && ActivityFestivalSystem.instance.iTimes == 0);
+    }
+
+    [Fact]
+    public void LotteryPlayTakesTheCouponsLeft()
+    {
+        FestivalInfo(BuildEntrance(), 4, 0);
+
+        JsonSlot_Activity.Lottery01(9500, ENUM_QequestLotteryType.ENUM_QequestLotteryType_Play, 2);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iCoupons == 0);
+    }
+
+    [Theory]
+    [InlineData(3, 0, true)]
+    [InlineData(2, 0, false)]
+    [InlineData(0, 1, true)]
+    public void FestivalBannerLightsWhenCouponsPayAPlayOrPointsRemain(int coupons, int points, bool lit)
+    {
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        FestivalInfo(entrance, coupons, points);
+
+        bool notify = !lit;
+        entrance.GetNotifyData(ref notify, ENUM_ActivityType.ENUM_ActivityType_0, 9500);
+        Assert.Equal(lit, notify);
+    }
+
+    public static TheoryData<JSONPG_ResultBase, PacketID, int> FestivalDateErrors = new TheoryData<JSONPG_ResultBase, PacketID, int>
+    {
+        { new JSONPG_MtoC_ActivityInfoResult(), PacketID.ENUM_JSONPG_MtoC_ActivityInfoResult, 200104 },
+        { new JSONPG_MtoC_ResetActivityPointResult(), PacketID.ENUM_JSONPG_MtoC_ResetActivityPointResult, 200304 },
+        { new JSONPG_MtoC_ActivityGameCheckResult(), PacketID.ENUM_JSONPG_MtoC_ActivityGameCheckResult, 200504 },
+        { new JSONPG_MtoC_ActivityGameEvaluationResult(), PacketID.ENUM_JSONPG_MtoC_ActivityGameEvaluationResult, 200704 },
+        { new JSONPG_MtoC_Lottery01Result(), PacketID.ENUM_JSONPG_MtoC_Lottery01Result, 200904 },
+    };
+
+    [Theory]
+    [MemberData(nameof(FestivalDateErrors))]
+    public void FestivalDateErrorClosesTheEvent(JSONPG_ResultBase result, PacketID id, int code)
+    {
+        FestivalInfo(BuildEntrance(), 0, 0);
+        app.activitySystem.PostGetInformation(ENUM_ActivityType.ENUM_ActivityType_0, 9500, null);
+        Assert.False(ActivityFestivalSystem.instance.CheckTimeOut());
+
+        result.Result = code;
+        Push(result, id);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.CheckTimeOut());
+    }
 }
