@@ -174,4 +174,111 @@ public class ActivityTests : IDisposable
 
         LoginScene.StepUntil(() => ActivityFestivalSystem.instance.CheckTimeOut());
     }
+
+    /// <summary>Asks an event's info as the board does and steps until its answer has been taken.</summary>
+    static void PostInfo(ENUM_ActivityType type, int guid)
+    {
+        bool answered = false;
+        app.activitySystem.PostGetInformation(type, guid, () => answered = true);
+        LoginScene.StepUntil(() => answered);
+    }
+
+    static bool Notified(Activity_EntranceButton entrance, ENUM_ActivityType type, int guid)
+    {
+        bool notify = false;
+        Assert.True(entrance.GetNotifyData(ref notify, type, guid));
+        return notify;
+    }
+
+    // ---- Wheel ----
+
+    [Fact]
+    public void WheelInfoLightsTheBannerForAFreeTurn()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+
+        Assert.False(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_2, 9500));
+        Push(new JSONPG_MtoC_WheelInfoResult { iDBFID = 9500, iMoneyFreeCount = 1 }, PacketID.ENUM_JSONPG_MtoC_WheelInfoResult);
+        LoginScene.StepUntil(() => Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_2, 9500));
+    }
+
+    [Fact]
+    public void WheelGameTakesTheCountersLeft()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
+        BuildEntrance();
+        Push(new JSONPG_MtoC_WheelInfoResult { iDBFID = 9500, iMoneyWheelICount = 5 }, PacketID.ENUM_JSONPG_MtoC_WheelInfoResult);
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+        app.activitySystem.BeforeOpenUI(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+        Assert.Equal(5, ActivityWheelSystem.instance.normalTimes);
+
+        ActivityWheelSystem.instance.PostTurn(ENUM_WheelMode.Once, 100);
+
+        LoginScene.StepUntil(() => ActivityWheelSystem.instance.normalTimes == 0);
+    }
+
+    // ---- Grow contest ----
+
+    void GrowData(int todayScore, int lastDay)
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateGrowData { iDBFID = 9500, iTodayScore = todayScore, iLastRceivedYearDay = lastDay }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGrowData);
+        LoginScene.StepUntil(() => app.growSystem.GetGrowData(9500) != null);
+    }
+
+    [Theory]
+    [InlineData(5, 0, true)]
+    [InlineData(0, 0, false)]
+    [InlineData(5, 100, false)]
+    public void GrowDataLightsTheBannerWhileTodaysRewardWaits(int todayScore, int lastDay, bool lit)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_12, 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay = 100;
+        GrowData(todayScore, lastDay);
+
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_3, 9500);
+
+        Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_3, 9500));
+    }
+
+    [Fact]
+    public void SignUpGrowClosesTheSignUp()
+    {
+        BuildEntrance();
+        ActivityGrowSystem.se_SignInTyep = ActivityGrowSystem.SIGN_IN_TYPE.NONE;
+        GrowData(0, 0);
+
+        app.growSystem.ServerSignUpGrow(9500);
+
+        LoginScene.StepUntil(() => ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.CLOSE_REWARD);
+    }
+
+    [Fact]
+    public void GrowRewardIsTakenForTodaysScore()
+    {
+        BuildEntrance();
+        ActivityGrowSystem.se_SignInTyep = ActivityGrowSystem.SIGN_IN_TYPE.NONE;
+        GrowData(5, 0);
+
+        app.growSystem.ServerGrowReward(9500);
+
+        LoginScene.StepUntil(() => ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.GOT_REWARD);
+    }
+
+    [Fact]
+    public void FreshGrowRankingIsHandedToTheContestWithoutAsking()
+    {
+        BuildEntrance();
+        Push(new JSONPG_MtoC_RoleSync_GrowRankingCommon { iDBFID = 9500, iLastRefreshTS = 1, iNextRefreshTime = 600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRankingCommon);
+        Push(new JSONPG_MtoC_RoleSync_GrowRanking { iDBFID = 9500, iRoleID = 7, strRoleName = "Bea", iScore = 30 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRanking);
+        LoginScene.StepUntil(() => app.growSystem.GetGrowRankingList(9500) != null);
+
+        app.growSystem.ServerGetGrowRanking(9500);
+
+        LoginScene.StepUntil(() => ActivityGrowSystem.instance.GetRankList() != null);
+        Assert.Equal("Bea", ActivityGrowSystem.instance.GetRankList().listGrowRankData[0].strRoleName);
+    }
 }
