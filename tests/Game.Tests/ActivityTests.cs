@@ -209,9 +209,10 @@ public class ActivityTests : IDisposable
     public void WheelGameTakesTheCountersLeft()
     {
         Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
-        BuildEntrance();
-        Push(new JSONPG_MtoC_WheelInfoResult { iDBFID = 9500, iMoneyWheelICount = 5 }, PacketID.ENUM_JSONPG_MtoC_WheelInfoResult);
+        Activity_EntranceButton entrance = BuildEntrance();
         PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+        Push(new JSONPG_MtoC_WheelInfoResult { iDBFID = 9500, iMoneyWheelICount = 5, iMoneyFreeCount = 1 }, PacketID.ENUM_JSONPG_MtoC_WheelInfoResult);
+        LoginScene.StepUntil(() => Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_2, 9500));
         app.activitySystem.BeforeOpenUI(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
         Assert.Equal(5, ActivityWheelSystem.instance.normalTimes);
 
@@ -280,5 +281,69 @@ public class ActivityTests : IDisposable
 
         LoginScene.StepUntil(() => ActivityGrowSystem.instance.GetRankList() != null);
         Assert.Equal("Bea", ActivityGrowSystem.instance.GetRankList().listGrowRankData[0].strRoleName);
+    }
+
+    // ---- Login calendar, free AP, first pay ----
+
+    [Fact]
+    public void LoginRewardInfoRaisesTheLoginFlag()
+    {
+        app.dailyLodSystem.isFirstLogin = false;
+
+        Push(new JSONPG_MtoC_RoleSync_LoginRewardInfo(), PacketID.ENUM_JSONPG_MtoC_RoleSync_LoginRewardInfo);
+
+        LoginScene.StepUntil(() => app.dailyLodSystem.isFirstLogin);
+    }
+
+    [Fact]
+    public void ProvideAPClosesTheFreeAPButton()
+    {
+        GameObject go = new GameObject("FreeAp");
+        FreeAp_UIManager manager = go.AddComponent<FreeAp_UIManager>();
+        Collider button = Child(go, "GetAp").AddComponent<BoxCollider>();
+        Set(manager, "m_CderButton", button);
+        BuildEntrance();
+
+        manager.OnClickGetAp();
+
+        LoginScene.StepUntil(() => !button.enabled);
+    }
+
+    /// <summary>The first-pay page as the "FirstPayReward" prefab holds it: claim and go-pay buttons, claimed and unclaimed texts.</summary>
+    static FirstPayRewardPage BuildFirstPay()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/FirstPayReward");
+        FirstPayRewardUIManage manager = prefab.AddComponent<FirstPayRewardUIManage>();
+        GameObject pageObject = Child(prefab, "Page");
+        FirstPayRewardPage page = pageObject.AddComponent<FirstPayRewardPage>();
+        Set(page, "m_RewardContent", Child(pageObject, "Content").AddComponent<UILabel>());
+        Set(page, "m_GetReward", Child(pageObject, "GetReward").AddComponent<UIButton>());
+        Set(page, "m_GoPay", Child(pageObject, "GoPay").AddComponent<UIButton>());
+        page.m_GetRewardContent = Child(pageObject, "GetRewardText").AddComponent<UILabel>();
+        page.m_BeRewardContent = Child(pageObject, "BeRewardText").AddComponent<UILabel>();
+        page.m_BeRewardContent.gameObject.SetActive(false);
+        Set(page, "m_Box", Child(pageObject, "Box").AddComponent<FirstPayRewardBox>());
+        Set(manager, "m_Pages", page);
+        app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_6);
+        return FirstPayRewardSys.instance.uiManager.GetComponentInChildren<FirstPayRewardPage>();
+    }
+
+    [Theory]
+    [InlineData(true, false, true)]
+    [InlineData(false, false, false)]
+    [InlineData(true, true, false)]
+    public void FirstPayRewardIsClaimedOnceAfterAPayment(bool paid, bool claimed, bool given)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_21, 1);
+        BuildEntrance();
+        FirstPayRewardPage page = BuildFirstPay();
+        uint flags = (paid ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bPay : 0) | (claimed ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward : 0);
+        app.roleSystem.SetRole_ProgressFlag(flags);
+
+        page.OnClickReward();
+
+        Stopwatch clock = Stopwatch.StartNew();
+        LoginScene.StepUntil(() => page.m_BeRewardContent.gameObject.activeSelf || clock.Elapsed.TotalSeconds > 1);
+        Assert.Equal(given, page.m_BeRewardContent.gameObject.activeSelf);
     }
 }
