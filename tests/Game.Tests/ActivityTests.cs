@@ -346,4 +346,22 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => page.m_BeRewardContent.gameObject.activeSelf || clock.Elapsed.TotalSeconds > 1);
         Assert.Equal(given, page.m_BeRewardContent.gameObject.activeSelf);
     }
+
+    // ---- Operational rewards ----
+
+    [Theory]
+    [InlineData(20, 0u, true)]
+    [InlineData(5, 0u, false)]
+    [InlineData(20, 2u, false)]
+    public void OperationalRewardDataLightsTheBannerOfAnUnclaimedReachedReward(int value, uint claimedFlags, bool lit)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26, 1);
+        Push(new JSONPG_MtoC_RoleSync_UpdateOperationalRewardData { emType = ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, iGroup = 1, iValue = value, OperationalRewardFlag = claimedFlags }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].iGroup == 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_9, 9500);
+
+        Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
+    }
 }
