@@ -364,4 +364,25 @@ public class ActivityTests : IDisposable
 
         Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
     }
+
+    // ---- Quests ----
+
+    [Fact]
+    public void QuestDataPushIsKeptInTheRoleData()
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateQuestData { iDBFID = 100, emState = ENUM_QuestState.ENUM_QuestState_Accomplish, emSyncType = ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Sync }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateQuestData);
+
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100));
+        Assert.Equal(ENUM_QuestState.ENUM_QuestState_Accomplish, app.roleSystem.m_PlayerRoleData.sQuestData[100].emState);
+    }
+
+    [Fact]
+    public void SetQuestDeleteMarksTheQuestRewardTaken()
+    {
+        JsonSlot_Quest.IsReceiveQuestResult = false;
+
+        JsonSlot_Quest.SetQuest(100, ENUM_SetQuestStage.ENUM_SetQuestStage_Delete);
+
+        LoginScene.StepUntil(() => JsonSlot_Quest.IsReceiveQuestResult);
+    }
 }
