@@ -385,4 +385,30 @@ public class ActivityTests : IDisposable
 
         LoginScene.StepUntil(() => JsonSlot_Quest.IsReceiveQuestResult);
     }
+
+    // ---- Story events and dialogue ----
+
+    [Theory]
+    [InlineData(9500, true, false)]
+    [InlineData(9501, false, true)]
+    [InlineData(9502, false, false)]
+    public void TriggeredEventIsHeldForItsDisplay(int eventID, bool speak, bool news)
+    {
+        app.eventSystem.TriggerEvent(eventID);
+
+        LoginScene.StepUntil(() => app.dialogueSystem.speakEventID == eventID || app.eventSystem.HasNewsEvent);
+        Assert.Equal(speak, app.dialogueSystem.HasSpeakEvent);
+        Assert.Equal(news, app.eventSystem.HasNewsEvent);
+    }
+
+    [Fact]
+    public void TriggerEventFlagSetsTheFlagAndTakesTheDialogueReward()
+    {
+        app.dialogueSystem.iReward = 7;
+
+        JsonSlot_Event.TriggerEventFlag(9500, 0);
+
+        Assert.True(app.roleSystem.GetRole_EventFlag(950));
+        LoginScene.StepUntil(() => app.dialogueSystem.iReward == 0);
+    }
 }
