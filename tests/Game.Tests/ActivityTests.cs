@@ -411,4 +411,46 @@ public class ActivityTests : IDisposable
         Assert.True(app.roleSystem.GetRole_EventFlag(950));
         LoginScene.StepUntil(() => app.dialogueSystem.iReward == 0);
     }
+
+    // ---- Explore ----
+
+    /// <summary>A place button of the leisure map as the "LeisureMap" prefab holds it: map, scene view, icon, quest button.</summary>
+    static Leisure_EntryScene BuildPlace(int sceneID)
+    {
+        GameObject map = new GameObject("Map");
+        Leisure_EntryScene place = Child(map, "Place").AddComponent<Leisure_EntryScene>();
+        place.mapObject = map;
+        place.sceneObject = new GameObject("Scene");
+        place.sceneObject.SetActive(false);
+        place.sceneIcon = Child(place.gameObject, "Icon").AddComponent<UISprite>();
+        place.questButton = Child(map, "QuestButton");
+        place.InitialEntryScene(sceneID);
+        return place;
+    }
+
+    [Fact]
+    public void EnteringAPlaceStoresTheSceneAndShowsIt()
+    {
+        Leisure_EntryScene place = BuildPlace(9500);
+        // The avatar model of the art runs under an animator.
+        app.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
+
+        place.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_SceneID() == 9500);
+        Assert.True(place.sceneObject.activeSelf);
+        Assert.False(place.mapObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(9501)]
+    [InlineData(9502)]
+    public void PlaceAboveTheLevelOrBeforeItsEventIsNotEntered(int sceneID)
+    {
+        Leisure_EntryScene place = BuildPlace(sceneID);
+
+        place.SendMessage("OnClick");
+
+        Assert.Null(Leisure_EntryScene.instance);
+    }
 }
