@@ -453,4 +453,50 @@ public class ActivityTests : IDisposable
 
         Assert.Null(Leisure_EntryScene.instance);
     }
+
+    // ---- Love date ----
+
+    /// <summary>The dialogue view of the lobby as the "StardomMain" prefab holds it: portraits, texts, masks, buttons.</summary>
+    static Dialogue_Manager BuildDialogue()
+    {
+        GameObject go = new GameObject("Dialogue");
+        go.SetActive(false);
+        Dialogue_Manager dialogue = go.AddComponent<Dialogue_Manager>();
+        dialogue.speakerPortraits = Enumerable.Range(0, 3).Select(i => Child(go, "Portrait" + i).AddComponent<UISprite>()).ToArray();
+        dialogue.speakersName = Child(go, "Name").AddComponent<UILabel>();
+        dialogue.speechContent = Child(go, "Speech").AddComponent<UILabel>();
+        dialogue.storyContent = Child(go, "Story").AddComponent<UILabel>();
+        dialogue.dialogueBackground = Child(go, "Background").AddComponent<UISprite>();
+        dialogue.foreground = Child(go, "Foreground").AddComponent<UISprite>();
+        GameObject mask = Child(go, "Mask");
+        mask.AddComponent<MeshRenderer>();
+        dialogue.DialogueMask = new[] { mask, Child(go, "MaskSprite") };
+        dialogue.DialogueMask[1].AddComponent<UISprite>();
+        dialogue.storyUI = Child(go, "StoryUI");
+        dialogue.chatUI = Child(go, "ChatUI");
+        dialogue.normalButton = Child(go, "Next");
+        dialogue.optionButton = Child(go, "Options");
+        dialogue.skipButton = Child(go, "Skip");
+        go.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        return dialogue;
+    }
+
+    [Fact]
+    public void LoveDateButtonOpensTheDateSetting()
+    {
+        BuildDialogue();
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/LoveDateUI");
+        LoveDate_Manager manager = prefab.AddComponent<LoveDate_Manager>();
+        manager.DateSetting = Child(prefab, "DateSetting");
+        manager.DateSetting.SetActive(false);
+        manager.DateScene = Child(prefab, "DateScene");
+        UI_FunctionButtonEvent button = new GameObject("LoveDate").AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.LoveDateSetting;
+        button.buttons = new GameObject[0];
+
+        button.OnClick();
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<LoveDate_Manager>().Any(m => m.gameObject != prefab && m.DateSetting.activeSelf));
+    }
 }
