@@ -499,4 +499,26 @@ public class ActivityTests : IDisposable
 
         LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<LoveDate_Manager>().Any(m => m.gameObject != prefab && m.DateSetting.activeSelf));
     }
+
+    // ---- Fans events ----
+
+    [Fact]
+    public void OpeningFansMailAsksTheInfoAndShowsTheEmptyBoard()
+    {
+        GameObject go = new GameObject("FansEventUI");
+        go.SetActive(false);
+        FansEventUIManager manager = go.AddComponent<FansEventUIManager>();
+        GameObject init = Child(go, "Init");
+        GameObject normal = Child(go, "Normal");
+        init.SetActive(false);
+        normal.SetActive(false);
+        Set(manager, "m_InitManagerGO", init);
+        Set(manager, "m_NormalManagerGO", normal);
+        Set(manager, "m_OperaButtons", Child(go, "Buttons").AddComponent<FansEventUI_OperaButtons>());
+
+        go.SetActive(true);
+
+        LoginScene.StepUntil(() => init.activeSelf);
+        Assert.False(normal.activeSelf);
+    }
 }
