@@ -414,7 +414,6 @@ namespace GameFramework
             socketConnection = TempDataSystem.GetTcpClient(hostName, port.ToString());
 
             IAsyncResult ar = socketConnection.BeginConnect(hostName, port, null, null);
-            WaitHandle wh = ar.AsyncWaitHandle;
 
             DateTime last = DateTime.UtcNow;
 
@@ -471,7 +470,6 @@ namespace GameFramework
             {
                 // connecting is cleared on every path, so after a failure connect can be called
                 // again. After a success, connected alone blocks a second connect.
-                wh.Close();
                 this.connecting = false;
             }
         }
