@@ -521,4 +521,42 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => init.activeSelf);
         Assert.False(normal.activeSelf);
     }
+
+    [Fact]
+    public void DateDataPushIsKeptAsTheDate()
+    {
+        Push(new JSONPG_MtoC_RoleSync_DateData { iHeroID = 1, iSceneID = 308, emState = ENUM_DateStateType.ENUM_DateStateType_Present, iSecond = 600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_DateData);
+
+        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.iHeroID == 1);
+        Assert.Equal(308, app.loveDateSystem.m_DateData.iSceneID);
+        Assert.Equal(ENUM_DateStateType.ENUM_DateStateType_Present, app.loveDateSystem.m_DateData.emState);
+    }
+
+    /// <summary>The confirm window prefab: panels, message label, confirm button and the yes/no pair.</summary>
+    static void BuildConfirmWindow()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
+        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
+        window.windowsPanel = Child(prefab, "WindowsPanel");
+        window.stringPanel = Child(prefab, "StringPanel");
+        window.lessItemPanel = Child(prefab, "LessItemPanel");
+        window.label = Child(window.windowsPanel, "Label").AddComponent<UILabel>();
+        window.confirmButton = Child(window.windowsPanel, "ConfirmButton");
+        window.checkButton = Child(window.windowsPanel, "CheckButton");
+        window.checkOk = Child(window.checkButton, "CheckOk");
+        window.checkCancel = Child(window.checkButton, "CheckCancel");
+    }
+
+    [Theory]
+    [InlineData(ENUM_MissReply.ENUM_MissReply_Apologize, "Manager accepts the apology. Favor +0.")]
+    [InlineData(ENUM_MissReply.ENUM_MissReply_Neglect, "The missed date is left as it is.")]
+    public void MissPunishAnswerTellsTheReplysOutcome(ENUM_MissReply reply, string text)
+    {
+        BuildConfirmWindow();
+        app.loveDateSystem.m_DateData.iHeroID = 1;
+
+        JsonSlot_Date.MissPunish(reply);
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Any(w => w.label.text == text));
+    }
 }
