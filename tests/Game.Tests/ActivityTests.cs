@@ -559,4 +559,15 @@ public class ActivityTests : IDisposable
 
         LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Any(w => w.label.text == text));
     }
+
+    [Theory]
+    [InlineData(3, true)]
+    [InlineData(2, false)]
+    public void DailyQuestIsFinishedWhenThePushedCountMeetsItsCondition(int count, bool finished)
+    {
+        Push(new JSONPG_MtoC_RoleSync_QuestDailyCount { emQuestDailyType = (ENUM_QuestDailyType)1, iCount = count }, PacketID.ENUM_JSONPG_MtoC_RoleSync_QuestDailyCount);
+
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.sCount[1] == count);
+        Assert.Equal(finished, app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.CheckFinish(25));
+    }
 }
