@@ -570,4 +570,28 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.sCount[1] == count);
         Assert.Equal(finished, app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.CheckFinish(25));
     }
+
+    // ---- NPG fund ----
+
+    [Fact]
+    public void NpgReportOpensTheFundOfTheDay()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_36, 1);
+        BuildEntrance();
+
+        app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_15);
+
+        LoginScene.StepUntil(() => app.gsScript.RoleGetInt(ENUM_RolePrefsInt.NPG_DBFID) == 9500);
+    }
+
+    [Theory]
+    [InlineData(4, true)]
+    [InlineData(5, false)]
+    public void NpgFundClosesAtItsBuyLimit(int bought, bool open)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_36, 1);
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastCount = bought;
+
+        Assert.Equal(open, app.activitySystem.IsActivityOpen(ENUM_ActivityType.ENUM_ActivityType_15, 9500));
+    }
 }
