@@ -221,6 +221,21 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => ActivityWheelSystem.instance.normalTimes == 0);
     }
 
+    [Theory]
+    [InlineData(false, false, 100)]
+    [InlineData(true, false, 10)]
+    [InlineData(false, true, 1000)]
+    public void WheelTurnCostsThePriceOfItsCurrencyTimesTheTurns(bool diamond, bool tenTurns, int cost)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
+        BuildEntrance();
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+        if (diamond)
+            ActivityWheelSystem.instance.OnChangeCostType();
+
+        Assert.Equal(cost, ActivityWheelSystem.instance.GetSpend(tenTurns));
+    }
+
     // ---- Grow contest ----
 
     void GrowData(int todayScore, int lastDay)
