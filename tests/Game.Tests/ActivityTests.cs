@@ -121,6 +121,7 @@ public class ActivityTests : IDisposable
     public void GameEvaluationStoresCountersOfTheEvent()
     {
         FestivalInfo(BuildEntrance(), 4, 7);
+        Assert.Equal(new[] { 4, 7 }, new[] { ActivityFestivalSystem.instance.iCoupons, ActivityFestivalSystem.instance.iTimes });
 
         JsonSlot_Activity.ActivityGameEvaluation(9500, ENUM_GameEvaluation.ENUM_GameEvaluation_1, 100);
 
@@ -131,6 +132,7 @@ public class ActivityTests : IDisposable
     public void LotteryPlayTakesTheCouponsLeft()
     {
         FestivalInfo(BuildEntrance(), 4, 0);
+        Assert.Equal(4, ActivityFestivalSystem.instance.iCoupons);
 
         JsonSlot_Activity.Lottery01(9500, ENUM_QequestLotteryType.ENUM_QequestLotteryType_Play, 2);
 
