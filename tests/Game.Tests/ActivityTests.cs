@@ -287,6 +287,16 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void GetGrowRankingWithoutRowsTellsTheRankingIsNotReady()
+    {
+        BuildConfirmWindow();
+
+        app.growSystem.ServerGetGrowRanking(9500);
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Any(w => w.label.text == "The ranking is not ready yet."));
+    }
+
+    [Fact]
     public void FreshGrowRankingIsHandedToTheContestWithoutAsking()
     {
         BuildEntrance();
