@@ -1,0 +1,624 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The activities, love dates, fans events, exploring, story events and quests, each started the
+/// way the game starts it, against the server stand-in.
+/// </summary>
+public class ActivityTests : IDisposable
+{
+    LoginScene scene = new LoginScene();
+
+    public ActivityTests()
+    {
+        scene.LogIn("Amy");
+    }
+
+    public void Dispose()
+    {
+        scene.Dispose();
+    }
+
+    static SWDApplication app
+    {
+        get { return SWDApplication.instance; }
+    }
+
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
+    }
+
+    void Push(JSONPG_ResultBase packet, PacketID id)
+    {
+        packet.PKID = (int)id;
+        scene.server.Push("main", packet);
+    }
+
+    static void Switch(ENUM_FunctionSwitchType type, int value)
+    {
+        GameDataDB.FunctionSwitchDB.GetData((int)type).Value_0 = value;
+        GameDataDB.InitFunctionSwitch();
+    }
+
+    /// <summary>
+    /// The lobby's activity entrance as its prefab holds it (banner box, mask, board), on a role of
+    /// level 2, from which the entrance shows.
+    /// </summary>
+    static Activity_EntranceButton BuildEntrance()
+    {
+        app.roleSystem.SetRole_Level(2);
+        GameObject go = new GameObject("ActivityEntrance");
+        go.SetActive(false);
+        Child(go, "Icon").AddComponent<UISprite>();
+        Activity_EntranceButton entrance = go.AddComponent<Activity_EntranceButton>();
+        GameObject board = Child(go, "Board");
+        GameObject box = Child(board, "Box");
+        box.SetActive(false);
+        Set(entrance, "m_BoxPrefab", box.AddComponent<Activity_InformationBox>());
+        Set(entrance, "maskGO", Child(go, "Mask"));
+        Set(entrance, "uiManagerParent", Child(go, "UIParent").transform);
+        Set(entrance, "informationGO", board);
+        Set(entrance, "m_NotifyObj", Child(go, "Notify"));
+        Set(entrance, "disableGOs", new GameObject[0]);
+        go.SetActive(true);
+        return entrance;
+    }
+
+    static Activity_InformationBox[] Boxes()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Activity_InformationBox>().Where(b => b.gameObject.activeSelf).ToArray();
+    }
+
+    // ---- Festival ----
+
+    [Fact]
+    public void EntranceAsksFestivalInfoAndShowsItsBanner()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_4, 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        entrance.OnClickActiveButton();
+
+        LoginScene.StepUntil(() => Boxes().Length > 0);
+        Assert.Equal(new[] { 9500 }, Boxes().Select(b => b.guid));
+        Assert.True(ActivityFestivalSystem.instance.IsActivityOpen(9500));
+    }
+
+    /// <summary>The festival counters as the server's info answer brings them, then the event chosen on the board.</summary>
+    void FestivalInfo(Activity_EntranceButton entrance, int coupons, int points)
+    {
+        Push(new JSONPG_MtoC_ActivityInfoResult { iDBFID = 9500, iActivityCoupons = coupons, iActivityPoint = points }, PacketID.ENUM_JSONPG_MtoC_ActivityInfoResult);
+        bool notify = false;
+        LoginScene.StepUntil(() => entrance.GetNotifyData(ref notify, ENUM_ActivityType.ENUM_ActivityType_0, 9500));
+        app.activitySystem.BeforeOpenUI(ENUM_ActivityType.ENUM_ActivityType_0, 9500);
+    }
+
+    [Fact]
+    public void ResetActivityPointTakesThePointsTheServerLeaves()
+    {
+        FestivalInfo(BuildEntrance(), 0, 7);
+        Assert.Equal(7, ActivityFestivalSystem.instance.iTimes);
+
+        JsonSlot_Activity.ResetActivityPoint(9500, 0);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iTimes == 0);
+    }
+
+    [Fact]
+    public void GameEvaluationStoresCountersOfTheEvent()
+    {
+        FestivalInfo(BuildEntrance(), 4, 7);
+        Assert.Equal(new[] { 4, 7 }, new[] { ActivityFestivalSystem.instance.iCoupons, ActivityFestivalSystem.instance.iTimes });
+
+        JsonSlot_Activity.ActivityGameEvaluation(9500, ENUM_GameEvaluation.ENUM_GameEvaluation_1, 100);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iCoupons == 0 && ActivityFestivalSystem.instance.iTimes == 0);
+    }
+
+    [Fact]
+    public void LotteryPlayTakesTheCouponsLeft()
+    {
+        FestivalInfo(BuildEntrance(), 4, 0);
+        Assert.Equal(4, ActivityFestivalSystem.instance.iCoupons);
+
+        JsonSlot_Activity.Lottery01(9500, ENUM_QequestLotteryType.ENUM_QequestLotteryType_Play, 2);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iCoupons == 0);
+    }
+
+    [Theory]
+    [InlineData(3, 0, true)]
+    [InlineData(2, 0, false)]
+    [InlineData(0, 1, true)]
+    public void FestivalBannerLightsWhenCouponsPayAPlayOrPointsRemain(int coupons, int points, bool lit)
+    {
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        FestivalInfo(entrance, coupons, points);
+
+        bool notify = !lit;
+        entrance.GetNotifyData(ref notify, ENUM_ActivityType.ENUM_ActivityType_0, 9500);
+        Assert.Equal(lit, notify);
+    }
+
+    public static TheoryData<JSONPG_ResultBase, PacketID, int> FestivalDateErrors = new TheoryData<JSONPG_ResultBase, PacketID, int>
+    {
+        { new JSONPG_MtoC_ActivityInfoResult(), PacketID.ENUM_JSONPG_MtoC_ActivityInfoResult, 200104 },
+        { new JSONPG_MtoC_ResetActivityPointResult(), PacketID.ENUM_JSONPG_MtoC_ResetActivityPointResult, 200304 },
+        { new JSONPG_MtoC_ActivityGameCheckResult(), PacketID.ENUM_JSONPG_MtoC_ActivityGameCheckResult, 200504 },
+        { new JSONPG_MtoC_ActivityGameEvaluationResult(), PacketID.ENUM_JSONPG_MtoC_ActivityGameEvaluationResult, 200704 },
+        { new JSONPG_MtoC_Lottery01Result(), PacketID.ENUM_JSONPG_MtoC_Lottery01Result, 200904 },
+    };
+
+    [Theory]
+    [MemberData(nameof(FestivalDateErrors))]
+    public void FestivalDateErrorClosesTheEvent(JSONPG_ResultBase result, PacketID id, int code)
+    {
+        FestivalInfo(BuildEntrance(), 0, 0);
+        app.activitySystem.PostGetInformation(ENUM_ActivityType.ENUM_ActivityType_0, 9500, null);
+        Assert.False(ActivityFestivalSystem.instance.CheckTimeOut());
+
+        result.Result = code;
+        Push(result, id);
+
+        LoginScene.StepUntil(() => ActivityFestivalSystem.instance.CheckTimeOut());
+    }
+
+    /// <summary>Asks an event's info as the board does and steps until its answer has been taken.</summary>
+    static void PostInfo(ENUM_ActivityType type, int guid)
+    {
+        bool answered = false;
+        app.activitySystem.PostGetInformation(type, guid, () => answered = true);
+        LoginScene.StepUntil(() => answered);
+    }
+
+    static bool Notified(Activity_EntranceButton entrance, ENUM_ActivityType type, int guid)
+    {
+        bool notify = false;
+        Assert.True(entrance.GetNotifyData(ref notify, type, guid));
+        return notify;
+    }
+
+    // ---- Wheel ----
+
+    [Fact]
+    public void WheelInfoLightsTheBannerForAFreeTurn()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+
+        Assert.False(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_2, 9500));
+        Push(new JSONPG_MtoC_WheelInfoResult { iDBFID = 9500, iMoneyFreeCount = 1 }, PacketID.ENUM_JSONPG_MtoC_WheelInfoResult);
+        LoginScene.StepUntil(() => Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_2, 9500));
+    }
+
+    [Fact]
+    public void WheelGameTakesTheCountersLeft()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+        Push(new JSONPG_MtoC_WheelInfoResult { iDBFID = 9500, iMoneyWheelICount = 5, iMoneyFreeCount = 1 }, PacketID.ENUM_JSONPG_MtoC_WheelInfoResult);
+        LoginScene.StepUntil(() => Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_2, 9500));
+        app.activitySystem.BeforeOpenUI(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+        Assert.Equal(5, ActivityWheelSystem.instance.normalTimes);
+
+        ActivityWheelSystem.instance.PostTurn(ENUM_WheelMode.Once, 100);
+
+        LoginScene.StepUntil(() => ActivityWheelSystem.instance.normalTimes == 0);
+    }
+
+    [Theory]
+    [InlineData(false, false, 100)]
+    [InlineData(true, false, 10)]
+    [InlineData(false, true, 1000)]
+    public void WheelTurnCostsThePriceOfItsCurrencyTimesTheTurns(bool diamond, bool tenTurns, int cost)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
+        BuildEntrance();
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
+        if (diamond)
+            ActivityWheelSystem.instance.OnChangeCostType();
+
+        Assert.Equal(cost, ActivityWheelSystem.instance.GetSpend(tenTurns));
+    }
+
+    // ---- Grow contest ----
+
+    void GrowData(int todayScore, int lastDay)
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateGrowData { iDBFID = 9500, iTodayScore = todayScore, iLastRceivedYearDay = lastDay }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGrowData);
+        LoginScene.StepUntil(() => app.growSystem.GetGrowData(9500) != null);
+    }
+
+    [Theory]
+    [InlineData(5, 0, true)]
+    [InlineData(0, 0, false)]
+    [InlineData(5, 100, false)]
+    public void GrowDataLightsTheBannerWhileTodaysRewardWaits(int todayScore, int lastDay, bool lit)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_12, 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay = 100;
+        GrowData(todayScore, lastDay);
+
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_3, 9500);
+
+        Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_3, 9500));
+    }
+
+    [Fact]
+    public void SignUpGrowClosesTheSignUp()
+    {
+        BuildEntrance();
+        ActivityGrowSystem.se_SignInTyep = ActivityGrowSystem.SIGN_IN_TYPE.NONE;
+        GrowData(0, 0);
+
+        app.growSystem.ServerSignUpGrow(9500);
+
+        LoginScene.StepUntil(() => ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.CLOSE_REWARD);
+    }
+
+    [Fact]
+    public void GrowRewardIsTakenForTodaysScore()
+    {
+        BuildEntrance();
+        ActivityGrowSystem.se_SignInTyep = ActivityGrowSystem.SIGN_IN_TYPE.NONE;
+        GrowData(5, 0);
+
+        app.growSystem.ServerGrowReward(9500);
+
+        LoginScene.StepUntil(() => ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.GOT_REWARD);
+    }
+
+    [Fact]
+    public void GetGrowRankingWithoutRowsTellsTheRankingIsNotReady()
+    {
+        BuildConfirmWindow();
+
+        app.growSystem.ServerGetGrowRanking(9500);
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Any(w => w.label.text == "The ranking is not ready yet."));
+    }
+
+    [Fact]
+    public void FreshGrowRankingIsHandedToTheContestWithoutAsking()
+    {
+        BuildEntrance();
+        Push(new JSONPG_MtoC_RoleSync_GrowRankingCommon { iDBFID = 9500, iLastRefreshTS = 1, iNextRefreshTime = 600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRankingCommon);
+        Push(new JSONPG_MtoC_RoleSync_GrowRanking { iDBFID = 9500, iRoleID = 7, strRoleName = "Bea", iScore = 30 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRanking);
+        LoginScene.StepUntil(() => app.growSystem.GetGrowRankingList(9500) != null);
+
+        app.growSystem.ServerGetGrowRanking(9500);
+
+        LoginScene.StepUntil(() => ActivityGrowSystem.instance.GetRankList() != null);
+        Assert.Equal("Bea", ActivityGrowSystem.instance.GetRankList().listGrowRankData[0].strRoleName);
+    }
+
+    // ---- Login calendar, free AP, first pay ----
+
+    [Fact]
+    public void LoginRewardInfoRaisesTheLoginFlag()
+    {
+        app.dailyLodSystem.isFirstLogin = false;
+
+        Push(new JSONPG_MtoC_RoleSync_LoginRewardInfo(), PacketID.ENUM_JSONPG_MtoC_RoleSync_LoginRewardInfo);
+
+        LoginScene.StepUntil(() => app.dailyLodSystem.isFirstLogin);
+    }
+
+    [Fact]
+    public void ProvideAPClosesTheFreeAPButton()
+    {
+        GameObject go = new GameObject("FreeAp");
+        FreeAp_UIManager manager = go.AddComponent<FreeAp_UIManager>();
+        Collider button = Child(go, "GetAp").AddComponent<BoxCollider>();
+        Set(manager, "m_CderButton", button);
+        BuildEntrance();
+
+        manager.OnClickGetAp();
+
+        LoginScene.StepUntil(() => !button.enabled);
+    }
+
+    /// <summary>The first-pay page as the "FirstPayReward" prefab holds it: claim and go-pay buttons, claimed and unclaimed texts.</summary>
+    static FirstPayRewardPage BuildFirstPay()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/FirstPayReward");
+        FirstPayRewardUIManage manager = prefab.AddComponent<FirstPayRewardUIManage>();
+        GameObject pageObject = Child(prefab, "Page");
+        FirstPayRewardPage page = pageObject.AddComponent<FirstPayRewardPage>();
+        Set(page, "m_RewardContent", Child(pageObject, "Content").AddComponent<UILabel>());
+        Set(page, "m_GetReward", Child(pageObject, "GetReward").AddComponent<UIButton>());
+        Set(page, "m_GoPay", Child(pageObject, "GoPay").AddComponent<UIButton>());
+        page.m_GetRewardContent = Child(pageObject, "GetRewardText").AddComponent<UILabel>();
+        page.m_BeRewardContent = Child(pageObject, "BeRewardText").AddComponent<UILabel>();
+        page.m_BeRewardContent.gameObject.SetActive(false);
+        Set(page, "m_Box", Child(pageObject, "Box").AddComponent<FirstPayRewardBox>());
+        Set(manager, "m_Pages", page);
+        app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_6);
+        return FirstPayRewardSys.instance.uiManager.GetComponentInChildren<FirstPayRewardPage>();
+    }
+
+    [Theory]
+    [InlineData(true, false, true)]
+    [InlineData(false, false, false)]
+    [InlineData(true, true, false)]
+    public void FirstPayRewardIsClaimedOnceAfterAPayment(bool paid, bool claimed, bool given)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_21, 1);
+        BuildEntrance();
+        FirstPayRewardPage page = BuildFirstPay();
+        uint flags = (paid ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bPay : 0) | (claimed ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward : 0);
+        app.roleSystem.SetRole_ProgressFlag(flags);
+
+        page.OnClickReward();
+
+        Stopwatch clock = Stopwatch.StartNew();
+        LoginScene.StepUntil(() => page.m_BeRewardContent.gameObject.activeSelf || clock.Elapsed.TotalSeconds > 1);
+        Assert.Equal(given, page.m_BeRewardContent.gameObject.activeSelf);
+    }
+
+    // ---- Operational rewards ----
+
+    [Theory]
+    [InlineData(20, 0u, true)]
+    [InlineData(5, 0u, false)]
+    [InlineData(20, 2u, false)]
+    public void OperationalRewardDataLightsTheBannerOfAnUnclaimedReachedReward(int value, uint claimedFlags, bool lit)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26, 1);
+        Push(new JSONPG_MtoC_RoleSync_UpdateOperationalRewardData { emType = ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, iGroup = 1, iValue = value, OperationalRewardFlag = claimedFlags }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].iGroup == 1);
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_9, 9500);
+
+        Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
+    }
+
+    // ---- Quests ----
+
+    [Fact]
+    public void QuestDataPushIsKeptInTheRoleData()
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateQuestData { iDBFID = 100, emState = ENUM_QuestState.ENUM_QuestState_Accomplish, emSyncType = ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Sync }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateQuestData);
+
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100));
+        Assert.Equal(ENUM_QuestState.ENUM_QuestState_Accomplish, app.roleSystem.m_PlayerRoleData.sQuestData[100].emState);
+    }
+
+    [Fact]
+    public void SetQuestDeleteMarksTheQuestRewardTaken()
+    {
+        JsonSlot_Quest.IsReceiveQuestResult = false;
+
+        JsonSlot_Quest.SetQuest(100, ENUM_SetQuestStage.ENUM_SetQuestStage_Delete);
+
+        LoginScene.StepUntil(() => JsonSlot_Quest.IsReceiveQuestResult);
+    }
+
+    // ---- Story events and dialogue ----
+
+    [Theory]
+    [InlineData(9500, true, false)]
+    [InlineData(9501, false, true)]
+    [InlineData(9502, false, false)]
+    public void TriggeredEventIsHeldForItsDisplay(int eventID, bool speak, bool news)
+    {
+        app.eventSystem.TriggerEvent(eventID);
+
+        LoginScene.StepUntil(() => app.dialogueSystem.speakEventID == eventID || app.eventSystem.HasNewsEvent);
+        Assert.Equal(speak, app.dialogueSystem.HasSpeakEvent);
+        Assert.Equal(news, app.eventSystem.HasNewsEvent);
+    }
+
+    [Fact]
+    public void TriggerEventFlagSetsTheFlagAndTakesTheDialogueReward()
+    {
+        app.dialogueSystem.iReward = 7;
+
+        JsonSlot_Event.TriggerEventFlag(9500, 0);
+
+        Assert.True(app.roleSystem.GetRole_EventFlag(950));
+        LoginScene.StepUntil(() => app.dialogueSystem.iReward == 0);
+    }
+
+    // ---- Explore ----
+
+    /// <summary>A place button of the leisure map as the "LeisureMap" prefab holds it: map, scene view, icon, quest button.</summary>
+    static Leisure_EntryScene BuildPlace(int sceneID)
+    {
+        GameObject map = new GameObject("Map");
+        Leisure_EntryScene place = Child(map, "Place").AddComponent<Leisure_EntryScene>();
+        place.mapObject = map;
+        place.sceneObject = new GameObject("Scene");
+        place.sceneObject.SetActive(false);
+        place.sceneIcon = Child(place.gameObject, "Icon").AddComponent<UISprite>();
+        place.questButton = Child(map, "QuestButton");
+        place.InitialEntryScene(sceneID);
+        return place;
+    }
+
+    [Fact]
+    public void EnteringAPlaceStoresTheSceneAndShowsIt()
+    {
+        Leisure_EntryScene place = BuildPlace(9500);
+        // The avatar model of the art runs under an animator.
+        app.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
+
+        place.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_SceneID() == 9500);
+        Assert.True(place.sceneObject.activeSelf);
+        Assert.False(place.mapObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(9501)]
+    [InlineData(9502)]
+    public void PlaceAboveTheLevelOrBeforeItsEventIsNotEntered(int sceneID)
+    {
+        Leisure_EntryScene place = BuildPlace(sceneID);
+
+        place.SendMessage("OnClick");
+
+        Assert.Null(Leisure_EntryScene.instance);
+    }
+
+    // ---- Love date ----
+
+    /// <summary>The dialogue view of the lobby as the "StardomMain" prefab holds it: portraits, texts, masks, buttons.</summary>
+    static Dialogue_Manager BuildDialogue()
+    {
+        GameObject go = new GameObject("Dialogue");
+        go.SetActive(false);
+        Dialogue_Manager dialogue = go.AddComponent<Dialogue_Manager>();
+        dialogue.speakerPortraits = Enumerable.Range(0, 3).Select(i => Child(go, "Portrait" + i).AddComponent<UISprite>()).ToArray();
+        dialogue.speakersName = Child(go, "Name").AddComponent<UILabel>();
+        dialogue.speechContent = Child(go, "Speech").AddComponent<UILabel>();
+        dialogue.storyContent = Child(go, "Story").AddComponent<UILabel>();
+        dialogue.dialogueBackground = Child(go, "Background").AddComponent<UISprite>();
+        dialogue.foreground = Child(go, "Foreground").AddComponent<UISprite>();
+        GameObject mask = Child(go, "Mask");
+        mask.AddComponent<MeshRenderer>();
+        dialogue.DialogueMask = new[] { mask, Child(go, "MaskSprite") };
+        dialogue.DialogueMask[1].AddComponent<UISprite>();
+        dialogue.storyUI = Child(go, "StoryUI");
+        dialogue.chatUI = Child(go, "ChatUI");
+        dialogue.normalButton = Child(go, "Next");
+        dialogue.optionButton = Child(go, "Options");
+        dialogue.skipButton = Child(go, "Skip");
+        go.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        return dialogue;
+    }
+
+    [Fact]
+    public void LoveDateButtonOpensTheDateSetting()
+    {
+        BuildDialogue();
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/LoveDateUI");
+        LoveDate_Manager manager = prefab.AddComponent<LoveDate_Manager>();
+        manager.DateSetting = Child(prefab, "DateSetting");
+        manager.DateSetting.SetActive(false);
+        manager.DateScene = Child(prefab, "DateScene");
+        UI_FunctionButtonEvent button = new GameObject("LoveDate").AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.LoveDateSetting;
+        button.buttons = new GameObject[0];
+
+        button.OnClick();
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<LoveDate_Manager>().Any(m => m.gameObject != prefab && m.DateSetting.activeSelf));
+    }
+
+    // ---- Fans events ----
+
+    [Fact]
+    public void OpeningFansMailAsksTheInfoAndShowsTheEmptyBoard()
+    {
+        GameObject go = new GameObject("FansEventUI");
+        go.SetActive(false);
+        FansEventUIManager manager = go.AddComponent<FansEventUIManager>();
+        GameObject init = Child(go, "Init");
+        GameObject normal = Child(go, "Normal");
+        init.SetActive(false);
+        normal.SetActive(false);
+        Set(manager, "m_InitManagerGO", init);
+        Set(manager, "m_NormalManagerGO", normal);
+        Set(manager, "m_OperaButtons", Child(go, "Buttons").AddComponent<FansEventUI_OperaButtons>());
+
+        go.SetActive(true);
+
+        LoginScene.StepUntil(() => init.activeSelf);
+        Assert.False(normal.activeSelf);
+    }
+
+    [Fact]
+    public void DateDataPushIsKeptAsTheDate()
+    {
+        Push(new JSONPG_MtoC_RoleSync_DateData { iHeroID = 1, iSceneID = 308, emState = ENUM_DateStateType.ENUM_DateStateType_Present, iSecond = 600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_DateData);
+
+        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.iHeroID == 1);
+        Assert.Equal(308, app.loveDateSystem.m_DateData.iSceneID);
+        Assert.Equal(ENUM_DateStateType.ENUM_DateStateType_Present, app.loveDateSystem.m_DateData.emState);
+    }
+
+    /// <summary>The confirm window prefab: panels, message label, confirm button and the yes/no pair.</summary>
+    static void BuildConfirmWindow()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
+        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
+        window.windowsPanel = Child(prefab, "WindowsPanel");
+        window.stringPanel = Child(prefab, "StringPanel");
+        window.lessItemPanel = Child(prefab, "LessItemPanel");
+        window.label = Child(window.windowsPanel, "Label").AddComponent<UILabel>();
+        window.confirmButton = Child(window.windowsPanel, "ConfirmButton");
+        window.checkButton = Child(window.windowsPanel, "CheckButton");
+        window.checkOk = Child(window.checkButton, "CheckOk");
+        window.checkCancel = Child(window.checkButton, "CheckCancel");
+    }
+
+    [Theory]
+    [InlineData(ENUM_MissReply.ENUM_MissReply_Apologize, "Manager accepts the apology. Favor +0.")]
+    [InlineData(ENUM_MissReply.ENUM_MissReply_Neglect, "The missed date is left as it is.")]
+    public void MissPunishAnswerTellsTheReplysOutcome(ENUM_MissReply reply, string text)
+    {
+        BuildConfirmWindow();
+        app.loveDateSystem.m_DateData.iHeroID = 1;
+
+        JsonSlot_Date.MissPunish(reply);
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Any(w => w.label.text == text));
+    }
+
+    [Theory]
+    [InlineData(3, true)]
+    [InlineData(2, false)]
+    public void DailyQuestIsFinishedWhenThePushedCountMeetsItsCondition(int count, bool finished)
+    {
+        Push(new JSONPG_MtoC_RoleSync_QuestDailyCount { emQuestDailyType = (ENUM_QuestDailyType)1, iCount = count }, PacketID.ENUM_JSONPG_MtoC_RoleSync_QuestDailyCount);
+
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.sCount[1] == count);
+        Assert.Equal(finished, app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.CheckFinish(25));
+    }
+
+    // ---- NPG fund ----
+
+    [Fact]
+    public void NpgReportOpensTheFundOfTheDay()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_36, 1);
+        BuildEntrance();
+
+        app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_15);
+
+        LoginScene.StepUntil(() => app.gsScript.RoleGetInt(ENUM_RolePrefsInt.NPG_DBFID) == 9500);
+    }
+
+    [Theory]
+    [InlineData(4, true)]
+    [InlineData(5, false)]
+    public void NpgFundClosesAtItsBuyLimit(int bought, bool open)
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_36, 1);
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastCount = bought;
+
+        Assert.Equal(open, app.activitySystem.IsActivityOpen(ENUM_ActivityType.ENUM_ActivityType_15, 9500));
+    }
+}
