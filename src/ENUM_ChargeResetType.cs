@@ -3,6 +3,6 @@
 /// </summary>
 public enum ENUM_ChargeResetType
 {
-    ENUM_ChargeResetType_OutfitStorage,
-    ENUM_ChargeResetType_WearStorage,
+    ENUM_ChargeResetType_OutfitStorage = 8,
+    ENUM_ChargeResetType_WearStorage = 9,
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public enum ENUM_DefineID
 {
-    FNASE_MAX_HAVE,
+    FNASE_MAX_HAVE = 2201,
     FANS_PROMISE_FREE,
     FANS_OPEN_REWARD_DIAMOND,
 }

@@ -3,10 +3,10 @@
 /// </summary>
 public enum ENUM_SystemDefine
 {
-    ENUM_SystemDefine_EXP_DIAMOND,
-    ENUM_SystemDefine_EXP_AP,
-    ENUM_SystemDefine_EXP_SAVVY,
-    ENUM_SystemDefine_EXP_MONEY,
+    ENUM_SystemDefine_EXP_DIAMOND = 5,
+    ENUM_SystemDefine_EXP_AP = 6,
+    ENUM_SystemDefine_EXP_SAVVY = 7,
+    ENUM_SystemDefine_EXP_MONEY = 4,
     ENUM_SystemDefine_FANS_REWARD_NO_COUNT,
     ENUM_SystemDefine_FANS_REWARD_OF_COUNT,
 }

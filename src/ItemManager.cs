@@ -8,7 +8,7 @@ public class ItemManager
     /// </summary>
     public enum ResetType
     {
-        Notice,
+        Notice = 4,
     }
 
     /// <summary>

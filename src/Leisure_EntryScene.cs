@@ -149,9 +149,9 @@ public class Leisure_EntryScene : MonoBehaviour {
 			// Scenes 308 and 309 open a running date first, then a fans event; the
 			// function-switch-9 test only applies when neither is active.
 			if (sceneGUID == 308 || sceneGUID == 309) {
-				// A date counts as running from Present onward, except in the Finish and Miss
+				// A date counts as running from Go onward, except in the Finish and Miss
 				// states.
-				if (SWDApplication.instance.loveDateSystem.m_DateData.iSceneID == sceneGUID && SWDApplication.instance.loveDateSystem.m_DateData.emState >= ENUM_DateStateType.ENUM_DateStateType_Present && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Finish && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Miss) {
+				if (SWDApplication.instance.loveDateSystem.m_DateData.iSceneID == sceneGUID && SWDApplication.instance.loveDateSystem.m_DateData.emState >= ENUM_DateStateType.ENUM_DateStateType_Go && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Finish && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Miss) {
 					mapObject.SetActive (false);
 					sceneObject.SetActive (true);
 					Leisure_SceneContent scene_Content = sceneObject.GetComponent<Leisure_SceneContent> ();
@@ -259,7 +259,7 @@ public class Leisure_EntryScene : MonoBehaviour {
 			// Scene 202 tries, in order, a running date, a fans event, then the special trader
 			// while its close time is still ahead of server time.
 			if (sceneGUID == 202) {
-				if (SWDApplication.instance.loveDateSystem.m_DateData.iSceneID == sceneGUID && SWDApplication.instance.loveDateSystem.m_DateData.emState >= ENUM_DateStateType.ENUM_DateStateType_Present && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Finish && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Miss) {
+				if (SWDApplication.instance.loveDateSystem.m_DateData.iSceneID == sceneGUID && SWDApplication.instance.loveDateSystem.m_DateData.emState >= ENUM_DateStateType.ENUM_DateStateType_Go && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Finish && SWDApplication.instance.loveDateSystem.m_DateData.emState != ENUM_DateStateType.ENUM_DateStateType_Miss) {
 					mapObject.SetActive (false);
 					sceneObject.SetActive (true);
 					if (scene_Content3 != null) {

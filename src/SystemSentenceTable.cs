@@ -3,7 +3,7 @@
 /// </summary>
 public enum SystemSentenceTable
 {
-    Common_Money,
+    Common_Money = 4,
     Common_Gem,
     Common_Action,
     Common_Exp,
