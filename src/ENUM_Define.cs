@@ -3,6 +3,6 @@
 /// </summary>
 public enum ENUM_Define
 {
-    ENUM_Define_ChargeSpace,
+    ENUM_Define_ChargeSpace = 201,
     ENUM_Define_RolenameDefineCost,
 }
