@@ -107,7 +107,7 @@ public class SWDApplication : MonoBehaviour
     public bool UseCNLogin = false;
     public bool facebookLogin = false;
     public bool useViewTool = false;
-    public bool patchDBF = false;
+    public bool patchDBF = true;
 
     public GameObject connectDisplay;
     public GameObject LoadingImage;
@@ -232,14 +232,18 @@ public class SWDApplication : MonoBehaviour
     }
 
     /// <summary>
-    /// 先讀伺服器列表(LocalList)，再讀全部資料表
+    /// 先讀伺服器列表(LocalList)，再比對更新列表(UpdateList)：有更新的資料表下載後由PatchSystem讀全部資料表，沒有就直接讀
     /// </summary>
     IEnumerator LoadGameDB()
     {
         yield return StartCoroutine(GameDataDB.LoadServerIP());
         UniDebug("LoadServerIP Done");
-        yield return StartCoroutine(GameDataDB.LoadDBFData());
-        UniDebug("LoadDBFData Done : WorldList " + GameDataDB.WorldListDB.GetDataSize());
+        // 下載的資料表放在persistentDataPath/DBF，先讀那裡，沒有的再讀StreamingAssets
+        GameDataDB.Initialize(patchDBF ? Application.persistentDataPath + "/DBF/" : Application.streamingAssetsPath + "/ServerData/DBF/");
+        yield return StartCoroutine(GameDataDB.DetectDBFUpdate());
+        if (!GameDataDB.NewDBFDownloading)
+            yield return StartCoroutine(GameDataDB.LoadDBFData());
+        UniDebug("LoadGameDB Done : Update DBF " + GameDataDB.UpdateDBFCount);
     }
 
     void Update()
