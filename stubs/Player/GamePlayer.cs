@@ -2,7 +2,8 @@
 // repo's StreamingAssets/ and a data folder, loads the first scene's "GameRoot" object (the hub SWDApplication,
 // GameSetting, and the objects under it that the hub's Inspector fields name: the loading image, the
 // connecting display and the avatar, with the parts of them the code uses), keeps it across level loads, and
-// runs the engine stand-in's frame loop at about 30 frames a second until Application.Quit.
+// runs the engine stand-in's frame loop at about 30 frames a second until Application.Quit or Ctrl+C. Its
+// Resources hold the few prefabs that are code, not art, with their components.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -21,6 +22,10 @@ public static class GamePlayer
         Directory.CreateDirectory(persistentDataPath);
         EngineLoop.SetPaths(repoRoot, Path.Combine(repoRoot, "StreamingAssets"), persistentDataPath);
 
+        // What the build's Resources hold that is code, not art: these prefabs carry their own components.
+        Holds<DownLoadDataHttp>("Tools/DownLoadDataHttp");
+        Holds<UI_WebBulletinBoard>("Assetbundles/GameObjectPrefab/UI_WebBulletinBoard");
+
         // As a scene loads: every object and field is in place before the first Awake.
         GameObject gameRoot = new GameObject("GameRoot");
         gameRoot.SetActive(false);
@@ -32,6 +37,14 @@ public static class GamePlayer
         UnityEngine.Object.DontDestroyOnLoad(gameRoot);
         gameRoot.SetActive(true);
         return gameRoot;
+    }
+
+    // The Resources prefab at that path, with its component T (once, however often the player starts).
+    static void Holds<T>(string path) where T : Component
+    {
+        GameObject prefab = Resources.Load<GameObject>(path);
+        if (prefab.GetComponent<T>() == null)
+            prefab.AddComponent<T>();
     }
 
     static GameObject Child(Transform parent, string name)
