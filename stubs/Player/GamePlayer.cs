@@ -107,9 +107,13 @@ public static class GamePlayer
         string repoRoot = FindRepoRoot();
         Start(repoRoot, Path.Combine(AppContext.BaseDirectory, "PersistentData"));
 
+        // Ctrl+C ends the frame loop, as closing the player does.
+        bool interrupted = false;
+        Console.CancelKeyPress += (sender, e) => { e.Cancel = true; interrupted = true; };
+
         Stopwatch clock = Stopwatch.StartNew();
         long frame = 0;
-        while (!EngineLoop.quitRequested)
+        while (!EngineLoop.quitRequested && !Volatile.Read(ref interrupted))
         {
             EngineLoop.Step(FrameTime);
             frame++;
@@ -117,7 +121,8 @@ public static class GamePlayer
             if (wait > 0)
                 Thread.Sleep((int)wait);
         }
-        // The player process ends with the game, connection threads included.
+        // The player writes the prefs when it ends; the process ends with the game, connection threads included.
+        PlayerPrefs.Save();
         Environment.Exit(0);
     }
 }

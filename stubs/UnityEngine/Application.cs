@@ -52,7 +52,8 @@ namespace UnityEngine
             s_PendingOps.Clear();
         }
 
-        public static void Quit() { EngineLoop.quitRequested = true; }
+        // As Unity does when the player quits, the prefs are written.
+        public static void Quit() { PlayerPrefs.Save(); EngineLoop.quitRequested = true; }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
         internal static void Reset()

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityEngine.PlayerPrefs, kept in memory and saved to a file under persistentDataPath.
+// Stands in for the Unity engine: UnityEngine.PlayerPrefs, kept in memory and saved to a file under persistentDataPath (by Save, and at Application.Quit).
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
