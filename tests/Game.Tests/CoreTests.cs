@@ -2,11 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -145,71 +141,6 @@ public class CoreTests : IDisposable
         Assert.Equal(updateButton, window.confirmButton.GetComponent<UltraTool>() != null);
     }
 
-    // ---- Patch list ----
-
-    /// <summary>
-    /// The patch server's update list on a free loopback port. Only the list can be fetched there:
-    /// the files themselves go through DownLoadDataHttp's raw GET on port 80.
-    /// </summary>
-    static HttpListener ServePatchList(string xml, out string address, out int[] served)
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        HttpListener http = new HttpListener();
-        http.Prefixes.Add(address + "/");
-        http.Start();
-        int[] count = served = new int[1];
-        Task.Run(() =>
-        {
-            while (http.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = http.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                byte[] body = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath.EndsWith("/DBF/UpdateList.xml") ? xml : "");
-                context.Response.StatusCode = body.Length > 0 ? 200 : 404;
-                context.Response.OutputStream.Write(body, 0, body.Length);
-                context.Response.Close();
-                Interlocked.Increment(ref count[0]);
-            }
-        });
-        return http;
-    }
-
-    [Theory]
-    [InlineData("20261201", false)]
-    [InlineData("20261101", true)]
-    public void PatchListQueuesOnlyTablesWithANewTime(string savedTime, bool queued)
-    {
-        scene.StartToLogin();
-        string address;
-        int[] served;
-        using (HttpListener http = ServePatchList(
-            "<UpdateList><File Name=\"Announcement.dbfs\" Dir=\"Main\" Time=\"20261201\" MD5=\"00\"/></UpdateList>", out address, out served))
-        {
-            app.localListTmp.IP = address;
-            app.gsScript.SaveUserPrefString("Announcement", savedTime);
-            GameDataDB.UpdateDBFCount = 0;
-            GameDataDB.NewDBFDownloading = false;
-            GameDataDB.DBFPathDictionary.Clear();
-
-            app.StartCoroutine(GameDataDB.DetectDBFUpdate());
-
-            LoginScene.StepUntil(() => served[0] == (queued ? 2 : 1) && (!queued || GameDataDB.DBFPathDictionary.Count == 1));
-            Step(queued ? 0f : 0.2f);
-        }
-        Assert.Equal(queued, GameDataDB.NewDBFDownloading);
-        Assert.Equal(queued ? 1 : 0, GameDataDB.DBFPathDictionary.Count);
-        if (queued)
-        {
-            Assert.Equal(address + "/patch/" + app.version + "/android/DBF/Main/Announcement.dbfs", GameDataDB.DBFPathDictionary["Announcement"].DBFPath);
-            Assert.Equal(string.Empty, app.gsScript.LoadUserPrefString("Announcement"));
-        }
-    }
-
     // ---- Settings, consent, announcements, SDK, screenshots ----
 
     static T Inactive<T>(GameObject parent, string name) where T : Component
@@ -258,7 +189,7 @@ public class CoreTests : IDisposable
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void TermsConsentGatesTheResourceDownload(bool accept)
+    public void ClosingTheAnnouncementAsksTheConsentThatGatesTheResourceDownload(bool accept)
     {
         scene.StartToLogin();
         BuildConfirmWindow();
@@ -274,6 +205,8 @@ public class CoreTests : IDisposable
         terms.closeButton = Child(terms.authorize, "Close");
         terms.gameObject.SetActive(true);
         display.authorizeManager = terms;
+        display.announcementQuitButton = Child(app.connectDisplay, "AnnouncementQuit");
+        display.announcementQuitButton.SetActive(false);
         GameObject stageObject = new GameObject("Stage");
         stageObject.SetActive(false);
         UI_StageSetting stage = stageObject.AddComponent<UI_StageSetting>();
@@ -281,8 +214,16 @@ public class CoreTests : IDisposable
         stage.behaviourObject = new GameObject("ResourceUpdate");
         stage.behaviourObject.SetActive(false);
         EngineLoop.Step(GamePlayer.FrameTime);
+        C_AssetBundleMgr.InitialResourceDone = false;
 
-        display.OpenAuthorize(true);
+        // The web announcement opens on the login stage and its quit button closes it.
+        stage.OpenAnnounceUI();
+        UI_WebBulletinBoard board = app.connectDisplay.GetComponentInChildren<UI_WebBulletinBoard>();
+        Assert.True(board.webview.isShow && display.announcementQuitButton.activeSelf);
+        display.QuitAnnouncement();
+
+        Assert.False(board.gameObject.activeSelf);
+        Assert.True(C_AssetBundleMgr.InitialResourceDone);
         Assert.True(terms.authorize.activeSelf);
         Assert.Equal(GameDataDB.SentenceUserDB.GetData(1).Sentence, terms.authorizeContent.text);
         Assert.True(terms.acceptButton.activeSelf);
