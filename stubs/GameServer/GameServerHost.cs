@@ -17,7 +17,7 @@ using LitJson;
 
 namespace GameServer
 {
-    public class GameServerHost
+    public partial class GameServerHost
     {
         class Role
         {
@@ -31,6 +31,11 @@ namespace GameServer
             public int iBirthdayD;
             public int emBloodType;
             public int iBanRoleTime;
+            // The role's item counts by item id, as the commerce answers keep them.
+            public Dictionary<int, int> items = new Dictionary<int, int>();
+            // The drawing boxes' prize points and next free draw, as the drawing box answers keep them.
+            public int iTotalPrizePoint;
+            public Dictionary<int, DateTime> drawingBoxFreeAt = new Dictionary<int, DateTime>();
         }
 
         class Client
@@ -311,6 +316,7 @@ namespace GameServer
                 }
                 break;
             }
+            AnswerCommerce(client, request, result);
             Send(client, result);
 
             if (result is JSONPG_MtoC_LoginResult && role != null)

@@ -15,6 +15,9 @@ namespace GameServer
         public int gatewayCapacity;
         // A full chat server answers every chat connection with CHtoC_ConnectionsFull.
         public bool chatFull;
+        // The folder of the shipped .dbfs tables that the answers draw from (relative to the
+        // working folder, or absolute).
+        public string dbfPath;
 
         public static GameServerSettings Load(string path)
         {

@@ -20,7 +20,7 @@ public class LoginScene : IDisposable
     public UIInput nameInput;
 
     // Free ports, so that test runs side by side do not meet; the world row is pointed at them.
-    public GameServerSettings settings = new GameServerSettings { gatewayCapacity = 100 };
+    public GameServerSettings settings = new GameServerSettings { gatewayCapacity = 100, dbfPath = Path.Combine(GamePlayer.FindRepoRoot(), "StreamingAssets", "ServerData", "DBF") };
 
     public void Dispose()
     {

@@ -1,0 +1,190 @@
+// Stand-in for the game's servers: the answers to the commerce requests. It decides no prices,
+// rewards or odds beyond drawing from the shipped table rows, which it reads from the settings'
+// dbfPath the way the client reads them (GameDataDB.CovertData). Besides the plain answer:
+// - GoodsStoreData (mall 1, special trader 2): sends RS_UpdateGoodsStoreData for the asked store
+//   with the Goods rows of that store (up to the GoodsStore row's ListLimit), then answers
+//   iGoodsStoreGUID = the asked iGoodsStoreDBFID.
+// - ReceiveReward: answers sSerial holding the claimed serial (the request's ui64Serial).
+// - UseItem: takes the used count off the role's items; for a lottery item it draws one row of the
+//   item's ItemLotteryData group per use, adds the drawn items, sends the changed item counts
+//   (RS_UpdateItemData, RS_DelItemData at zero) and answers sLotteryDataGUID, sAlternates (0 each),
+//   iItemDBFID and iValue (the item's GiftItem and GiftItemCountMin per use).
+// - DrawingBoxGame: draws one (or DefineValueInt 2101 for ten) of the box's DrawingBoxData rows by
+//   AwardRate, adds the drawn items and sends their counts, and answers sDrawingBoxDataGUID,
+//   sAlternates (0 each), iTotalPrizePoint (the role's points plus the box's CostDiamond per draw,
+//   less PrizePoint once past it) and iNextFreeTime (the free draw's cooldown by FreeType).
+//   DrawingBoxInfo answers the same iTotalPrizePoint.
+// The role's items start empty; GiveItem stands for what the role got before.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using LitJson;
+
+namespace GameServer
+{
+    public partial class GameServerHost
+    {
+        /// <summary>
+        /// Gives the stored role of that name the item count (as bought or won earlier) and sends it
+        /// to the connected main clients; false when no such role is stored.
+        /// </summary>
+        public bool GiveItem(string roleName, int itemID, int count)
+        {
+            lock (sync)
+            {
+                Role role = roles.Values.FirstOrDefault(r => r.strRoleName == roleName);
+                if (role == null)
+                    return false;
+                role.items[itemID] = count;
+                foreach (Client client in clients.Where(c => c.service == "main"))
+                    SendItem(client, role, itemID);
+                return true;
+            }
+        }
+
+        /// <summary>The rows of a shipped table, read as the client reads them.</summary>
+        List<T> Rows<T>(string table)
+        {
+            string path = Path.Combine(settings.dbfPath ?? string.Empty, table + ".dbfs");
+            if (!File.Exists(path))
+                return new List<T>();
+            return GameDataDB.CovertData<T>(C_FileCodec.DecodeBytes(File.ReadAllBytes(path)), string.Empty, false);
+        }
+
+        void AnswerCommerce(Client client, JsonData request, JSONPG_ResultBase result)
+        {
+            Role role;
+            roles.TryGetValue(request.ContainsKey("RID") ? (int)request["RID"] : 0, out role);
+
+            switch (result)
+            {
+            case JSONPG_MtoC_GoodsStoreDataResult store:
+                int storeID = (int)request["iGoodsStoreDBFID"];
+                S_GoodsStore_Tmp storeRow = Rows<S_GoodsStore_Tmp>("GoodsStore").FirstOrDefault(s => s.GUID == storeID);
+                IEnumerable<int> goods = Rows<S_Goods_Tmp>("Goods").Where(g => g.GoodsStoreGUID == storeID).Select(g => g.GUID);
+                if (storeRow != null && storeRow.ListLimit > 0)
+                    goods = goods.Take(storeRow.ListLimit);
+                JSONPG_MtoC_RoleSync_UpdateGoodsStoreData data = new JSONPG_MtoC_RoleSync_UpdateGoodsStoreData();
+                data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGoodsStoreData;
+                data.iDBFID = storeID;
+                data.sGoods = goods.ToArray();
+                Send(client, data);
+                store.iGoodsStoreGUID = storeID;
+                break;
+
+            case JSONPG_MtoC_ReceiveRewardResult reward:
+                reward.sSerial = new string[] { Text(request["ui64Serial"]) };
+                break;
+
+            case JSONPG_MtoC_UseItemResult use:
+                if (role == null)
+                    break;
+                int itemID = (int)request["iItemDBFID"];
+                int count = (int)request["iCount"];
+                S_Item_Tmp item = Rows<S_Item_Tmp>("Item").FirstOrDefault(i => i.GUID == itemID);
+                if (item == null)
+                    break;
+                AddItem(client, role, itemID, -count);
+                List<S_ItemLotteryData_Tmp> lottery = Rows<S_ItemLotteryData_Tmp>("ItemLotteryData").Where(l => l.Group == item.ItemLotteryDataGroup).ToList();
+                if (item.ItemLotteryDataGroup == 0 || lottery.Count == 0)
+                    break;
+                List<int> drawn = new List<int>();
+                for (int i = 0; i < count; i++)
+                {
+                    S_ItemLotteryData_Tmp row = lottery[random.Next(lottery.Count)];
+                    if (row.AwardType == ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Item)
+                        AddItem(client, role, row.AwardGUID, row.AwardCount);
+                    drawn.Add(row.GUID);
+                }
+                if (item.GiftItem != 0)
+                    AddItem(client, role, item.GiftItem, item.GiftItemCountMin * count);
+                use.iItemDBFID = item.GiftItem;
+                use.iValue = item.GiftItem != 0 ? item.GiftItemCountMin * count : 0;
+                use.sLotteryDataGUID = drawn.ToArray();
+                use.sAlternates = new int[drawn.Count];
+                break;
+
+            case JSONPG_MtoC_DrawingBoxInfoResult info:
+                if (role != null)
+                    info.iTotalPrizePoint = role.iTotalPrizePoint;
+                break;
+
+            case JSONPG_MtoC_DrawingBoxGameResult draw:
+                if (role == null)
+                    break;
+                S_DrawingBox_Tmp box = Rows<S_DrawingBox_Tmp>("DrawingBox").FirstOrDefault(b => b.GUID == draw.iDBFID);
+                List<S_DrawingBoxData_Tmp> prizes = Rows<S_DrawingBoxData_Tmp>("DrawingBoxData").Where(d => d.DrawingBoxGUID == draw.iDBFID).ToList();
+                if (box == null || prizes.Count == 0)
+                    break;
+                S_DefineValueInt_Tmp ten = Rows<S_DefineValueInt_Tmp>("DefineValueInt").FirstOrDefault(d => d.GUID == 2101);
+                int draws = draw.iRunning == 1 && ten != null ? ten.ValueInt : 1;
+                List<int> won = new List<int>();
+                for (int i = 0; i < draws; i++)
+                {
+                    int roll = random.Next(Math.Max(1, prizes.Sum(d => d.AwardRate)));
+                    S_DrawingBoxData_Tmp prize = prizes.Last();
+                    foreach (S_DrawingBoxData_Tmp each in prizes)
+                    {
+                        if (roll < each.AwardRate)
+                        {
+                            prize = each;
+                            break;
+                        }
+                        roll -= each.AwardRate;
+                    }
+                    if (prize.AwardType == ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Item)
+                        AddItem(client, role, prize.AwardGUID, prize.AwardCount);
+                    won.Add(prize.GUID);
+                }
+                if (draw.emType == ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Item)
+                    AddItem(client, role, draw.iRunning == 1 ? DrawingBoxSystem.COUPON_TEN_GUID : DrawingBoxSystem.COUPON_ONCE_GUID, -(int)request["iCostValue"]);
+                role.iTotalPrizePoint += box.CostDiamond * draws;
+                if (box.PrizePoint > 0 && role.iTotalPrizePoint > box.PrizePoint)
+                    role.iTotalPrizePoint -= box.PrizePoint;
+                if (draw.emType == ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Free)
+                {
+                    int[] days = { 0, 1, 7, 30, 365 };
+                    role.drawingBoxFreeAt[box.GUID] = DateTime.Now.AddDays(days[Math.Min((int)box.FreeType, days.Length - 1)]);
+                }
+                DateTime freeAt;
+                role.drawingBoxFreeAt.TryGetValue(box.GUID, out freeAt);
+                draw.sDrawingBoxDataGUID = won.ToArray();
+                draw.sAlternates = new int[won.Count];
+                draw.iTotalPrizePoint = role.iTotalPrizePoint;
+                draw.iNextFreeTime = Math.Max(0, (int)(freeAt - DateTime.Now).TotalSeconds);
+                break;
+            }
+        }
+
+        /// <summary>Changes the role's count of an item and sends the new count.</summary>
+        void AddItem(Client client, Role role, int itemID, int count)
+        {
+            int have;
+            role.items.TryGetValue(itemID, out have);
+            role.items[itemID] = Math.Max(0, have + count);
+            SendItem(client, role, itemID);
+        }
+
+        void SendItem(Client client, Role role, int itemID)
+        {
+            if (role.items[itemID] > 0)
+            {
+                JSONPG_MtoC_RoleSync_UpdateItemData update = new JSONPG_MtoC_RoleSync_UpdateItemData();
+                update.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateItemData;
+                update.iDBFID = itemID;
+                update.iCount = role.items[itemID];
+                update.emSyncType = ENUM_SyncItemDataType.ENUM_SyncItemDataType_Update;
+                Send(client, update);
+            }
+            else
+            {
+                role.items.Remove(itemID);
+                JSONPG_MtoC_RoleSync_DelItemData del = new JSONPG_MtoC_RoleSync_DelItemData();
+                del.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_DelItemData;
+                del.iDBFID = itemID;
+                Send(client, del);
+            }
+        }
+    }
+}
