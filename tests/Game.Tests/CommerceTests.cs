@@ -111,7 +111,8 @@ public class CommerceTests : IDisposable
     [InlineData(10, true)]
     public void TenPullsAreUsedOnlyWithTenBoxes(int owned, bool used)
     {
-        app.roleSystem.UpdateItemData(new S_ItemData { iDBFID = 9401, iCount = owned });
+        scene.server.GiveItem("Amy", 9401, owned);
+        LoginScene.StepUntil(() => app.roleSystem.GetItemCount(9401) == owned);
         JsonSlot_Item.USE_ITEM_SUCCESS = false;
         Backpack_LotteryItemInfo page = LotteryPage();
         page.OpenUI(GameDataDB.ItemDB.GetData(9401));
@@ -127,6 +128,37 @@ public class CommerceTests : IDisposable
             StepFor(0.5);
             Assert.False(JsonSlot_Item.USE_ITEM_SUCCESS);
         }
+    }
+
+    [Fact]
+    public void LuckyBoxOpensToAPrizeOfItsLotteryGroup()
+    {
+        scene.server.GiveItem("Amy", 9401, 1);
+        LoginScene.StepUntil(() => app.roleSystem.GetItemCount(9401) == 1);
+        Backpack_LotteryItemInfo page = LotteryPage();
+        // The result window prefab: its single-pull view with the prize slot.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ItemLotteryResult");
+        GameObject one = Child(prefab, "OneResult");
+        one.SetActive(false);
+        GameObject slot = Child(one, "Reward");
+        Backpack_LotteryResultInfo prize = slot.AddComponent<Backpack_LotteryResultInfo>();
+        Set(prize, "m_IconSprite", Child(slot, "Icon").AddComponent<UISprite>());
+        Set(prize, "m_NameLabel", Child(slot, "Name").AddComponent<UILabel>());
+        Set(prize, "m_CountLabel", Child(slot, "Count").AddComponent<UILabel>());
+        Set(prize, "m_HasItemLabel", Child(slot, "Owned"));
+        Set(one.AddComponent<Backpack_LotteryOneResultUI>(), "m_RewardObj", prize);
+        Set(prefab.AddComponent<Backpack_LotteryResult>(), "m_OneResultUI", one.GetComponent<Backpack_LotteryOneResultUI>());
+        page.OpenUI(GameDataDB.ItemDB.GetData(9401));
+
+        page.ClickOneTimes();
+
+        LoginScene.StepUntil(() => page.transform.Find("m_OwnCountLabel").GetComponent<UILabel>().text == "0");
+        Transform shown = page.transform.parent.GetComponentsInChildren<Backpack_LotteryOneResultUI>(true).Single().transform;
+        // One prize of the box's group: one energy drink or five.
+        int won = app.roleSystem.GetItemCount(1);
+        Assert.Contains(won, new[] { 1, 5 });
+        Assert.Equal("Energy Drink", shown.Find("Reward/Name").GetComponent<UILabel>().text);
+        Assert.Equal(won.ToString(), shown.Find("Reward/Count").GetComponent<UILabel>().text);
     }
 
     // ---------- Mail / rewards and serial codes ----------
@@ -185,7 +217,7 @@ public class CommerceTests : IDisposable
         RewardManager manager = GiftBox();
         manager.OnClick();
         // The server sends the message (RS_UpdateRewardData) before it answers.
-        app.roleSystem.UpdateRewardData(new S_RewardData { ui64Serial = "9401", strName = "Agency", strContent = "Welcome aboard." });
+        app.roleSystem.UpdateRewardData(new S_RewardData { ui64Serial = "9401", strName = "Agency", iRewardMessageGUID = 9750 });
 
         LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<RewardBox>().Any(b => b.ui64Serial == 9401));
         RewardBox box = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == 9401);
@@ -206,6 +238,27 @@ public class CommerceTests : IDisposable
     }
 
     [Fact]
+    public void MailRewardIsClaimed()
+    {
+        // The server sends a reward mail: the level reward's energy drink.
+        scene.server.Push("main", new JSONPG_MtoC_RoleSync_UpdateRewardData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateRewardData,
+            ui64Serial = "9750", iRewardGUID = 1, emItemType = ENUM_RewardItemType.ENUM_RewardItemType_Item, iItemGUID = 1, iItemCount = 1 });
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRewardData.Count == 1);
+        RewardManager manager = GiftBox();
+        manager.OnClick();
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<RewardBox>().Any(b => b.ui64Serial == 9750));
+        RewardBox box = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == 9750);
+        Assert.Equal("Level Reward", box.GetRemark());
+        Assert.True(box.transform.Find("Get").gameObject.activeSelf);
+
+        box.OnCollect();
+
+        LoginScene.StepUntil(() => box.collected);
+        Assert.True(box.transform.Find("Got").gameObject.activeSelf);
+        Assert.False(box.transform.Find("Get").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void SerialCodeIsRedeemedAndItsPanelCloses()
     {
         RewardManager manager = GiftBox();
@@ -222,17 +275,19 @@ public class CommerceTests : IDisposable
     // ---------- Shop / mall ----------
 
     /// <summary>
-    /// Opens the mall (store 1) as the map's mall entry does once the store data is in, with the UI
-    /// prefab as the art holds it: shelf with its goods tile, confirm window and item description.
+    /// Opens a store from its place on the leisure map (308 the mall, 202 the special trader) against
+    /// the server stand-in, with the store UI prefab as the art holds it: shelf with its goods tile,
+    /// confirm window, item description and countdown; and the map prefab's place and status bar.
     /// </summary>
-    static ShoppingMallManager OpenMall(S_GoodsStoreData store)
+    static ShoppingMallManager OpenStore(int sceneID, string prefabName)
     {
-        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ShoppingMallUI");
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/" + prefabName);
         ShoppingMallManager manager = prefab.AddComponent<ShoppingMallManager>();
         manager.shopPanel = Child(prefab, "ShopPanel");
         manager.ItemGrid = Child(manager.shopPanel, "Grid").AddComponent<UIGrid>();
         manager.itemInfo = Child(manager.ItemGrid.gameObject, "Goods");
         manager.itemInfo.SetActive(false);
+        manager.nextRefreshTime = Child(manager.shopPanel, "NextRefreshTime").AddComponent<UILabel>();
         manager.confirmPanel = Child(prefab, "ConfirmPanel");
         manager.confirmPanel.SetActive(false);
         ShoppingMallConfirmWindows confirm = manager.confirmPanel.AddComponent<ShoppingMallConfirmWindows>();
@@ -245,11 +300,24 @@ public class CommerceTests : IDisposable
         manager.itemDescription.item = Child(manager.itemDescription.gameObject, "Item");
         manager.itemDescription.buyButton = Child(manager.itemDescription.gameObject, "Buy");
 
-        // The store's goods as the role sync (RS_UpdateGoodsStoreData) keeps them.
-        store.iDBFID = 1;
-        store.sGoods[0] = 9401;
-        app.shoppingMallSystem.UpdateGoodsStoreData(store);
-        app.shoppingMallSystem.AddShoppingMallUI(1, true);
+        GameObject map = new GameObject("Map");
+        Child(map, "MapTable").AddComponent<MapTableSystem>();
+        map.AddComponent<MapSystem>();
+        Leisure_EntryScene place = Child(map, "Place").AddComponent<Leisure_EntryScene>();
+        place.mapObject = map;
+        place.sceneObject = new GameObject("Scene");
+        place.sceneObject.SetActive(false);
+        place.sceneIcon = Child(place.gameObject, "Icon").AddComponent<UISprite>();
+        place.lbTime = Child(place.gameObject, "Time").AddComponent<UILabel>();
+        place.questButton = Child(map, "QuestButton");
+        place.InitialEntryScene(sceneID);
+        // The avatar model of the art runs under an animator.
+        app.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
+
+        place.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => place.sceneObject.activeSelf && app.shoppingMallSystem.m_Manager != null);
+        Assert.False(map.activeSelf);
         return app.shoppingMallSystem.m_Manager;
     }
 
@@ -258,13 +326,27 @@ public class CommerceTests : IDisposable
         return manager.ItemGrid.transform.childCount - 1;
     }
 
+    [Theory]
+    [InlineData(308, "ShoppingMallUI", 1, new[] { 9401, 9750 })]
+    [InlineData(202, "SpecialTraderUI", 2, new[] { 9751, 9752 })]
+    public void StoreOpensFromItsPlaceWithTheGoodsOfItsStore(int sceneID, string prefab, int storeID, int[] goods)
+    {
+        // The special trader is in town for two more hours (role sync).
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iCloseSpecialTraderTime = S_Tools.GetServerDateTime().AddHours(2);
+
+        ShoppingMallManager manager = OpenStore(sceneID, prefab);
+
+        Assert.Equal(storeID, app.shoppingMallSystem.CurrentGoodsStore);
+        Assert.Equal(goods, app.shoppingMallSystem.GetGoodsStoreData(storeID).sGoods);
+        Assert.Equal(goods.Length, GoodsTiles(manager));
+        Assert.True(manager.shopPanel.activeSelf);
+    }
+
     [Fact]
     public void MallPurchaseGoesBackToTheShelf()
     {
-        ShoppingMallManager manager = OpenMall(new S_GoodsStoreData());
+        ShoppingMallManager manager = OpenStore(308, "ShoppingMallUI");
         ShoppingMallConfirmWindows confirm = manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>();
-        Assert.True(manager.shopPanel.activeSelf);
-        Assert.Equal(1, GoodsTiles(manager));
         // A good picked from the shelf: its confirm window is up.
         manager.shopPanel.SetActive(false);
         manager.confirmPanel.SetActive(true);
@@ -287,7 +369,9 @@ public class CommerceTests : IDisposable
     {
         app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods = 3;
         app.roleSystem.SetRole_Diamond(diamonds);
-        ShoppingMallManager manager = OpenMall(new S_GoodsStoreData { iResetCount = resetsDone });
+        ShoppingMallManager manager = OpenStore(308, "ShoppingMallUI");
+        // The resets done today, as the store data the server keeps counts them.
+        app.shoppingMallSystem.GetGoodsStoreData(1).iResetCount = resetsDone;
 
         manager.RefreshGoods();
 
@@ -298,7 +382,7 @@ public class CommerceTests : IDisposable
         manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>().RefreshGoods();
         LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
         Assert.False(manager.confirmPanel.activeSelf);
-        Assert.Equal(1, GoodsTiles(manager));
+        Assert.Equal(2, GoodsTiles(manager));
     }
 
     /// <summary>A store button as the store list's template holds it.</summary>
@@ -453,16 +537,14 @@ public class CommerceTests : IDisposable
 
     // ---------- Drawing box ----------
 
-    [Theory]
-    [InlineData(20991231, true)]
-    [InlineData(20000102, false)]
-    public void DrawingBoxOpensOnlyWhileABoxRuns(int endDate, bool runs)
+    /// <summary>
+    /// The drawing box entrance on the map with the room behind it, and the drawing box UI prefab
+    /// as the art holds it: background template, title, the single-draw button with its cost
+    /// marks, the confirm box, and the reveal view with its eleven boxes (box 0 holds the bonus).
+    /// </summary>
+    static DrawingBox_Button DrawingBoxEntrance()
     {
-        GameDataDB.FunctionSwitchDB.GetData(7).Value_0 = 1;
-        GameDataDB.InitFunctionSwitch();
-        GameDataDB.DrawingBoxDB.GetData(9401).End_Date = endDate;
         new GameObject("StarCamera").AddComponent<Camera>();
-        // The drawing box UI prefab: its background template and title.
         GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/DrawingBoxUI");
         DrawingBoxUIManager ui = prefab.AddComponent<DrawingBoxUIManager>();
         GameObject background = Child(prefab, "Background");
@@ -470,16 +552,42 @@ public class CommerceTests : IDisposable
         Set(ui, "m_UISprBGPrefab", background.AddComponent<UISprite>());
         Set(ui, "m_UILabTitle", Child(prefab, "Title").AddComponent<UILabel>());
         Set(ui, "m_NewBGGOs", new GameObject[0]);
-        // The entrance on the map, with the room behind it.
+        DrawingBox_Lottery once = Child(prefab, "Once").AddComponent<DrawingBox_Lottery>();
+        Set(once, "m_RaffleMode", ENUM_WheelMode.Once);
+        foreach (string mark in new[] { "onceCostLabel", "onceFreeLabel", "onceCostIcon" })
+            Set(once, mark, Child(once.gameObject, mark));
+        Set(ui, "m_LotteryButton", new[] { once });
+        Set(ui, "m_CheckBoxGO", Child(prefab, "CheckBox"));
+        GameObject obtain = Child(prefab, "Obtain");
+        obtain.SetActive(false);
+        DrawingBox_ObtainBox[] boxes = new DrawingBox_ObtainBox[11];
+        for (int i = 0; i < boxes.Length; i++)
+        {
+            boxes[i] = Child(obtain, "Box" + i).AddComponent<DrawingBox_ObtainBox>();
+            Set(boxes[i], "m_UILabName", Child(boxes[i].gameObject, "Name").AddComponent<UILabel>());
+        }
+        DrawingBox_ObtainUI obtainUI = obtain.AddComponent<DrawingBox_ObtainUI>();
+        Set(obtainUI, "m_Allbox", boxes);
+        Set(ui, "m_ObtainUIPrefab", obtainUI);
+
         GameObject map = new GameObject("Room");
         map.SetActive(false);
         DrawingBox_Button entrance = map.AddComponent<DrawingBox_Button>();
-        GameObject button = Child(map, "Button");
-        Set(entrance, "m_Button_GO", button);
-        GameObject room = Child(map, "RoomObjects");
-        Set(entrance, "m_RoolGOs", new[] { room });
+        Set(entrance, "m_Button_GO", Child(map, "Button"));
+        Set(entrance, "m_RoolGOs", new[] { Child(map, "RoomObjects") });
         map.SetActive(true);
-        Assert.Equal(runs, button.activeSelf);
+        return entrance;
+    }
+
+    [Theory]
+    [InlineData(20991231, true)]
+    [InlineData(20000102, false)]
+    public void DrawingBoxOpensOnlyWhileABoxRuns(int endDate, bool runs)
+    {
+        GameDataDB.DrawingBoxDB.GetData(9401).End_Date = endDate;
+        DrawingBox_Button entrance = DrawingBoxEntrance();
+        GameObject room = entrance.transform.Find("RoomObjects").gameObject;
+        Assert.Equal(runs, entrance.transform.Find("Button").gameObject.activeSelf);
 
         entrance.OnClickButton();
 
@@ -494,6 +602,35 @@ public class CommerceTests : IDisposable
             StepFor(0.5);
             Assert.True(room.activeSelf);
         }
+    }
+
+    [Fact]
+    public void SingleDrawRevealsThePrizeDrawnInThePickedBox()
+    {
+        app.roleSystem.SetRole_Diamond(10);
+        DrawingBox_Button entrance = DrawingBoxEntrance();
+        entrance.OnClickButton();
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<DrawingBox_Lottery>().Any(l => l.onClick != null));
+        DrawingBoxUIManager ui = UnityEngine.Object.FindObjectsOfType<DrawingBoxUIManager>().Single(m => m.name.EndsWith("(Clone)"));
+        Func<bool> operable = () => (bool)ui.GetType().GetField("m_Operable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ui);
+        LoginScene.StepUntil(operable);
+        // The single-draw button, then yes on the confirm box: the reveal view opens.
+        ui.transform.Find("Once").SendMessage("OnClick");
+        LoginScene.StepUntil(operable);
+        ui.OnClickCheckBox_Yes();
+        LoginScene.StepUntil(() => ui.GetComponentsInChildren<DrawingBox_ObtainUI>().Any(o => o.name.EndsWith("(Clone)")));
+        Transform picked = ui.GetComponentsInChildren<DrawingBox_ObtainUI>().Single(o => o.name.EndsWith("(Clone)")).transform.Find("Box1");
+        LoginScene.StepUntil(() => picked.GetComponent<DrawingBox_ObtainBox>().m_OnClick != null);
+
+        picked.SendMessage("OnClick");
+
+        UILabel name = picked.Find("Name").GetComponent<UILabel>();
+        LoginScene.StepUntil(() => name.text != string.Empty);
+        // The prize the server drew is in the bag and shown in the picked box; the points grow by the price.
+        int won = app.roleSystem.GetItemCount(1) == 1 ? 1 : 9401;
+        Assert.Equal(1, app.roleSystem.GetItemCount(won));
+        Assert.Equal(GameDataDB.ItemDB.GetData(won).Name, name.text);
+        Assert.Equal(10, app.drawingBoxSystem.cumScore);
     }
 
     // ---------- In-app purchase ----------
