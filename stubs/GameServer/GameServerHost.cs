@@ -17,7 +17,7 @@ using LitJson;
 
 namespace GameServer
 {
-    public class GameServerHost
+    public partial class GameServerHost
     {
         class Role
         {
@@ -31,6 +31,9 @@ namespace GameServer
             public int iBirthdayD;
             public int emBloodType;
             public int iBanRoleTime;
+            public int iPortrait;
+            public uint[] sPortraitFlag = new uint[2];
+            public int emClothesImage;
         }
 
         class Client
@@ -311,6 +314,7 @@ namespace GameServer
                 }
                 break;
             }
+            Career(client, request, result);
             Send(client, result);
 
             if (result is JSONPG_MtoC_LoginResult && role != null)
