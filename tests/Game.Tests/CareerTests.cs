@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -85,12 +86,12 @@ public class CareerTests : IDisposable
     [Fact]
     public void WorkRequestInsideItsCooldownIsNotSent()
     {
-        JsonSlot_Schedule.MakeSchedules(1101, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond, ENUM_GameEvaluation.ENUM_GameEvaluation_3, ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Solo, 0);
-        JsonSlot_Schedule.MakeSchedules(1101, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond, ENUM_GameEvaluation.ENUM_GameEvaluation_3, ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Solo, 0);
+        JsonSlot_Schedule.MakeSchedules(2100, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond, ENUM_GameEvaluation.ENUM_GameEvaluation_3, ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Solo, 0);
+        JsonSlot_Schedule.MakeSchedules(2100, ENUM_RunSchedulesType.ENUM_RunSchedulesType_CostDiamond, ENUM_GameEvaluation.ENUM_GameEvaluation_3, ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Solo, 0);
 
-        LoginScene.StepUntil(() => role.GetWorkFinishCount(1101) == 1);
+        LoginScene.StepUntil(() => role.GetWorkFinishCount(2100) == 1);
         StepFor(0.3);
-        Assert.Equal(1, role.GetWorkFinishCount(1101));
+        Assert.Equal(1, role.GetWorkFinishCount(2100));
     }
 
     [Fact]
@@ -103,6 +104,30 @@ public class CareerTests : IDisposable
         LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
         Assert.Equal(0, role.GetWorkFinishCount(1100));
         Assert.Equal(0, SWDApplication.instance.eventSystem.workScene);
+    }
+
+    [Fact]
+    public void WorkButtonRunsALeisurelyJobWithoutAGame()
+    {
+        // The work screen's run button with the job list it closes, the result panel and the friend-help panel.
+        GameObject panel = new GameObject("WorkPanel");
+        GameObject list = new GameObject("WorkList");
+        list.transform.parent = panel.transform;
+        new GameObject("FriendHelpUI").AddComponent<Work_FriendHelpUI>();
+        Work_ExcuteWorkOnClick button = new GameObject("ExcuteButton").AddComponent<Work_ExcuteWorkOnClick>();
+        button.type = Work_ExcuteWorkOnClick.ExcuteType.Excute;
+        button.workListObjects = new GameObject[] { list };
+        button.detectResultObject = panel.AddComponent<Work_ShowResult>();
+        role.sWearData[13] = 9302;
+        role.sRoleBaseData.iAP = 1;
+        SWDApplication.instance.tempDataSystem.selectedNoticeGUID = 0;
+        SWDApplication.instance.tempDataSystem.selectedWorkGUID = 9700;
+        Work_PressureDetect.serverResult = false;
+
+        button.SendMessage("OnClick");
+        Assert.False(list.activeSelf);
+        LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
+        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_2, SWDApplication.instance.noticeSystem.gameEvaluation);
     }
 
     // ---------- Titles ----------
@@ -312,8 +337,9 @@ public class CareerTests : IDisposable
     }
 
     [Fact]
-    public void EndingABreachedGigClearsTheSelectedGig()
+    public void EndingABreachedGigDropsItAndClearsTheSelectedGig()
     {
+        TakenGig();
         // The work screen's gig page, showing no gigs.
         GameObject page = new GameObject("NoticePage");
         page.SetActive(false);
@@ -336,16 +362,43 @@ public class CareerTests : IDisposable
 
         LoginScene.StepUntil(() => SWDApplication.instance.tempDataSystem.selectedNoticeGUID == 0);
         Assert.Equal(0, SWDApplication.instance.eventSystem.workScene);
+        Assert.False(role.sNoticeData.ContainsKey(9200));
     }
 
     [Fact]
-    public void DroppedGigLeavesTheRoleData()
+    public void ExtendingAnOverdueGigShowsItsTimeLeftAgain()
     {
-        TakenGig();
-        Assert.True(role.sNoticeData[9200].sEndTimeForClient > S_Tools.GetServerDateTime().AddMinutes(59));
+        // The 24-hour gig 9700, taken and now a minute overdue.
+        Push(new JSONPG_MtoC_RoleSync_UpdateNoticeData { iDBFID = 9700, iTotalCount = 3, iEndTime = -60 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData);
+        LoginScene.StepUntil(() => role.sNoticeData.ContainsKey(9700));
 
-        Push(new JSONPG_MtoC_RoleSync_DelNoticeData { iDBFID = 9200 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_DelNoticeData);
-        LoginScene.StepUntil(() => !role.sNoticeData.ContainsKey(9200));
+        // Its row in the work screen's gig list, as the overdue panel keeps it.
+        GameObject item = new GameObject("NoticeItem");
+        Work_ChooseNotice row = item.AddComponent<Work_ChooseNotice>();
+        row.workInfo = new GameObject("WorkInfo");
+        row.noticeName = item.AddComponent<UILabel>();
+        row.needAP = new GameObject("AP").AddComponent<UILabel>();
+        Serialized(row, "m_UILabExp", new GameObject("Exp").AddComponent<UILabel>());
+        row.noticeDate = new GameObject("Date").AddComponent<UILabel>();
+        row.progressRate = new GameObject("Rate").AddComponent<UILabel>();
+        row.progressMax = new GameObject("Max").AddComponent<UILabel>();
+        row.starSprtie = new GameObject("Star").AddComponent<UISprite>();
+        row.pickupSprite = item.AddComponent<UISprite>();
+        row.breachNoticeIcon = new GameObject("Breach").AddComponent<UISprite>();
+        Notice_NoticeContent detail = new GameObject("NoticeDetail").AddComponent<Notice_NoticeContent>();
+        detail.noticeCondition = new UILabel[0];
+        detail.playerCondition = new UILabel[0];
+        Serialized(row, "m_NoticeContent", detail);
+        row.SetNoticeGUID(9700);
+        Assert.Equal("Overdue", row.noticeDate.text);
+        SWDApplication.instance.noticeSystem.SetBreachNotice(row);
+
+        GameObject confirm = new GameObject("ConfirmButton");
+        confirm.AddComponent<UltraTool>().SetVarValue(UltraType.ExtendNotice_Item, 9700);
+        confirm.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => row.noticeDate.text == "23 h 59 min");
+        Assert.False(row.breachNoticeIcon.enabled);
     }
 
     [Fact]
@@ -459,11 +512,17 @@ public class CareerTests : IDisposable
         Assert.Null(GameObject.Find("UIArena"));
     }
 
-    [Fact]
-    public void HiringCareerHelpShowsTheHelper()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void HiredCareerHelperIsAnotherRoleElseTheRunStaysSolo(bool otherRole)
     {
+        if (otherRole)
+            scene.server.StoreRole("Bea", new int[] { 9301, 102, 103, 104, 105 }, 2);
         GameObject helpUI = new GameObject("FriendHelpUI");
         Work_FriendHelpUI friendHelp = helpUI.AddComponent<Work_FriendHelpUI>();
+        UILabel helperName = helpUI.AddComponent<UILabel>();
+        Serialized(friendHelp, "m_UiLabRoleName", helperName);
         GameObject helpButton = new GameObject("HelpButton");
         helpButton.SetActive(false);
         Serialized(friendHelp, "m_HelpButton_Notice", helpButton.AddComponent<Work_ExcuteWorkOnClick>());
@@ -471,7 +530,8 @@ public class CareerTests : IDisposable
         friendHelp.OnClickRequire();
 
         LoginScene.StepUntil(() => friendHelp.support == ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Careers);
-        Assert.NotNull(friendHelp.helpers);
+        Assert.Equal(otherRole ? "Bea" : "", helperName.text);
+        Assert.Equal(otherRole ? ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Careers : ENUM_HelpFriendCheck.ENUM_HelpFriendCheck_Solo, friendHelp.HaveHelpers());
     }
 
     [Fact]
@@ -518,6 +578,81 @@ public class CareerTests : IDisposable
         LoginScene.StepUntil(() => added.text == "3/20");
         Assert.True(rows[0].GetChild(4).gameObject.activeSelf);
         Assert.False(rows[1].GetChild(4).gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// The profile screen ("RoleInfor") as its prefab holds it: main page with portrait and name, the
+    /// name page with its input, the portrait page with one portrait box, the confirm boxes and the mask.
+    /// </summary>
+    static RoleInforUIManager RoleInfor(out UISprite head, out UILabel name)
+    {
+        RoleInforUIManager manager = ResourceManager.Instance.GetGameObjectPrefab("RoleInfor").AddComponent<RoleInforUIManager>();
+        foreach (string page in new[] { "m_MainUIGO", "m_NameUIGO", "m_HeadUIGO", "m_CheckBoxGONaming", "m_CheckBoxGOHead" })
+            Serialized(manager, page, new GameObject(page));
+        Serialized(manager, "m_UISprMask", new GameObject("Mask").AddComponent<UISprite>());
+        Serialized(manager, "m_CheckBoxContent", new GameObject("CheckText").AddComponent<UILabel>());
+        Serialized(manager, "m_UIInputNaming", new GameObject("NameInput").AddComponent<UIInput>());
+        Serialized(manager, "m_HeadPrefab", new GameObject("HeadBox").AddComponent<RoleInfor_HeadBox>());
+        head = new GameObject("Head").AddComponent<UISprite>();
+        Serialized(manager, "m_UISprHead", head);
+        name = new GameObject("Name").AddComponent<UILabel>();
+        Serialized(manager, "m_UILabName", name);
+
+        UI_FunctionButtonEvent button = new GameObject("Button_VipInfo").AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.VipInfo;
+        button.buttons = new GameObject[0];
+        button.OnClick();
+        RoleInforUIManager opened = UnityEngine.Object.FindObjectOfType<RoleInforUIManager>();
+        Idle(opened);
+        return opened;
+    }
+
+    /// <summary>Steps until the screen's fade has ended and it takes clicks again.</summary>
+    static void Idle(RoleInforUIManager manager)
+    {
+        FieldInfo playing = typeof(RoleInforUIManager).GetField("m_UIPlaying", BindingFlags.NonPublic | BindingFlags.Instance);
+        LoginScene.StepUntil(() => !(bool)playing.GetValue(manager));
+    }
+
+    [Fact]
+    public void NameChangeIsConfirmedAtItsPriceAndShowsTheNewName()
+    {
+        role.sRoleBaseData.iDiamond = 100;
+        UISprite head;
+        UILabel name;
+        RoleInforUIManager screen = RoleInfor(out head, out name);
+        Assert.Equal("Amy", name.text);
+        screen.OnClickChangeName();
+        Idle(screen);
+        screen.OnClickNamingArea();
+        ((UIInput)typeof(RoleInforUIManager).GetField("m_UIInputNaming", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).value = "Bella";
+        screen.OnClickNameDefine();
+        Idle(screen);
+        Assert.Equal("Change the name for 100 diamonds?", ((UILabel)typeof(RoleInforUIManager).GetField("m_CheckBoxContent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).text);
+
+        screen.OnClickCheckBoxDefine();
+        LoginScene.StepUntil(() => name.text == "Bella");
+        Assert.Equal("Bella", SWDApplication.instance.roleSystem.GetRoleName());
+    }
+
+    [Fact]
+    public void BoughtPortraitBecomesTheRolePortrait()
+    {
+        role.sRoleBaseData.iDiamond = 20;
+        UISprite head;
+        UILabel name;
+        RoleInforUIManager screen = RoleInfor(out head, out name);
+        Assert.Equal("Portrait_0", head.spriteName);
+        screen.OnClickChangeHead();
+        Idle(screen);
+        RoleInfor_HeadBox bought = UnityEngine.Object.FindObjectsOfType<RoleInfor_HeadBox>().Single(box => box.GUID == 1);
+        bought.SendMessage("OnClick");
+        screen.OnClickHeadDefine();
+        Idle(screen);
+
+        screen.OnClickCheckBoxHeadDefine();
+        LoginScene.StepUntil(() => head.spriteName == "Portrait_1");
+        Assert.True(role.sRoleBaseData.sPortraitFlag.GetFlag(1));
     }
 
     /// <summary>The role status screen's savvy page with its acting row, as its prefab holds it.</summary>
