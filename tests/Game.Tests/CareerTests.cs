@@ -473,6 +473,39 @@ public class CareerTests : IDisposable
         Assert.Equal(5, role.GetNoticeFinishCount(ENUM_NoticeTargetType.ENUM_NoticeTargetType_1));
     }
 
+    [Fact]
+    public void GiftToTheGigNpcGetsItsReplyToTheGift()
+    {
+        // The main quest has reached gifting, and the gig's place shows NPC 9700.
+        role.sQuestData[118] = new S_QuestData { iDBFID = 118 };
+        GameObject place = new GameObject("SceneContent");
+        GameObject giftButton = new GameObject("Button_Gift");
+        giftButton.transform.parent = place.transform;
+        Notice_Gifting gifting = giftButton.AddComponent<Notice_Gifting>();
+        Serialized(gifting, "m_NpcFavorabilityBar", giftButton.AddComponent<UI_FavorabilityBar>());
+        gifting.SetNPCID(9700);
+
+        // The gifts panel ("UIGifts") as its prefab holds it: four gift slots, the NPC's favour bar, the reply box, the send button.
+        Notice_GiftingUIManager panel = ResourceManager.Instance.GetGameObjectPrefab("UIGifts").AddComponent<Notice_GiftingUIManager>();
+        System.Collections.Generic.List<Notice_GiftingBox> slots = new System.Collections.Generic.List<Notice_GiftingBox>();
+        for (int i = 0; i < 4; i++)
+            slots.Add(new GameObject("GiftSlot" + i).AddComponent<Notice_GiftingBox>());
+        Serialized(panel, "gifts", slots);
+        Serialized(panel, "m_FavorabilityBar", new GameObject("FavourBar").AddComponent<UI_FavorabilityBar>());
+        UILabel reply = new GameObject("ReplyText").AddComponent<UILabel>();
+        Serialized(panel, "m_UILabDialogContent", reply);
+        Serialized(panel, "m_ColidButtonSure", new GameObject("Button_Send").AddComponent<BoxCollider>());
+
+        gifting.OnClickGifting();
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectOfType<Notice_GiftingUIManager>() != null);
+        // The bouquet is put into the first slot, as clicking it in the bag does, and sent.
+        slots[0].guid = 9701;
+        slots[0].SetCount(1);
+        UnityEngine.Object.FindObjectOfType<Notice_GiftingUIManager>().OnClickSend();
+
+        LoginScene.StepUntil(() => reply.text == "Flowers? How kind of you.");
+    }
+
     // ---------- Arena ----------
 
     /// <summary>A place on the leisure map as the map prefab holds it.</summary>

@@ -423,10 +423,23 @@ public class FashionTests : IDisposable
         new GameObject("Button_Dye").AddComponent<Dye_EntryButtom>().OnClickEntryButton();
         StepFor(0.5);
         Assert.True(detail.gameObject.activeSelf);
-        App.dyeSystem.ExecuteDyeHouse(9301);
+        App.dyeSystem.ExecuteDyeHouse(9700);
 
         LoginScene.StepUntil(() => !detail.gameObject.activeSelf);
         Assert.True(formulaPage.activeSelf);
+    }
+
+    [Fact]
+    public void DressUpToggleMakesTheOutfitTheClothesImage()
+    {
+        // The wardrobe's "use dress-up" toggle, off while the role shows its wear.
+        WardrobeChangeClothesImage toggle = new GameObject("Toggle_UseDressUp").AddComponent<WardrobeChangeClothesImage>();
+        toggle.useDressUpToggle = toggle.gameObject.AddComponent<UISprite>();
+        toggle.useDressUpToggle.enabled = false;
+
+        toggle.SendMessage("OnClick");
+        LoginScene.StepUntil(() => Role.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit);
+        Assert.True(toggle.useDressUpToggle.enabled);
     }
 
     [Theory]
