@@ -311,7 +311,7 @@ public class FashionTests : IDisposable
     }
 
     [Fact]
-    public void RoomDesignShowsTheFurnitureTheServerHolds()
+    public void RoomDesignShowsTheServersFurnitureAndItsBackButtonSavesTheLayoutAndShowsTheRoomShot()
     {
         JSONPG_MtoC_RoleSync_FurnitureData furniture = new JSONPG_MtoC_RoleSync_FurnitureData();
         furniture.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData;
@@ -334,6 +334,7 @@ public class FashionTests : IDisposable
                 parent = child;
             }
         }
+        new GameObject("RoomDesignUICamera").AddComponent<Camera>().transform.parent = prefab.transform;
         RoomManager room = prefab.AddComponent<RoomManager>();
         SetField(room, "ObjectArray", new GameObject[10]);
         room.mainRoomSetClone = new System.Collections.Generic.List<GameObject>();
@@ -353,6 +354,30 @@ public class FashionTests : IDisposable
         LoginScene.StepUntil(() => App.roomSystem.m_RoomManager.gameObject.activeSelf);
         Assert.Equal(furniture.sFurnitureData, App.roomSystem.m_TmpFurnitureDataList.ToArray());
         Assert.Equal("Furniture_9301", App.roomSystem.m_RoomManager.SpriteFurnitureList[3].spriteName);
+
+        // The lobby the room shot returns to: its panel with the button bars hidden while designing, the room picture, the marquee.
+        GameObject panel = new GameObject("MainUIPanel");
+        GameObject barsObject = new GameObject("MainButtonsManager");
+        barsObject.SetActive(false);
+        UI_SetMainButtons bars = barsObject.AddComponent<UI_SetMainButtons>();
+        bars.uiButtons = new GameObject[3];
+        string[] barNames = { "MainButtons", "SubButtons", "PlayerStatus" };
+        for (int i = 0; i < 3; i++)
+        {
+            bars.uiButtons[i] = new GameObject(barNames[i]);
+            bars.uiButtons[i].transform.parent = panel.transform;
+            bars.uiButtons[i].SetActive(false);
+        }
+        App.userGuideSystem.m_mainButtons = bars;
+        UITexture roomShot = new GameObject("2_Room_Custom").AddComponent<UITexture>();
+        GameObject marquee = new GameObject("Broadcast");
+        marquee.SetActive(false);
+        App.OfflineMessagetSystem.InitialBroadcastManager(marquee.AddComponent<BroadcastManager>());
+
+        new GameObject("Button_back").AddComponent<RoomDesign>().SendMessage("OnClick");
+        LoginScene.StepUntil(() => GameObject.Find("MainRoomDesign(Clone)") == null);
+        Assert.NotNull(roomShot.mainTexture);
+        Assert.True(bars.uiButtons[0].activeSelf);
     }
 
     // Wear storage slot 1 as the role sync brings it, and its button on the dress-up ring.
