@@ -36,6 +36,9 @@ namespace GameServer
             // The drawing boxes' prize points and next free draw, as the drawing box answers keep them.
             public int iTotalPrizePoint;
             public Dictionary<int, DateTime> drawingBoxFreeAt = new Dictionary<int, DateTime>();
+            public int iPortrait;
+            public uint[] sPortraitFlag = new uint[2];
+            public int emClothesImage;
         }
 
         class Client
@@ -317,6 +320,7 @@ namespace GameServer
                 break;
             }
             AnswerCommerce(client, request, result);
+            AnswerCareer(client, request, result);
             Send(client, result);
 
             if (result is JSONPG_MtoC_LoginResult && role != null)
