@@ -29,6 +29,12 @@ public static class GamePlayer
         hub.LoadingImage = LoadingImage(gameRoot.transform);
         hub.connectDisplay = ConnectingDisplay(gameRoot.transform);
         Avatar(gameRoot.transform);
+        // The prefabs a gig's game is built from, with their own components: the stage system, and the match-3
+        // game's core and the levels the shipped gigs name.
+        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/GameStageSystem").AddComponent<GameStageSystem>();
+        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/Core").AddComponent<ControlAssistant>();
+        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/Notice_Level_9611").AddComponent<LevelButton>();
+        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/Notice_Level_9615").AddComponent<LevelButton>();
         UnityEngine.Object.DontDestroyOnLoad(gameRoot);
         gameRoot.SetActive(true);
         return gameRoot;

@@ -1,3 +1,6 @@
+// Stands in for the match-3 game's control assistant, which the game's "Core" prefab carries (the
+// match-3 game is not in the sources): it keeps the field camera the Dance and Acting gigs hand it,
+// as main for the others.
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,13 @@
+// Stands in for the match-3 game that the Dance and Acting gigs play: its level button. The match-3
+// game is not in the sources; this keeps only what the game's code calls: each "Notice_Level_" +
+// level prefab carries one with the level's target, and a played level ends on the next frame and
+// calls back with the result a mini-game without its art gives (GameStageSystem's fallback).
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// 三消關卡: 每個 "Notice_Level_" + 關卡編號 的預置物上有一個, profile 記錄該關的過關目標.
-/// PlayLevel 把關卡交給場景中的三消遊戲 (Core), 遊戲結束時呼叫 onFinished
+/// PlayLevel 把關卡交給三消遊戲, 遊戲結束時呼叫 onFinished
 /// </summary>
 public class LevelButton : MonoBehaviour
 {
@@ -26,10 +31,18 @@ public class LevelButton : MonoBehaviour
         if (button == null)
         {
             SWDApplication.UniWarningDebug("LevelButton Null : " + level);
-            return;
         }
-        playing = button.profile;
+        playing = (button != null) ? button.profile : new LevelProfile();
         playing.level = level;
         onLevelFinished = onFinished;
+        SWDApplication.instance.StartCoroutine(EndLevel());
+    }
+
+    // 三消遊戲不在此: 關卡下一幀結束, 結果與缺少美術的小遊戲相同 (評價0, 0分, 未過關)
+    static IEnumerator EndLevel()
+    {
+        yield return null;
+        if (onLevelFinished != null)
+            onLevelFinished(ENUM_GameEvaluation.ENUM_GameEvaluation_0, 0, false, null);
     }
 }
