@@ -279,10 +279,16 @@ public class MusicSystem : IGameSystem
   }
 
   /// <summary>
-  /// Returns the three grade thresholds in the same order Evaluation checks them.
+  /// Returns the three grade thresholds in the same order Evaluation checks them, or null when the
+  /// level record is missing.
   /// </summary>
   public int[] ScoreSetting()
   {
+    if (m_Tmp == null)
+    {
+      return null;
+    }
+
     return new int[]{ m_Tmp.MusicGrade_1, m_Tmp.MusicGrade_2, m_Tmp.MusicGrade_3 };
   }
 
