@@ -559,4 +559,222 @@ public class CareerTests : IDisposable
         StepFor(0.3);
         Assert.Equal(pointsShown, actingPoints.text);
     }
+
+    // ---------- Notice games ----------
+
+    /// <summary>Sets a serialized field of a prefab part, declared on its class or a base class.</summary>
+    static void Wire(object part, string field, object value)
+    {
+        FieldInfo found = null;
+        for (Type type = part.GetType(); found == null; type = type.BaseType)
+            found = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+        found.SetValue(part, value);
+    }
+
+    static T Read<T>(object part, string field)
+    {
+        return (T)part.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(part);
+    }
+
+    /// <summary>A widget of the prefab holding <typeparamref name="T"/>; a template the game copies or shows starts hidden.</summary>
+    static T Part<T>(GameObject prefab, bool shown = true) where T : Component
+    {
+        GameObject part = new GameObject(typeof(T).Name);
+        part.SetActive(shown);
+        part.transform.parent = prefab.transform;
+        return part.AddComponent<T>();
+    }
+
+    /// <summary>A countdown figure or start picture: shown for a tenth of a second, then its tween's end calls <paramref name="onShown"/>.</summary>
+    static GameObject Shown(GameObject prefab, EventDelegate.Callback onShown)
+    {
+        TweenScale tween = Part<TweenScale>(prefab, false);
+        tween.duration = 0.1f;
+        tween.gameObject.AddComponent<UILabel>();
+        tween.gameObject.AddComponent<UISprite>();
+        EventDelegate.Add(tween.onFinished, onShown);
+        return tween.gameObject;
+    }
+
+    static GameScoreBar ScoreBar(GameObject prefab)
+    {
+        GameScoreBar bar = Part<GameScoreBar>(prefab);
+        Wire(bar, "m_AllStars", new GameScore_Star[0]);
+        return bar;
+    }
+
+    /// <summary>The parts every notice game's screen has: countdown, start picture and the two end pictures.</summary>
+    static void GameScreen(IGameUI ui, GameObject prefab)
+    {
+        Wire(ui, "m_CountdownPrefab", Shown(prefab, ui.OnCountdownFinished));
+        Wire(ui, "m_StartObj", Shown(prefab, ui.StartGameShowFinish).GetComponent<UISprite>());
+        Wire(ui, "m_FinishedGO_Success", Part<UISprite>(prefab, false).gameObject);
+        Wire(ui, "m_FinishedGO_Failure", Part<UISprite>(prefab, false).gameObject);
+    }
+
+    /// <summary>
+    /// The prefab the gig's game loads, with the parts its code looks up, and what the player does
+    /// in it once it is played (Dance and Acting play the match-3 stand-in, which needs nothing).
+    /// </summary>
+    static Action NoticeGame(string game)
+    {
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("NoticeGame_" + game);
+        if (game == "Song")
+        {
+            // The music game: five lanes, the note the lanes copy, one life.
+            MusicUIManager ui = prefab.AddComponent<MusicUIManager>();
+            GameScreen(ui, prefab);
+            ui.m_System = prefab.AddComponent<MusicSystem>();
+            ui.m_Roads = new MusicRoad[5];
+            for (int i = 0; i < 5; i++)
+                ui.m_Roads[i] = Part<MusicRoad>(prefab);
+            MusicBall note = Part<MusicBall>(prefab, false);
+            note.gameObject.AddComponent<TweenScale>();
+            Wire(ui, "m_BallSource", note);
+            Wire(ui, "m_LifeObjs", new GameObject[] { Part<UISprite>(prefab).gameObject });
+            Wire(ui, "m_BallNumber", Part<UILabel>(prefab));
+            Wire(ui, "m_ScoreBar", ScoreBar(prefab));
+            return () => { };
+        }
+        if (game == "Host")
+        {
+            // The spelling game: one row of three boxes, three letter balls; level 1 asks one
+            // question of game level 1 with three letters on offer, one try, 10 points a right letter.
+            SpellUIManager ui = prefab.AddComponent<SpellUIManager>();
+            prefab.AddComponent<SpellSystem>();
+            GameScreen(ui, prefab);
+            SpellSetting setting = prefab.AddComponent<SpellSetting>();
+            SpellSetting.GUIDRange questions = new SpellSetting.GUIDRange();
+            Wire(questions, "m_QuestFloor", 1);
+            Wire(questions, "m_QuestCell", 1);
+            SpellSetting.Level level = new SpellSetting.Level();
+            Wire(level, "m_QuestCount", new SpellSetting.GUIDRange[] { questions });
+            Wire(level, "m_AnswerCount", 3);
+            Wire(level, "m_AnswerTimes", 1);
+            Wire(level, "m_Score_One", 10);
+            Wire(level, "m_Score_Two", 20);
+            Wire(level, "m_Score_Three", 30);
+            Wire(setting, "m_Levels", new SpellSetting.Level[] { level });
+            Wire(setting, "m_ScoreForTimesPer", new int[] { 10 });
+            Wire(ui, "m_Setting", setting);
+            SpellUIManager.WordBoxRow row = new SpellUIManager.WordBoxRow { m_Boxs = new Spell_WordBox[3] };
+            Spell_WordBall[] balls = new Spell_WordBall[3];
+            for (int i = 0; i < 3; i++)
+            {
+                row.m_Boxs[i] = Part<Spell_WordBox>(prefab);
+                row.m_Boxs[i].transform.localPosition = new Vector3(100 * i, 0, 0);
+                Wire(row.m_Boxs[i], "m_TransScale", row.m_Boxs[i].transform);
+                balls[i] = Part<Spell_WordBall>(prefab);
+                Wire(balls[i], "m_TransScale", balls[i].transform);
+            }
+            Wire(ui, "m_BoxRows", new SpellUIManager.WordBoxRow[] { row });
+            Wire(ui, "m_AllBalls", balls);
+            Wire(ui, "m_AllRoutes", new CameraPathBezierAnimator[0]);
+            Wire(ui, "m_BallRoot", Part<UIWidget>(prefab).transform);
+            Wire(ui, "m_DragAnswerTrans", Part<UIWidget>(prefab).transform);
+            Wire(ui, "m_ScoreBar", ScoreBar(prefab));
+            return () =>
+            {
+                // The player drags the ball with the blank's letter onto the blank.
+                SpellSystem played = null;
+                LoginScene.StepUntil(() => (played = UnityEngine.Object.FindObjectOfType<SpellSystem>()) != null && played.IsOperating());
+                Spell_WordBox blank = Array.Find(Read<SpellUIManager.WordBoxRow[]>(played.GetComponent<SpellUIManager>(), "m_BoxRows")[0].m_Boxs, b => b.state == Spell_WordBox.EState.Quest);
+                Spell_WordBall letter = Array.Find(Read<Spell_WordBall[]>(played.GetComponent<SpellUIManager>(), "m_AllBalls"), b => b.word != null && b.word.word == blank.answerWord);
+                letter.SendMessage("OnPress", true);
+                letter.transform.localPosition = blank.transform.localPosition;
+                letter.SendMessage("OnPress", false);
+            };
+        }
+        if (game == "Model")
+        {
+            // The pose game: the teacher's and the player's turns, six pose buttons, the
+            // player's countdown and photo flash.
+            CharmUIManager ui = prefab.AddComponent<CharmUIManager>();
+            prefab.AddComponent<CharmSystem>();
+            GameScreen(ui, prefab);
+            Wire(ui, "m_ScoreBar", ScoreBar(prefab));
+            Charm_ExecuteStage_PlayerPlaying player = prefab.AddComponent<Charm_ExecuteStage_PlayerPlaying>();
+            Charm_ExecuteStage_PlayerPlaying_ActionButton[] poses = new Charm_ExecuteStage_PlayerPlaying_ActionButton[6];
+            for (int i = 0; i < 6; i++)
+            {
+                poses[i] = Part<Charm_ExecuteStage_PlayerPlaying_ActionButton>(prefab);
+                Wire(poses[i], "m_ActionNumber", i + 1);
+            }
+            Wire(player, "m_AllActionButtons", poses);
+            Wire(player, "m_CountdownPrefab", Shown(prefab, player.OnCountdownFinished));
+            Wire(player, "m_StartObj", Shown(prefab, player.StartGameShowFinish));
+            Wire(player, "m_UISprWhite", Part<UISprite>(prefab));
+            Wire(player, "m_Spotlights", new GameObject[0]);
+            Charm_ExecuteStage_OpenToPlayer playerTurn = prefab.AddComponent<Charm_ExecuteStage_OpenToPlayer>();
+            Wire(playerTurn, "m_Spotlights", new GameObject[0]);
+            Wire(ui, "m_AllStageInstance", new ICharm_ExecuteStage[] { prefab.AddComponent<Charm_ExecuteStage_OpenToTeacter>(), prefab.AddComponent<Charm_ExecuteStage_TeacterPlaying>(), prefab.AddComponent<Charm_ExecuteStage_CloseToPlayer>(), playerTurn, player });
+            return () =>
+            {
+                // The player strikes the teacher's pose until the game takes it.
+                CharmUIManager played = null;
+                LoginScene.StepUntil(() => (played = UnityEngine.Object.FindObjectOfType<CharmUIManager>()) != null);
+                Charm_ExecuteStage_PlayerPlaying_ActionButton pose = Array.Find(Read<Charm_ExecuteStage_PlayerPlaying_ActionButton[]>(played.GetComponent<Charm_ExecuteStage_PlayerPlaying>(), "m_AllActionButtons"), b => b.actionNumber == played.GetAnswer(0));
+                LoginScene.StepUntil(() =>
+                {
+                    pose.SendMessage("OnClick");
+                    return played.GetComponent<CharmSystem>().playerScore > 0;
+                });
+            };
+        }
+        return () => { };
+    }
+
+    /// <summary>Takes the gig and clicks the run button of the work screen, with the gig selected.</summary>
+    void RunGig(int gig)
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateNoticeData { iDBFID = gig, iTotalCount = 10, iEndTime = 3600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData);
+        LoginScene.StepUntil(() => role.sNoticeData.ContainsKey(gig));
+        role.sWearData[13] = 9300;
+        role.sRoleBaseData.iAP = 2;
+
+        // The work screen: the run button, the friend help page and the place the game opens under.
+        GameObject panel = new GameObject("WorkPanel");
+        panel.SetActive(false);
+        panel.AddComponent<Work_FriendHelpUI>();
+        GameObject button = new GameObject("RunButton");
+        button.transform.parent = panel.transform;
+        Work_ExcuteWorkOnClick run = button.AddComponent<Work_ExcuteWorkOnClick>();
+        run.type = Work_ExcuteWorkOnClick.ExcuteType.ExcuteNotice;
+        run.workListObjects = new GameObject[] { new GameObject("WorkList"), button };
+        run.detectResultObject = panel.AddComponent<Work_ShowResult>();
+        run.gameStateParent = new GameObject("GameParent");
+        panel.SetActive(true);
+        SWDApplication.instance.tempDataSystem.selectedWorkGUID = 0;
+        SWDApplication.instance.tempDataSystem.selectedNoticeGUID = gig;
+        Work_PressureDetect.serverResult = false;
+        button.SendMessage("OnClick");
+    }
+
+    [Theory]
+    [InlineData(9601, "Acting", ENUM_GameEvaluation.ENUM_GameEvaluation_0)]
+    [InlineData(9602, "Song", ENUM_GameEvaluation.ENUM_GameEvaluation_1)]
+    [InlineData(9603, "Model", ENUM_GameEvaluation.ENUM_GameEvaluation_3)]
+    [InlineData(9604, "Host", ENUM_GameEvaluation.ENUM_GameEvaluation_1)]
+    [InlineData(9605, "Dance", ENUM_GameEvaluation.ENUM_GameEvaluation_0)]
+    public void RunGigPlaysItsNoticeGameToTheEndAndSendsTheResult(int gig, string game, ENUM_GameEvaluation expected)
+    {
+        Action play = NoticeGame(game);
+        RunGig(gig);
+
+        play();
+        // The game's rating goes to the server (NoticeGame) and comes back in its result.
+        LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
+        Assert.Equal(expected, SWDApplication.instance.noticeSystem.gameEvaluation);
+    }
+
+    [Fact]
+    public void SongGigWithoutItsLevelEndsAsAFailure()
+    {
+        NoticeGame("Song");
+        GameDataDB.NoticeDB.GetData(9602).StageID = 0;
+        RunGig(9602);
+
+        LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
+        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_0, SWDApplication.instance.noticeSystem.gameEvaluation);
+    }
 }
