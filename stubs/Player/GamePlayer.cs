@@ -25,6 +25,12 @@ public static class GamePlayer
         // What the build's Resources hold that is code, not art: these prefabs carry their own components.
         Holds<DownLoadDataHttp>("Tools/DownLoadDataHttp");
         Holds<UI_WebBulletinBoard>("Assetbundles/GameObjectPrefab/UI_WebBulletinBoard");
+        // The prefabs a gig's game is built from, with their own components: the stage system, and the match-3
+        // game's core and the levels the shipped gigs name.
+        Holds<GameStageSystem>("Assetbundles/GameObjectPrefab/GameStageSystem");
+        Holds<ControlAssistant>("Assetbundles/GameObjectPrefab/Core");
+        Holds<LevelButton>("Assetbundles/GameObjectPrefab/Notice_Level_9611");
+        Holds<LevelButton>("Assetbundles/GameObjectPrefab/Notice_Level_9615");
 
         // As a scene loads: every object and field is in place before the first Awake.
         GameObject gameRoot = new GameObject("GameRoot");
@@ -34,12 +40,6 @@ public static class GamePlayer
         hub.LoadingImage = LoadingImage(gameRoot.transform);
         hub.connectDisplay = ConnectingDisplay(gameRoot.transform);
         Avatar(gameRoot.transform);
-        // The prefabs a gig's game is built from, with their own components: the stage system, and the match-3
-        // game's core and the levels the shipped gigs name.
-        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/GameStageSystem").AddComponent<GameStageSystem>();
-        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/Core").AddComponent<ControlAssistant>();
-        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/Notice_Level_9611").AddComponent<LevelButton>();
-        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/Notice_Level_9615").AddComponent<LevelButton>();
         UnityEngine.Object.DontDestroyOnLoad(gameRoot);
         gameRoot.SetActive(true);
         return gameRoot;
