@@ -17,7 +17,7 @@ using LitJson;
 
 namespace GameServer
 {
-    public class GameServerHost
+    public partial class GameServerHost
     {
         class Role
         {
@@ -31,6 +31,7 @@ namespace GameServer
             public int iBirthdayD;
             public int emBloodType;
             public int iBanRoleTime;
+            public ActivityRole activity = new ActivityRole();
         }
 
         class Client
@@ -311,6 +312,7 @@ namespace GameServer
                 }
                 break;
             }
+            AnswerActivity(client, request, result);
             Send(client, result);
 
             if (result is JSONPG_MtoC_LoginResult && role != null)

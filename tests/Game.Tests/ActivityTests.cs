@@ -392,6 +392,25 @@ public class ActivityTests : IDisposable
         Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
     }
 
+    [Fact]
+    public void GetOperationalRewardMarksTheTierClaimed()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26, 1);
+        scene.server.SetOperationalReward("Amy", ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, 1, 20);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].iValue == 20);
+        Activity_EntranceButton entrance = BuildEntrance();
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_9, 9500);
+        Assert.True(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
+        new GameObject("OperationalRewardUI").AddComponent<OperationalRewardUIManage>();
+
+        JsonSlot_Reward.GetOperationalReward(9500);
+
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].sFlag.GetFlag(1));
+        Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[0].iValue);
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_9, 9500);
+        Assert.False(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
+    }
+
     // ---- Quests ----
 
     [Fact]
@@ -502,6 +521,7 @@ public class ActivityTests : IDisposable
         dialogue.storyUI = Child(go, "StoryUI");
         dialogue.chatUI = Child(go, "ChatUI");
         dialogue.normalButton = Child(go, "Next");
+        dialogue.normalButton.AddComponent<BoxCollider>();
         dialogue.optionButton = Child(go, "Options");
         dialogue.skipButton = Child(go, "Skip");
         go.SetActive(true);
@@ -549,14 +569,60 @@ public class ActivityTests : IDisposable
         Assert.False(normal.activeSelf);
     }
 
-    [Fact]
-    public void DateDataPushIsKeptAsTheDate()
+    /// <summary>The "LoveDateUI" prefab: setting and scene views, the confirm window (panel, text, OK and yes/no) and the fore collider.</summary>
+    static LoveDate_ConfirmWindow BuildLoveDate()
     {
-        Push(new JSONPG_MtoC_RoleSync_DateData { iHeroID = 1, iSceneID = 308, emState = ENUM_DateStateType.ENUM_DateStateType_Present, iSecond = 600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_DateData);
+        BuildDialogue();
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/LoveDateUI");
+        LoveDate_Manager manager = prefab.AddComponent<LoveDate_Manager>();
+        manager.DateSetting = Child(prefab, "DateSetting");
+        manager.DateSetting.SetActive(false);
+        manager.DateScene = Child(prefab, "DateScene");
+        manager.foreCollider = Child(prefab, "ForeCollider");
+        manager.confirmWindow = Child(prefab, "ConfirmWindow").AddComponent<LoveDate_ConfirmWindow>();
+        manager.confirmWindow.confirmPanel = Child(manager.confirmWindow.gameObject, "Panel");
+        manager.confirmWindow.confirmContent = Child(manager.confirmWindow.gameObject, "Content").AddComponent<UILabel>();
+        manager.confirmWindow.okButton = Child(manager.confirmWindow.gameObject, "Ok");
+        manager.confirmWindow.checkButtons = Child(manager.confirmWindow.gameObject, "YesNo");
+        return manager.confirmWindow;
+    }
 
-        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.iHeroID == 1);
-        Assert.Equal(308, app.loveDateSystem.m_DateData.iSceneID);
-        Assert.Equal(ENUM_DateStateType.ENUM_DateStateType_Present, app.loveDateSystem.m_DateData.emState);
+    [Fact]
+    public void DateInvitationAcceptedSetsTheDateUp()
+    {
+        BuildLoveDate();
+        app.loveDateSystem.AddLoveDateUI();
+        // Rin asked for the cafe before, as the invite list keeps it.
+        app.gsScript.SaveUserPrefInt(app.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.LoveDateNpcInviteScene_.ToString() + 9800), 9801);
+        app.loveDateSystem.SelectTarget(9800, true);
+        LoveDate_ConfirmWindow window = app.loveDateSystem.m_Manager.confirmWindow;
+        Assert.Equal("Invite Rin to the Cafe?", window.confirmContent.text);
+
+        window.CheckConfirm();
+
+        LoginScene.StepUntil(() => window.okButton.activeSelf);
+        Assert.Equal("Rin will meet you there.", window.confirmContent.text);
+        Assert.Equal(ENUM_DateStateType.ENUM_DateStateType_Go, app.loveDateSystem.m_DateData.emState);
+        Assert.Equal(9801, app.loveDateSystem.GetLoveDataSceneID());
+    }
+
+    [Fact]
+    public void DateRunsFromItsOpeningSceneToTheSettleDialogue()
+    {
+        BuildDialogue();
+        GameDataDB.LoadDialogueDone = false;
+        app.StartCoroutine(GameDataDB.LoadOtherDBFData());
+        LoginScene.StepUntil(() => GameDataDB.LoadDialogueDone);
+        JsonSlot_Date.Invitation(9800, 9801);
+        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_Go);
+
+        Assert.True(app.loveDateSystem.StartDate(9801));
+
+        Assert.Equal(9821, app.dialogueSystem.currentDialogue);
+        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_Dating);
+        JsonSlot_Date.Settle();
+        LoginScene.StepUntil(() => app.dialogueSystem.currentDialogue == 9827);
+        Assert.Equal(ENUM_DateStateType.ENUM_DateStateType_Finish, app.loveDateSystem.m_DateData.emState);
     }
 
     /// <summary>The confirm window prefab: panels, message label, confirm button and the yes/no pair.</summary>
@@ -598,17 +664,104 @@ public class ActivityTests : IDisposable
         Assert.Equal(finished, app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.CheckFinish(25));
     }
 
-    // ---- NPG fund ----
+    [Fact]
+    public void DailyQuestRewardIsMarkedTaken()
+    {
+        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_16, 1);
+        Push(new JSONPG_MtoC_RoleSync_QuestDailyCount { emQuestDailyType = (ENUM_QuestDailyType)1, iCount = 3 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_QuestDailyCount);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.sCount[1] == 3);
+        GameObject go = new GameObject("DailyQuest");
+        Quest_DailyContent content = go.AddComponent<Quest_DailyContent>();
+        content.questTitle = Child(go, "Title").AddComponent<UILabel>();
+        content.questIcon = Child(go, "Icon").AddComponent<UISprite>();
+        content.questDescription = Child(go, "Description").AddComponent<UILabel>();
+        content.questProgress = Child(go, "Progress").AddComponent<UIProgressBar>();
+        content.questProgressLabel = Child(go, "ProgressLabel").AddComponent<UILabel>();
+        content.questReward = Child(go, "Reward").AddComponent<UILabel>();
+        content.questRewardIcon = Child(go, "RewardIcon").AddComponent<UISprite>();
+        content.questRewardButton = Child(go, "RewardButton");
+        content.questFinishIcon = Child(go, "FinishIcon");
+        content.SetDailyQuestInfo(25);
+        Assert.True(content.CheckFinishReward());
+
+        content.GetDailyReward();
+
+        LoginScene.StepUntil(() => content.CheckGotReward());
+        Assert.False(content.CheckFinishReward());
+    }
+
+    // ---- Fans letters ----
 
     [Fact]
-    public void NpgReportOpensTheFundOfTheDay()
+    public void RefreshFansListBringsTheLetters()
+    {
+        app.fansEventSystem.PostRefresh();
+
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_EventFlag(612));
+        Assert.Equal(new[] { 9800, 9801 }, app.fansEventSystem.GetFansEventDatas().Select(d => d.GUID));
+        Assert.False(app.fansEventSystem.CheckHaveFreeRefresh());
+    }
+
+    [Fact]
+    public void TakeFansPromisesTheLetter()
+    {
+        app.fansEventSystem.PostRefresh();
+        LoginScene.StepUntil(() => app.fansEventSystem.GetFansEventDatas().Count == 2);
+        Assert.Equal(3, app.fansEventSystem.GetSurplusPromiseTimes_Free());
+
+        app.fansEventSystem.PostPromise(9801);
+
+        LoginScene.StepUntil(() => app.fansEventSystem.GetMailPromised(9801));
+        Assert.False(app.fansEventSystem.GetMailPromised(9800));
+        Assert.Equal(2, app.fansEventSystem.GetSurplusPromiseTimes_Free());
+        Assert.True(app.fansEventSystem.HasFansEvent(9802));
+    }
+
+    // ---- Close-up photos ----
+
+    [Fact]
+    public void TakePicturesKeepsThePhoto()
+    {
+        app.closeUpSystem.CloseUpGUID = 9100;
+
+        JsonSlot_CloseUp.TakePictures(9100, 1);
+
+        LoginScene.StepUntil(() => app.closeUpSystem.AcceptPhotoSuccess);
+        Assert.Equal(1, app.roleSystem.m_PlayerRoleData.sCloseUpData[9100].iPoser);
+    }
+
+    // ---- NPG fund ----
+
+    /// <summary>The "NPG" prefab: time, diamond, cost and buys-left labels, the log view and the success animation.</summary>
+    static ActivityNpg_UIManager BuildNpg()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/NPG");
+        ActivityNpg_UIManager manager = prefab.AddComponent<ActivityNpg_UIManager>();
+        foreach (string label in new[] { "labelTime", "labelNowDiamond", "labelSpendCount", "labelPlayTimes" })
+            Set(manager, label, Child(prefab, label).AddComponent<UILabel>());
+        Set(manager, "SVhistory", Child(prefab, "History").AddComponent<UIScrollView>());
+        manager.NPGAnimPanel = Child(prefab, "AnimPanel");
+        manager.NPGAnimPanel.SetActive(false);
+        manager.NPGAnim = manager.NPGAnimPanel.AddComponent<Animation>();
+        manager.checkBoxGO = Child(prefab, "CheckBox");
+        return manager;
+    }
+
+    [Fact]
+    public void NpgFundOpensOnTheDaysRowAndPlayBuysAStep()
     {
         Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_36, 1);
         BuildEntrance();
+        BuildNpg();
+        app.roleSystem.SetRole_Diamond(100);
 
         app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_15);
 
-        LoginScene.StepUntil(() => app.gsScript.RoleGetInt(ENUM_RolePrefsInt.NPG_DBFID) == 9500);
+        LoginScene.StepUntil(() => ActivityNpg_UIManager.instance != null && ActivityNpgSys.instance.m_GUID == 9500);
+        Assert.Equal(9500, app.gsScript.RoleGetInt(ENUM_RolePrefsInt.NPG_DBFID));
+        ActivityNpg_UIManager.instance.OnActivityNpgPlay();
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastCount == 1 && ActivityNpg_UIManager.instance.NPGAnimPanel.activeSelf);
+        Assert.Equal(1, ActivityNpgSys.instance.m_iCount);
     }
 
     [Theory]

@@ -1,0 +1,200 @@
+// Stand-in for the game's servers: the answers to the activity and story requests. Before the
+// result goes out it fills what the client's handler reads on success and sends the role-sync
+// pushes that carry the change asked for; it decides no prices, rewards or odds.
+// - ActivityNpgReport: iDBFID of the ActivityNpg row open today, iCount the steps the role bought.
+//   ActivityNpgPlay: the bought count (ActivityNpg_LastGUID/LastCount) one step on.
+// - GetOperationalReward: the role's operational reward data of the row's type with the row's
+//   claimed flag set.
+// - DateInvitation: RS_DateData (hero, place, state Go, 1800 seconds) before the result;
+//   DateDating moves the date one state on (Go, Dating, DatingTalk, DatingGame), DateSettle to Finish.
+// - RefreshFansList: the shipped FansEvent rows as the role's letters and the used refresh count,
+//   Result FansClearListSuccess (free) or FansRefreshListSuccess (paid). TakeFans: the letter's
+//   promise flag and the used take count, Result FansPromiseSuccess.
+// - QuestDailyReward: the QuestDailyRewardFlag push with the quest's bit.
+// - TakePictures: RS_UpdateCloseUpData for the photo (the role's hair colour and looks).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using LitJson;
+
+namespace GameServer
+{
+    public partial class GameServerHost
+    {
+        /// <summary>What a role has done in the activities and story that the stand-in keeps.</summary>
+        class ActivityRole
+        {
+            public int npgCount;
+            public JSONPG_MtoC_RoleSync_DateData date;
+            public int[] fansEvents = new int[0];
+            public uint fansPromiseFlag;
+            public int freeTakeFans;
+            public int chargeTakeFans;
+            public int freeRefreshFans;
+            public int chargeRefreshFans;
+            public uint questDailyRewardFlag;
+            public Dictionary<ENUM_OperationalRewardType, JSONPG_MtoC_RoleSync_UpdateOperationalRewardData> operationalRewards = new Dictionary<ENUM_OperationalRewardType, JSONPG_MtoC_RoleSync_UpdateOperationalRewardData>();
+        }
+
+        /// <summary>
+        /// Sets the stored role's progress on an operational reward (what the payments or logins it
+        /// counts would have brought) and pushes it; false when no such role is stored.
+        /// </summary>
+        public bool SetOperationalReward(string roleName, ENUM_OperationalRewardType type, int group, int value)
+        {
+            lock (sync)
+            {
+                Role role = roles.Values.FirstOrDefault(r => r.strRoleName == roleName);
+                if (role == null)
+                    return false;
+                JSONPG_MtoC_RoleSync_UpdateOperationalRewardData data = OperationalReward(role, type);
+                data.iGroup = group;
+                data.iValue = value;
+                foreach (Client client in clients.Where(c => c.service == "main"))
+                    Send(client, data);
+                return true;
+            }
+        }
+
+        static JSONPG_MtoC_RoleSync_UpdateOperationalRewardData OperationalReward(Role role, ENUM_OperationalRewardType type)
+        {
+            JSONPG_MtoC_RoleSync_UpdateOperationalRewardData data;
+            if (!role.activity.operationalRewards.TryGetValue(type, out data))
+            {
+                data = new JSONPG_MtoC_RoleSync_UpdateOperationalRewardData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData, emType = type };
+                role.activity.operationalRewards[type] = data;
+            }
+            return data;
+        }
+
+        /// <summary>The shipped rows of a table (StreamingAssets/ServerData/DBF/NAME.dbfs, one JSON object a line).</summary>
+        static List<JsonData> Rows(string table)
+        {
+            DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Game.sln")))
+                dir = dir.Parent;
+            string path = dir == null ? null : Path.Combine(dir.FullName, "StreamingAssets", "ServerData", "DBF", table + ".dbfs");
+            if (path == null || !File.Exists(path))
+                return new List<JsonData>();
+            return File.ReadAllLines(path).Where(line => line.Trim().Length > 0).Select(line => JsonMapper.ToObject(line)).ToList();
+        }
+
+        void SetInt(Client client, ENUM_SetRoleValueType_int type, int value)
+        {
+            Send(client, new JSONPG_MtoC_RoleSync_SetValueForInt { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt, emType = type, iValue = value });
+        }
+
+        void SendFans(Client client, ActivityRole activity)
+        {
+            Send(client, new JSONPG_MtoC_RoleSync_UpdateFansData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFansData, uiFlag = activity.fansPromiseFlag, sFansEvent = activity.fansEvents });
+        }
+
+        /// <summary>Fills the result of an activity or story request and sends the pushes that go before it.</summary>
+        void AnswerActivity(Client client, JsonData request, JSONPG_ResultBase result)
+        {
+            Role role;
+            if (!request.ContainsKey("RID") || !roles.TryGetValue((int)request["RID"], out role))
+                return;
+            ActivityRole activity = role.activity;
+
+            switch (result)
+            {
+            case JSONPG_MtoC_ActivityNpgReportResult report:
+                int today = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
+                JsonData fund = Rows("ActivityNpg").FirstOrDefault(r => (int)r["Fund_Start"] <= today && today <= (int)r["Fund_End"]);
+                report.iDBFID = fund == null ? 0 : (int)fund["GUID"];
+                report.iCount = activity.npgCount;
+                break;
+
+            case JSONPG_MtoC_ActivityNpgPlayResult play:
+                activity.npgCount++;
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ActivityNpg_LastGUID, (int)request["iDBFID"]);
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ActivityNpg_LastCount, activity.npgCount);
+                break;
+
+            case JSONPG_MtoC_GetOperationalRewardResult claim:
+                JsonData tier = Rows("OperationalReward").FirstOrDefault(r => (int)r["GUID"] == (int)request["iORID"]);
+                if (tier == null)
+                    break;
+                JSONPG_MtoC_RoleSync_UpdateOperationalRewardData data = OperationalReward(role, (ENUM_OperationalRewardType)(int)tier["emType"]);
+                data.iGroup = (int)tier["Group"];
+                data.OperationalRewardFlag |= 1u << (int)tier["Flag"];
+                Send(client, data);
+                break;
+
+            case JSONPG_MtoC_DateInvitationResult invitation:
+                activity.date = new JSONPG_MtoC_RoleSync_DateData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_DateData };
+                activity.date.iHeroID = (int)request["iHeroDBFID"];
+                activity.date.iSceneID = (int)request["iSceneDBFID"];
+                activity.date.emState = ENUM_DateStateType.ENUM_DateStateType_Go;
+                activity.date.iSecond = 1800;
+                activity.date.iTimestamp = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
+                Send(client, activity.date);
+                break;
+
+            case JSONPG_MtoC_DateDatingResult dating:
+                if (activity.date != null && activity.date.emState >= ENUM_DateStateType.ENUM_DateStateType_Go && activity.date.emState < ENUM_DateStateType.ENUM_DateStateType_DatingGame)
+                {
+                    activity.date.emState++;
+                    Send(client, activity.date);
+                }
+                break;
+
+            case JSONPG_MtoC_DateSettleResult settle:
+                if (activity.date != null)
+                {
+                    activity.date.emState = ENUM_DateStateType.ENUM_DateStateType_Finish;
+                    Send(client, activity.date);
+                }
+                break;
+
+            case JSONPG_MtoC_RefreshFansListResult refresh:
+                activity.fansEvents = Rows("FansEvent").Select(r => (int)r["GUID"]).ToArray();
+                activity.fansPromiseFlag = 0;
+                SendFans(client, activity);
+                if ((int)request["emType"] == (int)ENUM_RefreshFansType.ENUM_RefreshFansType_Free)
+                {
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FreeRefreshFansCount, ++activity.freeRefreshFans);
+                    refresh.Result = (int)ENUM_Error_Code.ENUM_Error_Code_FansClearListSuccess;
+                }
+                else
+                {
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ChargeRefreshFansCount, ++activity.chargeRefreshFans);
+                    refresh.Result = (int)ENUM_Error_Code.ENUM_Error_Code_FansRefreshListSuccess;
+                }
+                break;
+
+            case JSONPG_MtoC_TakeFansResult take:
+                int letter = Array.IndexOf(activity.fansEvents, (int)request["iFansEventGUID"]);
+                if (letter < 0)
+                    break;
+                activity.fansPromiseFlag |= 1u << letter;
+                SendFans(client, activity);
+                if ((int)request["emType"] == (int)ENUM_TakeFansType.ENUM_TakeFansType_Free)
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FreeTakeFansCount, ++activity.freeTakeFans);
+                else
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ChargeTakeFansCount, ++activity.chargeTakeFans);
+                take.Result = (int)ENUM_Error_Code.ENUM_Error_Code_FansPromiseSuccess;
+                break;
+
+            case JSONPG_MtoC_QuestDailyRewardResult daily:
+                activity.questDailyRewardFlag |= 1u << (int)request["iQuestDailyDBFID"];
+                Send(client, new JSONPG_MtoC_RoleSync_SetValueForUINT { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForUINT, emType = ENUM_SetRoleValueType_UINT.ENUM_SetRoleValueType_UINT_QuestDailyRewardFlag, uiValue = activity.questDailyRewardFlag });
+                break;
+
+            case JSONPG_MtoC_TakePicturesResult photo:
+                JSONPG_MtoC_RoleSync_UpdateCloseUpData closeUp = new JSONPG_MtoC_RoleSync_UpdateCloseUpData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateCloseUpData };
+                closeUp.iDBFID = (int)request["iCloseUpDBFID"];
+                closeUp.iPoser = (int)request["iPoser"];
+                closeUp.iHairColor = role.iHairColor;
+                closeUp.sSalonID = new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max];
+                Array.Copy(role.sClothesDBFID, closeUp.sSalonID, Math.Min(role.sClothesDBFID.Length, closeUp.sSalonID.Length));
+                closeUp.sWearID = new int[(int)ENUM_WearPosition.ENUM_WearPosition_Max];
+                closeUp.Item = ENUM_SyncCloseUpDataType.ENUM_SyncCloseUpDataType_Add;
+                Send(client, closeUp);
+                break;
+            }
+        }
+    }
+}
