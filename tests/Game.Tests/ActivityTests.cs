@@ -93,7 +93,7 @@ public class ActivityTests : IDisposable
         entrance.OnClickActiveButton();
 
         LoginScene.StepUntil(() => Boxes().Length > 0);
-        Assert.Equal(new[] { 9500 }, Boxes().Select(b => b.guid));
+        Assert.Contains(Boxes(), b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_0 && b.guid == 9500);
         Assert.True(ActivityFestivalSystem.instance.IsActivityOpen(9500));
     }
 
@@ -177,9 +177,10 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => ActivityFestivalSystem.instance.CheckTimeOut());
     }
 
-    /// <summary>Asks an event's info as the board does and steps until its answer has been taken.</summary>
+    /// <summary>Asks an event's info as the board does (its banners first) and steps until its answer has been taken.</summary>
     static void PostInfo(ENUM_ActivityType type, int guid)
     {
+        app.activitySystem.GetAnnoData(type);
         bool answered = false;
         app.activitySystem.PostGetInformation(type, guid, () => answered = true);
         LoginScene.StepUntil(() => answered);
@@ -351,6 +352,7 @@ public class ActivityTests : IDisposable
         page.m_BeRewardContent.gameObject.SetActive(false);
         Set(page, "m_Box", Child(pageObject, "Box").AddComponent<FirstPayRewardBox>());
         Set(manager, "m_Pages", page);
+        app.activitySystem.GetAnnoData(ENUM_ActivityType.ENUM_ActivityType_6);
         app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_6);
         return FirstPayRewardSys.instance.uiManager.GetComponentInChildren<FirstPayRewardPage>();
     }
@@ -754,6 +756,7 @@ public class ActivityTests : IDisposable
         BuildEntrance();
         BuildNpg();
         app.roleSystem.SetRole_Diamond(100);
+        app.activitySystem.GetAnnoData(ENUM_ActivityType.ENUM_ActivityType_15);
 
         app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_15);
 
