@@ -699,9 +699,8 @@ public class ActivityTests : IDisposable
     {
         app.fansEventSystem.PostRefresh();
 
-        LoginScene.StepUntil(() => app.roleSystem.GetRole_EventFlag(612));
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_EventFlag(612) && !app.fansEventSystem.CheckHaveFreeRefresh());
         Assert.Equal(new[] { 9800, 9801 }, app.fansEventSystem.GetFansEventDatas().Select(d => d.GUID));
-        Assert.False(app.fansEventSystem.CheckHaveFreeRefresh());
     }
 
     [Fact]
@@ -713,9 +712,8 @@ public class ActivityTests : IDisposable
 
         app.fansEventSystem.PostPromise(9801);
 
-        LoginScene.StepUntil(() => app.fansEventSystem.GetMailPromised(9801));
+        LoginScene.StepUntil(() => app.fansEventSystem.GetMailPromised(9801) && app.fansEventSystem.GetSurplusPromiseTimes_Free() == 2);
         Assert.False(app.fansEventSystem.GetMailPromised(9800));
-        Assert.Equal(2, app.fansEventSystem.GetSurplusPromiseTimes_Free());
         Assert.True(app.fansEventSystem.HasFansEvent(9802));
     }
 
