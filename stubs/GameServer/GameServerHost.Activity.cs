@@ -11,7 +11,10 @@
 //   Result FansClearListSuccess (free) or FansRefreshListSuccess (paid). TakeFans: the letter's
 //   promise flag and the used take count, Result FansPromiseSuccess.
 // - QuestDailyReward: the QuestDailyRewardFlag push with the quest's bit.
-// - TakePictures: RS_UpdateCloseUpData for the photo (the role's hair colour and looks).
+// - TakePictures: RS_UpdateCloseUpData for the photo (the role's hair colour and salon looks; it
+//   keeps no worn clothes, so those stay empty).
+// SetOperationalReward stands for the payments or logins an operational reward counts: it stores
+// the role's progress on one and pushes it.
 using System;
 using System.Collections.Generic;
 using System.IO;
