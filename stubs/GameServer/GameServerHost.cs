@@ -39,6 +39,7 @@ namespace GameServer
             public int iPortrait;
             public uint[] sPortraitFlag = new uint[2];
             public int emClothesImage;
+            public ActivityRole activity = new ActivityRole();
         }
 
         class Client
@@ -321,6 +322,7 @@ namespace GameServer
             }
             AnswerCommerce(client, request, result);
             AnswerCareer(client, request, result);
+            AnswerActivity(client, request, result);
             Send(client, result);
 
             if (result is JSONPG_MtoC_LoginResult && role != null)
