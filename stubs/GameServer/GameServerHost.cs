@@ -17,7 +17,7 @@ using LitJson;
 
 namespace GameServer
 {
-    public class GameServerHost
+    public partial class GameServerHost
     {
         class Role
         {
@@ -31,6 +31,12 @@ namespace GameServer
             public int iBirthdayD;
             public int emBloodType;
             public int iBanRoleTime;
+            public int iLevel = 1;
+            public int iTitle;
+            public int iRoomLevel;
+            public int[] sWearID = new int[0];
+            public int[] sSalonID { get { return sClothesDBFID; } }
+            public int[] sFurnitureData = new int[10];
         }
 
         class Client
@@ -311,6 +317,7 @@ namespace GameServer
                 }
                 break;
             }
+            AnswerSocial(client, request, result);
             Send(client, result);
 
             if (result is JSONPG_MtoC_LoginResult && role != null)
@@ -321,6 +328,7 @@ namespace GameServer
                 message.PKID = (int)PacketID.ENUM_JSONPG_CHtoC_SyncMessage;
                 message.ui64ID = (nextID++).ToString();
                 message.strTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                relayedMessages.Add(message);
                 foreach (Client chat in clients.Where(c => c.service == "chat"))
                     Send(chat, message);
             }
@@ -341,6 +349,7 @@ namespace GameServer
             data.emBloodType = (ENUM_BloodType)role.emBloodType;
             data.iHairColor = role.iHairColor;
             data.iLevel = 1;
+            data.iMaxVisitRewardTimes = 5;
             data.sAbility = new int[15];
             data.sGifts = new int[8];
             data.sSavvy = new int[5];

@@ -111,6 +111,18 @@ public class SocialTests : IDisposable
         scene.server.Push("main", packet);
     }
 
+    /// <summary>The confirm window prefab with its label and buttons, for the windows the jobs open.</summary>
+    static void BuildConfirmWindow()
+    {
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("UI_SetupConfirmWindow");
+        Fill(prefab.AddComponent<UI_SetupConfirmWindow>(), prefab);
+    }
+
+    static UI_SetupConfirmWindow[] ConfirmWindows()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>();
+    }
+
     #region Chat
 
     /// <summary>
@@ -256,6 +268,26 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => WorldMessages().Any(m => m.iRoleID == 0 && m.strContents.EndsWith(":" + table)));
         Assert.DoesNotContain(WorldMessages(), m => m.strContents == "checkdbf");
         Assert.Equal(string.Empty, room.ChatInputText.GetComponent<UIInput>().value);
+    }
+
+    [Fact]
+    public void PreviousMessagesButtonBringsBackTheEarlierWorldMessages()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+        TypeAndSend(room, "Hello all");
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Hello all"));
+        long id = app.messageBoardSystem.GetMaxID();
+        // The board starts empty again, as on another device.
+        app.messageBoardSystem.DeleteMessagesArchive();
+        Assert.Empty(WorldMessages());
+        UI_ChatPreviousMsgButton previous = new GameObject("PreviousButton").AddComponent<UI_ChatPreviousMsgButton>();
+        previous.ChatRoom = room;
+
+        previous.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => app.messageBoardSystem.GetMinID() == id);
+        Assert.Equal("Hello all", WorldMessages().Single().strContents);
     }
 
     [Fact]
@@ -412,22 +444,24 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
-    public void PickingARankedRoleAsksTheServerForItsLooksAndUnlocksReturnOnTheAnswer()
+    public void PickingARankedRoleShowsItInTheLooksTheServerSends()
     {
         scene.LogIn("Amy");
+        int ben = scene.server.AddRole("Ben", 3);
         GameObject rowObject = new GameObject("RankRow");
         rowObject.SetActive(false);
         Leaderboard_ItemDetail row = FillRankRow(rowObject.AddComponent<Leaderboard_ItemDetail>(), rowObject);
         BoxCollider returnCollider = row.returnButton.AddComponent<BoxCollider>();
         rowObject.SetActive(true);
-        row.SetRankItemDetail(42, 2, new[] { "Ben", "5000", "10" });
+        row.SetRankItemDetail(ben, 2, new[] { "Ben", "5000", "10" });
 
         rowObject.SendMessage("OnClick");
 
-        Assert.Equal(42, app.leaderboardSystem.currentSelectRole);
+        Assert.Equal(ben, app.leaderboardSystem.currentSelectRole);
         Assert.False(returnCollider.enabled);
         LoginScene.StepUntil(() => returnCollider.enabled);
-        Assert.False(JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess);
+        Assert.Equal(3, app.roleSystem.GetLeaderboardAvatar(ben).iHairColor);
+        Assert.Equal(new Vector3(-0.38f, -0.88f, 1.0f), app.avatarSystem.GetAvatarPostion());
     }
 
     #endregion
@@ -516,6 +550,49 @@ public class SocialTests : IDisposable
         var ranks = manager.agencyRankPanel.GetComponent<StarAgencyRankUIManage>().CompanyList.Select(r => (r.iRank, r.iRoleID, r.strRoleName, r.iScore));
         Assert.Equal(new[] { (1, 9601, "Agency One", 50), (3, 9602, "Agency Two", 0) }, ranks);
         Assert.False(app.starAgencySystem.IsDataRefresh());
+    }
+
+    [Fact]
+    public void JoiningAnAgencyFromTheListOpensItsLobby()
+    {
+        StarAgencyManager manager = OpenStarAgency(0);
+        LoginScene.StepUntil(() => manager.agencyListPanel.activeSelf && !manager.agencyLobbyPanel.activeSelf);
+        BuildConfirmWindow();
+        GameObject listObject = new GameObject("AgencyList");
+        listObject.SetActive(false);
+        StarAgencyList list = listObject.AddComponent<StarAgencyList>();
+        Fill(list, listObject);
+        listObject.SetActive(true);
+
+        list.SetSelectCompanyID(9601);
+        Assert.True(list.joinAgencyButton.activeSelf);
+        list.JoinAgency();
+        UI_SetupConfirmWindow check = ConfirmWindows().Single();
+        Assert.Equal("Join Agency One?", check.label.text);
+        check.checkOk.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => manager.agencyLobbyPanel.activeSelf);
+        Assert.Equal(9601, baseData.iStarAgency);
+        Assert.False(manager.agencyListPanel.activeSelf);
+    }
+
+    [Fact]
+    public void LeavingTheAgencyForItsDiamondsGoesBackToTheList()
+    {
+        StarAgencyManager manager = OpenStarAgency(9601);
+        LoginScene.StepUntil(() => manager.agencyLobbyPanel.activeSelf && !manager.agencyListPanel.activeSelf);
+        Push(new JSONPG_MtoC_RoleSync_SetValueForInt { emType = ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Diamond, iValue = 100 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt);
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_Diamond() == 100);
+        BuildConfirmWindow();
+
+        manager.TerminationContract();
+        UI_SetupConfirmWindow check = ConfirmWindows().Single();
+        Assert.Equal("Leave the agency for 100 diamonds?", check.label.text);
+        check.checkOk.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => manager.agencyListPanel.activeSelf);
+        Assert.Equal(0, baseData.iStarAgency);
+        Assert.False(manager.agencyLobbyPanel.activeSelf);
     }
 
     #endregion
