@@ -73,7 +73,7 @@ public class SocialTests : IDisposable
                 field.SetValue(component, Widget(field.Name, root));
             else if (field.FieldType == typeof(GameObject[]))
                 field.SetValue(component, Enumerable.Range(0, 4).Select(i => Widget(field.Name + i, root)).ToArray());
-            else if (field.FieldType.IsArray && typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+            else if (field.FieldType.IsArray && typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()) && !field.FieldType.GetElementType().IsAbstract)
             {
                 Type element = field.FieldType.GetElementType();
                 Array widgets = Array.CreateInstance(element, 4);
@@ -737,6 +737,62 @@ public class SocialTests : IDisposable
     #endregion
 
     #region Visiting
+
+    /// <summary>
+    /// The visit screen prefab (dialog, name, answer buttons, the left avatar) and what it looks up:
+    /// the room it photographs, and the avatar stage with a place for the friend's model.
+    /// </summary>
+    static void BuildVisitRoot()
+    {
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("VisitRoot");
+        VisitManager visit = prefab.AddComponent<VisitManager>();
+        Fill(visit, prefab);
+        Get<Friend_SetFriendFace>(visit, "friendInfor").hairParts = new UISprite[2];
+        Get<Avatar_PartSelector>(visit, "partSelector").avatarGirl = Widget("AvatarGirl", prefab);
+        // Hidden until the visit reaches them.
+        foreach (string hidden in new[] { "m_OptionGO", "m_RoomButtonGO", "m_ButtonAward" })
+            Get<GameObject>(visit, hidden).SetActive(false);
+        foreach (UILabel option in Get<UILabel[]>(visit, "m_UILabOptions"))
+        {
+            GameObject button = Widget("OptionButton", prefab);
+            button.AddComponent<BoxCollider>();
+            option.transform.parent = button.transform;
+        }
+        GameObject room = ResourceManager.Instance.GetGameObjectPrefab("MainRoomDesign");
+        room.AddComponent<RoomManager>().CutCamera = Widget("CutCamera", room).AddComponent<Camera>();
+        Avatar_PartSelector stage = app.avatarSystem.PartSelector;
+        stage.contentForFriend = Widget("ContentForFriend", stage.gameObject);
+        stage.avatarGirl.AddComponent<Animator>();
+        stage.avatarGirl.AddComponent<Avatar_Controller>();
+    }
+
+    [Fact]
+    public void VisitingAFriendsRoomGreetsAndTheRightQuizAnswerIsTold()
+    {
+        scene.LogIn("Amy");
+        int ben = scene.server.AddRole("Ben", 3);
+        Push(new JSONPG_MtoC_RoleSync_UpdateSocialData { emSocialState = ENUM_SocialState.ENUM_SocialState_Friend, iTargetRoleID = ben, strRoleName = "Ben" }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSocialData);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(ben));
+        BuildVisitRoot();
+        GameObject roomScreen = new GameObject("RoomBG");
+        roomScreen.SetActive(false);
+        Set(roomScreen.AddComponent<RoomBGUI>(), "furns", new RoomFurn[0]);
+        roomScreen.SetActive(true);
+        RoomVisitFriendButton button = new GameObject("VisitFriendButton").AddComponent<RoomVisitFriendButton>();
+        button.SetFriendID(ben);
+
+        button.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => VisitManager.instance != null && Get<UILabel>(VisitManager.instance, "uiLabSpeakerName").text == "Ben");
+        VisitManager visit = VisitManager.instance;
+        UILabel speech = Get<UILabel>(visit, "m_UILabSpeakContent");
+        LoginScene.StepUntil(() => speech.text == "[464646]Welcome, come on in!");
+        LoginScene.StepUntil(() => Get<GameObject>(visit, "m_OptionGO").activeSelf);
+        visit.SendMessage("OnClickOption_" + Get<int>(visit, "m_AnswerOption"));
+        LoginScene.StepUntil(() => speech.text == "[464646]That's right!");
+        LoginScene.StepUntil(() => Get<GameObject>(visit, "m_RoomButtonGO").activeSelf);
+        Assert.True(visit.m_ButtonAward.activeSelf);
+    }
 
     [Fact]
     public void ViewingAVisitedRolesAwardsOpensTheTrophyPageOnTheAvatarLayer()
