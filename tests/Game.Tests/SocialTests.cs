@@ -487,6 +487,55 @@ public class SocialTests : IDisposable
         Assert.Same(masters, app.mastersSystem.uiManager);
     }
 
+    /// <summary>A page of the contest screen prefab, with the widgets it names.</summary>
+    static T MastersPage<T>(GameObject prefab, MastersSystem.EPage page) where T : MastersPage
+    {
+        GameObject pageObject = Widget(page.ToString(), prefab);
+        T component = pageObject.AddComponent<T>();
+        Fill(component, pageObject);
+        Set(component, "mPage", page);
+        return component;
+    }
+
+    [Fact]
+    public void EnteringTheContestFromTheFittingRoomMarksTheRoleJoinedOnItsHomePage()
+    {
+        scene.LogIn("Amy");
+        // The leisure map the contest place lies on, and the particle camera.
+        GameObject map = new GameObject("LeisureMap");
+        map.AddComponent<MapTableSystem>();
+        map.AddComponent<MapSystem>();
+        new GameObject("ParticleCamera").AddComponent<Camera>();
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("MastersUIPrefab");
+        MastersPage<Masters_HomeManager>(prefab, MastersSystem.EPage.Home);
+        Get<GameObject>(prefab.GetComponentInChildren<Masters_HomeManager>(), "managerLeftGO").AddComponent<TweenPosition>();
+        MastersPage<Masters_FittingRoom>(prefab, MastersSystem.EPage.FittingRoom);
+        GameObject button = new GameObject("MastersButton");
+        button.SetActive(false);
+        MastersUIManager masters = button.AddComponent<MastersUIManager>();
+        Set(masters, "parentGO", new GameObject("MastersParent"));
+        button.SetActive(true);
+
+        button.SendMessage("OnClick");
+
+        GameObject root = Get<GameObject>(masters, "rootGO");
+        Masters_HomeManager home = root.GetComponentInChildren<Masters_HomeManager>();
+        Masters_FittingRoom fittingRoom = root.GetComponentInChildren<Masters_FittingRoom>();
+        GameObject[] joinButtons = Get<GameObject[]>(home, "joinButtonGOs");
+        LoginScene.StepUntil(() => Get<bool>(home, "isOpera"));
+        Assert.True(joinButtons[1].activeSelf);
+        home.OnClickJoin();
+        LoginScene.StepUntil(() => !Get<GameObject>(home, "managerTopGO").activeSelf);
+        // Dressed in a one-piece, as the fitting room's boxes dress the role.
+        app.roleSystem.m_PlayerRoleData.sWearData[(int)BaseLib.ENUM_ClothesType.ENUM_ClothesType_OnePiece] = 9901;
+        fittingRoom.OnClickJoinConfirm();
+
+        LoginScene.StepUntil(() => Get<GameObject>(home, "managerTopGO").activeSelf && !Get<GameObject>(fittingRoom, "managerLGO").activeSelf);
+        Assert.Equal(ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_Registration, baseData.emMastersState);
+        Assert.True(joinButtons[0].activeSelf);
+        Assert.False(joinButtons[1].activeSelf);
+    }
+
     [Theory]
     [InlineData("Registration", ENUM_ClientPacketResult.ENUM_RegistrationResult_TimeError)]
     [InlineData("Vote", ENUM_ClientPacketResult.ENUM_VoteResult_TimeError)]
