@@ -176,6 +176,17 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
+    public void WorldChatStarsOutFilteredWords()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+
+        TypeAndSend(room, "Oh darn it");
+
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Oh **** it"));
+    }
+
+    [Fact]
     public void WorldSendsComeBackOverTimeFromTheSavedCount()
     {
         scene.LogIn("Amy");
