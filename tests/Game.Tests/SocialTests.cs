@@ -598,6 +598,38 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
+    public void InvestingCupNoodlesMarksTheChosenInvestment()
+    {
+        StarAgencyManager manager = OpenStarAgency(9601);
+        LoginScene.StepUntil(() => manager.agencyLobbyPanel.activeSelf && !manager.agencyListPanel.activeSelf);
+        Push(new JSONPG_MtoC_RoleSync_UpdateItemData { iDBFID = 9901, iCount = 3 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateItemData);
+        LoginScene.StepUntil(() => app.roleSystem.GetItemCount(9901) == 3);
+        BuildConfirmWindow();
+        // The investment panel and its two offers, as the prefab holds them.
+        StarAgencyInvest invest = manager.agencyInvestPanel.AddComponent<StarAgencyInvest>();
+        invest.investDescription = manager.agencyInvestPanel.GetComponent<UILabel>();
+        invest.agencyItems = new[] { 9901, 9902 }.Select(id =>
+        {
+            StarAgencyInvestItemInfo offer = Widget("Offer" + id, manager.agencyInvestPanel).AddComponent<StarAgencyInvestItemInfo>();
+            Fill(offer, offer.gameObject);
+            offer.investID = id;
+            return offer;
+        }).ToArray();
+        manager.OpenInvest();
+        StarAgencyInvestItemInfo oneCup = invest.agencyItems[0];
+        LoginScene.StepUntil(() => oneCup.investCurrencyValue.text == "1Cup Noodles");
+        Assert.False(oneCup.investedSprite.gameObject.activeSelf);
+
+        oneCup.SendMessage("OnClick");
+        UI_SetupConfirmWindow check = ConfirmWindows().Single();
+        Assert.Equal("Invest: 1Cup Noodles", check.label.text);
+        check.checkOk.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => oneCup.investedSprite.gameObject.activeSelf);
+        Assert.False(invest.agencyItems[1].investedSprite.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void StarAgencyRankingSkipsUnknownAgenciesAndKeepsTheirPlaces()
     {
         StarAgencyManager manager = OpenStarAgency(0);
