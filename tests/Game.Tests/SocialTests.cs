@@ -518,8 +518,7 @@ public class SocialTests : IDisposable
         map.AddComponent<MapSystem>();
         new GameObject("ParticleCamera").AddComponent<Camera>();
         GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("MastersUIPrefab");
-        MastersPage<Masters_HomeManager>(prefab, MastersSystem.EPage.Home);
-        Get<GameObject>(prefab.GetComponentInChildren<Masters_HomeManager>(), "managerLeftGO").AddComponent<TweenPosition>();
+        Get<GameObject>(MastersPage<Masters_HomeManager>(prefab, MastersSystem.EPage.Home), "managerLeftGO").AddComponent<TweenPosition>();
         MastersPage<Masters_FittingRoom>(prefab, MastersSystem.EPage.FittingRoom);
         GameObject button = new GameObject("MastersButton");
         button.SetActive(false);
@@ -854,6 +853,7 @@ public class SocialTests : IDisposable
         room.AddComponent<RoomManager>().CutCamera = Widget("CutCamera", room).AddComponent<Camera>();
         Avatar_PartSelector stage = app.avatarSystem.PartSelector;
         stage.contentForFriend = Widget("ContentForFriend", stage.gameObject);
+        // The girl's pose controller; the friend's copy of her is the second one the visit poses.
         stage.avatarGirl.AddComponent<Animator>();
         stage.avatarGirl.AddComponent<Avatar_Controller>();
     }
