@@ -6,6 +6,7 @@
 // asked stored role; JoinStarAgency and LiftStarAgency push the role's agency (the joined one, or 0);
 // PreviousMessage (chat) sends again, as SyncMessage, the messages it relayed of that board before
 // the oldest one the client holds (all of them when it holds none). VisitTopic gives no reward.
+// AddRole stores a role without an account, for a logged-in role to visit or look up.
 using System.Collections.Generic;
 using LitJson;
 
