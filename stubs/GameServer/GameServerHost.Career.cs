@@ -20,24 +20,6 @@ namespace GameServer
 {
     public partial class GameServerHost
     {
-        /// <summary>
-        /// Stores a role of another account, as another player's creating it would; returns its id.
-        /// </summary>
-        public int StoreRole(string roleName, int[] clothes, int hairColor)
-        {
-            lock (sync)
-            {
-                Role role = new Role();
-                role.iRoleID = nextID++;
-                role.iRolePassword = random.Next(1, int.MaxValue);
-                role.strRoleName = roleName;
-                role.sClothesDBFID = clothes;
-                role.iHairColor = hairColor;
-                roles[role.iRoleID] = role;
-                return role.iRoleID;
-            }
-        }
-
         void AnswerCareer(Client client, JsonData request, JSONPG_ResultBase result)
         {
             Role role;

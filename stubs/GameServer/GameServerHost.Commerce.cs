@@ -43,15 +43,6 @@ namespace GameServer
             }
         }
 
-        /// <summary>The rows of a shipped table, read as the client reads them.</summary>
-        List<T> Rows<T>(string table)
-        {
-            string path = Path.Combine(settings.dbfPath ?? string.Empty, table + ".dbfs");
-            if (!File.Exists(path))
-                return new List<T>();
-            return GameDataDB.CovertData<T>(C_FileCodec.DecodeBytes(File.ReadAllBytes(path)), string.Empty, false);
-        }
-
         void AnswerCommerce(Client client, JsonData request, JSONPG_ResultBase result)
         {
             Role role;

@@ -3,7 +3,10 @@
 // 11 out) with LitJson bodies through the client's PacketCodec and packet classes. Every request is
 // answered with its result packet (the PacketID named like the request with "Result", Result 0,
 // fields of the same name copied from the request). Accounts and roles are kept in memory. It
-// computes no game rules, and payments stay unpaid.
+// computes no game rules, and payments stay unpaid. Where a job's success needs more than the
+// copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
+// what the client's handler reads and first send the role-sync pushes that carry the change asked
+// for, drawing only from the shipped table rows (the settings' dbfPath).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +43,12 @@ namespace GameServer
             public uint[] sPortraitFlag = new uint[2];
             public int emClothesImage;
             public ActivityRole activity = new ActivityRole();
+            public int iLevel = 1;
+            public int iTitle;
+            public int iRoomLevel;
+            public int[] sWearID = new int[0];
+            public int[] sSalonID { get { return sClothesDBFID; } }
+            public int[] sFurnitureData = new int[10];
         }
 
         class Client
@@ -103,6 +112,24 @@ namespace GameServer
                     }
                 }
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Stores a role of another account, as another player's creating it would; returns its id.
+        /// </summary>
+        public int StoreRole(string roleName, int[] clothes, int hairColor)
+        {
+            lock (sync)
+            {
+                Role role = new Role();
+                role.iRoleID = nextID++;
+                role.iRolePassword = random.Next(1, int.MaxValue);
+                role.strRoleName = roleName;
+                role.sClothesDBFID = clothes;
+                role.iHairColor = hairColor;
+                roles[role.iRoleID] = role;
+                return role.iRoleID;
             }
         }
 
@@ -248,6 +275,15 @@ namespace GameServer
             return result;
         }
 
+        /// <summary>The rows of a shipped table, read as the client reads them.</summary>
+        List<T> Rows<T>(string table)
+        {
+            string path = Path.Combine(settings.dbfPath ?? string.Empty, table + ".dbfs");
+            if (!File.Exists(path))
+                return new List<T>();
+            return GameDataDB.CovertData<T>(C_FileCodec.DecodeBytes(File.ReadAllBytes(path)), string.Empty, false);
+        }
+
         static string Text(JsonData value)
         {
             return value == null ? null : (string)value;
@@ -323,6 +359,7 @@ namespace GameServer
             AnswerCommerce(client, request, result);
             AnswerCareer(client, request, result);
             AnswerActivity(client, request, result);
+            AnswerSocial(client, request, result);
             Send(client, result);
 
             if (result is JSONPG_MtoC_LoginResult && role != null)
@@ -333,6 +370,7 @@ namespace GameServer
                 message.PKID = (int)PacketID.ENUM_JSONPG_CHtoC_SyncMessage;
                 message.ui64ID = (nextID++).ToString();
                 message.strTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                relayedMessages.Add(message);
                 foreach (Client chat in clients.Where(c => c.service == "chat"))
                     Send(chat, message);
             }
@@ -353,6 +391,7 @@ namespace GameServer
             data.emBloodType = (ENUM_BloodType)role.emBloodType;
             data.iHairColor = role.iHairColor;
             data.iLevel = 1;
+            data.iMaxVisitRewardTimes = 5;
             data.sAbility = new int[15];
             data.sGifts = new int[8];
             data.sSavvy = new int[5];

@@ -73,7 +73,7 @@ public class SocialTests : IDisposable
                 field.SetValue(component, Widget(field.Name, root));
             else if (field.FieldType == typeof(GameObject[]))
                 field.SetValue(component, Enumerable.Range(0, 4).Select(i => Widget(field.Name + i, root)).ToArray());
-            else if (field.FieldType.IsArray && typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+            else if (field.FieldType.IsArray && typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()) && !field.FieldType.GetElementType().IsAbstract)
             {
                 Type element = field.FieldType.GetElementType();
                 Array widgets = Array.CreateInstance(element, 4);
@@ -109,6 +109,18 @@ public class SocialTests : IDisposable
     {
         packet.PKID = (int)id;
         scene.server.Push("main", packet);
+    }
+
+    /// <summary>The confirm window prefab with its label and buttons, for the windows the jobs open.</summary>
+    static void BuildConfirmWindow()
+    {
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("UI_SetupConfirmWindow");
+        Fill(prefab.AddComponent<UI_SetupConfirmWindow>(), prefab);
+    }
+
+    static UI_SetupConfirmWindow[] ConfirmWindows()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>();
     }
 
     #region Chat
@@ -161,6 +173,17 @@ public class SocialTests : IDisposable
         Assert.Equal(app.roleSystem.GetRoleID(), message.iRoleID);
         Assert.Equal(remain - 1, app.messageBoardSystem.msgSendRemain);
         LoginScene.StepUntil(() => room.ChatInputText.GetComponent<UIInput>().value == string.Empty);
+    }
+
+    [Fact]
+    public void WorldChatStarsOutFilteredWords()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+
+        TypeAndSend(room, "Oh darn it");
+
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Oh **** it"));
     }
 
     [Fact]
@@ -256,6 +279,26 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => WorldMessages().Any(m => m.iRoleID == 0 && m.strContents.EndsWith(":" + table)));
         Assert.DoesNotContain(WorldMessages(), m => m.strContents == "checkdbf");
         Assert.Equal(string.Empty, room.ChatInputText.GetComponent<UIInput>().value);
+    }
+
+    [Fact]
+    public void PreviousMessagesButtonBringsBackTheEarlierWorldMessages()
+    {
+        scene.LogIn("Amy");
+        UI_ChatRoom room = OpenChatRoom();
+        TypeAndSend(room, "Hello all");
+        LoginScene.StepUntil(() => WorldMessages().Any(m => m.strContents == "Hello all"));
+        long id = app.messageBoardSystem.GetMaxID();
+        // The board starts empty again, as on another device.
+        app.messageBoardSystem.DeleteMessagesArchive();
+        Assert.Empty(WorldMessages());
+        UI_ChatPreviousMsgButton previous = new GameObject("PreviousButton").AddComponent<UI_ChatPreviousMsgButton>();
+        previous.ChatRoom = room;
+
+        previous.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => app.messageBoardSystem.GetMinID() == id);
+        Assert.Equal("Hello all", WorldMessages().Single().strContents);
     }
 
     [Fact]
@@ -412,22 +455,24 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
-    public void PickingARankedRoleAsksTheServerForItsLooksAndUnlocksReturnOnTheAnswer()
+    public void PickingARankedRoleShowsItInTheLooksTheServerSends()
     {
         scene.LogIn("Amy");
+        int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
         GameObject rowObject = new GameObject("RankRow");
         rowObject.SetActive(false);
         Leaderboard_ItemDetail row = FillRankRow(rowObject.AddComponent<Leaderboard_ItemDetail>(), rowObject);
         BoxCollider returnCollider = row.returnButton.AddComponent<BoxCollider>();
         rowObject.SetActive(true);
-        row.SetRankItemDetail(42, 2, new[] { "Ben", "5000", "10" });
+        row.SetRankItemDetail(ben, 2, new[] { "Ben", "5000", "10" });
 
         rowObject.SendMessage("OnClick");
 
-        Assert.Equal(42, app.leaderboardSystem.currentSelectRole);
+        Assert.Equal(ben, app.leaderboardSystem.currentSelectRole);
         Assert.False(returnCollider.enabled);
         LoginScene.StepUntil(() => returnCollider.enabled);
-        Assert.False(JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess);
+        Assert.Equal(3, app.roleSystem.GetLeaderboardAvatar(ben).iHairColor);
+        Assert.Equal(new Vector3(-0.38f, -0.88f, 1.0f), app.avatarSystem.GetAvatarPostion());
     }
 
     #endregion
@@ -451,6 +496,54 @@ public class SocialTests : IDisposable
         Assert.Equal(parent.transform, Get<GameObject>(masters, "rootGO").transform.parent);
         LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
         Assert.Same(masters, app.mastersSystem.uiManager);
+    }
+
+    /// <summary>A page of the contest screen prefab, with the widgets it names.</summary>
+    static T MastersPage<T>(GameObject prefab, MastersSystem.EPage page) where T : MastersPage
+    {
+        GameObject pageObject = Widget(page.ToString(), prefab);
+        T component = pageObject.AddComponent<T>();
+        Fill(component, pageObject);
+        Set(component, "mPage", page);
+        return component;
+    }
+
+    [Fact]
+    public void EnteringTheContestFromTheFittingRoomMarksTheRoleJoinedOnItsHomePage()
+    {
+        scene.LogIn("Amy");
+        // The leisure map the contest place lies on, and the particle camera.
+        GameObject map = new GameObject("LeisureMap");
+        map.AddComponent<MapTableSystem>();
+        map.AddComponent<MapSystem>();
+        new GameObject("ParticleCamera").AddComponent<Camera>();
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("MastersUIPrefab");
+        Get<GameObject>(MastersPage<Masters_HomeManager>(prefab, MastersSystem.EPage.Home), "managerLeftGO").AddComponent<TweenPosition>();
+        MastersPage<Masters_FittingRoom>(prefab, MastersSystem.EPage.FittingRoom);
+        GameObject button = new GameObject("MastersButton");
+        button.SetActive(false);
+        MastersUIManager masters = button.AddComponent<MastersUIManager>();
+        Set(masters, "parentGO", new GameObject("MastersParent"));
+        button.SetActive(true);
+
+        button.SendMessage("OnClick");
+
+        GameObject root = Get<GameObject>(masters, "rootGO");
+        Masters_HomeManager home = root.GetComponentInChildren<Masters_HomeManager>();
+        Masters_FittingRoom fittingRoom = root.GetComponentInChildren<Masters_FittingRoom>();
+        GameObject[] joinButtons = Get<GameObject[]>(home, "joinButtonGOs");
+        LoginScene.StepUntil(() => Get<bool>(home, "isOpera"));
+        Assert.True(joinButtons[1].activeSelf);
+        home.OnClickJoin();
+        LoginScene.StepUntil(() => !Get<GameObject>(home, "managerTopGO").activeSelf);
+        // Dressed in a one-piece, as the fitting room's boxes dress the role.
+        app.roleSystem.m_PlayerRoleData.sWearData[(int)BaseLib.ENUM_ClothesType.ENUM_ClothesType_OnePiece] = 9901;
+        fittingRoom.OnClickJoinConfirm();
+
+        LoginScene.StepUntil(() => Get<GameObject>(home, "managerTopGO").activeSelf && !Get<GameObject>(fittingRoom, "managerLGO").activeSelf);
+        Assert.Equal(ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_Registration, baseData.emMastersState);
+        Assert.True(joinButtons[0].activeSelf);
+        Assert.False(joinButtons[1].activeSelf);
     }
 
     [Theory]
@@ -504,6 +597,38 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
+    public void InvestingCupNoodlesMarksTheChosenInvestment()
+    {
+        StarAgencyManager manager = OpenStarAgency(9601);
+        LoginScene.StepUntil(() => manager.agencyLobbyPanel.activeSelf && !manager.agencyListPanel.activeSelf);
+        Push(new JSONPG_MtoC_RoleSync_UpdateItemData { iDBFID = 9901, iCount = 3 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateItemData);
+        LoginScene.StepUntil(() => app.roleSystem.GetItemCount(9901) == 3);
+        BuildConfirmWindow();
+        // The investment panel and its two offers, as the prefab holds them.
+        StarAgencyInvest invest = manager.agencyInvestPanel.AddComponent<StarAgencyInvest>();
+        invest.investDescription = manager.agencyInvestPanel.GetComponent<UILabel>();
+        invest.agencyItems = new[] { 9901, 9902 }.Select(id =>
+        {
+            StarAgencyInvestItemInfo offer = Widget("Offer" + id, manager.agencyInvestPanel).AddComponent<StarAgencyInvestItemInfo>();
+            Fill(offer, offer.gameObject);
+            offer.investID = id;
+            return offer;
+        }).ToArray();
+        manager.OpenInvest();
+        StarAgencyInvestItemInfo oneCup = invest.agencyItems[0];
+        LoginScene.StepUntil(() => oneCup.investCurrencyValue.text == "1Cup Noodles");
+        Assert.False(oneCup.investedSprite.gameObject.activeSelf);
+
+        oneCup.SendMessage("OnClick");
+        UI_SetupConfirmWindow check = ConfirmWindows().Single();
+        Assert.Equal("Invest: 1Cup Noodles", check.label.text);
+        check.checkOk.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => oneCup.investedSprite.gameObject.activeSelf);
+        Assert.False(invest.agencyItems[1].investedSprite.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void StarAgencyRankingSkipsUnknownAgenciesAndKeepsTheirPlaces()
     {
         StarAgencyManager manager = OpenStarAgency(0);
@@ -516,6 +641,49 @@ public class SocialTests : IDisposable
         var ranks = manager.agencyRankPanel.GetComponent<StarAgencyRankUIManage>().CompanyList.Select(r => (r.iRank, r.iRoleID, r.strRoleName, r.iScore));
         Assert.Equal(new[] { (1, 9601, "Agency One", 50), (3, 9602, "Agency Two", 0) }, ranks);
         Assert.False(app.starAgencySystem.IsDataRefresh());
+    }
+
+    [Fact]
+    public void JoiningAnAgencyFromTheListOpensItsLobby()
+    {
+        StarAgencyManager manager = OpenStarAgency(0);
+        LoginScene.StepUntil(() => manager.agencyListPanel.activeSelf && !manager.agencyLobbyPanel.activeSelf);
+        BuildConfirmWindow();
+        GameObject listObject = new GameObject("AgencyList");
+        listObject.SetActive(false);
+        StarAgencyList list = listObject.AddComponent<StarAgencyList>();
+        Fill(list, listObject);
+        listObject.SetActive(true);
+
+        list.SetSelectCompanyID(9601);
+        Assert.True(list.joinAgencyButton.activeSelf);
+        list.JoinAgency();
+        UI_SetupConfirmWindow check = ConfirmWindows().Single();
+        Assert.Equal("Join Agency One?", check.label.text);
+        check.checkOk.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => manager.agencyLobbyPanel.activeSelf);
+        Assert.Equal(9601, baseData.iStarAgency);
+        Assert.False(manager.agencyListPanel.activeSelf);
+    }
+
+    [Fact]
+    public void LeavingTheAgencyForItsDiamondsGoesBackToTheList()
+    {
+        StarAgencyManager manager = OpenStarAgency(9601);
+        LoginScene.StepUntil(() => manager.agencyLobbyPanel.activeSelf && !manager.agencyListPanel.activeSelf);
+        Push(new JSONPG_MtoC_RoleSync_SetValueForInt { emType = ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Diamond, iValue = 100 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt);
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_Diamond() == 100);
+        BuildConfirmWindow();
+
+        manager.TerminationContract();
+        UI_SetupConfirmWindow check = ConfirmWindows().Single();
+        Assert.Equal("Leave the agency for 100 diamonds?", check.label.text);
+        check.checkOk.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => manager.agencyListPanel.activeSelf);
+        Assert.Equal(0, baseData.iStarAgency);
+        Assert.False(manager.agencyLobbyPanel.activeSelf);
     }
 
     #endregion
@@ -660,6 +828,63 @@ public class SocialTests : IDisposable
     #endregion
 
     #region Visiting
+
+    /// <summary>
+    /// The visit screen prefab (dialog, name, answer buttons, the left avatar) and what it looks up:
+    /// the room it photographs, and the avatar stage with a place for the friend's model.
+    /// </summary>
+    static void BuildVisitRoot()
+    {
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("VisitRoot");
+        VisitManager visit = prefab.AddComponent<VisitManager>();
+        Fill(visit, prefab);
+        Get<Friend_SetFriendFace>(visit, "friendInfor").hairParts = new UISprite[2];
+        Get<Avatar_PartSelector>(visit, "partSelector").avatarGirl = Widget("AvatarGirl", prefab);
+        // Hidden until the visit reaches them.
+        foreach (string hidden in new[] { "m_OptionGO", "m_RoomButtonGO", "m_ButtonAward" })
+            Get<GameObject>(visit, hidden).SetActive(false);
+        foreach (UILabel option in Get<UILabel[]>(visit, "m_UILabOptions"))
+        {
+            GameObject button = Widget("OptionButton", prefab);
+            button.AddComponent<BoxCollider>();
+            option.transform.parent = button.transform;
+        }
+        GameObject room = ResourceManager.Instance.GetGameObjectPrefab("MainRoomDesign");
+        room.AddComponent<RoomManager>().CutCamera = Widget("CutCamera", room).AddComponent<Camera>();
+        Avatar_PartSelector stage = app.avatarSystem.PartSelector;
+        stage.contentForFriend = Widget("ContentForFriend", stage.gameObject);
+        // The girl's pose controller; the friend's copy of her is the second one the visit poses.
+        stage.avatarGirl.AddComponent<Animator>();
+        stage.avatarGirl.AddComponent<Avatar_Controller>();
+    }
+
+    [Fact]
+    public void VisitingAFriendsRoomGreetsAndTheRightQuizAnswerIsTold()
+    {
+        scene.LogIn("Amy");
+        int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
+        Push(new JSONPG_MtoC_RoleSync_UpdateSocialData { emSocialState = ENUM_SocialState.ENUM_SocialState_Friend, iTargetRoleID = ben, strRoleName = "Ben" }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSocialData);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(ben));
+        BuildVisitRoot();
+        GameObject roomScreen = new GameObject("RoomBG");
+        roomScreen.SetActive(false);
+        Set(roomScreen.AddComponent<RoomBGUI>(), "furns", new RoomFurn[0]);
+        roomScreen.SetActive(true);
+        RoomVisitFriendButton button = new GameObject("VisitFriendButton").AddComponent<RoomVisitFriendButton>();
+        button.SetFriendID(ben);
+
+        button.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => VisitManager.instance != null && Get<UILabel>(VisitManager.instance, "uiLabSpeakerName").text == "Ben");
+        VisitManager visit = VisitManager.instance;
+        UILabel speech = Get<UILabel>(visit, "m_UILabSpeakContent");
+        LoginScene.StepUntil(() => speech.text == "[464646]Welcome, come on in!");
+        LoginScene.StepUntil(() => Get<GameObject>(visit, "m_OptionGO").activeSelf);
+        visit.SendMessage("OnClickOption_" + Get<int>(visit, "m_AnswerOption"));
+        LoginScene.StepUntil(() => speech.text == "[464646]That's right!");
+        LoginScene.StepUntil(() => Get<GameObject>(visit, "m_RoomButtonGO").activeSelf);
+        Assert.True(visit.m_ButtonAward.activeSelf);
+    }
 
     [Fact]
     public void ViewingAVisitedRolesAwardsOpensTheTrophyPageOnTheAvatarLayer()
