@@ -127,7 +127,7 @@ public class CareerTests : IDisposable
         button.SendMessage("OnClick");
         Assert.False(list.activeSelf);
         LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
-        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_2, SWDApplication.instance.noticeSystem.gameEvaluation);
+        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_2, SWDApplication.instance.noticeSystem.gameEvaluation);        StepFor(0.5);   // the button's click lock runs out
     }
 
     // ---------- Titles ----------
@@ -932,7 +932,7 @@ public class CareerTests : IDisposable
         play();
         // The game's rating goes to the server (NoticeGame) and comes back in its result.
         LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
-        Assert.Equal(expected, SWDApplication.instance.noticeSystem.gameEvaluation);
+        Assert.Equal(expected, SWDApplication.instance.noticeSystem.gameEvaluation);        StepFor(0.5);   // the button's click lock runs out
     }
 
     [Fact]
@@ -943,6 +943,6 @@ public class CareerTests : IDisposable
         RunGig(9602);
 
         LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
-        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_0, SWDApplication.instance.noticeSystem.gameEvaluation);
+        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_0, SWDApplication.instance.noticeSystem.gameEvaluation);        StepFor(0.5);   // the button's click lock runs out
     }
 }
