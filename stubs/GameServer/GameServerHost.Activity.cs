@@ -71,11 +71,6 @@ namespace GameServer
             return data;
         }
 
-        void SetInt(Client client, ENUM_SetRoleValueType_int type, int value)
-        {
-            Send(client, new JSONPG_MtoC_RoleSync_SetValueForInt { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt, emType = type, iValue = value });
-        }
-
         void SendFans(Client client, ActivityRole activity)
         {
             Send(client, new JSONPG_MtoC_RoleSync_UpdateFansData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFansData, uiFlag = activity.fansPromiseFlag, sFansEvent = activity.fansEvents });

@@ -12,7 +12,6 @@
 // - ClothesImage: RS_SetValueForInt ClothesImage with the asked image.
 // Nothing is paid here: costs sent with the requests are not taken.
 using System;
-using System.IO;
 using System.Linq;
 using LitJson;
 
@@ -51,7 +50,7 @@ namespace GameServer
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_NoticeExtendTimeLimitResult:
-                JsonData notice = Row("NoticeTV01", (int)request["iNoticeDBFID"]);
+                S_Notice_Tmp notice = Rows<S_Notice_Tmp>("NoticeTV01").FirstOrDefault(r => r.GUID == (int)request["iNoticeDBFID"]);
                 if (notice == null)
                 {
                     result.Result = 1;
@@ -59,10 +58,10 @@ namespace GameServer
                 }
                 JSONPG_MtoC_RoleSync_UpdateNoticeData extended = new JSONPG_MtoC_RoleSync_UpdateNoticeData();
                 extended.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData;
-                extended.iDBFID = (int)notice["GUID"];
-                extended.iTotalCount = (int)notice["TotalCount"];
-                extended.iCountPerHour = (int)notice["CountPerHour"];
-                extended.iEndTime = (int)notice["Limites"] * 3600;
+                extended.iDBFID = notice.GUID;
+                extended.iTotalCount = notice.TotalCount;
+                extended.iCountPerHour = notice.CountPerHour;
+                extended.iEndTime = notice.Limites * 3600;
                 Send(client, extended);
                 break;
 
@@ -78,62 +77,14 @@ namespace GameServer
                 owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdatePortraitFlag;
                 owned.sFlag = role.sPortraitFlag;
                 Send(client, owned);
-                Send(client, Value(ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Portrait, role.iPortrait));
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Portrait, role.iPortrait);
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_ClothesImageResult:
                 role.emClothesImage = (int)request["emClothesImage"];
-                Send(client, Value(ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ClothesImage, role.emClothesImage));
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ClothesImage, role.emClothesImage);
                 break;
             }
-        }
-
-        static JSONPG_MtoC_RoleSync_SetValueForInt Value(ENUM_SetRoleValueType_int type, int value)
-        {
-            JSONPG_MtoC_RoleSync_SetValueForInt push = new JSONPG_MtoC_RoleSync_SetValueForInt();
-            push.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt;
-            push.emType = type;
-            push.iValue = value;
-            return push;
-        }
-
-        /// <summary>The stored role's base data as the login sends it, with the portrait and clothes image it holds.</summary>
-        static JSONPG_MtoC_RoleSync_BaseRoleData BaseData(Role role)
-        {
-            JSONPG_MtoC_RoleSync_BaseRoleData data = new JSONPG_MtoC_RoleSync_BaseRoleData();
-            data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_BaseRoleData;
-            data.strAccountID = role.strAccountID;
-            data.strRoleName = role.strRoleName;
-            data.iRolePassword = role.iRolePassword;
-            data.strBabyName = string.Empty;
-            data.strNickName = string.Empty;
-            data.iBirthdayM = role.iBirthdayM;
-            data.iBirthdayD = role.iBirthdayD;
-            data.emBloodType = (ENUM_BloodType)role.emBloodType;
-            data.iHairColor = role.iHairColor;
-            data.iLevel = 1;
-            data.sAbility = new int[15];
-            data.sGifts = new int[8];
-            data.sSavvy = new int[5];
-            data.sExp = new int[5];
-            data.sQuestDailyCount = new int[20];
-            data.iPortrait = role.iPortrait;
-            data.sPortraitFlag = role.sPortraitFlag;
-            data.emClothesImage = (ENUM_ClothesImage)role.emClothesImage;
-            return data;
-        }
-
-        /// <summary>The shipped row of that GUID in a data table (StreamingAssets/ServerData/DBF/&lt;table&gt;.dbfs), or null.</summary>
-        static JsonData Row(string table, int guid)
-        {
-            for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                string path = Path.Combine(dir.FullName, "StreamingAssets", "ServerData", "DBF", table + ".dbfs");
-                if (File.Exists(path))
-                    return File.ReadAllLines(path).Where(line => line.Trim().Length > 0).Select(line => JsonMapper.ToObject(line))
-                        .FirstOrDefault(row => (int)row["GUID"] == guid);
-            }
-            return null;
         }
     }
 }

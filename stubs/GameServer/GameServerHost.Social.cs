@@ -49,7 +49,7 @@ namespace GameServer
                 ENUM_MastersRegistrationState state = (ENUM_MastersRegistrationState)(int)request["emState"];
                 registration.Result = (int)(state == ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_Change
                     ? ENUM_ClientPacketResult.ENUM_RegistrationResult_ChangeSuccess : ENUM_ClientPacketResult.ENUM_RegistrationResult_RegistrationSuccess);
-                SetValue(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MastersState, (int)state);
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MastersState, (int)state);
                 break;
 
             case JSONPG_MtoC_GetTargetAvatarDataResult avatar:
@@ -65,11 +65,11 @@ namespace GameServer
                 break;
 
             case JSONPG_MtoC_JoinStarAgencyResult join:
-                SetValue(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_StarAgency, (int)request["iDBFID"]);
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_StarAgency, (int)request["iDBFID"]);
                 break;
 
             case JSONPG_MtoC_LiftStarAgencyResult lift:
-                SetValue(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_StarAgency, 0);
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_StarAgency, 0);
                 break;
 
             case JSONPG_CHtoC_PreviousMessageResult previous:
@@ -83,15 +83,6 @@ namespace GameServer
                         Send(client, message);
                 break;
             }
-        }
-
-        void SetValue(Client client, ENUM_SetRoleValueType_int type, int value)
-        {
-            JSONPG_MtoC_RoleSync_SetValueForInt push = new JSONPG_MtoC_RoleSync_SetValueForInt();
-            push.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt;
-            push.emType = type;
-            push.iValue = value;
-            Send(client, push);
         }
     }
 }

@@ -376,8 +376,8 @@ namespace GameServer
             }
         }
 
-        /// <summary>The stored role as the role-sync pushes: base data, the looks chosen at creation, then SyncFinish.</summary>
-        void SendRole(Client client, Role role)
+        /// <summary>The stored role's base data, as the login sends it and a change of it sends it again.</summary>
+        static JSONPG_MtoC_RoleSync_BaseRoleData BaseData(Role role)
         {
             JSONPG_MtoC_RoleSync_BaseRoleData data = new JSONPG_MtoC_RoleSync_BaseRoleData();
             data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_BaseRoleData;
@@ -397,7 +397,21 @@ namespace GameServer
             data.sSavvy = new int[5];
             data.sExp = new int[5];
             data.sQuestDailyCount = new int[20];
-            Send(client, data);
+            data.iPortrait = role.iPortrait;
+            data.sPortraitFlag = role.sPortraitFlag;
+            data.emClothesImage = (ENUM_ClothesImage)role.emClothesImage;
+            return data;
+        }
+
+        void SetInt(Client client, ENUM_SetRoleValueType_int type, int value)
+        {
+            Send(client, new JSONPG_MtoC_RoleSync_SetValueForInt { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt, emType = type, iValue = value });
+        }
+
+        /// <summary>The stored role as the role-sync pushes: base data, the looks chosen at creation, then SyncFinish.</summary>
+        void SendRole(Client client, Role role)
+        {
+            Send(client, BaseData(role));
 
             for (int i = 0; i < role.sClothesDBFID.Length && i < (int)ENUM_SalonPosition.ENUM_SalonPosition_Max; i++)
             {
