@@ -39,10 +39,13 @@ public class CareerTests : IDisposable
         scene.server.Push("main", packet);
     }
 
-    /// <summary>Sets a serialized field the way the prefab holds it.</summary>
-    static void Serialized(object component, string field, object value)
+    /// <summary>Sets a serialized field of a prefab part, declared on its class or a base class.</summary>
+    static void Serialized(object part, string field, object value)
     {
-        component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, value);
+        FieldInfo found = null;
+        for (Type type = part.GetType(); found == null; type = type.BaseType)
+            found = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+        found.SetValue(part, value);
     }
 
     static void StepFor(double seconds)
@@ -730,15 +733,6 @@ public class CareerTests : IDisposable
 
     // ---------- Notice games ----------
 
-    /// <summary>Sets a serialized field of a prefab part, declared on its class or a base class.</summary>
-    static void Wire(object part, string field, object value)
-    {
-        FieldInfo found = null;
-        for (Type type = part.GetType(); found == null; type = type.BaseType)
-            found = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-        found.SetValue(part, value);
-    }
-
     static T Read<T>(object part, string field)
     {
         return (T)part.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(part);
@@ -767,17 +761,17 @@ public class CareerTests : IDisposable
     static GameScoreBar ScoreBar(GameObject prefab)
     {
         GameScoreBar bar = Part<GameScoreBar>(prefab);
-        Wire(bar, "m_AllStars", new GameScore_Star[0]);
+        Serialized(bar, "m_AllStars", new GameScore_Star[0]);
         return bar;
     }
 
     /// <summary>The parts every notice game's screen has: countdown, start picture and the two end pictures.</summary>
     static void GameScreen(IGameUI ui, GameObject prefab)
     {
-        Wire(ui, "m_CountdownPrefab", Shown(prefab, ui.OnCountdownFinished));
-        Wire(ui, "m_StartObj", Shown(prefab, ui.StartGameShowFinish).GetComponent<UISprite>());
-        Wire(ui, "m_FinishedGO_Success", Part<UISprite>(prefab, false).gameObject);
-        Wire(ui, "m_FinishedGO_Failure", Part<UISprite>(prefab, false).gameObject);
+        Serialized(ui, "m_CountdownPrefab", Shown(prefab, ui.OnCountdownFinished));
+        Serialized(ui, "m_StartObj", Shown(prefab, ui.StartGameShowFinish).GetComponent<UISprite>());
+        Serialized(ui, "m_FinishedGO_Success", Part<UISprite>(prefab, false).gameObject);
+        Serialized(ui, "m_FinishedGO_Failure", Part<UISprite>(prefab, false).gameObject);
     }
 
     /// <summary>
@@ -798,10 +792,10 @@ public class CareerTests : IDisposable
                 ui.m_Roads[i] = Part<MusicRoad>(prefab);
             MusicBall note = Part<MusicBall>(prefab, false);
             note.gameObject.AddComponent<TweenScale>();
-            Wire(ui, "m_BallSource", note);
-            Wire(ui, "m_LifeObjs", new GameObject[] { Part<UISprite>(prefab).gameObject });
-            Wire(ui, "m_BallNumber", Part<UILabel>(prefab));
-            Wire(ui, "m_ScoreBar", ScoreBar(prefab));
+            Serialized(ui, "m_BallSource", note);
+            Serialized(ui, "m_LifeObjs", new GameObject[] { Part<UISprite>(prefab).gameObject });
+            Serialized(ui, "m_BallNumber", Part<UILabel>(prefab));
+            Serialized(ui, "m_ScoreBar", ScoreBar(prefab));
             return () => { };
         }
         if (game == "Host")
@@ -813,34 +807,34 @@ public class CareerTests : IDisposable
             GameScreen(ui, prefab);
             SpellSetting setting = prefab.AddComponent<SpellSetting>();
             SpellSetting.GUIDRange questions = new SpellSetting.GUIDRange();
-            Wire(questions, "m_QuestFloor", 1);
-            Wire(questions, "m_QuestCell", 1);
+            Serialized(questions, "m_QuestFloor", 1);
+            Serialized(questions, "m_QuestCell", 1);
             SpellSetting.Level level = new SpellSetting.Level();
-            Wire(level, "m_QuestCount", new SpellSetting.GUIDRange[] { questions });
-            Wire(level, "m_AnswerCount", 3);
-            Wire(level, "m_AnswerTimes", 1);
-            Wire(level, "m_Score_One", 10);
-            Wire(level, "m_Score_Two", 20);
-            Wire(level, "m_Score_Three", 30);
-            Wire(setting, "m_Levels", new SpellSetting.Level[] { level });
-            Wire(setting, "m_ScoreForTimesPer", new int[] { 10 });
-            Wire(ui, "m_Setting", setting);
+            Serialized(level, "m_QuestCount", new SpellSetting.GUIDRange[] { questions });
+            Serialized(level, "m_AnswerCount", 3);
+            Serialized(level, "m_AnswerTimes", 1);
+            Serialized(level, "m_Score_One", 10);
+            Serialized(level, "m_Score_Two", 20);
+            Serialized(level, "m_Score_Three", 30);
+            Serialized(setting, "m_Levels", new SpellSetting.Level[] { level });
+            Serialized(setting, "m_ScoreForTimesPer", new int[] { 10 });
+            Serialized(ui, "m_Setting", setting);
             SpellUIManager.WordBoxRow row = new SpellUIManager.WordBoxRow { m_Boxs = new Spell_WordBox[3] };
             Spell_WordBall[] balls = new Spell_WordBall[3];
             for (int i = 0; i < 3; i++)
             {
                 row.m_Boxs[i] = Part<Spell_WordBox>(prefab);
                 row.m_Boxs[i].transform.localPosition = new Vector3(100 * i, 0, 0);
-                Wire(row.m_Boxs[i], "m_TransScale", row.m_Boxs[i].transform);
+                Serialized(row.m_Boxs[i], "m_TransScale", row.m_Boxs[i].transform);
                 balls[i] = Part<Spell_WordBall>(prefab);
-                Wire(balls[i], "m_TransScale", balls[i].transform);
+                Serialized(balls[i], "m_TransScale", balls[i].transform);
             }
-            Wire(ui, "m_BoxRows", new SpellUIManager.WordBoxRow[] { row });
-            Wire(ui, "m_AllBalls", balls);
-            Wire(ui, "m_AllRoutes", new CameraPathBezierAnimator[0]);
-            Wire(ui, "m_BallRoot", Part<UIWidget>(prefab).transform);
-            Wire(ui, "m_DragAnswerTrans", Part<UIWidget>(prefab).transform);
-            Wire(ui, "m_ScoreBar", ScoreBar(prefab));
+            Serialized(ui, "m_BoxRows", new SpellUIManager.WordBoxRow[] { row });
+            Serialized(ui, "m_AllBalls", balls);
+            Serialized(ui, "m_AllRoutes", new CameraPathBezierAnimator[0]);
+            Serialized(ui, "m_BallRoot", Part<UIWidget>(prefab).transform);
+            Serialized(ui, "m_DragAnswerTrans", Part<UIWidget>(prefab).transform);
+            Serialized(ui, "m_ScoreBar", ScoreBar(prefab));
             return () =>
             {
                 // The player drags the ball with the blank's letter onto the blank.
@@ -860,22 +854,22 @@ public class CareerTests : IDisposable
             CharmUIManager ui = prefab.AddComponent<CharmUIManager>();
             prefab.AddComponent<CharmSystem>();
             GameScreen(ui, prefab);
-            Wire(ui, "m_ScoreBar", ScoreBar(prefab));
+            Serialized(ui, "m_ScoreBar", ScoreBar(prefab));
             Charm_ExecuteStage_PlayerPlaying player = prefab.AddComponent<Charm_ExecuteStage_PlayerPlaying>();
             Charm_ExecuteStage_PlayerPlaying_ActionButton[] poses = new Charm_ExecuteStage_PlayerPlaying_ActionButton[6];
             for (int i = 0; i < 6; i++)
             {
                 poses[i] = Part<Charm_ExecuteStage_PlayerPlaying_ActionButton>(prefab);
-                Wire(poses[i], "m_ActionNumber", i + 1);
+                Serialized(poses[i], "m_ActionNumber", i + 1);
             }
-            Wire(player, "m_AllActionButtons", poses);
-            Wire(player, "m_CountdownPrefab", Shown(prefab, player.OnCountdownFinished));
-            Wire(player, "m_StartObj", Shown(prefab, player.StartGameShowFinish));
-            Wire(player, "m_UISprWhite", Part<UISprite>(prefab));
-            Wire(player, "m_Spotlights", new GameObject[0]);
+            Serialized(player, "m_AllActionButtons", poses);
+            Serialized(player, "m_CountdownPrefab", Shown(prefab, player.OnCountdownFinished));
+            Serialized(player, "m_StartObj", Shown(prefab, player.StartGameShowFinish));
+            Serialized(player, "m_UISprWhite", Part<UISprite>(prefab));
+            Serialized(player, "m_Spotlights", new GameObject[0]);
             Charm_ExecuteStage_OpenToPlayer playerTurn = prefab.AddComponent<Charm_ExecuteStage_OpenToPlayer>();
-            Wire(playerTurn, "m_Spotlights", new GameObject[0]);
-            Wire(ui, "m_AllStageInstance", new ICharm_ExecuteStage[] { prefab.AddComponent<Charm_ExecuteStage_OpenToTeacter>(), prefab.AddComponent<Charm_ExecuteStage_TeacterPlaying>(), prefab.AddComponent<Charm_ExecuteStage_CloseToPlayer>(), playerTurn, player });
+            Serialized(playerTurn, "m_Spotlights", new GameObject[0]);
+            Serialized(ui, "m_AllStageInstance", new ICharm_ExecuteStage[] { prefab.AddComponent<Charm_ExecuteStage_OpenToTeacter>(), prefab.AddComponent<Charm_ExecuteStage_TeacterPlaying>(), prefab.AddComponent<Charm_ExecuteStage_CloseToPlayer>(), playerTurn, player });
             return () =>
             {
                 // The player strikes the teacher's pose until the game takes it.
