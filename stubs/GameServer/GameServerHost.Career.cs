@@ -4,14 +4,26 @@
 // - FriendSupportCareers: the first other stored role as the hired helper (its id, name, salon
 //   looks and hair colour, with the plain bonus the client gives a plain friend); with no other
 //   role the helper's role id is 0, and the run stays solo.
+// - TakeNotice and NoticeExtendTimeLimit: RS_UpdateNoticeData for the gig with its shipped
+//   NoticeTV01 row's time limit (Limites hours) counted from now, and the row's counts.
 // - SetNotice (ending an overdue gig, by termination or by lifting the breach): RS_DelNoticeData.
-// - NoticeExtendTimeLimit: RS_UpdateNoticeData for the gig with its shipped NoticeTV01 row's time
-//   limit (Limites hours) counted from now, and the row's counts.
+// - Gift: RS_UpdateFavorabilityData with the NPC's stored favorability raised by each given item's
+//   shipped Item row FavorabilityValue times its count, capped at the NpcData row's
+//   MaxFavorability; sAddValue holds each slot's raise (-1 for an empty slot).
 // - ChangeName: RS_BaseRoleData with the new name. ChangePortrait: RS_UpdatePortraitFlag with the
 //   portrait owned, and RS_SetValueForInt Portrait.
 // - ClothesImage: RS_SetValueForInt ClothesImage with the asked image.
+// - Wear: kept as the role's wear. ClothesStorage: RS_UpdateClothesStorage of the asked slot with
+//   the role's last Wear. StorageUnlock: RS_SetValueForInt WearStorageUnlock or
+//   OutfitStorageUnlock with the role's unlock count one higher.
+// - SuitReward and FurnitureSuitReward: RS_UpdateSuitRewardFlag or RS_FurnitureSuitRewardFlag with
+//   the role's flags and the shipped Suit or FurnitureSuit row's Flag bit.
+// - Salon: RS_UpdateSalonData for each bought style, kept as the role's looks with the hair colour.
+// - ChangeFurniture: the sent layout kept as the role's room, and RS_FurnitureData with it (the
+//   login sends it too).
 // Nothing is paid here: costs sent with the requests are not taken.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using LitJson;
 
@@ -19,6 +31,40 @@ namespace GameServer
 {
     public partial class GameServerHost
     {
+        /// <summary>What a role has done in career and fashion that the stand-in keeps.</summary>
+        class CareerRole
+        {
+            public Dictionary<int, int> favorability = new Dictionary<int, int>();
+            public int wearStorageUnlock;
+            public int outfitStorageUnlock;
+            public uint[] suitRewardFlag = new uint[4];
+            public uint[] furnitureSuitRewardFlag = new uint[4];
+        }
+
+        /// <summary>
+        /// RS_UpdateNoticeData for a taken gig from its shipped NoticeTV01 row: its counts and its
+        /// time limit (Limites hours) from now; false when the gig has no row.
+        /// </summary>
+        bool SendNotice(Client client, int gig)
+        {
+            S_Notice_Tmp notice = Rows<S_Notice_Tmp>("NoticeTV01").FirstOrDefault(r => r.GUID == gig);
+            if (notice == null)
+                return false;
+            JSONPG_MtoC_RoleSync_UpdateNoticeData taken = new JSONPG_MtoC_RoleSync_UpdateNoticeData();
+            taken.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData;
+            taken.iDBFID = notice.GUID;
+            taken.iTotalCount = notice.TotalCount;
+            taken.iCountPerHour = notice.CountPerHour;
+            taken.iEndTime = notice.Limites * 3600;
+            Send(client, taken);
+            return true;
+        }
+
+        static JSONPG_MtoC_RoleSync_FurnitureData FurnitureData(Role role)
+        {
+            return new JSONPG_MtoC_RoleSync_FurnitureData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData, sFurnitureData = role.sFurnitureData };
+        }
+
         void AnswerCareer(Client client, JsonData request, JSONPG_ResultBase result)
         {
             Role role;
@@ -49,20 +95,43 @@ namespace GameServer
                 Send(client, dropped);
                 break;
 
+            case PacketID.ENUM_JSONPG_MtoC_TakeNoticeResult:
+                if (!SendNotice(client, (int)request["iNoticeGUID"]))
+                    result.Result = 1;
+                break;
+
             case PacketID.ENUM_JSONPG_MtoC_NoticeExtendTimeLimitResult:
-                S_Notice_Tmp notice = Rows<S_Notice_Tmp>("NoticeTV01").FirstOrDefault(r => r.GUID == (int)request["iNoticeDBFID"]);
-                if (notice == null)
+                if (!SendNotice(client, (int)request["iNoticeDBFID"]))
+                    result.Result = 1;
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_GiftResult:
+                int npc = (int)request["iNpcDBFID"];
+                S_NpcData_Tmp npcRow = Rows<S_NpcData_Tmp>("NpcData").FirstOrDefault(r => r.GUID == npc);
+                if (npcRow == null)
                 {
                     result.Result = 1;
                     break;
                 }
-                JSONPG_MtoC_RoleSync_UpdateNoticeData extended = new JSONPG_MtoC_RoleSync_UpdateNoticeData();
-                extended.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData;
-                extended.iDBFID = notice.GUID;
-                extended.iTotalCount = notice.TotalCount;
-                extended.iCountPerHour = notice.CountPerHour;
-                extended.iEndTime = notice.Limites * 3600;
-                Send(client, extended);
+                int[] gifts = JsonMapper.ToObject<int[]>(request["sItemDBFID"].ToJson());
+                int[] counts = JsonMapper.ToObject<int[]>(request["sItemCount"].ToJson());
+                List<S_Item_Tmp> items = Rows<S_Item_Tmp>("Item");
+                int[] added = new int[gifts.Length];
+                int favorability;
+                role.career.favorability.TryGetValue(npc, out favorability);
+                for (int i = 0; i < gifts.Length; i++)
+                {
+                    S_Item_Tmp item = items.FirstOrDefault(r => r.GUID == gifts[i]);
+                    added[i] = item == null ? -1 : item.FavorabilityValue * counts[i];
+                    favorability += Math.Max(added[i], 0);
+                }
+                role.career.favorability[npc] = Math.Min(favorability, npcRow.MaxFavorability);
+                ((JSONPG_MtoC_GiftResult)result).sAddValue = added;
+                JSONPG_MtoC_RoleSync_UpdateFavorabilityData liked = new JSONPG_MtoC_RoleSync_UpdateFavorabilityData();
+                liked.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFavorabilityData;
+                liked.iDBFID = npc;
+                liked.iValue = role.career.favorability[npc];
+                Send(client, liked);
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_ChangeNameResult:
@@ -83,6 +152,69 @@ namespace GameServer
             case PacketID.ENUM_JSONPG_MtoC_ClothesImageResult:
                 role.emClothesImage = (int)request["emClothesImage"];
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ClothesImage, role.emClothesImage);
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_WearResult:
+                role.sWearID = JsonMapper.ToObject<int[]>(request["sClothesDBFID"].ToJson());
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_ClothesStorageResult:
+                JSONPG_MtoC_RoleSync_UpdateClothesStorage stored = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
+                stored.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
+                stored.emClothesImage = (ENUM_ClothesImage)(int)request["emClothesImage"];
+                stored.iSlot = (int)request["iSlot"];
+                stored.sClothesDBFID = role.sWearID;
+                Send(client, stored);
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_StorageUnlockResult:
+                if ((int)request["emClothesImage"] == (int)ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_OutfitStorageUnlock, ++role.career.outfitStorageUnlock);
+                else
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WearStorageUnlock, ++role.career.wearStorageUnlock);
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_SuitRewardResult:
+                S_Suit_Tmp suit = Rows<S_Suit_Tmp>("Suit").FirstOrDefault(r => r.GUID == (int)request["iSuitDBFID"]);
+                if (suit == null)
+                {
+                    result.Result = 1;
+                    break;
+                }
+                role.career.suitRewardFlag[suit.Flag / 32] |= 1u << (suit.Flag % 32);
+                Send(client, new JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag, sFlag = role.career.suitRewardFlag });
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_FurnitureSuitRewardResult:
+                S_FurnitureSuit_Tmp furnitureSuit = Rows<S_FurnitureSuit_Tmp>("FurnitureSuit").FirstOrDefault(r => r.GUID == (int)request["iSuitDBFID"]);
+                if (furnitureSuit == null)
+                {
+                    result.Result = 1;
+                    break;
+                }
+                role.career.furnitureSuitRewardFlag[furnitureSuit.Flag / 32] |= 1u << (furnitureSuit.Flag % 32);
+                Send(client, new JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag, sFlag = role.career.furnitureSuitRewardFlag });
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_SalonResult:
+                int[] styles = JsonMapper.ToObject<int[]>(request["sClothesDBFID"].ToJson());
+                role.iHairColor = (int)request["iHairColor"];
+                for (int i = 0; i < styles.Length && i < role.sClothesDBFID.Length; i++)
+                {
+                    if (styles[i] == 0)
+                        continue;
+                    role.sClothesDBFID[i] = styles[i];
+                    JSONPG_MtoC_RoleSync_UpdateSalonData salon = new JSONPG_MtoC_RoleSync_UpdateSalonData();
+                    salon.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSalonData;
+                    salon.emPosition = (ENUM_SalonPosition)i;
+                    salon.iDBFID = styles[i];
+                    Send(client, salon);
+                }
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_ChangeFurnitureResult:
+                role.sFurnitureData = JsonMapper.ToObject<int[]>(request["sItemDBFID"].ToJson());
+                Send(client, FurnitureData(role));
                 break;
             }
         }

@@ -43,6 +43,7 @@ namespace GameServer
             public uint[] sPortraitFlag = new uint[2];
             public int emClothesImage;
             public ActivityRole activity = new ActivityRole();
+            public CareerRole career = new CareerRole();
             public int iLevel = 1;
             public int iTitle;
             public int iRoomLevel;
@@ -408,7 +409,7 @@ namespace GameServer
             Send(client, new JSONPG_MtoC_RoleSync_SetValueForInt { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt, emType = type, iValue = value });
         }
 
-        /// <summary>The stored role as the role-sync pushes: base data, the looks chosen at creation, then SyncFinish.</summary>
+        /// <summary>The stored role as the role-sync pushes: base data, its salon looks, its room's furniture, then SyncFinish.</summary>
         void SendRole(Client client, Role role)
         {
             Send(client, BaseData(role));
@@ -423,6 +424,7 @@ namespace GameServer
                 salon.iDBFID = role.sClothesDBFID[i];
                 Send(client, salon);
             }
+            Send(client, FurnitureData(role));
 
             Send(client, new JSONPG_MtoC_RoleSync_SyncFinish { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SyncFinish });
         }
