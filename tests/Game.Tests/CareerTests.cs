@@ -234,7 +234,7 @@ public class CareerTests : IDisposable
     }
 
     /// <summary>The offer screen as its prefab holds it: list, offer content, accept button with its feedback.</summary>
-    Notice_AcceptNotice AcceptButton(Notice_AcceptNotice.AcceptType type)
+    Notice_AcceptNotice AcceptButton(Notice_AcceptNotice.AcceptType type, int gig = 9200)
     {
         GameObject content = new GameObject("NoticeContent");
         GameObject button = new GameObject("AcceptButton");
@@ -250,7 +250,7 @@ public class CareerTests : IDisposable
         accept.contaceFeedback.m_Frame = new GameObject("FeedbackFrame");
         accept.contaceFeedback.m_Frame.SetActive(false);
         button.SetActive(true);
-        accept.SetNoticeID(9200);
+        accept.SetNoticeID(gig);
         return accept;
     }
 
@@ -263,6 +263,7 @@ public class CareerTests : IDisposable
 
         LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);
         Assert.True(accept.contaceFeedback.m_Frame.activeSelf);
+        Assert.True(role.sNoticeData.ContainsKey(9200));
     }
 
     [Fact]
@@ -297,11 +298,14 @@ public class CareerTests : IDisposable
         return click;
     }
 
-    /// <summary>The server's role sync after the gig 9200 was taken.</summary>
-    void TakenGig()
+    /// <summary>Takes the gig from its offer's accept button; the server's role sync brings it before the offer closes.</summary>
+    void TakenGig(int gig = 9200)
     {
-        Push(new JSONPG_MtoC_RoleSync_UpdateNoticeData { iDBFID = 9200, iTotalCount = 3, iEndTime = 3600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData);
-        LoginScene.StepUntil(() => role.sNoticeData.ContainsKey(9200));
+        role.sRoleBaseData.iAP = 2;
+        Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Enforce, gig);
+        accept.SendMessage("OnClick");
+        LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);
+        Assert.True(role.sNoticeData.ContainsKey(gig));
     }
 
     [Fact]
@@ -507,6 +511,8 @@ public class CareerTests : IDisposable
         UnityEngine.Object.FindObjectOfType<Notice_GiftingUIManager>().OnClickSend();
 
         LoginScene.StepUntil(() => reply.text == "Flowers? How kind of you.");
+        // The bouquet's favorability value, as the server's role sync brings it.
+        Assert.Equal(10, SWDApplication.instance.roleSystem.GetFavorabilityValue(9700));
     }
 
     // ---------- Arena ----------
@@ -889,8 +895,7 @@ public class CareerTests : IDisposable
     /// <summary>Takes the gig and clicks the run button of the work screen, with the gig selected.</summary>
     void RunGig(int gig)
     {
-        Push(new JSONPG_MtoC_RoleSync_UpdateNoticeData { iDBFID = gig, iTotalCount = 10, iEndTime = 3600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateNoticeData);
-        LoginScene.StepUntil(() => role.sNoticeData.ContainsKey(gig));
+        TakenGig(gig);
         role.sWearData[13] = 9300;
         role.sRoleBaseData.iAP = 2;
 

@@ -156,6 +156,7 @@ public class FashionTests : IDisposable
         {
             LoginScene.StepUntil(() => !panel.activeSelf);
             Assert.Equal(2, Role.sRoleBaseData.iHairColor);
+            Assert.Equal(9301, Role.sSalonData[0]);
         }
         else
         {
@@ -216,10 +217,6 @@ public class FashionTests : IDisposable
         Assert.True(Sent(PacketID.ENUM_JSONPG_CtoM_SuitReward));
 
         // The server's record of claimed suit rewards takes the suit off the unclaimed count.
-        JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag();
-        flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSuitRewardFlag;
-        flags.sFlag = new uint[] { 1u << suit.Flag, 0, 0, 0 };
-        scene.server.Push("main", flags);
         LoginScene.StepUntil(() => App.suitSystem.CheckInactiveCount() == 0);
     }
 
@@ -311,13 +308,10 @@ public class FashionTests : IDisposable
     }
 
     [Fact]
-    public void RoomDesignShowsTheServersFurnitureAndItsBackButtonSavesTheLayoutAndShowsTheRoomShot()
+    public void RoomDesignPlacesAPieceAndItsBackButtonSavesTheLayoutAndShowsTheRoomShot()
     {
-        JSONPG_MtoC_RoleSync_FurnitureData furniture = new JSONPG_MtoC_RoleSync_FurnitureData();
-        furniture.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData;
-        furniture.sFurnitureData = new int[] { 0, 0, 0, 0, 0, 0, 9301, 0, 0, 0 };
-        scene.server.Push("main", furniture);
-        LoginScene.StepUntil(() => App.roomSystem.m_FurnitureDataList.Count == 10);
+        // The login's role sync brings the room's 10 furniture slots.
+        Assert.Equal(new int[10], App.roomSystem.m_FurnitureDataList.ToArray());
 
         // MainRoomDesign as the prefab holds it: the room parts RoomManager finds by path, its sprites and labels.
         GameObject prefab = Prefab("MainRoomDesign");
@@ -352,8 +346,20 @@ public class FashionTests : IDisposable
         lobby.OnClick();
 
         LoginScene.StepUntil(() => App.roomSystem.m_RoomManager.gameObject.activeSelf);
-        Assert.Equal(furniture.sFurnitureData, App.roomSystem.m_TmpFurnitureDataList.ToArray());
-        Assert.Equal("Furniture_9301", App.roomSystem.m_RoomManager.SpriteFurnitureList[3].spriteName);
+
+        // The bookshelf's entry in the furniture list, clicked: it takes its type's slot.
+        GameObject entries = new GameObject("FurnitureList");
+        Avatar_FurnitureInfo shelf = new GameObject("Furniture_9301").AddComponent<Avatar_FurnitureInfo>();
+        shelf.transform.parent = entries.transform;
+        shelf.mainFurniture = new GameObject("Main_Shelf").AddComponent<UISprite>();
+        shelf.itemIcon = shelf.gameObject.AddComponent<UISprite>();
+        shelf.tickIcon = new GameObject("Tick").AddComponent<UISprite>();
+        shelf.furnitureLabel = new GameObject("Name").AddComponent<UILabel>();
+        shelf.levelLimitLabel = new GameObject("LevelLimit").AddComponent<UILabel>();
+        shelf.SetClothesItemGUID(9301);
+        EngineLoop.Step(GamePlayer.FrameTime);
+        shelf.SendMessage("OnClick");
+        Assert.Equal(9301, App.roomSystem.m_TmpFurnitureDataList[3]);
 
         // The lobby the room shot returns to: its panel with the button bars hidden while designing, the room picture, the marquee.
         GameObject panel = new GameObject("MainUIPanel");
@@ -376,22 +382,16 @@ public class FashionTests : IDisposable
 
         new GameObject("Button_back").AddComponent<RoomDesign>().SendMessage("OnClick");
         LoginScene.StepUntil(() => GameObject.Find("MainRoomDesign(Clone)") == null);
+        // The server keeps the sent layout and its role sync brings it back.
+        LoginScene.StepUntil(() => App.roomSystem.m_FurnitureDataList[3] == 9301);
         Assert.NotNull(roomShot.mainTexture);
         Assert.True(bars.uiButtons[0].activeSelf);
     }
 
-    // Wear storage slot 1 as the role sync brings it, and its button on the dress-up ring.
-    WardrobeDressUpButtonInfo StorageSlot(int[] clothes)
+    // A button of the dress-up ring for wear storage slot iSlot (0: the locked slot).
+    static WardrobeDressUpButtonInfo DressUpButton(int iSlot)
     {
-        JSONPG_MtoC_RoleSync_UpdateClothesStorage storage = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
-        storage.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
-        storage.emClothesImage = ENUM_ClothesImage.ENUM_ClothesImage_Wear;
-        storage.iSlot = 1;
-        storage.sClothesDBFID = clothes;
-        scene.server.Push("main", storage);
-        LoginScene.StepUntil(() => Role.sWearStorage.ContainsKey(1));
-
-        WardrobeDressUpButtonInfo slot = new GameObject("Slot1").AddComponent<WardrobeDressUpButtonInfo>();
+        WardrobeDressUpButtonInfo slot = new GameObject("Slot" + iSlot).AddComponent<WardrobeDressUpButtonInfo>();
         slot.slotIndex = slot.gameObject.AddComponent<UILabel>();
         slot.suitName = new GameObject("SuitName").AddComponent<UILabel>();
         slot.background = slot.gameObject.AddComponent<UISprite>();
@@ -399,28 +399,46 @@ public class FashionTests : IDisposable
         slot.lockIcon = new GameObject("Lock").AddComponent<UISprite>();
         slot.saveOrLoadUI = new GameObject("SaveOrLoad");
         slot.saveOrLoadUI.SetActive(false);
-        slot.SetupDressUpButton(1, DressUpType.DressUpWear);
+        slot.SetupDressUpButton(iSlot, DressUpType.DressUpWear);
         return slot;
+    }
+
+    // Wear storage slot 1, empty, as an unlocked slot comes with the role sync, and its button.
+    WardrobeDressUpButtonInfo StorageSlot()
+    {
+        JSONPG_MtoC_RoleSync_UpdateClothesStorage storage = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
+        storage.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
+        storage.emClothesImage = ENUM_ClothesImage.ENUM_ClothesImage_Wear;
+        storage.iSlot = 1;
+        storage.sClothesDBFID = new int[20];
+        scene.server.Push("main", storage);
+        LoginScene.StepUntil(() => Role.sWearStorage.ContainsKey(1));
+        return DressUpButton(1);
+    }
+
+    // Saves the worn dress into the slot; the server's role sync brings the stored slot.
+    static void SaveDress(WardrobeDressUpButtonInfo slot)
+    {
+        ClickClothes(9302);
+        slot.SaveDressUpData();
+        LoginScene.StepUntil(() => Role.sWearStorage[1].sClothesDBFID[13] == 9302);
     }
 
     [Fact]
     public void SavingWearToStorageSlotRecordsIt()
     {
-        WardrobeDressUpButtonInfo slot = StorageSlot(new int[20]);
-        ClickClothes(9302);
-
-        slot.SaveDressUpData();
-        LoginScene.StepUntil(() => App.wardrobeSystem.DressUpSaveOrLoad == 0);
+        SaveDress(StorageSlot());
         Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
-        Assert.True(Sent(PacketID.ENUM_JSONPG_CtoM_ClothesStorage));
     }
 
     [Fact]
     public void LoadingStorageSlotMakesItTheSavedWear()
     {
-        int[] stored = new int[20];
-        stored[13] = 9302;
-        WardrobeDressUpButtonInfo slot = StorageSlot(stored);
+        WardrobeDressUpButtonInfo slot = StorageSlot();
+        SaveDress(slot);
+        Role.sWearData[13] = 0;
+        // The Wear request's cooldown from the save runs out.
+        StepFor(1.1);
 
         slot.LoadDressUpData();
         Assert.Equal(9302, Role.sWearData[13]);
@@ -468,17 +486,33 @@ public class FashionTests : IDisposable
     }
 
     [Theory]
-    [InlineData(50, true)]
-    [InlineData(49, false)]
-    public void StorageUnlockIsSentOnlyWithEnoughDiamonds(int diamonds, bool sent)
+    [InlineData(50, 1)]
+    [InlineData(49, 0)]
+    public void StorageUnlockFromTheLockedSlotIsBoughtOnlyWithEnoughDiamonds(int diamonds, int unlocked)
     {
         Role.sRoleBaseData.iDiamond = diamonds;
-        // The confirm button of the unlock check window, priced at 50 diamonds.
-        UltraTool confirm = new GameObject("Button_OK").AddComponent<UltraTool>();
-        confirm.SetVarValue(UltraType.UnlockWearStorage, 50);
+        // The confirm window prefab: its panels, message and the check window's OK button.
+        GameObject prefab = Prefab("UI_SetupConfirmWindow");
+        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
+        foreach (string part in new[] { "windowsPanel", "stringPanel", "lessItemPanel", "confirmButton", "checkButton", "checkOk" })
+        {
+            GameObject child = new GameObject(part);
+            child.transform.parent = prefab.transform;
+            SetField(window, part, child);
+        }
+        window.label = window.windowsPanel.AddComponent<UILabel>();
 
-        confirm.SendMessage("OnClick");
-        Assert.Equal(sent, Sent(PacketID.ENUM_JSONPG_CtoM_StorageUnlock));
+        DressUpButton(0).SendMessage("OnClick");
+        UI_SetupConfirmWindow check = UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>();
+        Assert.Equal("Unlock a new storage slot for 50 diamonds?", check.label.text);
+        check.checkOk.SendMessage("OnClick");
+
+        if (unlocked == 1)
+            LoginScene.StepUntil(() => Role.sRoleBaseData.iWearStorageUnlock == 1);
+        else
+            StepFor(0.5);
+        Assert.Equal(unlocked, Role.sRoleBaseData.iWearStorageUnlock);
+        Assert.Equal(unlocked == 1, Sent(PacketID.ENUM_JSONPG_CtoM_StorageUnlock));
     }
 
     [Fact]
@@ -512,13 +546,6 @@ public class FashionTests : IDisposable
     [Fact]
     public void FurnitureSuitRewardAnswerShowsTheSuitAsClaimed()
     {
-        // The server's record of claimed furniture-suit rewards, flag 3 being suit 9301's.
-        JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag flags = new JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag();
-        flags.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureSuitRewardFlag;
-        flags.sFlag = new uint[] { 1u << 3, 0, 0, 0 };
-        scene.server.Push("main", flags);
-        LoginScene.StepUntil(() => Role.sRoleBaseData.sFurnitureRewardFlag.GetFlag(3));
-
         // The furniture-suit list with one suit row: its reward button, and its set button still hidden.
         GameObject listObject = new GameObject("FurnitureSuitList");
         listObject.SetActive(false);
@@ -533,6 +560,7 @@ public class FashionTests : IDisposable
         EngineLoop.Step(GamePlayer.FrameTime);
 
         reward.OnClick();
+        // The server's record of claimed furniture-suit rewards, with suit 9301's flag, comes before the answer.
         LoginScene.StepUntil(() => list.SetButton[0].activeSelf);
         Assert.False(list.RewardButton[0].activeSelf);
     }
