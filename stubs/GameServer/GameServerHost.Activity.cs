@@ -13,6 +13,11 @@
 // - QuestDailyReward: the QuestDailyRewardFlag push with the quest's bit.
 // - TakePictures: RS_UpdateCloseUpData for the photo (the role's hair colour and salon looks; it
 //   keeps no worn clothes, so those stay empty).
+// - ReceiveActivityLoginReward: the login calendar one day on (NowActivityLoginRewardGUID, its
+//   part and LastActivityLoginRewardDay, today); past a row's last day, the next row's first.
+// - ProvideAP: LastProvideAP for the ProvideAP row whose hours hold the server hour now (year day *
+//   100 + its GUID) and iAddAP, the row's AP; no row open now answers ProvideAPResult_TimeError.
+// The login's base data carries the server's year day and the role's calendar and free-AP claims.
 // SetOperationalReward stands for the payments or logins an operational reward counts: it stores
 // the role's progress on one and pushes it.
 using System;
@@ -38,6 +43,28 @@ namespace GameServer
             public int chargeRefreshFans;
             public uint questDailyRewardFlag;
             public Dictionary<ENUM_OperationalRewardType, JSONPG_MtoC_RoleSync_UpdateOperationalRewardData> operationalRewards = new Dictionary<ENUM_OperationalRewardType, JSONPG_MtoC_RoleSync_UpdateOperationalRewardData>();
+            // The login calendar: the row the role is on, the last day of it claimed (-1: none yet,
+            // as the client's role starts) and the year day of that claim.
+            public int loginRewardGUID = 1;
+            public int loginRewardPart = -1;
+            public int loginRewardDay;
+            // The free-AP window claimed last, as year day * 100 + its row's GUID.
+            public int lastProvideAP;
+        }
+
+        /// <summary>The server's day (UTC+8, as the client counts it) as its day of the year, which the daily claims compare with.</summary>
+        static int YearDay()
+        {
+            return S_Tools.GetServerDateTime().DayOfYear;
+        }
+
+        /// <summary>The role's login calendar and free-AP claims, as the base data carries them.</summary>
+        static void ActivityBaseData(Role role, JSONPG_MtoC_RoleSync_BaseRoleData data)
+        {
+            data.iNowActivityLoginRewardGUID = role.activity.loginRewardGUID;
+            data.iActivityLoginRewardGUIDPart = role.activity.loginRewardPart;
+            data.iLastActivityLoginRewardDay = role.activity.loginRewardDay;
+            data.iLastProvideAP = role.activity.lastProvideAP;
         }
 
         /// <summary>
@@ -167,6 +194,34 @@ namespace GameServer
             case JSONPG_MtoC_QuestDailyRewardResult daily:
                 activity.questDailyRewardFlag |= 1u << (int)request["iQuestDailyDBFID"];
                 Send(client, new JSONPG_MtoC_RoleSync_SetValueForUINT { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForUINT, emType = ENUM_SetRoleValueType_UINT.ENUM_SetRoleValueType_UINT_QuestDailyRewardFlag, uiValue = activity.questDailyRewardFlag });
+                break;
+
+            case JSONPG_MtoC_ReceiveActivityLoginRewardResult loginReward:
+                // The calendar moves one day on; past the row's last day, to the first day of the next row.
+                S_ActivityLoginReward_Tmp calendar = Rows<S_ActivityLoginReward_Tmp>("ActivityLoginReward").FirstOrDefault(r => r.GUID == activity.loginRewardGUID);
+                if (calendar != null && activity.loginRewardPart >= calendar.m_AllReward.Count - 1)
+                {
+                    activity.loginRewardGUID++;
+                    activity.loginRewardPart = -1;
+                }
+                activity.loginRewardPart++;
+                activity.loginRewardDay = YearDay();
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_NowActivityLoginRewardGUID, activity.loginRewardGUID);
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ActivityLoginRewardGUIDPart, activity.loginRewardPart);
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastActivityLoginRewardDay, activity.loginRewardDay);
+                break;
+
+            case JSONPG_MtoC_ProvideAPResult provide:
+                int hour = S_Tools.GetServerDateTime().Hour;
+                S_ProvideAP_Tmp window = Rows<S_ProvideAP_Tmp>("ProvideAP").FirstOrDefault(r => r.BeginHour <= hour && hour <= r.EndHour);
+                if (window == null)
+                {
+                    provide.Result = (int)ENUM_ClientPacketResult.ENUM_ProvideAPResult_TimeError;
+                    break;
+                }
+                activity.lastProvideAP = YearDay() * 100 + window.GUID;
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastProvideAP, activity.lastProvideAP);
+                provide.iAddAP = window.AddAP;
                 break;
 
             case JSONPG_MtoC_TakePicturesResult photo:

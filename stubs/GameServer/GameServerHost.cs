@@ -400,6 +400,8 @@ namespace GameServer
             data.iPortrait = role.iPortrait;
             data.sPortraitFlag = role.sPortraitFlag;
             data.emClothesImage = (ENUM_ClothesImage)role.emClothesImage;
+            data.iSystemYearDay = YearDay();
+            ActivityBaseData(role, data);
             return data;
         }
 
