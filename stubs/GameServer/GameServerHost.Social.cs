@@ -6,7 +6,13 @@
 // asked stored role; JoinStarAgency and LiftStarAgency push the role's agency (the joined one, or 0);
 // PreviousMessage (chat) sends again, as SyncMessage, the messages it relayed of that board before
 // the oldest one the client holds (all of them when it holds none). VisitTopic gives no reward.
+// ExamineSocial removes the friend request (RS_DelApplyData, ApplyCount) and, accepted, pushes the
+// asking role as a friend (RS_UpdateSocialData) and the FriendCount; DeleteSocial pushes
+// RS_DelFriendData for that role and the FriendCount; an unknown request or friend answers NoPlayer.
+// AskFriendship stands for another player's friend request: it stores it and pushes it as an apply
+// entry (RS_UpdateSocialData, ApplyCount).
 using System.Collections.Generic;
+using System.Linq;
 using LitJson;
 
 namespace GameServer
@@ -16,6 +22,53 @@ namespace GameServer
         /// <summary>The chat messages relayed so far, in order.</summary>
         readonly List<JSONPG_CHtoC_SyncMessage> relayedMessages = new List<JSONPG_CHtoC_SyncMessage>();
 
+        /// <summary>A role's friends and the friend requests it has had, as the stand-in keeps them.</summary>
+        class SocialRole
+        {
+            public List<int> friends = new List<int>();
+            // Request id (the apply entry's iID): the asking role's id.
+            public Dictionary<int, int> applies = new Dictionary<int, int>();
+        }
+
+        /// <summary>
+        /// Stores a friend request from one stored role to the named role, as that player's asking
+        /// would, and pushes it as an apply entry; false when either role is not stored.
+        /// </summary>
+        public bool AskFriendship(int roleID, string targetName)
+        {
+            lock (sync)
+            {
+                Role asker;
+                Role role = roles.Values.FirstOrDefault(r => r.strRoleName == targetName);
+                if (role == null || !roles.TryGetValue(roleID, out asker))
+                    return false;
+                int id = nextID++;
+                role.social.applies[id] = roleID;
+                foreach (Client client in clients.Where(c => c.service == "main"))
+                {
+                    Send(client, SocialData(id, ENUM_SocialState.ENUM_SocialState_Apply, asker));
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ApplyCount, role.social.applies.Count);
+                }
+                return true;
+            }
+        }
+
+        /// <summary>A friend or apply entry for another stored role: its name, level, title and looks.</summary>
+        static JSONPG_MtoC_RoleSync_UpdateSocialData SocialData(int id, ENUM_SocialState state, Role target)
+        {
+            JSONPG_MtoC_RoleSync_UpdateSocialData data = new JSONPG_MtoC_RoleSync_UpdateSocialData();
+            data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSocialData;
+            data.iID = id;
+            data.emSocialState = state;
+            data.iTargetRoleID = target.iRoleID;
+            data.strRoleName = target.strRoleName;
+            data.iLevel = target.iLevel;
+            data.iTitle = target.iTitle;
+            data.iHairColor = target.iHairColor;
+            data.sSalonID = target.sSalonID;
+            return data;
+        }
+
         /// <summary>
         /// Fills the social answers from the stored roles and sends the pushes that carry the change
         /// asked for, ahead of the answer itself.
@@ -23,8 +76,38 @@ namespace GameServer
         void AnswerSocial(Client client, JsonData request, JSONPG_ResultBase result)
         {
             Role target;
+            Role role;
+            roles.TryGetValue(request.ContainsKey("RID") ? (int)request["RID"] : 0, out role);
             switch (result)
             {
+            case JSONPG_MtoC_ExamineSocialResult examine:
+                int id = (int)request["iID"], asker;
+                if (role == null || !role.social.applies.TryGetValue(id, out asker))
+                {
+                    examine.Result = (int)ENUM_ClientPacketResult.ENUM_ExamineSocialResult_NoPlayer;
+                    break;
+                }
+                role.social.applies.Remove(id);
+                Send(client, new JSONPG_MtoC_RoleSync_DelApplyData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_DelApplyData, emSocialState = ENUM_SocialState.ENUM_SocialState_Apply, iID = id });
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ApplyCount, role.social.applies.Count);
+                if (examine.emType != ENUM_ExamineSocialType.ENUM_ExamineSocialType_Yes || !roles.TryGetValue(asker, out target))
+                    break;
+                role.social.friends.Add(asker);
+                Send(client, SocialData(id, ENUM_SocialState.ENUM_SocialState_Friend, target));
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FriendCount, role.social.friends.Count);
+                break;
+
+            case JSONPG_MtoC_DeleteSocialResult delete:
+                int friend = (int)request["iTargetRoleID"];
+                if (role == null || !role.social.friends.Remove(friend))
+                {
+                    delete.Result = (int)ENUM_ClientPacketResult.ENUM_DeleteSocialResult_NoPlayer;
+                    break;
+                }
+                Send(client, new JSONPG_MtoC_RoleSync_DelFriendData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_DelFriendData, emSocialState = ENUM_SocialState.ENUM_SocialState_Friend, iTargetRoleID = friend });
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FriendCount, role.social.friends.Count);
+                break;
+
             case JSONPG_MtoC_VisitResult visit:
                 if (!roles.TryGetValue(visit.iTargetRoleID, out target))
                 {

@@ -43,6 +43,7 @@ namespace GameServer
             public uint[] sPortraitFlag = new uint[2];
             public int emClothesImage;
             public ActivityRole activity = new ActivityRole();
+            public SocialRole social = new SocialRole();
             public int iLevel = 1;
             public int iTitle;
             public int iRoomLevel;
