@@ -323,18 +323,73 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => app.dailyLodSystem.isFirstLogin);
     }
 
+    /// <summary>The calendar as the "ActivityLoginReward" prefab holds it: three sliding pages, each with its note, scroll panel and reward box.</summary>
+    static void BuildLoginCalendar()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ActivityLoginReward");
+        ActivityLoginRewardUIManage manager = prefab.AddComponent<ActivityLoginRewardUIManage>();
+        AcitvityLoginRewardPage[] pages = new AcitvityLoginRewardPage[3];
+        for (int i = 0; i < pages.Length; i++)
+        {
+            GameObject pageObject = Child(prefab, "Page" + i);
+            pages[i] = pageObject.AddComponent<AcitvityLoginRewardPage>();
+            Set(pages[i], "m_Tween", pageObject.AddComponent<TweenPosition>());
+            Set(pages[i], "e_PageType", (ActivityLoginRewardUIManage.Page_Type)i);
+            Set(pages[i], "m_RewardContent", Child(pageObject, "Content").AddComponent<UILabel>());
+            GameObject panel = Child(pageObject, "Panel");
+            panel.AddComponent<UIScrollView>();
+            Set(pages[i], "m_RewardPanel", panel.AddComponent<UIPanel>());
+            GameObject box = Child(panel, "Box");
+            ActivityLoginRewardBox reward = box.AddComponent<ActivityLoginRewardBox>();
+            Set(pages[i], "m_Box", reward);
+            Set(reward, "m_Icon", box.AddComponent<UISprite>());
+            Set(reward, "m_RewardName", Child(box, "Name").AddComponent<UILabel>());
+            Set(reward, "m_Count", Child(box, "Count").AddComponent<UILabel>());
+            Set(reward, "m_CanGetObj", Child(box, "CanGet"));
+            Set(reward, "m_AlreadyGetObj", Child(box, "AlreadyGot"));
+            // The template the page copies a box from for each day; the copies are shown.
+            box.SetActive(false);
+        }
+        Set(manager, "m_Pages", pages);
+        Set(manager, "m_FadeObj", new GameObject[0]);
+        Set(manager, "m_NextBtn", Child(prefab, "Next"));
+        Set(manager, "m_PreBtn", Child(prefab, "Pre"));
+    }
+
     [Fact]
-    public void ProvideAPClosesTheFreeAPButton()
+    public void ClaimingTodaysLoginGiftPutsTheCalendarsRedDotOut()
+    {
+        Activity_EntranceButton entrance = BuildEntrance();
+        BuildLoginCalendar();
+        entrance.OnClickActiveButton();
+        LoginScene.StepUntil(() => Boxes().Any(b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_4));
+        Assert.True(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_4, 1));
+        Boxes().First(b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_4).SendMessage("OnClick");
+        LoginScene.StepUntil(() => ActivityLoginRewardSys.instance.uiManager != null);
+        ActivityLoginRewardBox today = ActivityLoginRewardSys.instance.uiManager.GetComponentsInChildren<ActivityLoginRewardBox>().Single(b => b.transform.FindChild("CanGet").gameObject.activeSelf);
+
+        today.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => !Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_4, 1));
+        Assert.True(today.transform.FindChild("AlreadyGot").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ProvideAPClosesTheWindowClaimedAndTellsItsAP()
     {
         GameObject go = new GameObject("FreeAp");
         FreeAp_UIManager manager = go.AddComponent<FreeAp_UIManager>();
         Collider button = Child(go, "GetAp").AddComponent<BoxCollider>();
         Set(manager, "m_CderButton", button);
         BuildEntrance();
+        BuildConfirmWindow();
+        Assert.True(app.rewardSystem.DisplayButtonByProvideAP());
 
         manager.OnClickGetAp();
 
-        LoginScene.StepUntil(() => !button.enabled);
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Any(w => w.label.text == "You got 50 free AP."));
+        Assert.False(app.rewardSystem.DisplayButtonByProvideAP());
+        Assert.False(button.enabled);
     }
 
     /// <summary>The first-pay page as the "FirstPayReward" prefab holds it: claim and go-pay buttons, claimed and unclaimed texts.</summary>

@@ -368,19 +368,51 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => recommend.gameObject.activeSelf);
     }
 
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void AnsweringOrDeletingAFriendRefreshesTheFriendLists(bool answer)
+    /// <summary>A button of the friend screen, in the lobby whose chat room it looks up.</summary>
+    static void ClickFriendButton(Friend_ButtonEvent.EventType type, int id)
+    {
+        if (GameObject.Find("StardomMain") == null)
+        {
+            Transform parent = new GameObject("StardomMain").transform;
+            foreach (string name in new[] { "MainCamera", "MainUIPanel", "ChatRoom", "ChatMenu" })
+            {
+                GameObject child = new GameObject(name);
+                child.transform.parent = parent;
+                parent = child.transform;
+            }
+        }
+        Friend_ButtonEvent button = new GameObject("FriendButton").AddComponent<Friend_ButtonEvent>();
+        button.eventType = type;
+        button.friendID = id;
+        button.SendMessage("OnClick");
+    }
+
+    /// <summary>Ben, another stored role, asks Amy for friendship and she accepts on the request's button.</summary>
+    int BefriendBen()
+    {
+        int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
+        Assert.True(scene.server.AskFriendship(ben, "Amy"));
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sApplyData.Count == 1);
+
+        ClickFriendButton(Friend_ButtonEvent.EventType.ApplyFriend, app.roleSystem.m_PlayerRoleData.sApplyData.Keys.Single());
+
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(ben));
+        return ben;
+    }
+
+    [Fact]
+    public void AcceptedFriendIsListedAndCountedUntilDeleted()
     {
         scene.LogIn("Amy");
+        int ben = BefriendBen();
+        LoginScene.StepUntil(() => baseData.iFriendCount == 1);
+        Assert.Equal("Ben", app.roleSystem.m_PlayerRoleData.sFriendData[ben].strRoleName);
+        Assert.Empty(app.roleSystem.m_PlayerRoleData.sApplyData);
 
-        if (answer)
-            JsonSlot_Social.ExamineSocial(42, ENUM_ExamineSocialType.ENUM_ExamineSocialType_Yes);
-        else
-            JsonSlot_Social.DeleteSocial(42);
+        ClickFriendButton(Friend_ButtonEvent.EventType.DeleteFriend, ben);
 
-        LoginScene.StepUntil(() => JsonSlot_Social.IsRefreshSocialUI);
+        LoginScene.StepUntil(() => baseData.iFriendCount == 0);
+        Assert.Empty(app.roleSystem.m_PlayerRoleData.sFriendData);
     }
 
     [Fact]
@@ -862,9 +894,7 @@ public class SocialTests : IDisposable
     public void VisitingAFriendsRoomGreetsAndTheRightQuizAnswerIsTold()
     {
         scene.LogIn("Amy");
-        int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
-        Push(new JSONPG_MtoC_RoleSync_UpdateSocialData { emSocialState = ENUM_SocialState.ENUM_SocialState_Friend, iTargetRoleID = ben, strRoleName = "Ben" }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateSocialData);
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(ben));
+        int ben = BefriendBen();
         BuildVisitRoot();
         GameObject roomScreen = new GameObject("RoomBG");
         roomScreen.SetActive(false);
