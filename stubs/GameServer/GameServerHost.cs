@@ -44,6 +44,7 @@ namespace GameServer
             public int emClothesImage;
             public ActivityRole activity = new ActivityRole();
             public CareerRole career = new CareerRole();
+            public SocialRole social = new SocialRole();
             public int iLevel = 1;
             public int iTitle;
             public int iRoomLevel;
@@ -401,6 +402,8 @@ namespace GameServer
             data.iPortrait = role.iPortrait;
             data.sPortraitFlag = role.sPortraitFlag;
             data.emClothesImage = (ENUM_ClothesImage)role.emClothesImage;
+            data.iSystemYearDay = YearDay();
+            ActivityBaseData(role, data);
             return data;
         }
 
