@@ -34,6 +34,11 @@ public class ActivityTests : IDisposable
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
     }
 
+    static T Get<T>(object target, string field)
+    {
+        return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+    }
+
     static GameObject Child(GameObject parent, string name)
     {
         GameObject child = new GameObject(name);
@@ -80,6 +85,14 @@ public class ActivityTests : IDisposable
     static Activity_InformationBox[] Boxes()
     {
         return UnityEngine.Object.FindObjectsOfType<Activity_InformationBox>().Where(b => b.gameObject.activeSelf).ToArray();
+    }
+
+    /// <summary>Opens the board and clicks the banner of an activity, as a player picks it.</summary>
+    static void ClickBanner(Activity_EntranceButton entrance, ENUM_ActivityType type)
+    {
+        entrance.OnClickActiveButton();
+        LoginScene.StepUntil(() => Boxes().Any(b => b.activityType == type));
+        Boxes().First(b => b.activityType == type).SendMessage("OnClick");
     }
 
     // ---- Festival ----
@@ -384,7 +397,6 @@ public class ActivityTests : IDisposable
     [InlineData(20, 2u, false)]
     public void OperationalRewardDataLightsTheBannerOfAnUnclaimedReachedReward(int value, uint claimedFlags, bool lit)
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26, 1);
         Push(new JSONPG_MtoC_RoleSync_UpdateOperationalRewardData { emType = ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, iGroup = 1, iValue = value, OperationalRewardFlag = claimedFlags }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].iGroup == 1);
         Activity_EntranceButton entrance = BuildEntrance();
@@ -394,23 +406,89 @@ public class ActivityTests : IDisposable
         Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
     }
 
-    [Fact]
-    public void GetOperationalRewardMarksTheTierClaimed()
+    /// <summary>A tier of the stored total (pay totals) or of the diamonds spent (kind 1), each on its own banner.</summary>
+    [Theory]
+    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, ENUM_ActivityType.ENUM_ActivityType_9, 9500)]
+    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, ENUM_ActivityType.ENUM_ActivityType_8, 9501)]
+    public void GetOperationalRewardMarksTheTierClaimed(ENUM_OperationalRewardType kind, ENUM_ActivityType banner, int tier)
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26, 1);
-        scene.server.SetOperationalReward("Amy", ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, 1, 20);
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].iValue == 20);
+        scene.server.SetOperationalReward("Amy", kind, 1, 20);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue == 20);
         Activity_EntranceButton entrance = BuildEntrance();
-        PostInfo(ENUM_ActivityType.ENUM_ActivityType_9, 9500);
-        Assert.True(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
+        PostInfo(banner, tier);
+        Assert.True(Notified(entrance, banner, tier));
         new GameObject("OperationalRewardUI").AddComponent<OperationalRewardUIManage>();
 
-        JsonSlot_Reward.GetOperationalReward(9500);
+        JsonSlot_Reward.GetOperationalReward(tier);
 
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].sFlag.GetFlag(1));
-        Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[0].iValue);
-        PostInfo(ENUM_ActivityType.ENUM_ActivityType_9, 9500);
-        Assert.False(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[(int)kind].sFlag.GetFlag(1));
+        Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue);
+        PostInfo(banner, tier);
+        Assert.False(Notified(entrance, banner, tier));
+    }
+
+    // ---- Contact book, bonus week ----
+
+    /// <summary>The lobby's contact book (daily login screen): root, month grid with its cell prefabs, today/tomorrow reward labels.</summary>
+    static DailyLodUIManager BuildContactBook()
+    {
+        GameObject go = new GameObject("DailyLog");
+        go.SetActive(false);
+        DailyLodUIManager book = go.AddComponent<DailyLodUIManager>();
+        GameObject root = Child(go, "Root");
+        root.SetActive(false);
+        Set(book, "rootGO", root);
+        Set(book, "disableGOs", new GameObject[0]);
+        book.dailyUI = Child(root, "Daily").AddComponent<DailyLog_DailyUI>();
+        Set(book.dailyUI, "uiLabMonth", Child(book.dailyUI.gameObject, "Month").AddComponent<UILabel>());
+        foreach (string cell in new[] { "prefabItem", "prefabMark" })
+        {
+            Set(book.dailyUI, cell, Child(book.dailyUI.gameObject, cell));
+            Get<GameObject>(book.dailyUI, cell).SetActive(false);
+        }
+        book.todayUI = Child(root, "Today").AddComponent<DailyLog_TodayUI>();
+        foreach (string label in new[] { "uiLabGetItem", "uiLabNextItem" })
+            Set(book.todayUI, label, Child(book.todayUI.gameObject, label).AddComponent<UILabel>());
+        go.SetActive(true);
+        return book;
+    }
+
+    [Fact]
+    public void ContactBookBannerShowsTheMonthAndTomorrowsLoginReward()
+    {
+        DailyLodUIManager book = BuildContactBook();
+        Activity_EntranceButton entrance = BuildEntrance();
+
+        ClickBanner(entrance, ENUM_ActivityType.ENUM_ActivityType_1);
+
+        LoginScene.StepUntil(() => book.dailyUIGO.activeInHierarchy);
+        Assert.Equal("Month 1", Get<UILabel>(book.dailyUI, "uiLabMonth").text);
+        // The new role's first login day (reward 1) is the next one.
+        Assert.Equal("Reward: Money X 100", Get<UILabel>(book.todayUI, "uiLabNextItem").text);
+    }
+
+    [Fact]
+    public void BonusWeekBannerListsTheWeeksBoostsAndTimeLeft()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ActivityBonusLimited");
+        ActivityBonusManage manager = prefab.AddComponent<ActivityBonusManage>();
+        Set(manager, "m_UIObj", Child(prefab, "Panel"));
+        GameObject row = Child(Get<GameObject>(manager, "m_UIObj"), "BonusItem");
+        Set(manager, "m_BonusItem", row);
+        ActivityBonusItem item = row.AddComponent<ActivityBonusItem>();
+        foreach (string label in new[] { "m_TitleLabel", "m_TimeLabel", "m_BonusListLabel", "m_BonusConditionLabel" })
+            Set(item, label, Child(row, label).AddComponent<UILabel>());
+        Set(item, "m_BonusConditionObj", Child(row, "Conditions"));
+        Set(item, "m_BG", Child(row, "Background").AddComponent<UISprite>());
+
+        ClickBanner(BuildEntrance(), ENUM_ActivityType.ENUM_ActivityType_18);
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<ActivityBonusItem>().Any(w => w != item));
+        ActivityBonusItem week = UnityEngine.Object.FindObjectsOfType<ActivityBonusItem>().Single(w => w != item);
+        Assert.Equal("Bonus week", Get<UILabel>(week, "m_TitleLabel").text);
+        Assert.Matches(@"^\d+ days \d+ hours left$", Get<UILabel>(week, "m_TimeLabel").text);
+        Assert.Contains("Exp Money", Get<UILabel>(week, "m_BonusListLabel").text);
+        Assert.StartsWith("Gigs、Work、Training: abilities +50%\n\nGigs、Work、Training: experience +10%", Get<UILabel>(week, "m_BonusConditionLabel").text);
     }
 
     // ---- Quests ----
@@ -504,12 +582,17 @@ public class ActivityTests : IDisposable
 
     // ---- Love date ----
 
-    /// <summary>The dialogue view of the lobby as the "StardomMain" prefab holds it: portraits, texts, masks, buttons.</summary>
+    /// <summary>
+    /// The dialogue view of the lobby as the "StardomMain" prefab holds it: portraits, texts, masks,
+    /// next and option buttons; lines type out (here a character a frame), then options get buttons.
+    /// </summary>
     static Dialogue_Manager BuildDialogue()
     {
         GameObject go = new GameObject("Dialogue");
         go.SetActive(false);
         Dialogue_Manager dialogue = go.AddComponent<Dialogue_Manager>();
+        dialogue.speechType = Dialogue_Manager.SpeechType.TypeWriter;
+        dialogue.writeSpeed = 0;
         dialogue.speakerPortraits = Enumerable.Range(0, 3).Select(i => Child(go, "Portrait" + i).AddComponent<UISprite>()).ToArray();
         dialogue.speakersName = Child(go, "Name").AddComponent<UILabel>();
         dialogue.speechContent = Child(go, "Speech").AddComponent<UILabel>();
@@ -524,11 +607,43 @@ public class ActivityTests : IDisposable
         dialogue.chatUI = Child(go, "ChatUI");
         dialogue.normalButton = Child(go, "Next");
         dialogue.normalButton.AddComponent<BoxCollider>();
+        dialogue.normalButton.AddComponent<Dialogue_NextContent>();
         dialogue.optionButton = Child(go, "Options");
+        dialogue.optionButton.AddComponent<Dialogue_NextContent>().nextType = Dialogue_NextContent.NextType.Option;
+        dialogue.optionButton.SetActive(false);
         dialogue.skipButton = Child(go, "Skip");
         go.SetActive(true);
         EngineLoop.Step(GamePlayer.FrameTime);
         return dialogue;
+    }
+
+    /// <summary>Loads Dialogue1-4 as the lobby stage does once it is entered.</summary>
+    static void LoadStageDialogues()
+    {
+        GameDataDB.LoadDialogueDone = false;
+        app.StartCoroutine(GameDataDB.LoadOtherDBFData());
+        LoginScene.StepUntil(() => GameDataDB.LoadDialogueDone);
+    }
+
+    /// <summary>Clicks the next button once the line has typed out.</summary>
+    static void Next(Dialogue_Manager dialogue)
+    {
+        LoginScene.StepUntil(() => !dialogue.speechOn);
+        dialogue.normalButton.SendMessage("OnClick");
+    }
+
+    [Fact]
+    public void SpeakEventStartsItsDialogue()
+    {
+        Dialogue_Manager dialogue = BuildDialogue();
+        LoadStageDialogues();
+        app.eventSystem.TriggerEvent(9500);
+        LoginScene.StepUntil(() => app.dialogueSystem.HasSpeakEvent);
+
+        Assert.True(app.dialogueSystem.ExecuteSpeakEvent());
+
+        Assert.Equal(9501, app.dialogueSystem.currentDialogue);
+        LoginScene.StepUntil(() => dialogue.speechContent.text == "[464646]Good work today! See you at the next job.");
     }
 
     [Fact]
@@ -608,21 +723,75 @@ public class ActivityTests : IDisposable
         Assert.Equal(9801, app.loveDateSystem.GetLoveDataSceneID());
     }
 
-    [Fact]
-    public void DateRunsFromItsOpeningSceneToTheSettleDialogue()
+    /// <summary>The card game in the date scene of the "LoveDateUI" prefab: portrait, question, frame, background and the card (faces, answer text).</summary>
+    static void BuildCardGame()
     {
-        BuildDialogue();
-        GameDataDB.LoadDialogueDone = false;
-        app.StartCoroutine(GameDataDB.LoadOtherDBFData());
-        LoginScene.StepUntil(() => GameDataDB.LoadDialogueDone);
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/LoveDateUI");
+        LoveDate_Manager manager = prefab.AddComponent<LoveDate_Manager>();
+        manager.DateSetting = Child(prefab, "DateSetting");
+        manager.DateScene = Child(prefab, "DateScene");
+        manager.DateScene.SetActive(false);
+        LoveDate_LoveGameSetting game = manager.loveGame = Child(manager.DateScene, "LoveGame").AddComponent<LoveDate_LoveGameSetting>();
+        game.targetArtistportrait = Child(game.gameObject, "Target").AddComponent<UISprite>();
+        game.questionIcon = Child(game.gameObject, "Question").AddComponent<UISprite>();
+        game.itemFrame = Child(game.gameObject, "Frame").AddComponent<UISprite>();
+        game.background = Child(game.gameObject, "Background").AddComponent<UISprite>();
+        game.gameItems = Child(game.gameObject, "Card");
+        game.gameItems.SetActive(false);
+        LoveDate_LoveGameItem card = game.gameItems.AddComponent<LoveDate_LoveGameItem>();
+        card.cardBack = Child(game.gameItems, "Back").AddComponent<UISprite>();
+        card.cardFront = Child(game.gameItems, "Front").AddComponent<UISprite>();
+        card.cardItem = Child(card.cardFront.gameObject, "Item").AddComponent<UISprite>();
+        card.anserSuccessPic = Child(game.gameItems, "Right");
+        card.performance = Child(game.gameItems, "Performance").AddComponent<UILabel>();
+        card.performance.gameObject.AddComponent<TweenScale>();
+        card.performance.gameObject.AddComponent<TweenColor>();
+    }
+
+    /// <summary>Steps frames for a second, as a player looks before answering (a date packet goes a second after the last at the earliest).</summary>
+    static void Look()
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        LoginScene.StepUntil(() => clock.Elapsed.TotalSeconds > 1);
+    }
+
+    [Fact]
+    public void DateRunsFromItsOpeningSceneThroughTopicAndCardGameToTheSettleDialogue()
+    {
+        Dialogue_Manager dialogue = BuildDialogue();
+        BuildCardGame();
+        LoadStageDialogues();
+        // Rin knows the role (the card game reads her favour).
+        Push(new JSONPG_MtoC_RoleSync_UpdateFavorabilityData { iDBFID = 9800 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFavorabilityData);
         JsonSlot_Date.Invitation(9800, 9801);
-        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_Go);
+        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_Go && app.roleSystem.GetFavorabilityData(9800) != null);
 
         Assert.True(app.loveDateSystem.StartDate(9801));
 
         Assert.Equal(9821, app.dialogueSystem.currentDialogue);
         LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_Dating);
-        JsonSlot_Date.Settle();
+        Next(dialogue);
+        // Rin's topic: either answer brings her reply, then the cards.
+        Func<Dialogue_NextContent[]> options = () => UnityEngine.Object.FindObjectsOfType<Dialogue_NextContent>().Where(o => o.nextType == Dialogue_NextContent.NextType.Option).ToArray();
+        LoginScene.StepUntil(() => options().Length == 2);
+        Look();
+        options()[0].SendMessage("OnClick");
+        Assert.Equal(9845, app.dialogueSystem.currentDialogue);
+        LoginScene.StepUntil(() => app.loveDateSystem.m_DateData.emState == ENUM_DateStateType.ENUM_DateStateType_DatingTalk);
+        Next(dialogue);
+        Assert.Equal(100801, app.dialogueSystem.currentDialogue);
+        Next(dialogue);
+        LoveDate_LoveGameSetting game = app.loveDateSystem.m_Manager.loveGame;
+        Look();
+        for (int question = 0; question < 5; question++)
+        {
+            LoginScene.StepUntil(() => !game.isLock);
+            LoveDate_LoveGameItem card = UnityEngine.Object.FindObjectsOfType<LoveDate_LoveGameItem>().Single(c => c.cardItem.spriteName == game.questionIcon.spriteName);
+            card.SendMessage("OnClick");
+            Assert.Equal("Perfect!", card.performance.text);
+        }
+        LoginScene.StepUntil(() => app.dialogueSystem.currentDialogue == 100811);
+        Next(dialogue);
         LoginScene.StepUntil(() => app.dialogueSystem.currentDialogue == 9827);
         Assert.Equal(ENUM_DateStateType.ENUM_DateStateType_Finish, app.loveDateSystem.m_DateData.emState);
     }

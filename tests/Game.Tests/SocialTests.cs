@@ -579,6 +579,9 @@ public class SocialTests : IDisposable
         Fill(manager, ui);
         // The rank panel keeps the ranking it is handed; its tab pages (the rows drawn) are not built.
         manager.agencyRankPanel.AddComponent<StarAgencyRankUIManage>().enabled = false;
+        // The training panel, closed until it is opened.
+        Fill(manager.agencyRaisePanel.AddComponent<StarAgencyRaise>(), manager.agencyRaisePanel);
+        manager.agencyRaisePanel.SetActive(false);
         app.starAgencySystem.m_StarAgencyManager = manager;
         ui.SetActive(true);
         return manager;
@@ -626,6 +629,21 @@ public class SocialTests : IDisposable
 
         LoginScene.StepUntil(() => oneCup.investedSprite.gameObject.activeSelf);
         Assert.False(invest.agencyItems[1].investedSprite.gameObject.activeSelf);
+        Assert.Contains(ConfirmWindows(), w => w.label.text == "Thank you for investing in the agency!");
+    }
+
+    [Fact]
+    public void AgencyTrainingShowsTheTriesLeftOfTheDailyLimit()
+    {
+        StarAgencyManager manager = OpenStarAgency(9601);
+        LoginScene.StepUntil(() => manager.agencyLobbyPanel.activeSelf && !manager.agencyListPanel.activeSelf);
+
+        manager.OpenAgencyPanel(ENUM_StarAgencyPanelType.StarAgencyRaise);
+
+        StarAgencyRaise raise = manager.agencyRaisePanel.GetComponent<StarAgencyRaise>();
+        LoginScene.StepUntil(() => Get<UILabel>(raise, "m_UILabRaiseTimes").text == "Tries left today: 5/5");
+        Assert.True(Get<GameObject>(raise, "m_UnnullContentGO").activeSelf);
+        Assert.False(Get<GameObject>(raise, "m_NullMaskGO").activeSelf);
     }
 
     [Fact]
