@@ -287,6 +287,14 @@ public class CommerceTests : IDisposable
         manager.ItemGrid = Child(manager.shopPanel, "Grid").AddComponent<UIGrid>();
         manager.itemInfo = Child(manager.ItemGrid.gameObject, "Goods");
         manager.itemInfo.SetActive(false);
+        ShoppingMallItemInfo tile = manager.itemInfo.AddComponent<ShoppingMallItemInfo>();
+        tile.item = Child(manager.itemInfo, "Item");
+        tile.itemIcon = Child(manager.itemInfo, "Icon").AddComponent<UISprite>();
+        tile.itemCount = Child(manager.itemInfo, "Count").AddComponent<UILabel>();
+        tile.itemCurrencyIcon = Child(manager.itemInfo, "Currency").AddComponent<UISprite>();
+        tile.itemCurrencyCount = Child(manager.itemInfo, "Price").AddComponent<UILabel>();
+        // The sold-out mark shows until the tile sets it.
+        tile.itemSoldOutIcon = Child(manager.itemInfo, "SoldOut");
         manager.nextRefreshTime = Child(manager.shopPanel, "NextRefreshTime").AddComponent<UILabel>();
         manager.confirmPanel = Child(prefab, "ConfirmPanel");
         manager.confirmPanel.SetActive(false);
@@ -340,6 +348,10 @@ public class CommerceTests : IDisposable
         Assert.Equal(goods, app.shoppingMallSystem.GetGoodsStoreData(storeID).sGoods);
         Assert.Equal(goods.Length, GoodsTiles(manager));
         Assert.True(manager.shopPanel.activeSelf);
+        // Each tile shows its price in the store's currency (a shipped Item row) and no sold-out mark.
+        ShoppingMallItemInfo[] tiles = manager.ItemGrid.GetComponentsInChildren<ShoppingMallItemInfo>().Where(t => t.gameObject != manager.itemInfo).ToArray();
+        Assert.Equal(goods.Select(g => GameDataDB.GoodsDB.GetData(g).CostItemCount.ToString()), tiles.Select(t => t.itemCurrencyCount.text));
+        Assert.DoesNotContain(tiles, t => t.itemSoldOutIcon.activeSelf);
     }
 
     [Fact]
@@ -399,27 +411,34 @@ public class CommerceTests : IDisposable
         return button;
     }
 
-    [Fact]
-    public void ItemMallPriceFollowsTheDayPurchasesAndIsPaidOnConfirm()
+    /// <summary>
+    /// The store list of that kind with its button template, and the yes/no purchase dialog prefab;
+    /// the buttons the list made.
+    /// </summary>
+    static Store_ItemButtonEvent[] StoreList(Store_SetupItemList.StoreType type)
     {
-        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 1;
-        // The yes/no purchase dialog prefab.
         GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/TrueFalseItem");
         TrueFalseItem dialog = prefab.AddComponent<TrueFalseItem>();
         Set(dialog, "m_UILabText", Child(prefab, "Text").AddComponent<UILabel>());
         Set(dialog, "itemInfo", StoreButton(prefab, "Item"));
         Set(dialog, "itemName", Child(prefab, "Name").AddComponent<UILabel>());
         Set(dialog, "itemDescription", Child(prefab, "Description").AddComponent<UILabel>());
-        // The store list with its button template.
         GameObject root = new GameObject("StoreMenuRoot");
         root.SetActive(false);
         Store_SetupItemList list = root.AddComponent<Store_SetupItemList>();
-        list.storeType = Store_SetupItemList.StoreType.Money;
+        list.storeType = type;
         list.itemButton = StoreButton(root, "ItemButton").gameObject;
         list.itemButton.SetActive(false);
         root.SetActive(true);
         EngineLoop.Step(GamePlayer.FrameTime);
-        Store_ItemButtonEvent button = root.GetComponentsInChildren<Store_ItemButtonEvent>().Single(b => b.gameObject != list.itemButton);
+        return root.GetComponentsInChildren<Store_ItemButtonEvent>().Where(b => b.gameObject != list.itemButton).ToArray();
+    }
+
+    [Fact]
+    public void ItemMallPriceFollowsTheDayPurchasesAndIsPaidOnConfirm()
+    {
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 1;
+        Store_ItemButtonEvent button = StoreList(Store_SetupItemList.StoreType.Money).Single();
         Assert.Equal("20", button.priceValue.text);
         Assert.True(button.diamondPrice.activeSelf);
 
@@ -473,6 +492,21 @@ public class CommerceTests : IDisposable
             StepFor(0.5);
             Assert.Equal("x", cartManager.diamondTotal.text);
         }
+    }
+
+    [Fact]
+    public void LimitedStoreSlotIsAskedForAtItsResetRulePrice()
+    {
+        // Slot 1 of the running limited store (LimtedStore 9800): its first purchase costs the first price of its reset rule.
+        Store_ItemButtonEvent slot = StoreList(Store_SetupItemList.StoreType.LimitedStore)[1];
+        Assert.Equal(GameDataDB.ResetRuleDB.GetData(9401).GetResetPrice(0).ToString(), slot.priceValue.text);
+
+        slot.SendMessage("OnClick");
+        Assert.Equal("Energy Drink", TrueFalseItem.instance.transform.Find("Name").GetComponent<UILabel>().text);
+        TrueFalseItem.instance.OnClickYes();
+
+        LoginScene.StepUntil(() => TrueFalseItem.instance == null);
+        Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_LimtedStoreBuy));
     }
 
     // ---------- VIP ----------
@@ -605,19 +639,20 @@ public class CommerceTests : IDisposable
     }
 
     [Fact]
-    public void SingleDrawRevealsThePrizeDrawnInThePickedBox()
+    public void DaysFreeSingleDrawRevealsThePrizeDrawnInThePickedBox()
     {
-        app.roleSystem.SetRole_Diamond(10);
         DrawingBox_Button entrance = DrawingBoxEntrance();
         entrance.OnClickButton();
         LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<DrawingBox_Lottery>().Any(l => l.onClick != null));
         DrawingBoxUIManager ui = UnityEngine.Object.FindObjectsOfType<DrawingBoxUIManager>().Single(m => m.name.EndsWith("(Clone)"));
         Func<bool> operable = () => (bool)ui.GetType().GetField("m_Operable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ui);
         LoginScene.StepUntil(operable);
-        // The single-draw button, then yes on the confirm box: the reveal view opens.
-        ui.transform.Find("Once").SendMessage("OnClick");
-        LoginScene.StepUntil(operable);
-        ui.OnClickCheckBox_Yes();
+        // The box's free draw of the day (FreeType 1) is offered on the single-draw button.
+        Transform once = ui.transform.Find("Once");
+        Assert.True(once.Find("onceFreeLabel").gameObject.activeSelf);
+        Assert.False(once.Find("onceCostLabel").gameObject.activeSelf);
+        // Without gems, the single-draw button opens the reveal view with no confirm box.
+        once.SendMessage("OnClick");
         LoginScene.StepUntil(() => ui.GetComponentsInChildren<DrawingBox_ObtainUI>().Any(o => o.name.EndsWith("(Clone)")));
         Transform picked = ui.GetComponentsInChildren<DrawingBox_ObtainUI>().Single(o => o.name.EndsWith("(Clone)")).transform.Find("Box1");
         LoginScene.StepUntil(() => picked.GetComponent<DrawingBox_ObtainBox>().m_OnClick != null);
@@ -626,11 +661,11 @@ public class CommerceTests : IDisposable
 
         UILabel name = picked.Find("Name").GetComponent<UILabel>();
         LoginScene.StepUntil(() => name.text != string.Empty);
-        // The prize the server drew is in the bag and shown in the picked box; the points grow by the price.
+        // The prize the server drew is in the bag and shown in the picked box; the next free draw waits.
         int won = app.roleSystem.GetItemCount(1) == 1 ? 1 : 9401;
         Assert.Equal(1, app.roleSystem.GetItemCount(won));
         Assert.Equal(GameDataDB.ItemDB.GetData(won).Name, name.text);
-        Assert.Equal(10, app.drawingBoxSystem.cumScore);
+        Assert.True(app.drawingBoxSystem.GetDrawingBoxFree(9401) > 0);
     }
 
     // ---------- In-app purchase ----------
