@@ -107,12 +107,21 @@ public class FashionTests : IDisposable
     [Fact]
     public void WardrobeReturnWithTopOnlySendsNothing()
     {
+        // The confirm window prefab, so the refusal can be read.
+        UI_SetupConfirmWindow window = Prefab("UI_SetupConfirmWindow").AddComponent<UI_SetupConfirmWindow>();
+        foreach (string panel in new[] { "windowsPanel", "stringPanel", "lessItemPanel", "confirmButton", "checkButton", "label" })
+        {
+            GameObject part = new GameObject(panel);
+            part.transform.parent = window.transform;
+            SetField(window, panel, panel == "label" ? part.AddComponent<UILabel>() : (object)part);
+        }
         UI_ReturnButtonEvent back = OpenWardrobe();
         ClickClothes(9303);
 
         back.SendMessage("OnClick");
         StepFor(0.5);
 
+        Assert.Equal("Put on a full outfit first.", UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>().label.text);
         Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Wear));
         Assert.NotNull(App.wardrobeSystem.m_WardrobeUI);
         Assert.Equal(0, App.avatarSystem.defaultWearData[10]);
@@ -242,10 +251,10 @@ public class FashionTests : IDisposable
         Assert.Equal("Park", slotName.text);
     }
 
-    // The strengthen screen as its prefab holds it, open on the group of an owned jacket, the jacket chosen.
-    StrengthenUIManager OpenStrengthenOnJacket()
+    // The strengthen screen as its prefab holds it, open on the upper-body group with an owned piece of it, the piece chosen.
+    StrengthenUIManager OpenStrengthenOn(int clothesGUID)
     {
-        Own(9304);
+        Own(clothesGUID);
 
         GameObject ui = new GameObject("StrengthenUI");
         ui.SetActive(false);
@@ -261,7 +270,7 @@ public class FashionTests : IDisposable
 
         App.strengthenSystem.OnStrengthenUISwitch(true, ENUM_ClothesGroup.ENUM_ClothesGroup_0);
         manager.GetClothesData(0).SendMessage("OnClick");
-        Assert.Equal("Denim Jacket", ((UILabel)typeof(StrengthenUIManager).GetField("uiLabItemName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager)).text);
+        Assert.Equal(GameDataDB.ClothesDB.GetData(clothesGUID).Name, ((UILabel)typeof(StrengthenUIManager).GetField("uiLabItemName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager)).text);
         return manager;
     }
 
@@ -277,7 +286,8 @@ public class FashionTests : IDisposable
     public void StrengthenIsSentOnlyWithEnoughMoney(int money, bool sent)
     {
         Role.sRoleBaseData.iMoney = money;
-        StrengthenUIManager manager = OpenStrengthenOnJacket();
+        // The shipped dress (wear position 13).
+        StrengthenUIManager manager = OpenStrengthenOn(9302);
         StrengthenUI_ClotgesBox box = manager.GetClothesData(0);
 
         manager.OnClickExecute();
@@ -295,7 +305,8 @@ public class FashionTests : IDisposable
     public void StrengthenWaitsForItsCooldown()
     {
         Role.sRoleBaseData.iMoney = 1000;
-        StrengthenUIManager manager = OpenStrengthenOnJacket();
+        // The shipped blouse (wear position 10).
+        StrengthenUIManager manager = OpenStrengthenOn(9303);
         StrengthenUI_ClotgesBox box = manager.GetClothesData(0);
         manager.OnClickExecute();
         LoginScene.StepUntil(() => Upgraded(manager, box));
@@ -452,6 +463,18 @@ public class FashionTests : IDisposable
 
         LoginScene.StepUntil(() => !detail.gameObject.activeSelf);
         Assert.True(formulaPage.activeSelf);
+    }
+
+    [Fact]
+    public void DyeMakerRecipeCanBeMadeFromTheBaseAndNeutralizerInTheBag()
+    {
+        scene.server.GiveItem("Fay", 9704, 1);
+        scene.server.GiveItem("Fay", 9705, 1);
+        LoginScene.StepUntil(() => App.roleSystem.GetItemCount(9704) == 1 && App.roleSystem.GetItemCount(9705) == 1);
+
+        // The recipe page's dye-making group lists its recipes with what the bag allows.
+        Dye_FormulaDyeMakeButton group = new GameObject("Group_DyeMake").AddComponent<Dye_FormulaDyeMakeButton>();
+        Assert.Equal(DyeSystem.ENUM_MakeStatus.Allow, group.CollectDataList().Find(r => r.GUID == 9700).e_MakeStatus);
     }
 
     [Fact]

@@ -27,12 +27,20 @@ public class LoginTests : IDisposable
         Assert.Equal("Amy", SWDApplication.instance.roleSystem.GetRoleName());
     }
 
-    [Fact]
-    public void IllegalRoleNameIsNotSent()
+    [Theory]
+    [InlineData("Amy Lee", "That name has characters that are not allowed.")]
+    [InlineData("AmyLeeAmyLeeA", "That name is too long.")]
+    [InlineData("", "Please enter a name.")]
+    public void RefusedRoleNameIsNotSentAndSaysWhy(string name, string refusal)
     {
         scene.StartToLogin();
+        // The confirm window prefab, so the refusal can be read.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
+        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
+        window.windowsPanel = window.stringPanel = window.lessItemPanel = window.confirmButton = window.checkButton = new GameObject("Panel");
+        window.label = prefab.AddComponent<UILabel>();
         scene.ClickLoginToCreateRole();
-        scene.ClickCreateRole("Amy Lee");
+        scene.ClickCreateRole(name);
 
         Stopwatch clock = Stopwatch.StartNew();
         while (clock.Elapsed.TotalSeconds < 1)
@@ -41,6 +49,7 @@ public class LoginTests : IDisposable
             Thread.Sleep(2);
         }
         Assert.Equal(ENUM_LoginState.ENUM_LoginState_WaitCreateRole, LoginScene.loginState);
+        Assert.Equal(refusal, UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>().label.text);
     }
 
     [Fact]
