@@ -264,6 +264,10 @@ public class SWDApplication : MonoBehaviour
 
         UpdateLoginState();
         CheckPackageTimeOut();
+
+        // Android的返回鍵：交給渠道SDK的退出
+        if (Input.GetKeyDown(KeyCode.Escape))
+            tempDataSystem.SDKExitGame();
     }
 
     /// <summary>
@@ -805,6 +809,24 @@ public class SWDApplication : MonoBehaviour
         tempDataSystem.strGuid = uid;
         tempDataSystem.strToken = token;
         tempDataSystem.SDKLoginSuccess(true);
+    }
+
+    /// <summary>
+    /// Android端Activity以訊息回覆的結果，"true"是成功
+    /// </summary>
+    public void ShareCloseUpPhotoCallback(string success)
+    {
+        tempDataSystem.ShareCloseUpPhotoCallback(success == "true");
+    }
+
+    public void SDKLogoutSuccess(string success)
+    {
+        tempDataSystem.SDKLogoutSuccess(success == "true");
+    }
+
+    public void callChangeAccount(string msg)
+    {
+        tempDataSystem.callChangeAccount();
     }
 
     public void QuickSDKLoginError(string errMsg)

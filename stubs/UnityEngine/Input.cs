@@ -5,6 +5,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
+        Escape = 27,
         A = 97, I = 105, O = 111, P = 112,
         F1 = 282, F2 = 283, F4 = 285,
     }

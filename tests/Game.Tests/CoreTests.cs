@@ -311,6 +311,29 @@ public class CoreTests : IDisposable
         Assert.Equal(Screen.width, magazine.mainTexture.width);
     }
 
+    [Theory]
+    [InlineData("true", "Photo shared.")]
+    [InlineData("false", "Photo sharing failed.")]
+    public void PhotoShareAnswerOnGameRootShowsItsResultAndTurnsThePage(string answer, string text)
+    {
+        scene.LogIn("Amy");
+        BuildConfirmWindow();
+        CloseUpButtonEvent share = new GameObject("ShareToFB").AddComponent<CloseUpButtonEvent>();
+        share.closeUpEvent = CloseUpButtonEvent.CUEvent.CU_ShareToFB;
+        share.eventObject = new GameObject("SharePage");
+        GameObject shared = new GameObject("Shared");
+        shared.SetActive(false);
+        share.eventObject.AddComponent<SwitchGameobjectEnable>().enableObjects = new[] { shared };
+        share.SendMessage("OnClick");
+        LoginScene.StepUntil(() => ConfirmWindows().Any(w => w.label.text == "This feature is not open yet."));
+
+        // The activity's answer, as a message to the hub's object.
+        GameObject.Find("GameRoot").SendMessage("ShareCloseUpPhotoCallback", answer);
+
+        LoginScene.StepUntil(() => ConfirmWindows().Any(w => w.label.text == text));
+        Assert.True(shared.activeSelf);
+    }
+
     // ---- CG memories and close-up photos ----
 
     [Fact]
