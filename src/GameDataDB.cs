@@ -36,7 +36,7 @@ public class GameDataDB{
     /// </summary>
     public static AssetBundleLoader m_AssetBundleLoader = new AssetBundleLoader();
     public static Dictionary<string, DBFLoadData> DBFPathDictionary = new Dictionary<string, DBFLoadData>();
-    private static int[] m_sFunctionSwitch = new int[56];//功能开关数组
+    private static int[] m_sFunctionSwitch = new int[(int)ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_Max];//功能开关数组
 
     /// <summary>
     /// 協助伺服器與客舨資料一致檢查的容器，不發出請求給伺服器時(開發模式)，忽略此設定
@@ -1722,9 +1722,9 @@ public class GameDataDB{
 		}
 
 		int data = 0;
-		// FunctionSwitch rows are looked up by GUID 0 to 55, one for each slot in
-		// m_sFunctionSwitch. A missing row leaves its slot at 0.
-		for (int i = 0; i < 56; i++) 
+		// FunctionSwitch rows are looked up by GUID 0 to ENUM_FunctionSwitchType_Max - 1, one for each
+		// slot in m_sFunctionSwitch. A missing row leaves its slot at 0.
+		for (int i = 0; i < (int)ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_Max; i++) 
 		{
 			S_FunctionSwitch_Tmp functionSwitch = FunctionSwitchDB.GetData(i);
 			if(functionSwitch != null)
@@ -1789,7 +1789,7 @@ public class GameDataDB{
 				return 0;
 			}
 		}
-		// A type outside the 56 slots returns 0 instead of throwing.
+		// A type outside the slots returns 0 instead of throwing.
 		if((int)type < 0 || (int)type >= m_sFunctionSwitch.Length)
 		{
 			return 0;

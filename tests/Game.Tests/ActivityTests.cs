@@ -47,15 +47,9 @@ public class ActivityTests : IDisposable
         scene.server.Push("main", packet);
     }
 
-    static void Switch(ENUM_FunctionSwitchType type, int value)
-    {
-        GameDataDB.FunctionSwitchDB.GetData((int)type).Value_0 = value;
-        GameDataDB.InitFunctionSwitch();
-    }
-
     /// <summary>
-    /// The lobby's activity entrance as its prefab holds it (banner box, mask, board), on a role of
-    /// level 2, from which the entrance shows.
+    /// The lobby's activity entrance as its prefab holds it (banner box with its link button, mask,
+    /// board), on a role of level 2, from which the entrance shows.
     /// </summary>
     static Activity_EntranceButton BuildEntrance()
     {
@@ -67,7 +61,9 @@ public class ActivityTests : IDisposable
         GameObject board = Child(go, "Board");
         GameObject box = Child(board, "Box");
         box.SetActive(false);
-        Set(entrance, "m_BoxPrefab", box.AddComponent<Activity_InformationBox>());
+        Activity_InformationBox boxPrefab = box.AddComponent<Activity_InformationBox>();
+        Set(boxPrefab, "m_URLButton", Child(box, "URLButton"));
+        Set(entrance, "m_BoxPrefab", boxPrefab);
         Set(entrance, "maskGO", Child(go, "Mask"));
         Set(entrance, "uiManagerParent", Child(go, "UIParent").transform);
         Set(entrance, "informationGO", board);
@@ -87,13 +83,11 @@ public class ActivityTests : IDisposable
     [Fact]
     public void EntranceAsksFestivalInfoAndShowsItsBanner()
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_4, 1);
         Activity_EntranceButton entrance = BuildEntrance();
 
         entrance.OnClickActiveButton();
 
-        LoginScene.StepUntil(() => Boxes().Length > 0);
-        Assert.Contains(Boxes(), b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_0 && b.guid == 9500);
+        LoginScene.StepUntil(() => Boxes().Any(b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_0 && b.guid == 9500));
         Assert.True(ActivityFestivalSystem.instance.IsActivityOpen(9500));
     }
 
@@ -198,7 +192,6 @@ public class ActivityTests : IDisposable
     [Fact]
     public void WheelInfoLightsTheBannerForAFreeTurn()
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
         Activity_EntranceButton entrance = BuildEntrance();
 
         PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
@@ -211,7 +204,6 @@ public class ActivityTests : IDisposable
     [Fact]
     public void WheelGameTakesTheCountersLeft()
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
         Activity_EntranceButton entrance = BuildEntrance();
         PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
         Push(new JSONPG_MtoC_WheelInfoResult { iDBFID = 9500, iMoneyWheelICount = 5, iMoneyFreeCount = 1 }, PacketID.ENUM_JSONPG_MtoC_WheelInfoResult);
@@ -230,7 +222,6 @@ public class ActivityTests : IDisposable
     [InlineData(false, true, 1000)]
     public void WheelTurnCostsThePriceOfItsCurrencyTimesTheTurns(bool diamond, bool tenTurns, int cost)
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_5, 1);
         BuildEntrance();
         PostInfo(ENUM_ActivityType.ENUM_ActivityType_2, 9500);
         if (diamond)
@@ -253,7 +244,6 @@ public class ActivityTests : IDisposable
     [InlineData(5, 100, false)]
     public void GrowDataLightsTheBannerWhileTodaysRewardWaits(int todayScore, int lastDay, bool lit)
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_12, 1);
         Activity_EntranceButton entrance = BuildEntrance();
         app.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay = 100;
         GrowData(todayScore, lastDay);
@@ -363,7 +353,6 @@ public class ActivityTests : IDisposable
     [InlineData(true, true, false)]
     public void FirstPayRewardIsClaimedOnceAfterAPayment(bool paid, bool claimed, bool given)
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_21, 1);
         BuildEntrance();
         FirstPayRewardPage page = BuildFirstPay();
         uint flags = (paid ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bPay : 0) | (claimed ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward : 0);
@@ -384,7 +373,6 @@ public class ActivityTests : IDisposable
     [InlineData(20, 2u, false)]
     public void OperationalRewardDataLightsTheBannerOfAnUnclaimedReachedReward(int value, uint claimedFlags, bool lit)
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26, 1);
         Push(new JSONPG_MtoC_RoleSync_UpdateOperationalRewardData { emType = ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, iGroup = 1, iValue = value, OperationalRewardFlag = claimedFlags }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].iGroup == 1);
         Activity_EntranceButton entrance = BuildEntrance();
@@ -397,7 +385,6 @@ public class ActivityTests : IDisposable
     [Fact]
     public void GetOperationalRewardMarksTheTierClaimed()
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_26, 1);
         scene.server.SetOperationalReward("Amy", ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, 1, 20);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[0].iValue == 20);
         Activity_EntranceButton entrance = BuildEntrance();
@@ -669,7 +656,6 @@ public class ActivityTests : IDisposable
     [Fact]
     public void DailyQuestRewardIsMarkedTaken()
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_16, 1);
         Push(new JSONPG_MtoC_RoleSync_QuestDailyCount { emQuestDailyType = (ENUM_QuestDailyType)1, iCount = 3 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_QuestDailyCount);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.sQuestDaily.sCount[1] == 3);
         GameObject go = new GameObject("DailyQuest");
@@ -750,7 +736,6 @@ public class ActivityTests : IDisposable
     [Fact]
     public void NpgFundOpensOnTheDaysRowAndPlayBuysAStep()
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_36, 1);
         BuildEntrance();
         BuildNpg();
         app.roleSystem.SetRole_Diamond(100);
@@ -770,9 +755,24 @@ public class ActivityTests : IDisposable
     [InlineData(5, false)]
     public void NpgFundClosesAtItsBuyLimit(int bought, bool open)
     {
-        Switch(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_36, 1);
         app.roleSystem.m_PlayerRoleData.sRoleBaseData.iActivityNpg_LastCount = bought;
 
         Assert.Equal(open, app.activitySystem.IsActivityOpen(ENUM_ActivityType.ENUM_ActivityType_15, 9500));
+    }
+
+    // ---- Buy to win ----
+
+    [Fact]
+    public void BuyToWinOpensFromItsBanner()
+    {
+        Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/BuyToWinUI").AddComponent<BuyToWinUIManager>();
+        Activity_EntranceButton entrance = BuildEntrance();
+        entrance.OnClickActiveButton();
+        LoginScene.StepUntil(() => Boxes().Any(b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_10 && b.guid == 9802));
+
+        Boxes().First(b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_10).SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => GameObject.Find("BuyToWinUI(Clone)") != null);
+        Assert.Equal(1, app.buyToWinSystem.OpenTimes);
     }
 }

@@ -528,15 +528,17 @@ public class CareerTests : IDisposable
     }
 
     [Fact]
-    public void ArenaStaysClosedWhileItsSwitchIsOff()
+    public void ArenaPlaceEntersTheArenaWithItsShippedSwitch()
     {
-        Assert.Equal(0, GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_3));
         Leisure_EntryScene arena = Place(9201);
+        arena.sceneObject.AddComponent<Leisure_SceneContent>().sceneBackground = arena.sceneObject.AddComponent<UISprite>();
+        arena.mapObject.AddComponent<MapTableSystem>();
+        arena.mapObject.AddComponent<MapSystem>();
+        SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
         arena.SendMessage("OnClick");
 
-        StepFor(0.3);
-        Assert.Equal(0, role.sRoleBaseData.iSceneID);
-        Assert.True(arena.mapObject.activeSelf);
+        LoginScene.StepUntil(() => role.sRoleBaseData.iSceneID == 9201);
+        Assert.False(arena.mapObject.activeSelf);
     }
 
     [Fact]
