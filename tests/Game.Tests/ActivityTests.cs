@@ -293,7 +293,7 @@ public class ActivityTests : IDisposable
     [Fact]
     public void GetGrowRankingWithoutRowsTellsTheRankingIsNotReady()
     {
-        BuildConfirmWindow();
+        LoginScene.BuildConfirmWindow();
 
         app.growSystem.ServerGetGrowRanking(9500);
 
@@ -385,7 +385,7 @@ public class ActivityTests : IDisposable
         Collider button = Child(go, "GetAp").AddComponent<BoxCollider>();
         Set(manager, "m_CderButton", button);
         BuildEntrance();
-        BuildConfirmWindow();
+        LoginScene.BuildConfirmWindow();
         Assert.True(app.rewardSystem.DisplayButtonByProvideAP());
 
         manager.OnClickGetAp();
@@ -840,27 +840,12 @@ public class ActivityTests : IDisposable
         Assert.Equal(ENUM_DateStateType.ENUM_DateStateType_Finish, app.loveDateSystem.m_DateData.emState);
     }
 
-    /// <summary>The confirm window prefab: panels, message label, confirm button and the yes/no pair.</summary>
-    static void BuildConfirmWindow()
-    {
-        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
-        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
-        window.windowsPanel = Child(prefab, "WindowsPanel");
-        window.stringPanel = Child(prefab, "StringPanel");
-        window.lessItemPanel = Child(prefab, "LessItemPanel");
-        window.label = Child(window.windowsPanel, "Label").AddComponent<UILabel>();
-        window.confirmButton = Child(window.windowsPanel, "ConfirmButton");
-        window.checkButton = Child(window.windowsPanel, "CheckButton");
-        window.checkOk = Child(window.checkButton, "CheckOk");
-        window.checkCancel = Child(window.checkButton, "CheckCancel");
-    }
-
     [Theory]
     [InlineData(ENUM_MissReply.ENUM_MissReply_Apologize, "Manager accepts the apology. Favor +0.")]
     [InlineData(ENUM_MissReply.ENUM_MissReply_Neglect, "The missed date is left as it is.")]
     public void MissPunishAnswerTellsTheReplysOutcome(ENUM_MissReply reply, string text)
     {
-        BuildConfirmWindow();
+        LoginScene.BuildConfirmWindow();
         app.loveDateSystem.m_DateData.iHeroID = 1;
 
         JsonSlot_Date.MissPunish(reply);

@@ -19,12 +19,8 @@ public class CommerceTests : IDisposable
     public CommerceTests()
     {
         scene.LogIn("Amy");
-        // The confirm window prefab as the game's art holds it, so the messages the game shows can be read.
-        GameObject window = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
-        UI_SetupConfirmWindow setup = window.AddComponent<UI_SetupConfirmWindow>();
-        foreach (string panel in new[] { "windowsPanel", "stringPanel", "lessItemPanel", "confirmButton", "checkButton" })
-            Set(setup, panel, Child(window, panel));
-        setup.label = Child(window, "Label").AddComponent<UILabel>();
+        // The confirm window prefab, so the messages the game shows can be read.
+        LoginScene.BuildConfirmWindow();
     }
 
     public void Dispose()

@@ -37,21 +37,6 @@ public class CoreTests : IDisposable
         return child;
     }
 
-    /// <summary>The confirm window prefab: panels, message label, confirm button and the yes/no pair.</summary>
-    static void BuildConfirmWindow()
-    {
-        GameObject prefab = Prefab("UI_SetupConfirmWindow");
-        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
-        window.windowsPanel = Child(prefab, "WindowsPanel");
-        window.stringPanel = Child(prefab, "StringPanel");
-        window.lessItemPanel = Child(prefab, "LessItemPanel");
-        window.label = Child(window.windowsPanel, "Label").AddComponent<UILabel>();
-        window.confirmButton = Child(window.windowsPanel, "ConfirmButton");
-        window.checkButton = Child(window.windowsPanel, "CheckButton");
-        window.checkOk = Child(window.checkButton, "CheckOk");
-        window.checkCancel = Child(window.checkButton, "CheckCancel");
-    }
-
     static UI_SetupConfirmWindow[] ConfirmWindows()
     {
         return UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>();
@@ -131,7 +116,7 @@ public class CoreTests : IDisposable
     public void ErrorResultShowsItsMessage(int result, string text, bool updateButton)
     {
         scene.LogIn("Amy");
-        BuildConfirmWindow();
+        LoginScene.BuildConfirmWindow();
 
         Push(new JSONPG_MtoC_PingResult { Result = result }, PacketID.ENUM_JSONPG_MtoC_PingResult);
 
@@ -192,7 +177,7 @@ public class CoreTests : IDisposable
     public void ClosingTheAnnouncementAsksTheConsentThatGatesTheResourceDownload(bool accept)
     {
         scene.StartToLogin();
-        BuildConfirmWindow();
+        LoginScene.BuildConfirmWindow();
         new GameObject("Labels").AddComponent<FixUILabelTool>().labels = new UILabel[0];
         ConnectingDisplay display = app.connectDisplay.GetComponent<ConnectingDisplay>();
         AuthorizeManager terms = Inactive<AuthorizeManager>(app.connectDisplay, "Authorize");
@@ -317,7 +302,7 @@ public class CoreTests : IDisposable
     public void PhotoShareAnswerOnGameRootShowsItsResultAndTurnsThePage(string answer, string text)
     {
         scene.LogIn("Amy");
-        BuildConfirmWindow();
+        LoginScene.BuildConfirmWindow();
         CloseUpButtonEvent share = new GameObject("ShareToFB").AddComponent<CloseUpButtonEvent>();
         share.closeUpEvent = CloseUpButtonEvent.CUEvent.CU_ShareToFB;
         share.eventObject = new GameObject("SharePage");
@@ -340,7 +325,7 @@ public class CoreTests : IDisposable
     public void UnlockingACGMemorySendsTheRequestAndTakesTheFlag()
     {
         scene.LogIn("Amy");
-        BuildConfirmWindow();
+        LoginScene.BuildConfirmWindow();
         app.ShowCheckWindow(CheckWindowType.UnlockCGStory, 9100);
         UI_SetupConfirmWindow check = ConfirmWindows().Single();
         Assert.Equal("Unlock this memory for 20 diamonds?", check.label.text);

@@ -108,13 +108,7 @@ public class FashionTests : IDisposable
     public void WardrobeReturnWithTopOnlySendsNothing()
     {
         // The confirm window prefab, so the refusal can be read.
-        UI_SetupConfirmWindow window = Prefab("UI_SetupConfirmWindow").AddComponent<UI_SetupConfirmWindow>();
-        foreach (string panel in new[] { "windowsPanel", "stringPanel", "lessItemPanel", "confirmButton", "checkButton", "label" })
-        {
-            GameObject part = new GameObject(panel);
-            part.transform.parent = window.transform;
-            SetField(window, panel, panel == "label" ? part.AddComponent<UILabel>() : (object)part);
-        }
+        LoginScene.BuildConfirmWindow();
         UI_ReturnButtonEvent back = OpenWardrobe();
         ClickClothes(9303);
 
@@ -514,16 +508,7 @@ public class FashionTests : IDisposable
     public void StorageUnlockFromTheLockedSlotIsBoughtOnlyWithEnoughDiamonds(int diamonds, int unlocked)
     {
         Role.sRoleBaseData.iDiamond = diamonds;
-        // The confirm window prefab: its panels, message and the check window's OK button.
-        GameObject prefab = Prefab("UI_SetupConfirmWindow");
-        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
-        foreach (string part in new[] { "windowsPanel", "stringPanel", "lessItemPanel", "confirmButton", "checkButton", "checkOk" })
-        {
-            GameObject child = new GameObject(part);
-            child.transform.parent = prefab.transform;
-            SetField(window, part, child);
-        }
-        window.label = window.windowsPanel.AddComponent<UILabel>();
+        LoginScene.BuildConfirmWindow();
 
         DressUpButton(0).SendMessage("OnClick");
         UI_SetupConfirmWindow check = UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>();

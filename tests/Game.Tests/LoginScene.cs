@@ -100,6 +100,28 @@ public class LoginScene : IDisposable
         Assert.True(done());
     }
 
+    /// <summary>The confirm window prefab: panels, message label, confirm button and the yes/no pair.</summary>
+    public static UI_SetupConfirmWindow BuildConfirmWindow()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
+        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
+        Func<GameObject, string, GameObject> child = (parent, name) =>
+        {
+            GameObject part = new GameObject(name);
+            part.transform.parent = parent.transform;
+            return part;
+        };
+        window.windowsPanel = child(prefab, "WindowsPanel");
+        window.stringPanel = child(prefab, "StringPanel");
+        window.lessItemPanel = child(prefab, "LessItemPanel");
+        window.label = child(window.windowsPanel, "Label").AddComponent<UILabel>();
+        window.confirmButton = child(window.windowsPanel, "ConfirmButton");
+        window.checkButton = child(window.windowsPanel, "CheckButton");
+        window.checkOk = child(window.checkButton, "CheckOk");
+        window.checkCancel = child(window.checkButton, "CheckCancel");
+        return window;
+    }
+
     public static ENUM_LoginState loginState
     {
         get { return SWDApplication.instance.tempDataSystem.loginState; }

@@ -35,10 +35,7 @@ public class LoginTests : IDisposable
     {
         scene.StartToLogin();
         // The confirm window prefab, so the refusal can be read.
-        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/UI_SetupConfirmWindow");
-        UI_SetupConfirmWindow window = prefab.AddComponent<UI_SetupConfirmWindow>();
-        window.windowsPanel = window.stringPanel = window.lessItemPanel = window.confirmButton = window.checkButton = new GameObject("Panel");
-        window.label = prefab.AddComponent<UILabel>();
+        LoginScene.BuildConfirmWindow();
         scene.ClickLoginToCreateRole();
         scene.ClickCreateRole(name);
 
