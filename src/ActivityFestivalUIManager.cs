@@ -1716,7 +1716,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
         //服裝
         SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
         // Restores the player's own look: the outfit list when the image mode is outfit, the wear
-        // list when it is none, and nothing for other modes.
+        // list when it is wear, and nothing for other modes.
         SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
         
         List<int> imageList = new List<int>();
@@ -1730,7 +1730,7 @@ public class ActivityFestivalUIManager : MonoBehaviour
                 imageList.Add(outfitGuid);
             }
         }
-        else if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None)
+        else if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear)
         {
             for (int i = 0; i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData.Count; ++i)
             {

@@ -72,11 +72,11 @@ public class ActivityTool
 		SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
 		SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
 
-		// tmpRes stays null for any clothes image mode other than None or Outfit, and the loop
+		// tmpRes stays null for any clothes image mode other than Wear or Outfit, and the loop
 		// below then throws.
 		List<int> tmpRes = null;
 
-		if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None) {
+		if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear) {
 			tmpRes = new List<int>(SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData);
 		}
 		else if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit) {

@@ -311,7 +311,7 @@ public class CharmUIManager : IGameUI {
 				equipGUID.Add(guid);
 			}
 		}
-		else if( SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None ) {
+		else if( SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear ) {
 			for( int i = 0; i < SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData.Count; ++i ) {
 				int guid = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData[i];
 				equipGUID.Add(guid);

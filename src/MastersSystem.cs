@@ -198,12 +198,12 @@ public class MastersSystem {
         SWDApplication.instance.avatarSystem.ResetDefaultWearData(ENUM_ClothesImage.ENUM_CLothesImage_None);
         List<int> wearData = new List<int>();
 
-        // Outfit image uses the outfit list and None uses the normal wear list; any other image
+        // Outfit image uses the outfit list and Wear uses the normal wear list; any other image
         // value leaves the list empty, so only salon parts and hair color are applied.
         if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit) {
             wearData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sOutfitData;
         }
-        else if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None) {
+        else if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear) {
             wearData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData;
         }
 

@@ -24,8 +24,8 @@ public class OperationalRewardUIManage : MonoBehaviour
     private OperationalRewardSlot2 m_Slot2;
 
     /// <summary>
-    /// Slots for the Diamond, LoginDay and StorePay layout; null until OpenUI builds them and after
-    /// Clear.
+    /// Slots for the StoredTotal, Diamond, LoginDay and StorePay layout; null until OpenUI builds
+    /// them and after Clear.
     /// </summary>
     private List<OperationalRewardSlot> m_AllSlots1 = null;
 
@@ -93,7 +93,8 @@ public class OperationalRewardUIManage : MonoBehaviour
         // Slots from an earlier open are destroyed before new ones are built, so calling OpenUI
         // again does not stack duplicates.
         Clear();
-        if ( sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond ||
+        if ( sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal ||
+             sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond ||
              sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_LoginDay ||
              sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_StorePay )
         {
@@ -175,7 +176,8 @@ public class OperationalRewardUIManage : MonoBehaviour
             LabelNowCount.text = string.Format(SentenceManager.GetSystemSentence(32001 + (int)sOperationalReward.emType), (OKCount), (m_AllSlots2.Count));
         }
 
-        if (sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond  ||
+        if (sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal ||
+             sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond  ||
              sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_LoginDay ||
              sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_ActiveDeposit ||
              sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_ActiveConsume 
@@ -273,7 +275,8 @@ public class OperationalRewardUIManage : MonoBehaviour
         S_OperationalReward sOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)nowType];
         List<S_OperationalReward_Tmp> OperatoinalRewardList = S_OperationalReward_Tmp.GetOperationalRewardTmp(sOperationalReward.emType, sOperationalReward.iGroup);
 
-        if (sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond ||
+        if (sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal ||
+            sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond ||
             sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_LoginDay ||
             sOperationalReward.emType == ENUM_OperationalRewardType.ENUM_OperationalRewardType_StorePay)
         {

@@ -377,6 +377,24 @@ public class ActivityTests : IDisposable
         Assert.True(today.transform.FindChild("AlreadyGot").gameObject.activeSelf);
     }
 
+    /// <summary>A new role wears its wear list (image Wear); its clothes reach only textures (art not here), and the restore shows the avatar after putting them on.</summary>
+    [Fact]
+    public void ClosingTheLoginCalendarRestoresAWearRolesAvatar()
+    {
+        Assert.Equal(ENUM_ClothesImage.ENUM_ClothesImage_Wear, app.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage);
+        BuildLoginCalendar();
+        ClickBanner(BuildEntrance(), ENUM_ActivityType.ENUM_ActivityType_4);
+        LoginScene.StepUntil(() => ActivityLoginRewardSys.instance.uiManager != null);
+        ActivityLoginRewardUIManage calendar = ActivityLoginRewardSys.instance.uiManager;
+        // Faded in, the calendar shows the avatar in its preview.
+        LoginScene.StepUntil(() => app.avatarSystem.GetAvatarActive());
+
+        calendar.BackLobby();
+
+        LoginScene.StepUntil(() => calendar == null);
+        Assert.True(app.avatarSystem.GetAvatarActive());
+    }
+
     [Fact]
     public void ProvideAPClosesTheWindowClaimedAndTellsItsAP()
     {
@@ -450,22 +468,48 @@ public class ActivityTests : IDisposable
         Assert.Equal(lit, Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_9, 9500));
     }
 
-    /// <summary>A tier of the stored total (pay totals) or of the diamonds spent (kind 1), each on its own banner.</summary>
+    /// <summary>The tier screen as the "OperationalRewardUI" prefab holds it: title, texts, progress line and a tier slot template with four prizes and its buttons.</summary>
+    static void BuildOperationalReward()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/OperationalRewardUI");
+        OperationalRewardUIManage manager = prefab.AddComponent<OperationalRewardUIManage>();
+        foreach (string label in new[] { "LabelTitle", "LabelContext", "LabelTimeNote", "LabelNowCount" })
+            Set(manager, label, Child(prefab, label).AddComponent<UILabel>());
+        Set(manager, "NowCount", Child(prefab, "NowCount"));
+        GameObject box = Child(prefab, "Slot");
+        OperationalRewardSlot slot = box.AddComponent<OperationalRewardSlot>();
+        Set(slot, "m_RewardTitle", Child(box, "Title").AddComponent<UILabel>());
+        Set(slot, "m_GetRewardIcon", box.AddComponent<UISprite>());
+        foreach (string button in new[] { "m_GetReward", "m_AlreadyGetReward", "m_GoPay" })
+            Set(slot, button, Child(box, button).AddComponent<UIButton>());
+        Set(slot, "m_Icon", Enumerable.Range(0, 4).Select(i => Child(box, "Icon" + i).AddComponent<UISprite>()).ToArray());
+        Set(slot, "m_RewardName", Enumerable.Range(0, 4).Select(i => Child(box, "Name" + i).AddComponent<UILabel>()).ToArray());
+        Set(slot, "m_Count", Enumerable.Range(0, 4).Select(i => Child(box, "Count" + i).AddComponent<UILabel>()).ToArray());
+        Set(manager, "m_Slot", slot);
+    }
+
+    /// <summary>A tier of the stored total (pay totals) or of the diamonds spent (kind 1), each opened from its own banner and claimed from its slot.</summary>
     [Theory]
     [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, ENUM_ActivityType.ENUM_ActivityType_9, 9500)]
     [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, ENUM_ActivityType.ENUM_ActivityType_8, 9501)]
-    public void GetOperationalRewardMarksTheTierClaimed(ENUM_OperationalRewardType kind, ENUM_ActivityType banner, int tier)
+    public void OperationalRewardTierShowsAndIsClaimedFromItsSlot(ENUM_OperationalRewardType kind, ENUM_ActivityType banner, int tier)
     {
         scene.server.SetOperationalReward("Amy", kind, 1, 20);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue == 20);
         Activity_EntranceButton entrance = BuildEntrance();
         PostInfo(banner, tier);
         Assert.True(Notified(entrance, banner, tier));
-        new GameObject("OperationalRewardUI").AddComponent<OperationalRewardUIManage>();
+        BuildOperationalReward();
+        ClickBanner(entrance, banner);
+        LoginScene.StepUntil(() => GameObject.Find("OperationalRewardUI(Clone)") != null);
+        OperationalRewardSlot slot = GameObject.Find("OperationalRewardUI(Clone)").GetComponentsInChildren<OperationalRewardSlot>().Single(s => s.gameObject.activeSelf);
+        GameObject claim = slot.transform.FindChild("m_GetReward").gameObject;
+        Assert.True(claim.activeSelf);
 
-        JsonSlot_Reward.GetOperationalReward(tier);
+        claim.SendMessage("OnClick");
 
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[(int)kind].sFlag.GetFlag(1));
+        LoginScene.StepUntil(() => slot.transform.FindChild("m_AlreadyGetReward").gameObject.activeSelf);
+        Assert.False(claim.activeSelf);
         Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue);
         PostInfo(banner, tier);
         Assert.False(Notified(entrance, banner, tier));
