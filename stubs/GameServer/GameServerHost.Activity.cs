@@ -17,9 +17,14 @@
 //   part and LastActivityLoginRewardDay, today); past a row's last day, the next row's first.
 // - ProvideAP: LastProvideAP for the ProvideAP row whose hours hold the server hour now (year day *
 //   100 + its GUID) and iAddAP, the row's AP; no row open now answers ProvideAPResult_TimeError.
-// The login's base data carries the server's year day and the role's calendar and free-AP claims.
+// - GrowReward: RS_UpdateGrowData of the grow contest with today (the server's year day) as its
+//   last claim day.
+// - GetFirstPayReward: the role's progress flag (SetValueForInt ProgressFlag) with bFirstPayReward set.
+// The login's base data carries the server's year day, the role's calendar and free-AP claims and
+// its progress flag.
 // SetOperationalReward stands for the payments or logins an operational reward counts: it stores
-// the role's progress on one and pushes it.
+// the role's progress on one and pushes it. SetGrowScore stands for the scores the role earned in
+// a grow contest: it stores them and pushes the grow data.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,6 +55,9 @@ namespace GameServer
             public int loginRewardDay;
             // The free-AP window claimed last, as year day * 100 + its row's GUID.
             public int lastProvideAP;
+            // The grow contests' data by contest id, and the role's progress flags (ENUM_RoleProgressFlag bits).
+            public Dictionary<int, JSONPG_MtoC_RoleSync_UpdateGrowData> grow = new Dictionary<int, JSONPG_MtoC_RoleSync_UpdateGrowData>();
+            public uint progressFlag;
         }
 
         /// <summary>The server's day (UTC+8, as the client counts it) as its day of the year, which the daily claims compare with.</summary>
@@ -65,6 +73,7 @@ namespace GameServer
             data.iActivityLoginRewardGUIDPart = role.activity.loginRewardPart;
             data.iLastActivityLoginRewardDay = role.activity.loginRewardDay;
             data.iLastProvideAP = role.activity.lastProvideAP;
+            data.sRoleProgressFlag = (int)role.activity.progressFlag;
         }
 
         /// <summary>
@@ -94,6 +103,37 @@ namespace GameServer
             {
                 data = new JSONPG_MtoC_RoleSync_UpdateOperationalRewardData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateOperationalRewardData, emType = type };
                 role.activity.operationalRewards[type] = data;
+            }
+            return data;
+        }
+
+        /// <summary>
+        /// Sets the stored role's scores in a grow contest (what its work there would have earned) and
+        /// pushes its grow data; false when no such role is stored.
+        /// </summary>
+        public bool SetGrowScore(string roleName, int growID, int todayScore, int totalScore)
+        {
+            lock (sync)
+            {
+                Role role = roles.Values.FirstOrDefault(r => r.strRoleName == roleName);
+                if (role == null)
+                    return false;
+                JSONPG_MtoC_RoleSync_UpdateGrowData data = GrowData(role, growID);
+                data.iTodayScore = todayScore;
+                data.iTotalScore = totalScore;
+                foreach (Client client in clients.Where(c => c.service == "main"))
+                    Send(client, data);
+                return true;
+            }
+        }
+
+        static JSONPG_MtoC_RoleSync_UpdateGrowData GrowData(Role role, int growID)
+        {
+            JSONPG_MtoC_RoleSync_UpdateGrowData data;
+            if (!role.activity.grow.TryGetValue(growID, out data))
+            {
+                data = new JSONPG_MtoC_RoleSync_UpdateGrowData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGrowData, iDBFID = growID };
+                role.activity.grow[growID] = data;
             }
             return data;
         }
@@ -222,6 +262,17 @@ namespace GameServer
                 activity.lastProvideAP = YearDay() * 100 + window.GUID;
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastProvideAP, activity.lastProvideAP);
                 provide.iAddAP = window.AddAP;
+                break;
+
+            case JSONPG_MtoC_GrowRewardResult growReward:
+                JSONPG_MtoC_RoleSync_UpdateGrowData grow = GrowData(role, (int)request["iGrowGUID"]);
+                grow.iLastRceivedYearDay = YearDay();
+                Send(client, grow);
+                break;
+
+            case JSONPG_MtoC_GetFirstPayRewardResult firstPay:
+                activity.progressFlag |= 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward;
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ProgressFlag, (int)activity.progressFlag);
                 break;
 
             case JSONPG_MtoC_TakePicturesResult photo:

@@ -2,9 +2,12 @@
 // rewards or odds beyond drawing from the shipped table rows, which it reads from the settings'
 // dbfPath the way the client reads them (GameDataDB.CovertData). Besides the plain answer:
 // - GoodsStoreData (mall 1, special trader 2): sends RS_UpdateGoodsStoreData for the asked store
-//   with the Goods rows of that store (up to the GoodsStore row's ListLimit), then answers
-//   iGoodsStoreGUID = the asked iGoodsStoreDBFID.
-// - ReceiveReward: answers sSerial holding the claimed serial (the request's ui64Serial).
+//   with the Goods rows of that store (up to the GoodsStore row's ListLimit) and the role's
+//   sold-out slot flags, then answers iGoodsStoreGUID = the asked iGoodsStoreDBFID.
+// - GoodsStoreBuy: sets the bought slot's sold-out flag, sends the store's RS_UpdateGoodsStoreData
+//   again and adds the good's item (GiveItemGUID, GoodsHeap) to the role's items.
+// - ReceiveReward: of the mail the stand-in sent (SendMail), the claimed serial (0: every unclaimed
+//   one) is marked claimed, its items are added to the role's items, and sSerial answers the serials.
 // - UseItem: takes the used count off the role's items; for a lottery item it draws one row of the
 //   item's ItemLotteryData group per use, adds the drawn items, sends the changed item counts
 //   (RS_UpdateItemData, RS_DelItemData at zero) and answers sLotteryDataGUID, sAlternates (0 each),
@@ -14,7 +17,8 @@
 //   sAlternates (0 each), iTotalPrizePoint (the role's points plus the box's CostDiamond per draw,
 //   less PrizePoint once past it) and iNextFreeTime (the free draw's cooldown by FreeType).
 //   DrawingBoxInfo answers the same iTotalPrizePoint.
-// The role's items start empty; GiveItem stands for what the role got before.
+// The role's items start empty; GiveItem stands for what the role got before, SendMail for a
+// reward mail the server sends the role (RS_UpdateRewardData), which the stand-in keeps.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +29,16 @@ namespace GameServer
 {
     public partial class GameServerHost
     {
+        /// <summary>What a role has of the mail and stores that the stand-in keeps.</summary>
+        class CommerceRole
+        {
+            // The reward mail sent to the role, and the serials claimed of it.
+            public List<JSONPG_MtoC_RoleSync_UpdateRewardData> mails = new List<JSONPG_MtoC_RoleSync_UpdateRewardData>();
+            public HashSet<string> claimedMails = new HashSet<string>();
+            // The stores' sold-out slot flags, by store id.
+            public Dictionary<int, uint> soldOut = new Dictionary<int, uint>();
+        }
+
         /// <summary>
         /// Gives the stored role of that name the item count (as bought or won earlier) and sends it
         /// to the connected main clients; false when no such role is stored.
@@ -43,6 +57,42 @@ namespace GameServer
             }
         }
 
+        /// <summary>
+        /// Sends the stored role of that name a reward mail of the reward row with that item and count,
+        /// and keeps it for the claim; returns its serial, or null when no such role is stored.
+        /// </summary>
+        public string SendMail(string roleName, int rewardGUID, ENUM_RewardItemType type, int itemID, int count)
+        {
+            lock (sync)
+            {
+                Role role = roles.Values.FirstOrDefault(r => r.strRoleName == roleName);
+                if (role == null)
+                    return null;
+                JSONPG_MtoC_RoleSync_UpdateRewardData mail = new JSONPG_MtoC_RoleSync_UpdateRewardData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateRewardData,
+                    ui64Serial = (nextID++).ToString(), iRewardGUID = rewardGUID, emItemType = type, iItemGUID = itemID, iItemCount = count };
+                role.commerce.mails.Add(mail);
+                foreach (Client client in clients.Where(c => c.service == "main"))
+                    Send(client, mail);
+                return mail.ui64Serial;
+            }
+        }
+
+        /// <summary>The store's goods from the shipped rows, with the role's sold-out slot flags.</summary>
+        JSONPG_MtoC_RoleSync_UpdateGoodsStoreData StoreData(Role role, int storeID)
+        {
+            S_GoodsStore_Tmp storeRow = Rows<S_GoodsStore_Tmp>("GoodsStore").FirstOrDefault(s => s.GUID == storeID);
+            IEnumerable<int> goods = Rows<S_Goods_Tmp>("Goods").Where(g => g.GoodsStoreGUID == storeID).Select(g => g.GUID);
+            if (storeRow != null && storeRow.ListLimit > 0)
+                goods = goods.Take(storeRow.ListLimit);
+            JSONPG_MtoC_RoleSync_UpdateGoodsStoreData data = new JSONPG_MtoC_RoleSync_UpdateGoodsStoreData();
+            data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGoodsStoreData;
+            data.iDBFID = storeID;
+            data.sGoods = goods.ToArray();
+            if (role != null)
+                role.commerce.soldOut.TryGetValue(storeID, out data.uiFlag);
+            return data;
+        }
+
         void AnswerCommerce(Client client, JsonData request, JSONPG_ResultBase result)
         {
             Role role;
@@ -52,20 +102,35 @@ namespace GameServer
             {
             case JSONPG_MtoC_GoodsStoreDataResult store:
                 int storeID = (int)request["iGoodsStoreDBFID"];
-                S_GoodsStore_Tmp storeRow = Rows<S_GoodsStore_Tmp>("GoodsStore").FirstOrDefault(s => s.GUID == storeID);
-                IEnumerable<int> goods = Rows<S_Goods_Tmp>("Goods").Where(g => g.GoodsStoreGUID == storeID).Select(g => g.GUID);
-                if (storeRow != null && storeRow.ListLimit > 0)
-                    goods = goods.Take(storeRow.ListLimit);
-                JSONPG_MtoC_RoleSync_UpdateGoodsStoreData data = new JSONPG_MtoC_RoleSync_UpdateGoodsStoreData();
-                data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateGoodsStoreData;
-                data.iDBFID = storeID;
-                data.sGoods = goods.ToArray();
-                Send(client, data);
+                Send(client, StoreData(role, storeID));
                 store.iGoodsStoreGUID = storeID;
                 break;
 
+            case JSONPG_MtoC_GoodsStoreBuyResult buy:
+                S_Goods_Tmp bought = Rows<S_Goods_Tmp>("Goods").FirstOrDefault(g => g.GUID == (int)request["iGoodsDBFID"]);
+                if (role == null || bought == null)
+                    break;
+                uint soldOut;
+                role.commerce.soldOut.TryGetValue(bought.GoodsStoreGUID, out soldOut);
+                role.commerce.soldOut[bought.GoodsStoreGUID] = soldOut | 1u << (int)request["iGoodsIndex"];
+                Send(client, StoreData(role, bought.GoodsStoreGUID));
+                if (bought.GoodsType == ENUM_GoodsType.ENUM_GoodsType_Item)
+                    AddItem(client, role, bought.GiveItemGUID, bought.GoodsHeap);
+                break;
+
             case JSONPG_MtoC_ReceiveRewardResult reward:
-                reward.sSerial = new string[] { Text(request["ui64Serial"]) };
+                if (role == null)
+                    break;
+                string serial = Text(request["ui64Serial"]);
+                List<JSONPG_MtoC_RoleSync_UpdateRewardData> claimed = role.commerce.mails
+                    .Where(m => (serial == "0" || m.ui64Serial == serial) && !role.commerce.claimedMails.Contains(m.ui64Serial)).ToList();
+                foreach (JSONPG_MtoC_RoleSync_UpdateRewardData mail in claimed)
+                {
+                    role.commerce.claimedMails.Add(mail.ui64Serial);
+                    if (mail.emItemType == ENUM_RewardItemType.ENUM_RewardItemType_Item)
+                        AddItem(client, role, mail.iItemGUID, mail.iItemCount);
+                }
+                reward.sSerial = claimed.Select(m => m.ui64Serial).ToArray();
                 break;
 
             case JSONPG_MtoC_UseItemResult use:

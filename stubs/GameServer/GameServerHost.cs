@@ -39,6 +39,7 @@ namespace GameServer
             // The drawing boxes' prize points and next free draw, as the drawing box answers keep them.
             public int iTotalPrizePoint;
             public Dictionary<int, DateTime> drawingBoxFreeAt = new Dictionary<int, DateTime>();
+            public CommerceRole commerce = new CommerceRole();
             public int iPortrait;
             public uint[] sPortraitFlag = new uint[2];
             public int emClothesImage;

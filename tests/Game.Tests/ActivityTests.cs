@@ -279,15 +279,23 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
-    public void GrowRewardIsTakenForTodaysScore()
+    public void GrowRewardIsTakenForTodaysScoreAndTheBannerGoesOut()
     {
-        BuildEntrance();
+        Activity_EntranceButton entrance = BuildEntrance();
         ActivityGrowSystem.se_SignInTyep = ActivityGrowSystem.SIGN_IN_TYPE.NONE;
-        GrowData(5, 0);
+        scene.server.SetGrowScore("Amy", 9500, 5, 5);
+        LoginScene.StepUntil(() => app.growSystem.GetGrowData(9500) != null);
+        PostInfo(ENUM_ActivityType.ENUM_ActivityType_3, 9500);
+        Assert.True(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_3, 9500));
+        // The daily reward panel as its prefab holds it: its claim button fades the info out first.
+        ActivityGrow_DailyReward panel = new GameObject("DailyReward").AddComponent<ActivityGrow_DailyReward>();
+        Set(panel, "m_InfoObj", Child(panel.gameObject, "Info"));
 
-        app.growSystem.ServerGrowReward(9500);
+        panel.OnGetRewardSendToServer();
 
         LoginScene.StepUntil(() => ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.GOT_REWARD);
+        Assert.Equal(app.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay, app.growSystem.GetGrowData(9500).iLastRceivedYearDay);
+        Assert.False(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_3, 9500));
     }
 
     [Fact]
@@ -431,6 +439,8 @@ public class ActivityTests : IDisposable
         Stopwatch clock = Stopwatch.StartNew();
         LoginScene.StepUntil(() => page.m_BeRewardContent.gameObject.activeSelf || clock.Elapsed.TotalSeconds > 1);
         Assert.Equal(given, page.m_BeRewardContent.gameObject.activeSelf);
+        // The claim is pushed back with the role's progress flag, so it cannot be claimed again.
+        Assert.Equal(given || claimed, app.roleSystem.GetRoleProgressFlag(ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward));
     }
 
     // ---- Operational rewards ----

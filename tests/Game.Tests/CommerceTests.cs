@@ -233,25 +233,34 @@ public class CommerceTests : IDisposable
         Assert.False(page.m_IsPageOpen);
     }
 
-    [Fact]
-    public void MailRewardIsClaimed()
+    [Theory]
+    [InlineData(false, 1)]
+    [InlineData(true, 3)]
+    public void MailRewardIsClaimed(bool all, int drinks)
     {
-        // The server sends a reward mail: the level reward's energy drink.
-        scene.server.Push("main", new JSONPG_MtoC_RoleSync_UpdateRewardData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateRewardData,
-            ui64Serial = "9750", iRewardGUID = 1, emItemType = ENUM_RewardItemType.ENUM_RewardItemType_Item, iItemGUID = 1, iItemCount = 1 });
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRewardData.Count == 1);
+        // The server sends two reward mails of the level reward: one energy drink, then two.
+        long first = long.Parse(scene.server.SendMail("Amy", 1, ENUM_RewardItemType.ENUM_RewardItemType_Item, 1, 1));
+        long second = long.Parse(scene.server.SendMail("Amy", 1, ENUM_RewardItemType.ENUM_RewardItemType_Item, 1, 2));
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRewardData.Count == 2);
         RewardManager manager = GiftBox();
         manager.OnClick();
-        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<RewardBox>().Any(b => b.ui64Serial == 9750));
-        RewardBox box = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == 9750);
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<RewardBox>().Count(b => b.ui64Serial == first || b.ui64Serial == second) == 2);
+        RewardBox box = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == first);
+        RewardBox other = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == second);
         Assert.Equal("Level Reward", box.GetRemark());
         Assert.True(box.transform.Find("Get").gameObject.activeSelf);
 
-        box.OnCollect();
+        if (all)
+            manager.OnAllGet();
+        else
+            box.OnCollect();
 
         LoginScene.StepUntil(() => box.collected);
         Assert.True(box.transform.Find("Got").gameObject.activeSelf);
         Assert.False(box.transform.Find("Get").gameObject.activeSelf);
+        Assert.Equal(all, other.collected);
+        // The claimed mails' drinks are in the bag.
+        Assert.Equal(drinks, app.roleSystem.m_PlayerRoleData.sItemData[1].iCount);
     }
 
     [Fact]
@@ -350,16 +359,19 @@ public class CommerceTests : IDisposable
         Assert.DoesNotContain(tiles, t => t.itemSoldOutIcon.activeSelf);
     }
 
-    [Fact]
-    public void MallPurchaseGoesBackToTheShelf()
+    [Theory]
+    [InlineData(308, "ShoppingMallUI", 1, 9750, 3)]
+    [InlineData(202, "SpecialTraderUI", 2, 9752, 5)]
+    public void StorePurchaseGoesBackToTheShelfSoldOutWithTheItem(int sceneID, string prefab, int storeID, int good, int count)
     {
-        ShoppingMallManager manager = OpenStore(308, "ShoppingMallUI");
+        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iCloseSpecialTraderTime = S_Tools.GetServerDateTime().AddHours(2);
+        ShoppingMallManager manager = OpenStore(sceneID, prefab);
         ShoppingMallConfirmWindows confirm = manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>();
-        // A good picked from the shelf: its confirm window is up.
+        // The second good (an energy drink) picked from the shelf: its confirm window is up.
         manager.shopPanel.SetActive(false);
         manager.confirmPanel.SetActive(true);
-        confirm.SetBuyConfirmInfo(9401, 0);
-        Assert.Equal("2", confirm.buyitemCount.text);
+        confirm.SetBuyConfirmInfo(good, 1);
+        Assert.Equal(count.ToString(), confirm.buyitemCount.text);
         Assert.True(confirm.confirmBuy.activeSelf);
 
         confirm.BuyGoods();
@@ -367,6 +379,10 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
         Assert.False(manager.confirmPanel.activeSelf);
         Assert.False(manager.itemDescription.item.activeSelf);
+        // The store data came back with the bought slot sold out, and the drinks are in the bag.
+        Assert.Equal(new[] { false, true }, manager.ItemGrid.GetComponentsInChildren<ShoppingMallItemInfo>().Where(t => t.gameObject != manager.itemInfo).Select(t => t.itemSoldOutIcon.activeSelf));
+        Assert.True(app.shoppingMallSystem.GetGoodsStoreData(storeID).CheckSoldOut(1));
+        Assert.Equal(count, app.roleSystem.m_PlayerRoleData.sItemData[1].iCount);
     }
 
     [Theory]

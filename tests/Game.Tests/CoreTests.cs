@@ -257,11 +257,14 @@ public class CoreTests : IDisposable
 
     [Theory]
     [InlineData(ENUM_SDKType.ENUM_SDKType_ZALRANEX, true, false)]
-    [InlineData(ENUM_SDKType.ENUM_SDKType_quicksdk, false, true)]
+    [InlineData(ENUM_SDKType.ENUM_SDKType_quicksdk, true, true)]
     public void SDKLogoutButton(ENUM_SDKType sdk, bool closes, bool quickLogout)
     {
         scene.LogIn("Amy");
         app.sdkType = sdk;
+        // A quicksdk build registers its SDK listener, which the SDK's logout answers.
+        if (quickLogout)
+            app.gameObject.AddComponent<QuickSDKEventHandler>().SetQuickSDKListener();
         UI_FunctionButtonEvent button = new GameObject("SDKLogout").AddComponent<UI_FunctionButtonEvent>();
         button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.SDKLogout;
         button.buttons = new GameObject[0];

@@ -1,6 +1,6 @@
 // Stands in for the QuickSDK sign-in and payment SDK. It records each call in calls and answers
 // through the listener the game set: sign-in fails (there is no account service here), payment
-// answers unpaid unless a test sets payAnswersPaid, exit succeeds.
+// answers unpaid unless a test sets payAnswersPaid, logout and exit succeed.
 using System.Collections.Generic;
 
 namespace quicksdk
@@ -44,12 +44,11 @@ namespace quicksdk
                 mListener.onLoginFailed(error);
         }
 
-        // No one is signed in, so there is no one to sign out.
         public void logout()
         {
             calls.Add("logout");
             if (mListener != null)
-                mListener.onLogoutFailed();
+                mListener.onLogoutSuccess();
         }
 
         public void exit()
