@@ -14,8 +14,10 @@
 //   portrait owned, and RS_SetValueForInt Portrait.
 // - ClothesImage: RS_SetValueForInt ClothesImage with the asked image.
 // - Wear: kept as the role's wear. ClothesStorage: RS_UpdateClothesStorage of the asked slot with
-//   the role's last Wear. StorageUnlock: RS_SetValueForInt WearStorageUnlock or
-//   OutfitStorageUnlock with the role's unlock count one higher.
+//   the role's last Wear and the slot's kept name (StorageName keeps it). StorageUnlock:
+//   RS_SetValueForInt WearStorageUnlock or OutfitStorageUnlock with the role's unlock count one
+//   higher, and WearStorageUse or OutfitStorageUse with its usable slots one more (a new role
+//   can use one slot of each; the login sends the counts and every slot up to the role's caps).
 // - SuitReward and FurnitureSuitReward: RS_UpdateSuitRewardFlag or RS_FurnitureSuitRewardFlag with
 //   the role's flags and the shipped Suit or FurnitureSuit row's Flag bit.
 // - Salon: RS_UpdateSalonData for each bought style, kept as the role's looks with the hair colour.
@@ -37,6 +39,8 @@ namespace GameServer
             public Dictionary<int, int> favorability = new Dictionary<int, int>();
             public int wearStorageUnlock;
             public int outfitStorageUnlock;
+            // The wardrobe storage slots by kind and slot number, as their RS_UpdateClothesStorage carries them.
+            public Dictionary<(ENUM_ClothesImage, int), JSONPG_MtoC_RoleSync_UpdateClothesStorage> storage = new Dictionary<(ENUM_ClothesImage, int), JSONPG_MtoC_RoleSync_UpdateClothesStorage>();
             public uint[] suitRewardFlag = new uint[4];
             public uint[] furnitureSuitRewardFlag = new uint[4];
         }
@@ -58,6 +62,23 @@ namespace GameServer
             taken.iEndTime = notice.Limites * 3600;
             Send(client, taken);
             return true;
+        }
+
+        /// <summary>The role's storage slot as RS_UpdateClothesStorage carries it; empty and unnamed until something is stored.</summary>
+        static JSONPG_MtoC_RoleSync_UpdateClothesStorage StorageSlot(Role role, ENUM_ClothesImage image, int slot)
+        {
+            JSONPG_MtoC_RoleSync_UpdateClothesStorage stored;
+            if (!role.career.storage.TryGetValue((image, slot), out stored))
+            {
+                stored = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
+                stored.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
+                stored.emClothesImage = image;
+                stored.iSlot = slot;
+                stored.sClothesDBFID = new int[20];
+                stored.strName = string.Empty;
+                role.career.storage[(image, slot)] = stored;
+            }
+            return stored;
         }
 
         static JSONPG_MtoC_RoleSync_FurnitureData FurnitureData(Role role)
@@ -159,19 +180,26 @@ namespace GameServer
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_ClothesStorageResult:
-                JSONPG_MtoC_RoleSync_UpdateClothesStorage stored = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
-                stored.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
-                stored.emClothesImage = (ENUM_ClothesImage)(int)request["emClothesImage"];
-                stored.iSlot = (int)request["iSlot"];
+                JSONPG_MtoC_RoleSync_UpdateClothesStorage stored = StorageSlot(role, (ENUM_ClothesImage)(int)request["emClothesImage"], (int)request["iSlot"]);
                 stored.sClothesDBFID = role.sWearID;
                 Send(client, stored);
                 break;
 
+            case PacketID.ENUM_JSONPG_MtoC_StorageNameResult:
+                StorageSlot(role, (ENUM_ClothesImage)(int)request["emClothesImage"], (int)request["iSlot"]).strName = Text(request["strName"]);
+                break;
+
             case PacketID.ENUM_JSONPG_MtoC_StorageUnlockResult:
                 if ((int)request["emClothesImage"] == (int)ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
+                {
                     SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_OutfitStorageUnlock, ++role.career.outfitStorageUnlock);
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_OutfitStorageUse, role.career.outfitStorageUnlock + 1);
+                }
                 else
+                {
                     SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WearStorageUnlock, ++role.career.wearStorageUnlock);
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WearStorageUse, role.career.wearStorageUnlock + 1);
+                }
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_SuitRewardResult:

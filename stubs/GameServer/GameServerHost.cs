@@ -2,7 +2,11 @@
 // It speaks GameFramework.ServerConnection's frames ([uint16 length][int32 type][body], type 12 in,
 // 11 out) with LitJson bodies through the client's PacketCodec and packet classes. Every request is
 // answered with its result packet (the PacketID named like the request with "Result", Result 0,
-// fields of the same name copied from the request). Accounts and roles are kept in memory. It
+// fields of the same name copied from the request). Accounts and roles are kept in memory. After
+// Login it sends the stored role as the role-sync pushes: its base data (with its caps from the
+// shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP, its wardrobe
+// storage unlock and usable counts), its wardrobe storage slots up to its caps (their last stored
+// wear and name), salon looks and room furniture, then SyncFinish. It
 // computes no game rules, and payments stay unpaid. Where a job's success needs more than the
 // copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
 // what the client's handler reads and first send the role-sync pushes that carry the change asked
@@ -46,6 +50,7 @@ namespace GameServer
             public CareerRole career = new CareerRole();
             public SocialRole social = new SocialRole();
             public int iLevel = 1;
+            public int iVipLevel;
             public int iTitle;
             public int iRoomLevel;
             public int[] sWearID = new int[0];
@@ -378,9 +383,14 @@ namespace GameServer
             }
         }
 
-        /// <summary>The stored role's base data, as the login sends it and a change of it sends it again.</summary>
-        static JSONPG_MtoC_RoleSync_BaseRoleData BaseData(Role role)
+        /// <summary>
+        /// The stored role's base data, as the login sends it and a change of it sends it again: its
+        /// caps from the shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP.
+        /// </summary>
+        JSONPG_MtoC_RoleSync_BaseRoleData BaseData(Role role)
         {
+            S_RoleLevel_Tmp level = Rows<S_RoleLevel_Tmp>("RoleLevel").First(r => r.GUID == role.iLevel);
+            S_VipLevel_Tmp vip = Rows<S_VipLevel_Tmp>("VipLevel").First(r => r.GUID == role.iVipLevel);
             JSONPG_MtoC_RoleSync_BaseRoleData data = new JSONPG_MtoC_RoleSync_BaseRoleData();
             data.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_BaseRoleData;
             data.strAccountID = role.strAccountID;
@@ -392,7 +402,21 @@ namespace GameServer
             data.iBirthdayD = role.iBirthdayD;
             data.emBloodType = (ENUM_BloodType)role.emBloodType;
             data.iHairColor = role.iHairColor;
-            data.iLevel = 1;
+            data.iLevel = role.iLevel;
+            data.iVipLevel = role.iVipLevel;
+            data.iMaxAP = level.MaxAP + vip.RoleLevel_MaxAP;
+            data.iAP = data.iMaxAP;
+            data.iMaxFriendCount = level.MaxFriend + vip.RoleLevel_MaxFriend;
+            data.iMaxTakeNoticeTimes = vip.TakeNoticeTimes;
+            data.iMaxBattleTimes = vip.BattleTimes;
+            data.iMaxBuyApCount = vip.BuyApCount;
+            data.iMaxWearStorage = vip.MaxWearStorage;
+            data.iMaxOutfitStorage = vip.MaxOutfitStorage;
+            data.iMaxClothesCount = vip.MaxClothesCount;
+            data.iWearStorageUnlock = role.career.wearStorageUnlock;
+            data.iOutfitStorageUnlock = role.career.outfitStorageUnlock;
+            data.iWearStorageUse = role.career.wearStorageUnlock + 1;
+            data.iOutfitStorageUse = role.career.outfitStorageUnlock + 1;
             data.iMaxVisitRewardTimes = 5;
             data.sAbility = new int[15];
             data.sGifts = new int[8];
@@ -412,10 +436,18 @@ namespace GameServer
             Send(client, new JSONPG_MtoC_RoleSync_SetValueForInt { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt, emType = type, iValue = value });
         }
 
-        /// <summary>The stored role as the role-sync pushes: base data, its salon looks, its room's furniture, then SyncFinish.</summary>
+        /// <summary>
+        /// The stored role as the role-sync pushes: base data, its wardrobe storage slots up to its
+        /// caps, its salon looks, its room's furniture, then SyncFinish.
+        /// </summary>
         void SendRole(Client client, Role role)
         {
-            Send(client, BaseData(role));
+            JSONPG_MtoC_RoleSync_BaseRoleData data = BaseData(role);
+            Send(client, data);
+            for (int slot = 1; slot <= data.iMaxWearStorage; slot++)
+                Send(client, StorageSlot(role, ENUM_ClothesImage.ENUM_ClothesImage_Wear, slot));
+            for (int slot = 1; slot <= data.iMaxOutfitStorage; slot++)
+                Send(client, StorageSlot(role, ENUM_ClothesImage.ENUM_ClothesImage_Outfit, slot));
 
             for (int i = 0; i < role.sClothesDBFID.Length && i < (int)ENUM_SalonPosition.ENUM_SalonPosition_Max; i++)
             {

@@ -122,7 +122,6 @@ public class CareerTests : IDisposable
         button.workListObjects = new GameObject[] { list };
         button.detectResultObject = panel.AddComponent<Work_ShowResult>();
         role.sWearData[13] = 9302;
-        role.sRoleBaseData.iAP = 1;
         SWDApplication.instance.tempDataSystem.selectedNoticeGUID = 0;
         SWDApplication.instance.tempDataSystem.selectedWorkGUID = 9700;
         Work_PressureDetect.serverResult = false;
@@ -257,8 +256,8 @@ public class CareerTests : IDisposable
     [Fact]
     public void AcceptingAnOfferTakesItAndClosesTheOffer()
     {
-        role.sRoleBaseData.iAP = 2;
-        Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Enforce);
+        // A plain offer, taken within the takes and AP the login gives a new role (no diamond check).
+        Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Normal);
         accept.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);
@@ -301,7 +300,6 @@ public class CareerTests : IDisposable
     /// <summary>Takes the gig from its offer's accept button; the server's role sync brings it before the offer closes.</summary>
     void TakenGig(int gig = 9200)
     {
-        role.sRoleBaseData.iAP = 2;
         Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Enforce, gig);
         accept.SendMessage("OnClick");
         LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);
@@ -313,7 +311,6 @@ public class CareerTests : IDisposable
     {
         TakenGig();
         role.sWearData[13] = 9300;
-        role.sRoleBaseData.iAP = 2;
         JsonSlot_Notice.noticeGameSuccess = false;
         Work_ExcuteWorkOnClick button = QuickGigButton();
         button.SendMessage("OnClick");
@@ -333,7 +330,8 @@ public class CareerTests : IDisposable
             TakenGig();
         if (missing != "outfit")
             role.sWearData[13] = 9300;
-        role.sRoleBaseData.iAP = missing == "AP" ? 1 : 2;
+        if (missing == "AP")
+            role.sRoleBaseData.iAP = 1;
         JsonSlot_Notice.ExcuteSuccess = false;
         Work_ExcuteWorkOnClick button = QuickGigButton();
         button.SendMessage("OnClick");
@@ -899,7 +897,6 @@ public class CareerTests : IDisposable
     {
         TakenGig(gig);
         role.sWearData[13] = 9300;
-        role.sRoleBaseData.iAP = 2;
 
         // The work screen: the run button, the friend help page and the place the game opens under.
         GameObject panel = new GameObject("WorkPanel");

@@ -393,32 +393,42 @@ public class FashionTests : IDisposable
         Assert.True(bars.uiButtons[0].activeSelf);
     }
 
-    // A button of the dress-up ring for wear storage slot iSlot (0: the locked slot).
-    static WardrobeDressUpButtonInfo DressUpButton(int iSlot)
+    // The wardrobe's dress-up ring for wear storage as the DressUpUI prefab holds it (four slot
+    // buttons with their parts), opened by its panel; the slots and how many are usable come with the login.
+    static WardrobeDressUpManager DressUpRing()
     {
-        WardrobeDressUpButtonInfo slot = new GameObject("Slot" + iSlot).AddComponent<WardrobeDressUpButtonInfo>();
-        slot.slotIndex = slot.gameObject.AddComponent<UILabel>();
-        slot.suitName = new GameObject("SuitName").AddComponent<UILabel>();
-        slot.background = slot.gameObject.AddComponent<UISprite>();
-        slot.selectedIcon = new GameObject("Selected").AddComponent<UISprite>();
-        slot.lockIcon = new GameObject("Lock").AddComponent<UISprite>();
-        slot.saveOrLoadUI = new GameObject("SaveOrLoad");
-        slot.saveOrLoadUI.SetActive(false);
-        slot.SetupDressUpButton(iSlot, DressUpType.DressUpWear);
-        return slot;
+        GameObject prefab = Prefab("DressUpUI");
+        WardrobeDressUpManager ring = prefab.AddComponent<WardrobeDressUpManager>();
+        ring.buttons = new WardrobeDressUpButtonInfo[4];
+        for (int i = 0; i < ring.buttons.Length; i++)
+        {
+            WardrobeDressUpButtonInfo slot = ring.buttons[i] = new GameObject("Button" + i).AddComponent<WardrobeDressUpButtonInfo>();
+            slot.transform.parent = prefab.transform;
+            Func<string, GameObject> part = name =>
+            {
+                GameObject child = new GameObject(name);
+                child.transform.parent = slot.transform;
+                return child;
+            };
+            slot.slotIndex = slot.gameObject.AddComponent<UILabel>();
+            slot.suitName = part("SuitName").AddComponent<UILabel>();
+            slot.background = slot.gameObject.AddComponent<UISprite>();
+            slot.selectedIcon = part("Selected").AddComponent<UISprite>();
+            slot.lockIcon = part("Lock").AddComponent<UISprite>();
+            slot.saveOrLoadUI = part("SaveOrLoad");
+            slot.saveOrLoadUI.SetActive(false);
+        }
+        GameObject panel = new GameObject("DressUpPanel");
+        panel.SetActive(false);
+        panel.AddComponent<WardrobeAddDressUp>().dressUpType = DressUpType.DressUpWear;
+        panel.SetActive(true);
+        return App.wardrobeSystem.m_DressUpManager;
     }
 
-    // Wear storage slot 1, empty, as an unlocked slot comes with the role sync, and its button.
-    WardrobeDressUpButtonInfo StorageSlot()
+    // The ring's button for wear storage slot iSlot (0: the locked slot).
+    static WardrobeDressUpButtonInfo DressUpButton(WardrobeDressUpManager ring, int iSlot)
     {
-        JSONPG_MtoC_RoleSync_UpdateClothesStorage storage = new JSONPG_MtoC_RoleSync_UpdateClothesStorage();
-        storage.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesStorage;
-        storage.emClothesImage = ENUM_ClothesImage.ENUM_ClothesImage_Wear;
-        storage.iSlot = 1;
-        storage.sClothesDBFID = new int[20];
-        scene.server.Push("main", storage);
-        LoginScene.StepUntil(() => Role.sWearStorage.ContainsKey(1));
-        return DressUpButton(1);
+        return Array.Find(ring.buttons, b => b.iSlot == iSlot);
     }
 
     // Saves the worn dress into the slot; the server's role sync brings the stored slot.
@@ -426,20 +436,35 @@ public class FashionTests : IDisposable
     {
         ClickClothes(9302);
         slot.SaveDressUpData();
-        LoginScene.StepUntil(() => Role.sWearStorage[1].sClothesDBFID[13] == 9302);
+        LoginScene.StepUntil(() => Role.sWearStorage[slot.iSlot].sClothesDBFID[13] == 9302);
     }
 
     [Fact]
     public void SavingWearToStorageSlotRecordsIt()
     {
-        SaveDress(StorageSlot());
+        // Slot 1, the one a new role can use.
+        SaveDress(DressUpButton(DressUpRing(), 1));
         Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
+    }
+
+    [Fact]
+    public void SavingWearToAnUnlockedStorageSlotRecordsIt()
+    {
+        Role.sRoleBaseData.iDiamond = 50;
+        LoginScene.BuildConfirmWindow();
+        WardrobeDressUpManager ring = DressUpRing();
+        DressUpButton(ring, 0).SendMessage("OnClick");
+        UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>().checkOk.SendMessage("OnClick");
+
+        // The unlock answer redraws the ring with one more usable slot.
+        LoginScene.StepUntil(() => DressUpButton(ring, 2) != null);
+        SaveDress(DressUpButton(ring, 2));
     }
 
     [Fact]
     public void LoadingStorageSlotMakesItTheSavedWear()
     {
-        WardrobeDressUpButtonInfo slot = StorageSlot();
+        WardrobeDressUpButtonInfo slot = DressUpButton(DressUpRing(), 1);
         SaveDress(slot);
         Role.sWearData[13] = 0;
         // The Wear request's cooldown from the save runs out.
@@ -510,7 +535,7 @@ public class FashionTests : IDisposable
         Role.sRoleBaseData.iDiamond = diamonds;
         LoginScene.BuildConfirmWindow();
 
-        DressUpButton(0).SendMessage("OnClick");
+        DressUpButton(DressUpRing(), 0).SendMessage("OnClick");
         UI_SetupConfirmWindow check = UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>();
         Assert.Equal("Unlock a new storage slot for 50 diamonds?", check.label.text);
         check.checkOk.SendMessage("OnClick");

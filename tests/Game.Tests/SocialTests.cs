@@ -335,11 +335,11 @@ public class SocialTests : IDisposable
 
     [Theory]
     [InlineData(0, true)]
-    [InlineData(30, false)]
+    [InlineData(21, false)]
     public void SearchedRoleIsAskedToBeAFriendUnlessTheFriendListIsFull(int friends, bool invited)
     {
         scene.LogIn("Amy");
-        baseData.iMaxFriendCount = 30;
+        // A new role's friend limit comes with the login: RoleLevel 1's MaxFriend, 21.
         baseData.iFriendCount = friends;
         Friend_AddSearchManager search = Get<Friend_AddSearchManager>(OpenAddFriendPage(), "m_Search");
         GameObject face = Get<Friend_SetFriendFace>(search, "m_Friend").gameObject;
