@@ -300,18 +300,56 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>().Any(w => w.label.text == "The ranking is not ready yet."));
     }
 
+    /// <summary>
+    /// The contest's screen ("ActivityScene_Grow") as its prefab holds it: the title sprite and the
+    /// rank page with the player's own labels and its row template (name, score, backgrounds).
+    /// </summary>
+    static void BuildGrowScene()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ActivityScene_Grow");
+        ActivityGrowUIManager manager = prefab.AddComponent<ActivityGrowUIManager>();
+        Set(manager, "m_BGTitle", Child(prefab, "Title").AddComponent<UISprite>());
+        GameObject rankPage = Child(prefab, "RankPage");
+        rankPage.SetActive(false);
+        ActivityGrowPage_Rank page = rankPage.AddComponent<ActivityGrowPage_Rank>();
+        typeof(ActivityGrowPage).GetField("m_Page", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, ActivityGrowUIManager.EPage.Rank);
+        Set(page, "m_PlayerInfoLabel", Enumerable.Range(0, 4).Select(i => Child(rankPage, "PlayerInfo" + i).AddComponent<UILabel>()).ToList());
+        Set(page, "m_NoInRank", Child(rankPage, "NoInRank").AddComponent<UISprite>());
+        Set(page, "m_VisitBtn", Child(rankPage, "Visit"));
+        GameObject row = Child(rankPage, "RankBox");
+        row.SetActive(false);
+        ActivityGrowPage_RankBox box = row.AddComponent<ActivityGrowPage_RankBox>();
+        foreach (string label in new[] { "m_UILabName", "m_Score" })
+            Set(box, label, Child(row, label).AddComponent<UILabel>());
+        foreach (string sprite in new[] { "m_BG", "m_BG2", "m_TopThreeSprite", "m_NO1Sprite", "m_Ten", "m_One" })
+            Set(box, sprite, Child(row, sprite).AddComponent<UISprite>());
+        Set(box, "m_BG2Names", new System.Collections.Generic.List<string> { "BG1", "BG2", "BG3", "BG" });
+        Set(page, "m_RankPrefab", box);
+        Set(manager, "m_AllPages", new System.Collections.Generic.List<ActivityGrowPage> { page });
+    }
+
     [Fact]
     public void FreshGrowRankingIsHandedToTheContestWithoutAsking()
     {
-        BuildEntrance();
+        Activity_EntranceButton entrance = BuildEntrance();
+        // The contest opens from level 6, with the role's contest data.
+        app.roleSystem.SetRole_Level(6);
+        GrowData(0, 0);
+        BuildGrowScene();
+        ClickBanner(entrance, ENUM_ActivityType.ENUM_ActivityType_3);
+        LoginScene.StepUntil(() => ActivityGrowSystem.instance.uiManager != null);
         Push(new JSONPG_MtoC_RoleSync_GrowRankingCommon { iDBFID = 9500, iLastRefreshTS = 1, iNextRefreshTime = 600 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRankingCommon);
-        Push(new JSONPG_MtoC_RoleSync_GrowRanking { iDBFID = 9500, iRoleID = 7, strRoleName = "Bea", iScore = 30 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRanking);
+        Push(new JSONPG_MtoC_RoleSync_GrowRanking { iDBFID = 9500, iRoleID = 7, strRoleName = "Bea", iLevel = 3, iScore = 30 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_GrowRanking);
         LoginScene.StepUntil(() => app.growSystem.GetGrowRankingList(9500) != null);
 
         app.growSystem.ServerGetGrowRanking(9500);
 
         LoginScene.StepUntil(() => ActivityGrowSystem.instance.GetRankList() != null);
         Assert.Equal("Bea", ActivityGrowSystem.instance.GetRankList().listGrowRankData[0].strRoleName);
+        // The rank page lists her row.
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<ActivityGrowPage_RankBox>().Any(b => b.m_Data != null));
+        ActivityGrowPage_RankBox shown = UnityEngine.Object.FindObjectsOfType<ActivityGrowPage_RankBox>().Single(b => b.m_Data != null);
+        Assert.Equal("Lv.3 Bea", Get<UILabel>(shown, "m_UILabName").text);
     }
 
     // ---- Login calendar, free AP, first pay ----
@@ -469,6 +507,24 @@ public class ActivityTests : IDisposable
         Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue);
         PostInfo(banner, tier);
         Assert.False(Notified(entrance, banner, tier));
+    }
+
+    [Fact]
+    public void DiamondsSpentScreenOpensFromItsBannerWithTheTotalSoFar()
+    {
+        scene.server.SetOperationalReward("Amy", ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, 1, 20);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[1].iValue == 20);
+        // The reward screen as its prefab holds it: title, text, time note and the now-count line.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/OperationalRewardUI");
+        OperationalRewardUIManage screen = prefab.AddComponent<OperationalRewardUIManage>();
+        foreach (string label in new[] { "LabelTitle", "LabelContext", "LabelTimeNote", "LabelNowCount" })
+            Set(screen, label, Child(prefab, label).AddComponent<UILabel>());
+        Set(screen, "NowCount", Child(prefab, "NowCount"));
+
+        ClickBanner(BuildEntrance(), ENUM_ActivityType.ENUM_ActivityType_8);
+
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectOfType<OperationalRewardUIManage>() != null);
+        Assert.Equal("Diamonds spent so far: 20", Get<UILabel>(UnityEngine.Object.FindObjectOfType<OperationalRewardUIManage>(), "LabelNowCount").text);
     }
 
     // ---- Contact book, bonus week ----
@@ -691,6 +747,56 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void MemoryOfASeenEventIsListedAndReplaysItsDialogue()
+    {
+        Dialogue_Manager dialogue = BuildDialogue();
+        LoadStageDialogues();
+        // The memories screen ("CGMemoriesUI") as its prefab holds it: the chapter list and the
+        // session list (with its title), each with its item template; and the lobby's parts a replay hides.
+        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/CGMemoriesUI");
+        CGMemoriesManager memories = prefab.AddComponent<CGMemoriesManager>();
+        GameObject sessionPage = Child(prefab, "Sessions");
+        sessionPage.SetActive(false);
+        CGMemoriesSetupList sessions = sessionPage.AddComponent<CGMemoriesSetupList>();
+        sessions.listType = CGMemoriesSetupList.CGMemoriesListType.CGMemories_Session;
+        sessions.sessionNameSprite = Child(sessionPage, "Title").AddComponent<UISprite>();
+        sessions.gridObject = Child(sessionPage, "Grid");
+        sessions.listItem = Child(sessions.gridObject, "Session");
+        sessions.listItem.SetActive(false);
+        Set(sessions.listItem.AddComponent<CGMemoriesItemInfo>(), "nameLabel", Child(sessions.listItem, "Name").AddComponent<UILabel>());
+        memories.sessionList = sessions;
+        CGMemoriesSetupList chapters = Child(prefab, "Chapters").AddComponent<CGMemoriesSetupList>();
+        chapters.gridObject = Child(chapters.gameObject, "Grid");
+        chapters.listItem = Child(chapters.gridObject, "Chapter");
+        chapters.listItem.SetActive(false);
+        Set(chapters.listItem.AddComponent<CGMemoriesItemInfo>(), "sessionList", sessions);
+        Set(memories, "chapterList", chapters);
+        Dialogue_SwitchEnableObject lobby = new GameObject("Lobby").AddComponent<Dialogue_SwitchEnableObject>();
+        lobby.switchObjects = new GameObject[0];
+        lobby.uiObjects = new[] { new GameObject("ArtsState") };
+        // The main quest has begun, and event 9500's dialogue is played to its end.
+        Push(new JSONPG_MtoC_RoleSync_UpdateQuestData { iDBFID = 100, emState = ENUM_QuestState.ENUM_QuestState_Accomplish, emSyncType = ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Sync }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateQuestData);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100));
+        app.eventSystem.TriggerEvent(9500);
+        LoginScene.StepUntil(() => app.dialogueSystem.HasSpeakEvent);
+        app.dialogueSystem.ExecuteSpeakEvent();
+        Next(dialogue);
+        LoginScene.StepUntil(() => app.roleSystem.GetRole_EventFlag(950) && !app.dialogueSystem.isActiveDialogue);
+
+        UI_FunctionButtonEvent button = new GameObject("Button_CGMemories").AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.CGMemories;
+        button.buttons = new GameObject[0];
+        button.OnClick();
+        GameObject.Find("Chapter0").SendMessage("OnClick");
+
+        GameObject session = GameObject.Find("Session0");
+        Assert.Equal("First audition", session.transform.Find("Name").GetComponent<UILabel>().text);
+        session.SendMessage("OnClick");
+        Assert.True(app.dialogueSystem.isActiveDialogue);
+        Assert.Equal(9501, app.dialogueSystem.currentDialogue);
+    }
+
+    [Fact]
     public void LoveDateButtonOpensTheDateSetting()
     {
         BuildDialogue();
@@ -882,6 +988,7 @@ public class ActivityTests : IDisposable
         content.questFinishIcon = Child(go, "FinishIcon");
         content.SetDailyQuestInfo(25);
         Assert.True(content.CheckFinishReward());
+        Assert.Equal("Energy Drink", content.questReward.text);
 
         content.GetDailyReward();
 

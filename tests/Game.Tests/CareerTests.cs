@@ -533,18 +533,108 @@ public class CareerTests : IDisposable
         return entry;
     }
 
-    [Fact]
-    public void ArenaPlaceEntersTheArenaWithItsShippedSwitch()
+    /// <summary>
+    /// The arena screen ("UIArena") as its prefab holds it: the standing, mode and cooldown labels,
+    /// the rivals list with its three cards, the rank-up opponent, the mode and reset buttons and the
+    /// records panel with its row template; and the avatar model the arena copies, with its animator,
+    /// pose controller and blinking eyes.
+    /// </summary>
+    static void BuildArena()
     {
+        GameObject girl = SWDApplication.instance.avatarSystem.PartSelector.avatarGirl;
+        girl.AddComponent<Animator>();
+        girl.AddComponent<Avatar_Controller>();
+        girl.AddComponent<Avatar_TimingWink>().avatarEyes = new GameObject("Eyes", typeof(MeshRenderer));
+        Battle_ArenaManager screen = ResourceManager.Instance.GetGameObjectPrefab("UIArena").AddComponent<Battle_ArenaManager>();
+        foreach (FieldInfo label in typeof(Battle_ArenaManager).GetFields().Where(f => f.FieldType == typeof(UILabel)))
+            label.SetValue(screen, new GameObject(label.Name).AddComponent<UILabel>());
+        screen.enemyList = new GameObject("EnemyList");
+        screen.enemyInfos = Enumerable.Range(0, 3).Select(i => new GameObject("Enemy" + i).AddComponent<Battle_EnemyInfo>()).ToArray();
+        screen.rankBattleInfo = new GameObject("RankUpBattle").AddComponent<Battle_RankUpBattle>();
+        screen.rankBattleInfo.npcPortrait = new GameObject("NpcPortrait").AddComponent<UISprite>();
+        screen.rankBattleInfo.npcName = new GameObject("NpcName").AddComponent<UILabel>();
+        screen.rankBattleInfo.areaName = new GameObject("AreaName").AddComponent<UILabel>();
+        screen.rankBattleInfo.npcCP = new GameObject("NpcCP").AddComponent<UILabel>();
+        screen.rankupButton = new GameObject("RankUpButton", typeof(BoxCollider));
+        screen.rankupIcon = new GameObject("RankUpIcon");
+        screen.resetButton = new GameObject("ResetButton", typeof(BoxCollider));
+        screen.recordPanel = new GameObject("RecordPanel");
+        screen.recordPanel.SetActive(false);
+        GameObject record = new GameObject("Record");
+        record.transform.parent = screen.recordPanel.transform;
+        foreach (string label in new[] { "Name", "Rank", "Time" })
+            new GameObject(label, typeof(UILabel)).transform.parent = record.transform;
+        Serialized(screen.recordPanel.AddComponent<Battle_SetupRecordList>(), "listItem", record);
+    }
+
+    /// <summary>
+    /// Enters the arena from its place on the leisure map, with the role's arena data as the server
+    /// keeps it (zone 9700, no rank yet: a first visit).
+    /// </summary>
+    Battle_ArenaManager EnterArena()
+    {
+        Push(new JSONPG_MtoC_RoleSync_UpdateBattleData { iDBFID = 9700, iPower = 300, iNpcPower = 500 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleData);
+        LoginScene.StepUntil(() => SWDApplication.instance.battleSystem.GetBattleData().iDBFID == 9700);
+        BuildArena();
         Leisure_EntryScene arena = Place(9201);
         arena.sceneObject.AddComponent<Leisure_SceneContent>().sceneBackground = arena.sceneObject.AddComponent<UISprite>();
         arena.mapObject.AddComponent<MapTableSystem>();
         arena.mapObject.AddComponent<MapSystem>();
-        SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
         arena.SendMessage("OnClick");
 
-        LoginScene.StepUntil(() => role.sRoleBaseData.iSceneID == 9201);
+        LoginScene.StepUntil(() => role.sRoleBaseData.iSceneID == 9201 && GameObject.Find("UIArena") != null);
         Assert.False(arena.mapObject.activeSelf);
+        return GameObject.Find("UIArena").GetComponent<Battle_ArenaManager>();
+    }
+
+    [Fact]
+    public void ArenaPlaceEntersTheArenaWithItsShippedSwitch()
+    {
+        Battle_ArenaManager arena = EnterArena();
+
+        // The role's standing, and on a first visit the rank-up battle against the next zone's NPC.
+        Assert.Equal("Rank: 0", arena.rankLabel.text);
+        Assert.Equal("CP: 300", arena.CPLabel.text);
+        Assert.Equal("Zone: Town Stage", arena.zoneLabel.text);
+        Assert.Equal("Rank-up ranks: 1~10", arena.upgradeCondition.text);
+        int battles = role.sRoleBaseData.iMaxBattleTimes;
+        Assert.Equal("Battles left: " + battles + "/" + battles, arena.battleLimitLabel.text);
+        Assert.Equal("Rank-up battle", arena.battleTypeLabel.text);
+        Assert.Equal("CP: 500", arena.rankBattleInfo.npcCP.text);
+
+        arena.SwitchBattleUI();
+
+        Assert.Equal("Challenges", arena.battleTypeLabel.text);
+    }
+
+    [Fact]
+    public void RankUpBattleInTheCountdownIsRefused()
+    {
+        LoginScene.BuildConfirmWindow();
+        BuildArena();
+        new GameObject("Map", typeof(MapTableSystem), typeof(MapSystem));
+        // The server opens the arena again after a battle, with the countdown to the next one.
+        Push(new JSONPG_MtoC_BattleOpenUIResult { iCountdown = 30 }, PacketID.ENUM_JSONPG_MtoC_BattleOpenUIResult);
+        LoginScene.StepUntil(() => GameObject.Find("UIArena") != null);
+        Battle_ArenaManager arena = GameObject.Find("UIArena").GetComponent<Battle_ArenaManager>();
+        LoginScene.StepUntil(() => arena.battleCoolDownLabel.enabled && arena.battleCoolDownLabel.text.EndsWith(" until the next battle"));
+
+        arena.rankBattleInfo.ExcuteRankUpBattle();
+
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>(), w => w.label.text == "Wait for the countdown to end before the next battle.");
+    }
+
+    [Fact]
+    public void RecordsButtonListsTheBattlesWithTheNewRanks()
+    {
+        Battle_ArenaManager arena = EnterArena();
+        // A battle the server recorded for the role.
+        Push(new JSONPG_MtoC_RoleSync_UpdateBattleRecord { iID = 1, strTargetName = "Bea", iNewRank = 4 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleRecord);
+
+        arena.RequestOpenRecordUI();
+
+        LoginScene.StepUntil(() => GameObject.Find("Record0") != null);
+        Assert.Equal("Rank: 4", GameObject.Find("Record0").transform.Find("Rank").GetComponent<UILabel>().text);
     }
 
     [Fact]

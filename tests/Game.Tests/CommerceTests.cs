@@ -252,6 +252,10 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => box.collected);
         Assert.True(box.transform.Find("Got").gameObject.activeSelf);
         Assert.False(box.transform.Find("Get").gameObject.activeSelf);
+
+        // Collected again, the claimed mail says so.
+        box.OnCollect();
+        Assert.Contains("You have already claimed this gift.", Messages());
     }
 
     [Fact]
@@ -447,10 +451,12 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => button.priceValue.text == "30");
     }
 
+    /// <summary>The wardrobe store's goods (Store rows), ten diamonds each.</summary>
     [Theory]
-    [InlineData(9, false)]
-    [InlineData(10, true)]
-    public void ClothesAreBoughtOnlyWithEnoughDiamonds(int diamonds, bool bought)
+    [InlineData(9401, 9, false)]
+    [InlineData(9401, 10, true)]
+    [InlineData(9402, 10, true)]
+    public void ClothesAreBoughtOnlyWithEnoughDiamonds(int good, int diamonds, bool bought)
     {
         app.roleSystem.SetRole_Diamond(diamonds);
         // The wardrobe's shopping cart, recounted after each purchase.
@@ -474,7 +480,7 @@ public class CommerceTests : IDisposable
         buy.itemCostDiamond = Child(window, "Diamond").AddComponent<UISprite>();
         buy.itemCostMoney = Child(window, "Money").AddComponent<UISprite>();
         buy.itemCostValue = Child(window, "Cost").AddComponent<UILabel>();
-        buy.SetBuyOneItemContent(9401);
+        buy.SetBuyOneItemContent(good);
         Assert.Equal("10", buy.itemCostValue.text);
 
         // The cart was counted when it opened; a purchase has it counted again.

@@ -339,6 +339,7 @@ public class SocialTests : IDisposable
     public void SearchedRoleIsAskedToBeAFriendUnlessTheFriendListIsFull(int friends, bool invited)
     {
         scene.LogIn("Amy");
+        BuildConfirmWindow();
         baseData.iMaxFriendCount = 30;
         baseData.iFriendCount = friends;
         Friend_AddSearchManager search = Get<Friend_AddSearchManager>(OpenAddFriendPage(), "m_Search");
@@ -352,6 +353,7 @@ public class SocialTests : IDisposable
         StepFor(0.5);
         Assert.Equal(invited, !JsonSlot_Social.IsActiveSocialPacket);
         Assert.Equal(invited, !face.activeSelf);
+        Assert.Equal(!invited, ConfirmWindows().Any(w => w.label.text == "Your friend list is full."));
     }
 
     [Fact]
@@ -400,34 +402,82 @@ public class SocialTests : IDisposable
         return ben;
     }
 
+    /// <summary>
+    /// A list of the friend screen as its prefab holds it: the row template with its face (hair and
+    /// name), the visits row template and the message box its buttons ask through.
+    /// </summary>
+    static Friend_SetupFriendList FriendList(Friend_SetupFriendList.ListType type)
+    {
+        GameObject list = new GameObject(type + "List");
+        list.SetActive(false);
+        Friend_SetupFriendList friendList = list.AddComponent<Friend_SetupFriendList>();
+        friendList.type = type;
+        friendList.listItem = Widget("Row", list);
+        friendList.listItem.SetActive(false);
+        Friend_SetFriendFace face = friendList.listItem.AddComponent<Friend_SetFriendFace>();
+        face.hairParts = new[] { Widget("HairFront", friendList.listItem).GetComponent<UISprite>(), Widget("HairBack", friendList.listItem).GetComponent<UISprite>() };
+        face.friendName = Widget("Name", friendList.listItem).GetComponent<UILabel>();
+        Set(friendList, "m_ListItemViewsPrefab", Widget("VisitsRow", list));
+        GameObject message = new GameObject("VisitMessage");
+        message.SetActive(false);
+        new GameObject("Text").AddComponent<UILabel>().transform.parent = message.transform;
+        Set(friendList, "m_VisitMessageGO", message);
+        list.SetActive(true);
+        return friendList;
+    }
+
+    static string Message(Friend_SetupFriendList list)
+    {
+        return Get<GameObject>(list, "m_VisitMessageGO").GetComponentInChildren<UILabel>().text;
+    }
+
     [Fact]
     public void AcceptedFriendIsListedAndCountedUntilDeleted()
     {
         scene.LogIn("Amy");
+        BuildConfirmWindow();
         int ben = BefriendBen();
         LoginScene.StepUntil(() => baseData.iFriendCount == 1);
         Assert.Equal("Ben", app.roleSystem.m_PlayerRoleData.sFriendData[ben].strRoleName);
         Assert.Empty(app.roleSystem.m_PlayerRoleData.sApplyData);
+        Assert.Contains(ConfirmWindows(), w => w.label.text == "Friend added.");
 
+        // On the friend list, deleting asks first.
+        Friend_SetupFriendList friends = FriendList(Friend_SetupFriendList.ListType.Friend);
         ClickFriendButton(Friend_ButtonEvent.EventType.DeleteFriend, ben);
+        Assert.Equal("Remove this friend?", Message(friends));
+        friends.OnClickVisit_Yes();
 
         LoginScene.StepUntil(() => baseData.iFriendCount == 0);
         Assert.Empty(app.roleSystem.m_PlayerRoleData.sFriendData);
     }
 
     [Fact]
+    public void FriendRequestIsListedAndDeclinedOnItsConfirm()
+    {
+        scene.LogIn("Amy");
+        BuildConfirmWindow();
+        int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
+        Assert.True(scene.server.AskFriendship(ben, "Amy"));
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sApplyData.Count == 1 && app.roleSystem.GetRole_ApplyCount() == 1);
+
+        // The friend screen's requests list.
+        Friend_SetupFriendList requests = FriendList(Friend_SetupFriendList.ListType.FriendApply);
+        Assert.Contains(requests.GetComponentsInChildren<Friend_SetFriendFace>(), f => f.friendName.text == "Ben wants to be your friend.");
+        ClickFriendButton(Friend_ButtonEvent.EventType.RejectFriend, app.roleSystem.m_PlayerRoleData.sApplyData.Keys.Single());
+        Assert.Equal("Decline this friend request?", Message(requests));
+        requests.OnClickVisit_Yes();
+
+        LoginScene.StepUntil(() => ConfirmWindows().Any(w => w.label.text == "Friend request declined."));
+        Assert.Empty(app.roleSystem.m_PlayerRoleData.sApplyData);
+    }
+
+    [Fact]
     public void CollectingAVisitsPopularityShowsTheVisitMessage()
     {
         scene.LogIn("Amy");
-        GameObject list = new GameObject("FriendApplyList");
-        list.SetActive(false);
-        Friend_SetupFriendList applyList = list.AddComponent<Friend_SetupFriendList>();
-        applyList.type = Friend_SetupFriendList.ListType.FriendApply;
-        GameObject message = new GameObject("VisitMessage");
-        message.SetActive(false);
-        new GameObject("Text").AddComponent<UILabel>().transform.parent = message.transform;
-        Set(applyList, "m_VisitMessageGO", message);
-        list.SetActive(true);
+        Friend_SetupFriendList applyList = FriendList(Friend_SetupFriendList.ListType.FriendApply);
+        GameObject message = Get<GameObject>(applyList, "m_VisitMessageGO");
 
         JsonSlot_Social.ComeToVisitReward(9601);
 
