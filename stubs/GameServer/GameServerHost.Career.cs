@@ -21,6 +21,13 @@
 // - Salon: RS_UpdateSalonData for each bought style, kept as the role's looks with the hair colour.
 // - ChangeFurniture: the sent layout kept as the role's room, and RS_FurnitureData with it (the
 //   login sends it too).
+// - ChangeTitle: the role's title levels, kept with the asked level at emSavvyType, as sSavvyTitle;
+//   a switch (iChaangeTitle 1) keeps the title as the role's worn one and pushes RS_SetValueForInt
+//   Title.
+// - AchievementReward: RS_UpdateAchievementData of the role's achievement of that type with its
+//   state Received; a type the role holds no achievement of answers Condition. Accomplish stands
+//   for the server's own counting: it keeps a shipped Achievement row as the role's accomplished
+//   achievement of the row's Type with the given count, and pushes it.
 // Nothing is paid here: costs sent with the requests are not taken.
 using System;
 using System.Collections.Generic;
@@ -34,6 +41,8 @@ namespace GameServer
         /// <summary>What a role has done in career and fashion that the stand-in keeps.</summary>
         class CareerRole
         {
+            public int[] savvyTitle = new int[(int)ENUM_SavvyType.ENUM_SavvyType_Max];
+            public Dictionary<ENUM_AchievementType, JSONPG_MtoC_RoleSync_UpdateAchievementData> achievements = new Dictionary<ENUM_AchievementType, JSONPG_MtoC_RoleSync_UpdateAchievementData>();
             public Dictionary<int, int> favorability = new Dictionary<int, int>();
             public int wearStorageUnlock;
             public int outfitStorageUnlock;
@@ -63,6 +72,31 @@ namespace GameServer
         static JSONPG_MtoC_RoleSync_FurnitureData FurnitureData(Role role)
         {
             return new JSONPG_MtoC_RoleSync_FurnitureData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_FurnitureData, sFurnitureData = role.sFurnitureData };
+        }
+
+        /// <summary>
+        /// Keeps a shipped Achievement row as the named role's accomplished achievement of the row's
+        /// Type with the given count, as the server's own counting would, and pushes it; false when
+        /// the role or the row is not there.
+        /// </summary>
+        public bool Accomplish(string roleName, int achievementID, int value)
+        {
+            lock (sync)
+            {
+                Role role = roles.Values.FirstOrDefault(r => r.strRoleName == roleName);
+                S_Achievement_Tmp row = Rows<S_Achievement_Tmp>("Achievement").FirstOrDefault(r => r.GUID == achievementID);
+                if (role == null || row == null)
+                    return false;
+                JSONPG_MtoC_RoleSync_UpdateAchievementData achievement = new JSONPG_MtoC_RoleSync_UpdateAchievementData();
+                achievement.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateAchievementData;
+                achievement.emType = row.Type;
+                achievement.iDBFID = row.GUID;
+                achievement.emState = ENUM_AchievementState.ENUM_AchievementState_Accomplish;
+                achievement.iValue = value;
+                role.career.achievements[row.Type] = achievement;
+                Push("main", achievement);
+                return true;
+            }
         }
 
         void AnswerCareer(Client client, JsonData request, JSONPG_ResultBase result)
@@ -210,6 +244,27 @@ namespace GameServer
                     salon.iDBFID = styles[i];
                     Send(client, salon);
                 }
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_ChangeTitleResult:
+                role.career.savvyTitle[(int)request["emSavvyType"]] = (int)request["iTitleLevel"];
+                ((JSONPG_MtoC_ChangeTitleResult)result).sSavvyTitle = role.career.savvyTitle;
+                if ((int)request["iChaangeTitle"] == 1)
+                {
+                    role.iTitle = (int)request["iTitle"];
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_Title, role.iTitle);
+                }
+                break;
+
+            case PacketID.ENUM_JSONPG_MtoC_AchievementRewardResult:
+                JSONPG_MtoC_RoleSync_UpdateAchievementData claimed;
+                if (!role.career.achievements.TryGetValue((ENUM_AchievementType)(int)request["emType"], out claimed))
+                {
+                    result.Result = (int)ENUM_ClientPacketResult.ENUM_AchievementRewardResult_Condition;
+                    break;
+                }
+                claimed.emState = ENUM_AchievementState.ENUM_AchievementState_Received;
+                Send(client, claimed);
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_ChangeFurnitureResult:

@@ -11,6 +11,13 @@
 // RS_DelFriendData for that role and the FriendCount; an unknown request or friend answers NoPlayer.
 // AskFriendship stands for another player's friend request: it stores it and pushes it as an apply
 // entry (RS_UpdateSocialData, ApplyCount).
+// SearchRoleID (friend search) gives the found stored role's name, level, title and looks (hair
+// colour, salon); an unknown role answers NoPlayer. GetMastersHistory gives the asked stored role's
+// name, hair colour, salon and wear. RequestClearance and RequestSupport push the role's incident
+// (RS_ClearanceEvent or RS_SupportEvent, after its Support row's Type) with the asked roles and the
+// time it has left; an incident the role does not keep answers Fail. StartIncident stands for the
+// server's own start of an incident: it keeps it with its end and pushes it (Add).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using LitJson;
@@ -28,6 +35,46 @@ namespace GameServer
             public List<int> friends = new List<int>();
             // Request id (the apply entry's iID): the asking role's id.
             public Dictionary<int, int> applies = new Dictionary<int, int>();
+            // Support row id of a started incident: its end.
+            public Dictionary<int, DateTime> incidents = new Dictionary<int, DateTime>();
+        }
+
+        /// <summary>
+        /// Starts an incident of a shipped Support row for the named role, ending in the given
+        /// seconds, as the server's own start of one would, and pushes it; false when the role or
+        /// the row is not there.
+        /// </summary>
+        public bool StartIncident(string roleName, int supportID, int seconds)
+        {
+            lock (sync)
+            {
+                Role role = roles.Values.FirstOrDefault(r => r.strRoleName == roleName);
+                if (role == null || !Rows<S_Support_Tmp>("Support").Any(r => r.GUID == supportID))
+                    return false;
+                role.social.incidents[supportID] = DateTime.Now.AddSeconds(seconds);
+                foreach (Client client in clients.Where(c => c.service == "main"))
+                    SendIncident(client, role, supportID, null);
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// A kept incident of the role as its push, RS_ClearanceEvent or RS_SupportEvent after the
+        /// Support row's Type, with the time left and the asked roles (null: just started, an Add
+        /// with nobody asked); nobody has answered. False when the role keeps no such incident.
+        /// </summary>
+        bool SendIncident(Client client, Role role, int supportID, int[] asked)
+        {
+            DateTime end;
+            if (role == null || !role.social.incidents.TryGetValue(supportID, out end))
+                return false;
+            int left = (int)(end - DateTime.Now).TotalSeconds;
+            int[] answered = new int[(int)ENUM_CLEARANCE_EVENT_DATA.ENUM_CLEARANCE_EVENT_DATA_Max];
+            if (Rows<S_Support_Tmp>("Support").First(r => r.GUID == supportID).Type == ENUM_SupportType.ENUM_SupportType_Clearance)
+                Send(client, new JSONPG_MtoC_RoleSync_ClearanceEvent { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_ClearanceEvent, emSyncType = asked == null ? ENUM_SyncClearanceEventType.ENUM_SyncClearanceEventType_Add : ENUM_SyncClearanceEventType.ENUM_SyncClearanceEventType_Sync, iDBFID = supportID, sSendRoleID = asked ?? answered, sReceiveRoleID = answered, tEndTime = left });
+            else
+                Send(client, new JSONPG_MtoC_RoleSync_SupportEvent { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SupportEvent, emSyncType = asked == null ? ENUM_SyncSupportEventType.ENUM_SyncSupportEventType_Add : ENUM_SyncSupportEventType.ENUM_SyncSupportEventType_Sync, iDBFID = supportID, sSendRoleID = asked ?? answered, sReceiveRoleID = answered, tEndTime = left });
+            return true;
         }
 
         /// <summary>
@@ -106,6 +153,38 @@ namespace GameServer
                 }
                 Send(client, new JSONPG_MtoC_RoleSync_DelFriendData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_DelFriendData, emSocialState = ENUM_SocialState.ENUM_SocialState_Friend, iTargetRoleID = friend });
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_FriendCount, role.social.friends.Count);
+                break;
+
+            case JSONPG_MtoC_SearchRoleIDResult search:
+                if (!roles.TryGetValue(search.iTargetRoleID, out target))
+                {
+                    search.Result = (int)ENUM_ClientPacketResult.ENUM_SearchRoleIDResult_NoPlayer;
+                    break;
+                }
+                search.strRoleName = target.strRoleName;
+                search.iLevel = target.iLevel;
+                search.iTitle = target.iTitle;
+                search.iHairColor = target.iHairColor;
+                search.sSalonID = target.sSalonID;
+                break;
+
+            case JSONPG_MtoC_RequestClearanceResult clearance:
+                if (!SendIncident(client, role, (int)request["iDBFID"], JsonMapper.ToObject<int[]>(request["sTargetRoleID"].ToJson())))
+                    clearance.Result = (int)ENUM_ClientPacketResult.ENUM_RequestClearanceResult_Fail;
+                break;
+
+            case JSONPG_MtoC_RequestSupportResult support:
+                if (!SendIncident(client, role, (int)request["iDBFID"], JsonMapper.ToObject<int[]>(request["sTargetRoleID"].ToJson())))
+                    support.Result = (int)ENUM_ClientPacketResult.ENUM_RequestSupportResult_Fail;
+                break;
+
+            case JSONPG_MtoC_GetMastersHistoryResult history:
+                if (!roles.TryGetValue(history.iRoleID, out target))
+                    break;
+                history.strRoleName = target.strRoleName;
+                history.iHairColor = target.iHairColor;
+                history.sSalonID = target.sSalonID;
+                history.sWearID = target.sWearID;
                 break;
 
             case JSONPG_MtoC_VisitResult visit:

@@ -138,9 +138,11 @@ public class CareerTests : IDisposable
     [Theory]
     [InlineData(30, true)]
     [InlineData(29, false)]
-    public void NextActingTitleNeedsItsAbility(int acting, bool earned)
+    public void NextActingTitleNeedsItsAbilityAndIsKeptAndWorn(int acting, bool earned)
     {
         role.sRoleBaseData.sArtistData.sAbility.Set(acting, ENUM_AbilityType.ENUM_AbilityType_Acting);
+        // Wearing the acting group's first title, so an earned higher one is switched to.
+        role.sRoleBaseData.iTitle = 9200;
         SWDApplication.instance.titleSystem.CheckChangeTitle(false);
 
         if (earned)
@@ -149,6 +151,9 @@ public class CareerTests : IDisposable
             StepFor(0.3);
         Assert.Equal(earned, SWDApplication.instance.roleSystem.IsShowGotTitleEffect());
         Assert.Equal(earned ? 9201 : 0, SWDApplication.instance.roleSystem.GetShowGotTitleID());
+        // The answer's title levels and the worn title's push record it, so the next check asks for level 2.
+        Assert.Equal(earned ? 1 : 0, role.sRoleBaseData.iSavvyTitle[(int)ENUM_SavvyType.ENUM_SavvyType_Acting]);
+        Assert.Equal(earned ? 9201 : 9200, role.sRoleBaseData.iTitle);
     }
 
     // ---------- Achievements ----------
@@ -185,11 +190,14 @@ public class CareerTests : IDisposable
     public void AchievementRewardButtonMarksTheRewardTaken()
     {
         JsonSlot_Achievement.ReceiveRewardSuccess = false;
+        Assert.True(scene.server.Accomplish("Amy", 2, 50));
+        LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_0) != null);
         GameObject button = new GameObject("RewardButton");
         button.AddComponent<Achieve_ButtonEvent>().type = Achieve_ButtonEvent.AchieveButtonType.AchieveButtonType_ReceiveReward;
         button.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => JsonSlot_Achievement.ReceiveRewardSuccess);
+        Assert.Equal(ENUM_AchievementState.ENUM_AchievementState_Received, SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_0).emState);
     }
 
     [Fact]

@@ -335,23 +335,27 @@ public class SocialTests : IDisposable
 
     [Theory]
     [InlineData(0, true)]
-    [InlineData(30, false)]
-    public void SearchedRoleIsAskedToBeAFriendUnlessTheFriendListIsFull(int friends, bool invited)
+    [InlineData(30, true)]
+    [InlineData(0, false)]
+    public void SearchedRoleIsAskedToBeAFriendWhenFoundUnlessTheFriendListIsFull(int friends, bool held)
     {
         scene.LogIn("Amy");
+        int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
         baseData.iMaxFriendCount = 30;
         baseData.iFriendCount = friends;
         Friend_AddSearchManager search = Get<Friend_AddSearchManager>(OpenAddFriendPage(), "m_Search");
         GameObject face = Get<Friend_SetFriendFace>(search, "m_Friend").gameObject;
 
-        Get<UIInput>(search, "m_Input").value = "2A";
+        // The game ID as the game shows it, in hexadecimal.
+        Get<UIInput>(search, "m_Input").value = (held ? ben : ben + 1).ToString("X");
         search.OnClickSearch();
 
-        // The search answer asks for the friendship at once; its answer closes the found face.
+        // A found role is asked for the friendship at once, and that answer closes the found face;
+        // a role that is not there ends the search; a full friend list leaves the search open.
         Assert.True(JsonSlot_Social.IsActiveSocialPacket);
         StepFor(0.5);
-        Assert.Equal(invited, !JsonSlot_Social.IsActiveSocialPacket);
-        Assert.Equal(invited, !face.activeSelf);
+        Assert.Equal(held && friends == 0, !face.activeSelf);
+        Assert.Equal(held && friends == 30, JsonSlot_Social.IsActiveSocialPacket);
     }
 
     [Fact]
@@ -541,7 +545,7 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
-    public void EnteringTheContestFromTheFittingRoomMarksTheRoleJoinedOnItsHomePage()
+    public void EnteringTheContestFromTheFittingRoomMarksTheRoleJoinedAndItsEntryIsCanvassedInItsLooks()
     {
         scene.LogIn("Amy");
         // The leisure map the contest place lies on, and the particle camera.
@@ -552,6 +556,9 @@ public class SocialTests : IDisposable
         GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("MastersUIPrefab");
         Get<GameObject>(MastersPage<Masters_HomeManager>(prefab, MastersSystem.EPage.Home), "managerLeftGO").AddComponent<TweenPosition>();
         MastersPage<Masters_FittingRoom>(prefab, MastersSystem.EPage.FittingRoom);
+        // The canvassing page, with a vote offer box for each of the two shipped offers.
+        Masters_BriberyManager canvassingPage = MastersPage<Masters_BriberyManager>(prefab, MastersSystem.EPage.Bribery);
+        Set(canvassingPage, "boxs", Get<Masters_BriberyBox[]>(canvassingPage, "boxs").Take(2).ToArray());
         GameObject button = new GameObject("MastersButton");
         button.SetActive(false);
         MastersUIManager masters = button.AddComponent<MastersUIManager>();
@@ -570,12 +577,19 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => !Get<GameObject>(home, "managerTopGO").activeSelf);
         // Dressed in a one-piece, as the fitting room's boxes dress the role.
         app.roleSystem.m_PlayerRoleData.sWearData[(int)BaseLib.ENUM_ClothesType.ENUM_ClothesType_OnePiece] = 9901;
+        // The home page's history request's cooldown runs out before the role comes back to it.
+        StepFor(1);
         fittingRoom.OnClickJoinConfirm();
 
         LoginScene.StepUntil(() => Get<GameObject>(home, "managerTopGO").activeSelf && !Get<GameObject>(fittingRoom, "managerLGO").activeSelf);
         Assert.Equal(ENUM_MastersRegistrationState.ENUM_MastersRegistrationState_Registration, baseData.emMastersState);
         Assert.True(joinButtons[0].activeSelf);
         Assert.False(joinButtons[1].activeSelf);
+        // Back on the home page the role's own entry is asked again; the canvassing page keeps it in the worn dress.
+        Masters_BriberyManager canvassing = root.GetComponentInChildren<Masters_BriberyManager>();
+        LoginScene.StepUntil(() => Get<S_MastersHistory>(canvassing, "userData") != null);
+        Assert.Equal("Amy", Get<S_MastersHistory>(canvassing, "userData").strRoleName);
+        Assert.Contains(9901, Get<S_MastersHistory>(canvassing, "userData").sWearID);
     }
 
     [Theory]
@@ -822,6 +836,36 @@ public class SocialTests : IDisposable
         manager.friendTable.gameObject.SetActive(false);
         board.SetActive(true);
         return manager;
+    }
+
+    [Theory]
+    [InlineData(9602, EIncidentType.Clearance)]
+    [InlineData(9601, EIncidentType.Support)]
+    public void AskingAFriendToHelpWithAnIncidentMarksItAsked(int support, EIncidentType type)
+    {
+        scene.LogIn("Amy");
+        int ben = BefriendBen();
+        IncidentManager manager = OpenIncidentBoard();
+        // The friend table with its friend box prefab.
+        Fill(manager.friendTable, manager.friendTable.gameObject);
+        GameObject box = new GameObject("FriendBox");
+        Incident_FriendBox boxPart = box.AddComponent<Incident_FriendBox>();
+        Fill(boxPart, box);
+        Fill(boxPart.iFace, box);
+        Set(manager.friendTable, "boxPrefab", box);
+        Assert.True(scene.server.StartIncident("Amy", support, 3600));
+        LoginScene.StepUntil(() => app.incidentSystem.isNewIncident);
+        Incident_ListBox entry = new GameObject("IncidentEntry").AddComponent<Incident_ListBox>();
+        entry.type = type;
+        manager.OnClickIncidentListBox(entry);
+
+        manager.contentTable.OnClickAsk();
+        LoginScene.StepUntil(() => manager.friendTable.gameObject.activeInHierarchy);
+        manager.friendTable.GetComponentInChildren<Incident_FriendBox>().SendMessage("OnClick");
+        manager.friendTable.OnClickConfirm();
+
+        LoginScene.StepUntil(() => Get<bool>(manager.contentTable, "isAsked"));
+        Assert.Equal(new[] { ben, 0, 0 }, type == EIncidentType.Clearance ? baseData.sClearanceEvent.sSendRoleID : baseData.sSupportEvent.sSendRoleID);
     }
 
     [Fact]
