@@ -4,9 +4,9 @@
 // answered with its result packet (the PacketID named like the request with "Result", Result 0,
 // fields of the same name copied from the request). Accounts and roles are kept in memory. After
 // Login it sends the stored role as the role-sync pushes: its base data (with its caps from the
-// shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP, its wardrobe
-// storage unlock and usable counts), its wardrobe storage slots up to its caps (their last stored
-// wear and name), salon looks and room furniture, then SyncFinish. It
+// shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP, its worn title
+// and title levels, its wardrobe storage unlock and usable counts), its wardrobe storage slots up
+// to its caps (their last stored wear and name), salon looks and room furniture, then SyncFinish. It
 // computes no game rules, and payments stay unpaid. Where a job's success needs more than the
 // copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
 // what the client's handler reads and first send the role-sync pushes that carry the change asked
@@ -418,6 +418,12 @@ namespace GameServer
             data.iOutfitStorageUnlock = role.career.outfitStorageUnlock;
             data.iWearStorageUse = role.career.wearStorageUnlock + 1;
             data.iOutfitStorageUse = role.career.outfitStorageUnlock + 1;
+            data.iTitle = role.iTitle;
+            data.iSavvyTitle_0 = role.career.savvyTitle[0];
+            data.iSavvyTitle_1 = role.career.savvyTitle[1];
+            data.iSavvyTitle_2 = role.career.savvyTitle[2];
+            data.iSavvyTitle_3 = role.career.savvyTitle[3];
+            data.iSavvyTitle_4 = role.career.savvyTitle[4];
             data.iMaxVisitRewardTimes = 5;
             data.sAbility = new int[15];
             data.sGifts = new int[8];

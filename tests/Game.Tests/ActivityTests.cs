@@ -536,11 +536,11 @@ public class ActivityTests : IDisposable
         Set(manager, "m_Slot", slot);
     }
 
-    /// <summary>A tier of the stored total (pay totals) or of the diamonds spent (kind 1), each opened from its own banner and claimed from its slot.</summary>
+    /// <summary>A tier of the stored total (pay totals) or of the diamonds spent (kind 1), each opened from its own banner with its total so far and claimed from its slot.</summary>
     [Theory]
-    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, ENUM_ActivityType.ENUM_ActivityType_9, 9500)]
-    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, ENUM_ActivityType.ENUM_ActivityType_8, 9501)]
-    public void OperationalRewardTierShowsAndIsClaimedFromItsSlot(ENUM_OperationalRewardType kind, ENUM_ActivityType banner, int tier)
+    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, ENUM_ActivityType.ENUM_ActivityType_9, 9500, "Paid so far: 20")]
+    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, ENUM_ActivityType.ENUM_ActivityType_8, 9501, "Diamonds spent so far: 20")]
+    public void OperationalRewardTierShowsAndIsClaimedFromItsSlot(ENUM_OperationalRewardType kind, ENUM_ActivityType banner, int tier, string nowCount)
     {
         scene.server.SetOperationalReward("Amy", kind, 1, 20);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue == 20);
@@ -550,6 +550,7 @@ public class ActivityTests : IDisposable
         BuildOperationalReward();
         ClickBanner(entrance, banner);
         LoginScene.StepUntil(() => GameObject.Find("OperationalRewardUI(Clone)") != null);
+        Assert.Equal(nowCount, Get<UILabel>(GameObject.Find("OperationalRewardUI(Clone)").GetComponent<OperationalRewardUIManage>(), "LabelNowCount").text);
         OperationalRewardSlot slot = GameObject.Find("OperationalRewardUI(Clone)").GetComponentsInChildren<OperationalRewardSlot>().Single(s => s.gameObject.activeSelf);
         GameObject claim = slot.transform.FindChild("m_GetReward").gameObject;
         Assert.True(claim.activeSelf);
@@ -561,24 +562,6 @@ public class ActivityTests : IDisposable
         Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue);
         PostInfo(banner, tier);
         Assert.False(Notified(entrance, banner, tier));
-    }
-
-    [Fact]
-    public void DiamondsSpentScreenOpensFromItsBannerWithTheTotalSoFar()
-    {
-        scene.server.SetOperationalReward("Amy", ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, 1, 20);
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[1].iValue == 20);
-        // The reward screen as its prefab holds it: title, text, time note and the now-count line.
-        GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/OperationalRewardUI");
-        OperationalRewardUIManage screen = prefab.AddComponent<OperationalRewardUIManage>();
-        foreach (string label in new[] { "LabelTitle", "LabelContext", "LabelTimeNote", "LabelNowCount" })
-            Set(screen, label, Child(prefab, label).AddComponent<UILabel>());
-        Set(screen, "NowCount", Child(prefab, "NowCount"));
-
-        ClickBanner(BuildEntrance(), ENUM_ActivityType.ENUM_ActivityType_8);
-
-        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectOfType<OperationalRewardUIManage>() != null);
-        Assert.Equal("Diamonds spent so far: 20", Get<UILabel>(UnityEngine.Object.FindObjectOfType<OperationalRewardUIManage>(), "LabelNowCount").text);
     }
 
     // ---- Contact book, bonus week ----
