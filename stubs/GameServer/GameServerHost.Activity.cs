@@ -90,8 +90,7 @@ namespace GameServer
                 JSONPG_MtoC_RoleSync_UpdateOperationalRewardData data = OperationalReward(role, type);
                 data.iGroup = group;
                 data.iValue = value;
-                foreach (Client client in clients.Where(c => c.service == "main"))
-                    Send(client, data);
+                Push("main", data);
                 return true;
             }
         }
@@ -121,8 +120,7 @@ namespace GameServer
                 JSONPG_MtoC_RoleSync_UpdateGrowData data = GrowData(role, growID);
                 data.iTodayScore = todayScore;
                 data.iTotalScore = totalScore;
-                foreach (Client client in clients.Where(c => c.service == "main"))
-                    Send(client, data);
+                Push("main", data);
                 return true;
             }
         }

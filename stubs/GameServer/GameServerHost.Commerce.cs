@@ -71,8 +71,7 @@ namespace GameServer
                 JSONPG_MtoC_RoleSync_UpdateRewardData mail = new JSONPG_MtoC_RoleSync_UpdateRewardData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateRewardData,
                     ui64Serial = (nextID++).ToString(), iRewardGUID = rewardGUID, emItemType = type, iItemGUID = itemID, iItemCount = count };
                 role.commerce.mails.Add(mail);
-                foreach (Client client in clients.Where(c => c.service == "main"))
-                    Send(client, mail);
+                Push("main", mail);
                 return mail.ui64Serial;
             }
         }
