@@ -554,12 +554,14 @@ public class CommerceTests : IDisposable
         EngineLoop.Step(GamePlayer.FrameTime);
         Assert.Equal("100", vip.expValue.text.Split('/')[1]);
         Assert.True(getButton.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("Lv.0 VIP perks", vip.tipTitle.text);
 
         vip.OnClickGet();
         // The server marks the level's reward as taken (RS_SetValueForUINT VIPRewardFlag) before it answers.
         app.roleSystem.m_PlayerRoleData.sRoleBaseData.sVIPRewardFlag.SetFlagOn(0);
 
         LoginScene.StepUntil(() => !getButton.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("Claimed", getButton.transform.Find("Label").GetComponent<UILabel>().text);
     }
 
     [Fact]
