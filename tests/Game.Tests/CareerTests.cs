@@ -266,6 +266,8 @@ public class CareerTests : IDisposable
     {
         // A plain offer, taken within the takes and AP the login gives a new role (no diamond check).
         Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Normal);
+        int takes = role.sRoleBaseData.iMaxTakeNoticeTimes;
+        Assert.Equal("Times: " + (takes - role.sRoleBaseData.iTakeNoticeCount) + "/" + takes, accept.totalAcceptTime.text);
         accept.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);

@@ -486,6 +486,7 @@ public class CommerceTests : IDisposable
         cartManager.buyAllBtn.AddComponent<UIButton>();
         cartManager.buyAllBtn.AddComponent<BoxCollider>();
         cart.SetActive(true);
+        Assert.Equal(app.wardrobeSystem.GetShoppingCarStoreIDs().Count + " pieces in the cart", cartManager.clothesTotal.text);
         app.wardrobeSystem.m_ShoppingCarManager = cartManager;
         // The buy window for one piece of clothing.
         GameObject window = new GameObject("BuyItemWindows");

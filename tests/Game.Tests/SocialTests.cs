@@ -911,6 +911,7 @@ public class SocialTests : IDisposable
 
         manager.contentTable.OnClickAsk();
         LoginScene.StepUntil(() => manager.friendTable.gameObject.activeInHierarchy);
+        Assert.Equal("Friend: Ben", Get<UILabel>(manager.friendTable.GetComponentInChildren<Incident_FriendBox>(), "uiLabRemark").text);
         manager.friendTable.GetComponentInChildren<Incident_FriendBox>().SendMessage("OnClick");
         manager.friendTable.OnClickConfirm();
 
