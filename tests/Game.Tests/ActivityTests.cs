@@ -358,6 +358,7 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<ActivityGrowPage_RankBox>().Any(b => b.m_Data != null));
         ActivityGrowPage_RankBox shown = UnityEngine.Object.FindObjectsOfType<ActivityGrowPage_RankBox>().Single(b => b.m_Data != null);
         Assert.Equal("Lv.3 Bea", Get<UILabel>(shown, "m_UILabName").text);
+        Assert.Equal("Score :30", Get<UILabel>(shown, "m_Score").text);
     }
 
     // ---- Login calendar, free AP, first pay ----
