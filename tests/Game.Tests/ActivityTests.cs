@@ -423,11 +423,19 @@ public class ActivityTests : IDisposable
         Assert.True(today.transform.FindChild("AlreadyGot").gameObject.activeSelf);
     }
 
-    /// <summary>A new role wears its wear list (image Wear); its clothes reach only textures (art not here), and the restore shows the avatar after putting them on.</summary>
+    /// <summary>A new role wears its wear list (image Wear), here with the default look's shoes (108, flat by its IconPath); its clothes reach only textures (art not here), and the restore shows the avatar after putting them on.</summary>
     [Fact]
-    public void ClosingTheLoginCalendarRestoresAWearRolesAvatar()
+    public void ClosingTheLoginCalendarRestoresAWearRolesAvatarInItsShoes()
     {
         Assert.Equal(ENUM_ClothesImage.ENUM_ClothesImage_Wear, app.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage);
+        // The shoes put on: their wardrobe entry clicked, then the wear sent as the wardrobe's return
+        // button sends it; its answer keeps the wear as the one the restore puts back.
+        JsonSlot_Clothes.wearClothesSuccess = ENUM_WearClothesResult.ENUM_WearClothesResult_None;
+        Avatar_ClothesInfo shoes = new GameObject("Clothes_108").AddComponent<Avatar_ClothesInfo>();
+        shoes.clothesGUID = 108;
+        shoes.SendMessage("OnClick");
+        JsonSlot_Clothes.Wear(ENUM_ClothesImage.ENUM_ClothesImage_Wear, ENUM_RequestWearType.ENUM_RequestWearType_Home);
+        LoginScene.StepUntil(() => app.avatarSystem.defaultWearData[(int)ENUM_WearPosition.ENUM_WearPosition_14] == 108);
         BuildLoginCalendar();
         ClickBanner(BuildEntrance(), ENUM_ActivityType.ENUM_ActivityType_4);
         LoginScene.StepUntil(() => ActivityLoginRewardSys.instance.uiManager != null);
