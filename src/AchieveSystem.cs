@@ -18,12 +18,12 @@ public class AchieveSystem
     public Achieve_Manager m_Achievement;
 
     /// <summary>
-    /// The manager is only taken while no screen exists. A call made after AddAchieveUI keeps the
-    /// earlier manager.
+    /// The manager is only taken while the screen exists: AddAchieveUI sets m_UI before the
+    /// screen's Start hands its manager here.
     /// </summary>
     public void InitialManager(Achieve_Manager manager)
     {
-        if (m_UI == null)
+        if (m_UI != null)
         {
             m_Achievement = manager;
         }

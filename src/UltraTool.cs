@@ -16,8 +16,9 @@ public class UltraTool : MonoBehaviour {
     }
 
     /// <summary>
-    /// The meaning of varInt depends on the type: an item or notice ID for most actions, and the
-    /// cost checked against the player's balance for the storage cases.
+    /// The meaning of varInt depends on the type: an item or notice ID for most actions, the cost
+    /// checked against the player's balance for the storage unlocks, and the slot for the outfit
+    /// save.
     /// </summary>
     private void ExcuteUltraFunction()
     {
@@ -134,9 +135,9 @@ public class UltraTool : MonoBehaviour {
 	        	}
 		        break;
 	        case UltraType.SaveOutfitStorage:
-                // Saving an outfit costs money, not diamonds, so the balance is checked against
-                // money.
-                if (varInt > SWDApplication.instance.roleSystem.GetRole_Money())
+                // Saving an outfit costs money, not diamonds, so the save price the window shows
+                // (DefineValueInt 2301) is checked against money; varInt is the slot.
+                if (GameDataDB.DefineValueIntDB.GetData(2301).ValueInt > SWDApplication.instance.roleSystem.GetRole_Money())
 	        	{
 	        		     SWDApplication.instance.ShowShortageWindow(ShortageWindowType.MoneyStore, 0);
 	        	}

@@ -7,8 +7,8 @@ public class WardrobeChangeClothesImage : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        // Any state besides None or Outfit leaves the toggle as the prefab set it.
-        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_CLothesImage_None)
+        // Any state besides Wear or Outfit leaves the toggle as the prefab set it.
+        if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Wear)
         {
             useDressUpToggle.enabled = false;
         }else if(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit)

@@ -157,10 +157,9 @@ public class CareerTests : IDisposable
 
     // ---------- Achievements ----------
 
-    [Fact]
-    public void AchievementButtonOpensTheAchievementScreen()
+    /// <summary>The lobby's main buttons, with the system menu the achievement screen closes; its button is returned.</summary>
+    static UI_FunctionButtonEvent BuildSystemMenu()
     {
-        // The lobby's main buttons, with the system menu the screen closes.
         GameObject lobby = new GameObject("MainButtons");
         lobby.SetActive(false);
         UI_SetMainButtons mainButtons = lobby.AddComponent<UI_SetMainButtons>();
@@ -176,26 +175,70 @@ public class CareerTests : IDisposable
         UI_FunctionButtonEvent systemButton = mainButtons.expansionButtons[(int)ExpansionButtonType.EB_SysSet].AddComponent<UI_FunctionButtonEvent>();
         systemButton.targetObject = new GameObject("SystemMenu");
         SWDApplication.instance.userGuideSystem.InitialMainButtons(mainButtons);
+        return systemButton;
+    }
 
+    static void ClickAchievementButton()
+    {
         GameObject button = new GameObject("AchieveButton");
         button.AddComponent<Achieve_ButtonEvent>().type = Achieve_ButtonEvent.AchieveButtonType.AchieveButtonType_OpenUI;
         button.SendMessage("OnClick");
-
         LoginScene.StepUntil(() => GameObject.Find("AchieveUI") != null);
-        Assert.False(systemButton.targetObject.activeSelf);
     }
 
     [Fact]
-    public void AchievementRewardButtonMarksTheRewardTaken()
+    public void AchievementButtonOpensTheAchievementScreen()
     {
+        UI_FunctionButtonEvent systemButton = BuildSystemMenu();
+
+        ClickAchievementButton();
+
+        Assert.False(systemButton.targetObject.activeSelf);
+    }
+
+    static GameObject Part(GameObject parent, string name)
+    {
+        GameObject part = new GameObject(name);
+        part.transform.parent = parent.transform;
+        return part;
+    }
+
+    [Fact]
+    public void RankRewardClaimTurnsTheRankViewsClaimButtonOff()
+    {
+        // The claim answer's flag is static in the game; an earlier test's leftover is cleared.
         JsonSlot_Achievement.ReceiveRewardSuccess = false;
+        // Rank C reached, its reward not yet claimed.
         Assert.True(scene.server.Accomplish("Amy", 2, 50));
         LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_0) != null);
-        GameObject button = new GameObject("RewardButton");
-        button.AddComponent<Achieve_ButtonEvent>().type = Achieve_ButtonEvent.AchieveButtonType.AchieveButtonType_ReceiveReward;
-        button.SendMessage("OnClick");
+        BuildSystemMenu();
+        // AchieveUI as the prefab holds it: the list manager and its rank view (badges, rewards, bar, claim button).
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("AchieveUI");
+        Achieve_Manager manager = prefab.AddComponent<Achieve_Manager>();
+        GameObject view = Part(prefab, "RateView");
+        view.SetActive(false);
+        Achieve_RateResult rate = manager.rateView = view.AddComponent<Achieve_RateResult>();
+        rate.rateSprites = Enumerable.Range(0, 5).Select(i => Part(view, "Rate" + i).AddComponent<UISprite>()).ToArray();
+        rate.currentRate = Part(view, "CurrentRate").AddComponent<UISprite>();
+        rate.rateRewardIcons = Enumerable.Range(0, 4).Select(i => Part(view, "RewardIcon" + i).AddComponent<UISprite>()).ToArray();
+        rate.rateRewardNames = Enumerable.Range(0, 4).Select(i => Part(view, "RewardName" + i).AddComponent<UILabel>()).ToArray();
+        GameObject bar = Part(view, "TotalAchieve");
+        rate.totalAchieve = bar.AddComponent<UIProgressBar>();
+        rate.totalAchieve.backgroundWidget = bar.AddComponent<UISprite>();
+        rate.totalAchieveScore = Part(view, "TotalAchieveScore");
+        rate.acceptButton = Part(view, "AcceptButton");
+        rate.acceptButton.AddComponent<BoxCollider>();
+        rate.acceptButton.AddComponent<Achieve_ButtonEvent>().type = Achieve_ButtonEvent.AchieveButtonType.AchieveButtonType_ReceiveReward;
+        view.SetActive(true);
 
-        LoginScene.StepUntil(() => JsonSlot_Achievement.ReceiveRewardSuccess);
+        ClickAchievementButton();
+        // The screen's first frame: its Start hands the manager to the achievement system.
+        EngineLoop.Step(GamePlayer.FrameTime);
+        GameObject claim = GameObject.Find("AchieveUI").GetComponentInChildren<Achieve_RateResult>().acceptButton;
+        Assert.True(claim.GetComponent<BoxCollider>().enabled);
+        claim.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => !claim.GetComponent<BoxCollider>().enabled);
         Assert.Equal(ENUM_AchievementState.ENUM_AchievementState_Received, SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_0).emState);
     }
 

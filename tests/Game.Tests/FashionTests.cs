@@ -393,9 +393,9 @@ public class FashionTests : IDisposable
         Assert.True(bars.uiButtons[0].activeSelf);
     }
 
-    // The wardrobe's dress-up ring for wear storage as the DressUpUI prefab holds it (four slot
-    // buttons with their parts), opened by its panel; the slots and how many are usable come with the login.
-    static WardrobeDressUpManager DressUpRing()
+    // The wardrobe's dress-up ring for wear (or outfit) storage as the DressUpUI prefab holds it (four
+    // slot buttons with their parts), opened by its panel; the slots and how many are usable come with the login.
+    static WardrobeDressUpManager DressUpRing(DressUpType type = DressUpType.DressUpWear)
     {
         GameObject prefab = Prefab("DressUpUI");
         WardrobeDressUpManager ring = prefab.AddComponent<WardrobeDressUpManager>();
@@ -420,7 +420,7 @@ public class FashionTests : IDisposable
         }
         GameObject panel = new GameObject("DressUpPanel");
         panel.SetActive(false);
-        panel.AddComponent<WardrobeAddDressUp>().dressUpType = DressUpType.DressUpWear;
+        panel.AddComponent<WardrobeAddDressUp>().dressUpType = type;
         panel.SetActive(true);
         return App.wardrobeSystem.m_DressUpManager;
     }
@@ -459,6 +459,30 @@ public class FashionTests : IDisposable
         // The unlock answer redraws the ring with one more usable slot.
         LoginScene.StepUntil(() => DressUpButton(ring, 2) != null);
         SaveDress(DressUpButton(ring, 2));
+    }
+
+    // The outfit save price (DefineValueInt 2301, 100) that the save's confirm window asks.
+    [Theory]
+    [InlineData(100, true)]
+    [InlineData(99, false)]
+    public void SavingAnOutfitToStorageSlotIsPaidOnlyWithEnoughMoney(int money, bool saved)
+    {
+        Role.sRoleBaseData.iMoney = money;
+        LoginScene.BuildConfirmWindow();
+        WardrobeDressUpButtonInfo slot = DressUpButton(DressUpRing(DressUpType.DressUpOutFit), 1);
+        ClickClothes(9302);
+
+        slot.SaveDressUpData();
+        UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>().checkOk.SendMessage("OnClick");
+
+        if (saved)
+            LoginScene.StepUntil(() => Role.sOutfitStorage[1].sClothesDBFID[13] == 9302);
+        else
+        {
+            StepFor(0.5);
+            Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_Wear));
+            Assert.NotEqual(9302, Role.sOutfitStorage[1].sClothesDBFID[13]);
+        }
     }
 
     [Fact]
@@ -515,12 +539,14 @@ public class FashionTests : IDisposable
     }
 
     [Fact]
-    public void DressUpToggleMakesTheOutfitTheClothesImage()
+    public void DressUpTickFirstClickMakesAWearRolesOutfitTheClothesImage()
     {
-        // The wardrobe's "use dress-up" toggle, off while the role shows its wear.
+        // The wardrobe's "use dress-up" toggle with its tick on as the prefab holds it; its Start
+        // turns the tick off for a role that shows its wear (a new role's image).
         WardrobeChangeClothesImage toggle = new GameObject("Toggle_UseDressUp").AddComponent<WardrobeChangeClothesImage>();
         toggle.useDressUpToggle = toggle.gameObject.AddComponent<UISprite>();
-        toggle.useDressUpToggle.enabled = false;
+        EngineLoop.Step(GamePlayer.FrameTime);
+        Assert.False(toggle.useDressUpToggle.enabled);
 
         toggle.SendMessage("OnClick");
         LoginScene.StepUntil(() => Role.sRoleBaseData.emClothesImage == ENUM_ClothesImage.ENUM_ClothesImage_Outfit);
