@@ -18,7 +18,8 @@
 // - ProvideAP: LastProvideAP for the ProvideAP row whose hours hold the server hour now (year day *
 //   100 + its GUID) and iAddAP, the row's AP; no row open now answers ProvideAPResult_TimeError.
 // - GrowReward: RS_UpdateGrowData of the grow contest with today (the server's year day) as its
-//   last claim day.
+//   last claim day; the ActivityGrow row's item (ItemGUID, ItemCount) is added to the role's items
+//   and answered as iItemGUID and iItemCount.
 // - GetFirstPayReward: the role's progress flag (SetValueForInt ProgressFlag) with bFirstPayReward set.
 // The login's base data carries the server's year day, the role's calendar and free-AP claims and
 // its progress flag.
@@ -266,6 +267,12 @@ namespace GameServer
                 JSONPG_MtoC_RoleSync_UpdateGrowData grow = GrowData(role, (int)request["iGrowGUID"]);
                 grow.iLastRceivedYearDay = YearDay();
                 Send(client, grow);
+                S_ActivityGrow_Tmp contest = Rows<S_ActivityGrow_Tmp>("ActivityGrow").FirstOrDefault(r => r.GUID == grow.iDBFID);
+                if (contest == null || contest.ItemGUID == 0)
+                    break;
+                AddItem(client, role, contest.ItemGUID, contest.ItemCount);
+                growReward.iItemGUID = contest.ItemGUID;
+                growReward.iItemCount = contest.ItemCount;
                 break;
 
             case JSONPG_MtoC_GetFirstPayRewardResult firstPay:

@@ -5,7 +5,9 @@
 //   looks and hair colour, with the plain bonus the client gives a plain friend); with no other
 //   role the helper's role id is 0, and the run stays solo.
 // - TakeNotice and NoticeExtendTimeLimit: RS_UpdateNoticeData for the gig with its shipped
-//   NoticeTV01 row's time limit (Limites hours) counted from now, and the row's counts.
+//   NoticeTV01 row's time limit (Limites hours) counted from now, and the row's counts. A free
+//   take (ENUM_TakeNoticeType_Free) counts one more of the role's takes and pushes
+//   RS_SetValueForInt TakeNoticeCount; the login's base data carries the count.
 // - SetNotice (ending an overdue gig, by termination or by lifting the breach): RS_DelNoticeData.
 // - Gift: RS_UpdateFavorabilityData with the NPC's stored favorability raised by each given item's
 //   shipped Item row FavorabilityValue times its count, capped at the NpcData row's
@@ -44,6 +46,8 @@ namespace GameServer
         class CareerRole
         {
             public int[] savvyTitle = new int[(int)ENUM_SavvyType.ENUM_SavvyType_Max];
+            // The free gig takes the role has made.
+            public int takeNoticeCount;
             public Dictionary<ENUM_AchievementType, JSONPG_MtoC_RoleSync_UpdateAchievementData> achievements = new Dictionary<ENUM_AchievementType, JSONPG_MtoC_RoleSync_UpdateAchievementData>();
             public Dictionary<int, int> favorability = new Dictionary<int, int>();
             public int wearStorageUnlock;
@@ -153,6 +157,8 @@ namespace GameServer
             case PacketID.ENUM_JSONPG_MtoC_TakeNoticeResult:
                 if (!SendNotice(client, (int)request["iNoticeGUID"]))
                     result.Result = 1;
+                else if ((int)request["emType"] == (int)ENUM_TakeNoticeType.ENUM_TakeNoticeType_Free)
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_TakeNoticeCount, ++role.career.takeNoticeCount);
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_NoticeExtendTimeLimitResult:

@@ -2,12 +2,22 @@
 // rewards or odds beyond drawing from the shipped table rows, which it reads from the settings'
 // dbfPath the way the client reads them (GameDataDB.CovertData). Besides the plain answer:
 // - GoodsStoreData (mall 1, special trader 2): sends RS_UpdateGoodsStoreData for the asked store
-//   with the Goods rows of that store (up to the GoodsStore row's ListLimit) and the role's
-//   sold-out slot flags, then answers iGoodsStoreGUID = the asked iGoodsStoreDBFID.
+//   with the Goods rows of that store (up to the GoodsStore row's ListLimit), the role's
+//   sold-out slot flags and its resets of the store, then answers iGoodsStoreGUID = the asked
+//   iGoodsStoreDBFID.
 // - GoodsStoreBuy: sets the bought slot's sold-out flag, sends the store's RS_UpdateGoodsStoreData
-//   again and adds the good's item (GiveItemGUID, GoodsHeap) to the role's items.
+//   again and adds the good's item (GiveItemGUID, GoodsHeap) to the role's items, or gives a
+//   clothes good's clothes (GiveClothesGUID, RS_UpdateClothesData).
+// - GoodsStoreRefresh: clears the store's sold-out flags, counts one more reset of it and sends
+//   its RS_UpdateGoodsStoreData again.
+// - StoreBuy and StoreShoppingCart (the wardrobe store, one Store row or the cart's rows): gives
+//   each row's BuyClothes (RS_UpdateClothesData).
+// - ItemMallBuy: for an ItemMall row that sells an item, adds BuyItemCount of BuyItemGUID per
+//   bought one to the role's items and pushes the day's bought count (RS_SetValueForInt
+//   ItemMallBuyItemResetCount, which the login's base data carries too).
 // - ReceiveReward: of the mail the stand-in sent (SendMail), the claimed serial (0: every unclaimed
-//   one) is marked claimed, its items are added to the role's items, and sSerial answers the serials.
+//   one) is marked claimed, its items are added to the role's items and its clothes given
+//   (RS_UpdateClothesData), and sSerial answers the serials.
 // - UseItem: takes the used count off the role's items; for a lottery item it draws one row of the
 //   item's ItemLotteryData group per use, adds the drawn items, sends the changed item counts
 //   (RS_UpdateItemData, RS_DelItemData at zero) and answers sLotteryDataGUID, sAlternates (0 each),
@@ -35,8 +45,11 @@ namespace GameServer
             // The reward mail sent to the role, and the serials claimed of it.
             public List<JSONPG_MtoC_RoleSync_UpdateRewardData> mails = new List<JSONPG_MtoC_RoleSync_UpdateRewardData>();
             public HashSet<string> claimedMails = new HashSet<string>();
-            // The stores' sold-out slot flags, by store id.
+            // The stores' sold-out slot flags and resets, by store id.
             public Dictionary<int, uint> soldOut = new Dictionary<int, uint>();
+            public Dictionary<int, int> resets = new Dictionary<int, int>();
+            // The item mall's items bought, the count the client reads as the day's (no day ends here).
+            public int itemMallBuyItemCount;
         }
 
         /// <summary>
@@ -88,7 +101,10 @@ namespace GameServer
             data.iDBFID = storeID;
             data.sGoods = goods.ToArray();
             if (role != null)
+            {
                 role.commerce.soldOut.TryGetValue(storeID, out data.uiFlag);
+                role.commerce.resets.TryGetValue(storeID, out data.iResetCount);
+            }
             return data;
         }
 
@@ -115,6 +131,36 @@ namespace GameServer
                 Send(client, StoreData(role, bought.GoodsStoreGUID));
                 if (bought.GoodsType == ENUM_GoodsType.ENUM_GoodsType_Item)
                     AddItem(client, role, bought.GiveItemGUID, bought.GoodsHeap);
+                else if (bought.GoodsType == ENUM_GoodsType.ENUM_GoodsType_Clothes)
+                    GiveClothes(client, bought.GiveClothesGUID);
+                break;
+
+            case JSONPG_MtoC_GoodsStoreRefreshResult refresh:
+                if (role == null)
+                    break;
+                int refreshed = (int)request["iGoodsStoreDBFID"], resets;
+                role.commerce.soldOut[refreshed] = 0;
+                role.commerce.resets.TryGetValue(refreshed, out resets);
+                role.commerce.resets[refreshed] = resets + 1;
+                Send(client, StoreData(role, refreshed));
+                break;
+
+            case JSONPG_MtoC_StoreBuyResult storeBuy:
+                StoreClothes(client, new[] { (int)request["iDBFID"] });
+                break;
+
+            case JSONPG_MtoC_StoreShoppingCartResult cart:
+                StoreClothes(client, JsonMapper.ToObject<int[]>(request["sStoreDBFID"].ToJson()));
+                break;
+
+            case JSONPG_MtoC_ItemMallBuyResult mall:
+                S_ItemMall_Tmp mallRow = Rows<S_ItemMall_Tmp>("ItemMall").FirstOrDefault(r => r.GUID == (int)request["iDBFID"]);
+                if (role == null || mallRow == null || mallRow.BuyItemGUID <= 0 || mallRow.BuyItemCount <= 0)
+                    break;
+                int boughtCount = (int)request["iBuyCount"];
+                AddItem(client, role, mallRow.BuyItemGUID, mallRow.BuyItemCount * boughtCount);
+                role.commerce.itemMallBuyItemCount += boughtCount;
+                SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ItemMallBuyItemResetCount, role.commerce.itemMallBuyItemCount);
                 break;
 
             case JSONPG_MtoC_ReceiveRewardResult reward:
@@ -128,6 +174,8 @@ namespace GameServer
                     role.commerce.claimedMails.Add(mail.ui64Serial);
                     if (mail.emItemType == ENUM_RewardItemType.ENUM_RewardItemType_Item)
                         AddItem(client, role, mail.iItemGUID, mail.iItemCount);
+                    else if (mail.emItemType == ENUM_RewardItemType.ENUM_RewardItemType_Clothes)
+                        GiveClothes(client, mail.iItemGUID);
                 }
                 reward.sSerial = claimed.Select(m => m.ui64Serial).ToArray();
                 break;
@@ -210,6 +258,28 @@ namespace GameServer
                 draw.iNextFreeTime = Math.Max(0, (int)(freeAt - DateTime.Now).TotalSeconds);
                 break;
             }
+        }
+
+        /// <summary>Gives the BuyClothes of each shipped Store row bought.</summary>
+        void StoreClothes(Client client, int[] storeIDs)
+        {
+            List<S_Store_Tmp> rows = Rows<S_Store_Tmp>("Store");
+            foreach (int storeID in storeIDs)
+            {
+                S_Store_Tmp row = rows.FirstOrDefault(r => r.GUID == storeID);
+                if (row != null)
+                    GiveClothes(client, row.BuyClothes);
+            }
+        }
+
+        /// <summary>Sends a piece of clothing the role now owns, got now.</summary>
+        void GiveClothes(Client client, int clothesID)
+        {
+            JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
+            owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
+            owned.iDBFID = clothesID;
+            owned.iTime = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
+            Send(client, owned);
         }
 
         /// <summary>Changes the role's count of an item and sends the new count.</summary>

@@ -5,8 +5,9 @@
 // fields of the same name copied from the request). Accounts and roles are kept in memory. After
 // Login it sends the stored role as the role-sync pushes: its base data (with its caps from the
 // shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP, its worn title
-// and title levels, its wardrobe storage unlock and usable counts), its wardrobe storage slots up
-// to its caps (their last stored wear and name), salon looks and room furniture, then SyncFinish. It
+// and title levels, its wardrobe storage unlock and usable counts, its free gig takes and item
+// mall items bought), its wardrobe storage slots up to its caps (their last stored wear and
+// name), salon looks and room furniture, then SyncFinish. It
 // computes no game rules, and payments stay unpaid. Where a job's success needs more than the
 // copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
 // what the client's handler reads and first send the role-sync pushes that carry the change asked
@@ -124,9 +125,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Stores a role of another account, as another player's creating it would; returns its id.
+        /// Stores a role of another account, as another player's creating it would, with its salon
+        /// looks, hair colour and worn clothes (none when not given); returns its id.
         /// </summary>
-        public int StoreRole(string roleName, int[] clothes, int hairColor)
+        public int StoreRole(string roleName, int[] clothes, int hairColor, int[] wear = null)
         {
             lock (sync)
             {
@@ -136,6 +138,8 @@ namespace GameServer
                 role.strRoleName = roleName;
                 role.sClothesDBFID = clothes;
                 role.iHairColor = hairColor;
+                if (wear != null)
+                    role.sWearID = wear;
                 roles[role.iRoleID] = role;
                 return role.iRoleID;
             }
@@ -409,6 +413,8 @@ namespace GameServer
             data.iAP = data.iMaxAP;
             data.iMaxFriendCount = level.MaxFriend + vip.RoleLevel_MaxFriend;
             data.iMaxTakeNoticeTimes = vip.TakeNoticeTimes;
+            data.iTakeNoticeCount = role.career.takeNoticeCount;
+            data.iItemMallBuyItemResetCount = role.commerce.itemMallBuyItemCount;
             data.iMaxBattleTimes = vip.BattleTimes;
             data.iMaxBuyApCount = vip.BuyApCount;
             data.iMaxWearStorage = vip.MaxWearStorage;

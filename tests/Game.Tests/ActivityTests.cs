@@ -282,20 +282,34 @@ public class ActivityTests : IDisposable
     public void GrowRewardIsTakenForTodaysScoreAndTheBannerGoesOut()
     {
         Activity_EntranceButton entrance = BuildEntrance();
+        // The contest opens from level 6.
+        app.roleSystem.SetRole_Level(6);
         ActivityGrowSystem.se_SignInTyep = ActivityGrowSystem.SIGN_IN_TYPE.NONE;
         scene.server.SetGrowScore("Amy", 9500, 5, 5);
         LoginScene.StepUntil(() => app.growSystem.GetGrowData(9500) != null);
         PostInfo(ENUM_ActivityType.ENUM_ActivityType_3, 9500);
         Assert.True(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_3, 9500));
-        // The daily reward panel as its prefab holds it: its claim button fades the info out first.
-        ActivityGrow_DailyReward panel = new GameObject("DailyReward").AddComponent<ActivityGrow_DailyReward>();
-        Set(panel, "m_InfoObj", Child(panel.gameObject, "Info"));
+        BuildGrowScene();
+        ClickBanner(entrance, ENUM_ActivityType.ENUM_ActivityType_3);
+        LoginScene.StepUntil(() => ActivityGrowSystem.instance.uiManager != null);
+        // The content page's claim button opens the daily reward panel with the contest's reward.
+        ActivityGrowPage_Content content = (ActivityGrowPage_Content)Get<System.Collections.Generic.List<ActivityGrowPage>>(ActivityGrowSystem.instance.uiManager, "m_AllPages")[0];
+        ActivityGrow_DailyReward panel = Get<ActivityGrow_DailyReward>(content, "m_DayRewardPage");
+        content.OpenRewardPgae();
+        Assert.StartsWith("Energy Drink", Get<UILabel>(panel, "m_Tips").text);
+        Assert.Equal("2", Get<UILabel>(panel, "m_Count").text);
 
+        // Its claim button fades the info out first.
         panel.OnGetRewardSendToServer();
 
         LoginScene.StepUntil(() => ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.GOT_REWARD);
         Assert.Equal(app.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay, app.growSystem.GetGrowData(9500).iLastRceivedYearDay);
         Assert.False(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_3, 9500));
+        // The panel names the item the server gave, which is in the bag, and closes.
+        LoginScene.StepUntil(() => !panel.gameObject.activeSelf);
+        Assert.True(Get<bool>(panel, "m_IsSuccess"));
+        Assert.StartsWith("Energy Drink\n", Get<UILabel>(panel, "m_Tips").text);
+        Assert.Equal(2, app.roleSystem.m_PlayerRoleData.sItemData[1].iCount);
     }
 
     [Fact]
@@ -309,14 +323,38 @@ public class ActivityTests : IDisposable
     }
 
     /// <summary>
-    /// The contest's screen ("ActivityScene_Grow") as its prefab holds it: the title sprite and the
-    /// rank page with the player's own labels and its row template (name, score, backgrounds).
+    /// The contest's screen ("ActivityScene_Grow") as its prefab holds it: the title sprite, the
+    /// content page (dates, scores, reward, join and claim buttons) with its daily reward panel, and
+    /// the rank page with the player's own labels and its row template (name, score, backgrounds).
     /// </summary>
     static void BuildGrowScene()
     {
         GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/ActivityScene_Grow");
         ActivityGrowUIManager manager = prefab.AddComponent<ActivityGrowUIManager>();
         Set(manager, "m_BGTitle", Child(prefab, "Title").AddComponent<UISprite>());
+        GameObject contentPage = Child(prefab, "ContentPage");
+        contentPage.SetActive(false);
+        ActivityGrowPage_Content content = contentPage.AddComponent<ActivityGrowPage_Content>();
+        typeof(ActivityGrowPage).GetField("m_Page", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(content, ActivityGrowUIManager.EPage.Content);
+        foreach (string part in new[] { "m_PublicBGGO", "m_PublicButtonGO", "m_ValueObj", "m_TipsObj" })
+            Set(content, part, Child(contentPage, part));
+        foreach (string buttons in new[] { "m_GetRewardButtons", "m_JoinButtons" })
+            Set(content, buttons, new[] { Child(contentPage, buttons + "0"), Child(contentPage, buttons + "1") });
+        Set(content, "m_UILabContents", Enumerable.Range(0, 3).Select(i => Child(contentPage, "Content" + i).AddComponent<UILabel>()).ToArray());
+        foreach (string label in new[] { "m_UILabTypeString", "m_UILabCurrValue", "m_UILabAddValueDay", "m_UILabAddValueWeek", "m_RewardCount", "m_RewardName" })
+            Set(content, label, Child(contentPage, label).AddComponent<UILabel>());
+        foreach (string sprite in new[] { "m_RewardIcon", "m_RewardCountBG" })
+            Set(content, sprite, Child(contentPage, sprite).AddComponent<UISprite>());
+        GameObject dailyPage = Child(contentPage, "DailyReward");
+        dailyPage.SetActive(false);
+        ActivityGrow_DailyReward daily = dailyPage.AddComponent<ActivityGrow_DailyReward>();
+        foreach (string sprite in new[] { "m_Item", "m_CountBG" })
+            Set(daily, sprite, Child(dailyPage, sprite).AddComponent<UISprite>());
+        foreach (string label in new[] { "m_Count", "m_Tips" })
+            Set(daily, label, Child(dailyPage, label).AddComponent<UILabel>());
+        foreach (string part in new[] { "m_CancelBtn", "m_InfoObj" })
+            Set(daily, part, Child(dailyPage, part));
+        Set(content, "m_DayRewardPage", daily);
         GameObject rankPage = Child(prefab, "RankPage");
         rankPage.SetActive(false);
         ActivityGrowPage_Rank page = rankPage.AddComponent<ActivityGrowPage_Rank>();
@@ -333,7 +371,7 @@ public class ActivityTests : IDisposable
             Set(box, sprite, Child(row, sprite).AddComponent<UISprite>());
         Set(box, "m_BG2Names", new System.Collections.Generic.List<string> { "BG1", "BG2", "BG3", "BG" });
         Set(page, "m_RankPrefab", box);
-        Set(manager, "m_AllPages", new System.Collections.Generic.List<ActivityGrowPage> { page });
+        Set(manager, "m_AllPages", new System.Collections.Generic.List<ActivityGrowPage> { content, page });
     }
 
     [Fact]

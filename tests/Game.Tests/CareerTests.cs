@@ -262,8 +262,9 @@ public class CareerTests : IDisposable
     }
 
     [Fact]
-    public void AcceptingAnOfferTakesItAndClosesTheOffer()
+    public void AcceptingAnOfferTakesItAndClosesTheOfferUntilTheFreeTakesAreUsed()
     {
+        LoginScene.BuildConfirmWindow();
         // A plain offer, taken within the takes and AP the login gives a new role (no diamond check).
         Notice_AcceptNotice accept = AcceptButton(Notice_AcceptNotice.AcceptType.Normal);
         accept.SendMessage("OnClick");
@@ -271,6 +272,26 @@ public class CareerTests : IDisposable
         LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);
         Assert.True(accept.contaceFeedback.m_Frame.activeSelf);
         Assert.True(role.sNoticeData.ContainsKey(9200));
+        Assert.Equal(1, role.sRoleBaseData.iTakeNoticeCount);
+
+        // The offer opened again after each take (the take's cooldown past), until the VIP level's free takes are used.
+        for (int take = 2; take <= role.sRoleBaseData.iMaxTakeNoticeTimes; take++)
+        {
+            StepFor(1.05);
+            accept.noticeContent.gameObject.SetActive(true);
+            accept.SendMessage("OnClick");
+            LoginScene.StepUntil(() => !accept.noticeContent.gameObject.activeSelf);
+            Assert.Equal(take, role.sRoleBaseData.iTakeNoticeCount);
+        }
+        StepFor(1.05);
+        accept.noticeContent.gameObject.SetActive(true);
+        accept.SendMessage("OnClick");
+
+        // One more is offered for diamonds, and the offer stays open.
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>());
+        StepFor(0.3);
+        Assert.True(accept.noticeContent.gameObject.activeSelf);
+        Assert.Equal(5, role.sRoleBaseData.iTakeNoticeCount);
     }
 
     [Fact]

@@ -398,8 +398,21 @@ public class CommerceTests : IDisposable
         app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods = 3;
         app.roleSystem.SetRole_Diamond(diamonds);
         ShoppingMallManager manager = OpenStore(308, "ShoppingMallUI");
-        // The resets done today, as the store data the server keeps counts them.
-        app.shoppingMallSystem.GetGoodsStoreData(1).iResetCount = resetsDone;
+        ShoppingMallConfirmWindows confirm = manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>();
+        // The drinks bought: their slot is sold out.
+        manager.shopPanel.SetActive(false);
+        manager.confirmPanel.SetActive(true);
+        confirm.SetBuyConfirmInfo(9750, 1);
+        confirm.BuyGoods();
+        LoginScene.StepUntil(() => manager.shopPanel.activeSelf && app.shoppingMallSystem.GetGoodsStoreData(1).CheckSoldOut(1));
+        // The resets done today, each from the refresh button and its confirm, a refresh's cooldown apart.
+        for (int reset = 1; reset <= resetsDone; reset++)
+        {
+            manager.RefreshGoods();
+            confirm.RefreshGoods();
+            LoginScene.StepUntil(() => app.shoppingMallSystem.GetGoodsStoreData(1).iResetCount == reset && manager.shopPanel.activeSelf);
+            StepFor(1.05);
+        }
 
         manager.RefreshGoods();
 
@@ -407,10 +420,13 @@ public class CommerceTests : IDisposable
         if (!refreshed)
             return;
         Assert.Equal(20, app.tempDataSystem.goodsStoreRefreshCostDiamond);
-        manager.confirmPanel.GetComponent<ShoppingMallConfirmWindows>().RefreshGoods();
+        confirm.RefreshGoods();
         LoginScene.StepUntil(() => manager.shopPanel.activeSelf);
         Assert.False(manager.confirmPanel.activeSelf);
         Assert.Equal(2, GoodsTiles(manager));
+        // The shelf is stocked again, with the reset counted.
+        Assert.Equal(1, app.shoppingMallSystem.GetGoodsStoreData(1).iResetCount);
+        Assert.DoesNotContain(manager.ItemGrid.GetComponentsInChildren<ShoppingMallItemInfo>().Where(t => t.gameObject != manager.itemInfo), t => t.itemSoldOutIcon.activeSelf);
     }
 
     /// <summary>A store button as the store list's template holds it.</summary>
@@ -453,29 +469,47 @@ public class CommerceTests : IDisposable
     [Fact]
     public void ItemMallPriceFollowsTheDayPurchasesAndIsPaidOnConfirm()
     {
-        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 1;
         Store_ItemButtonEvent button = StoreList(Store_SetupItemList.StoreType.Money).Single();
-        Assert.Equal("20", button.priceValue.text);
+        Assert.Equal("10", button.priceValue.text);
         Assert.True(button.diamondPrice.activeSelf);
 
         button.SendMessage("OnClick");
         Assert.Equal("Lucky Box", TrueFalseItem.instance.transform.Find("Name").GetComponent<UILabel>().text);
         TrueFalseItem.instance.OnClickYes();
-        // The server counts the purchase (role sync) before it answers.
-        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount = 2;
 
-        LoginScene.StepUntil(() => button.priceValue.text == "30");
+        // The server counts the purchase (role sync) and gives the box before it answers.
+        LoginScene.StepUntil(() => button.priceValue.text == "20");
+        Assert.Equal(1, app.roleSystem.m_PlayerRoleData.sRoleBaseData.iItemMallBuyItemResetCount);
+        Assert.Equal(1, app.roleSystem.m_PlayerRoleData.sItemData[9401].iCount);
     }
 
-    /// <summary>The wardrobe store's goods (Store rows), ten diamonds each.</summary>
+    /// <summary>
+    /// The wardrobe store's goods (Store rows), ten diamonds each, bought from their buy window, or
+    /// (0) all at once from the cart, with the dress of 9402 (9302) worn and so in the cart.
+    /// </summary>
     [Theory]
     [InlineData(9401, 9, false)]
     [InlineData(9401, 10, true)]
     [InlineData(9402, 10, true)]
+    [InlineData(0, 10, true)]
     public void ClothesAreBoughtOnlyWithEnoughDiamonds(int good, int diamonds, bool bought)
     {
         app.roleSystem.SetRole_Diamond(diamonds);
-        // The wardrobe's shopping cart, recounted after each purchase.
+        app.roleSystem.m_PlayerRoleData.sWearData[13] = 9302;
+        app.wardrobeSystem.CalculateWardrobeStatus();
+        // The buy window for one piece of clothing, or for the cart's pieces.
+        GameObject window = new GameObject("BuyItemWindows");
+        Shop_CheckBuyItem buy = window.AddComponent<Shop_CheckBuyItem>();
+        buy.buyOneUI = Child(window, "BuyOne");
+        buy.buyAllUI = Child(window, "BuyAll");
+        buy.itemIcon = Child(window, "Icon").AddComponent<UISprite>();
+        buy.itemCostDiamond = Child(window, "Diamond").AddComponent<UISprite>();
+        buy.itemCostMoney = Child(window, "Money").AddComponent<UISprite>();
+        buy.itemCostValue = Child(window, "Cost").AddComponent<UILabel>();
+        buy.totalBuy = Child(window, "TotalBuy").AddComponent<UILabel>();
+        buy.totalMoney = Child(window, "TotalMoney").AddComponent<UILabel>();
+        buy.totalDiamond = Child(window, "TotalDiamond").AddComponent<UILabel>();
+        // The wardrobe's shopping cart, counted when it opens and again after each purchase.
         GameObject cart = new GameObject("ShoppingCar");
         cart.SetActive(false);
         Shop_ShoppingCarManager cartManager = cart.AddComponent<Shop_ShoppingCarManager>();
@@ -485,30 +519,39 @@ public class CommerceTests : IDisposable
         cartManager.buyAllBtn = Child(cart, "BuyAll");
         cartManager.buyAllBtn.AddComponent<UIButton>();
         cartManager.buyAllBtn.AddComponent<BoxCollider>();
+        cartManager.buyItemWindows = window;
         cart.SetActive(true);
         app.wardrobeSystem.m_ShoppingCarManager = cartManager;
-        // The buy window for one piece of clothing.
-        GameObject window = new GameObject("BuyItemWindows");
-        Shop_CheckBuyItem buy = window.AddComponent<Shop_CheckBuyItem>();
-        buy.buyOneUI = Child(window, "BuyOne");
-        buy.buyAllUI = Child(window, "BuyAll");
-        buy.itemIcon = Child(window, "Icon").AddComponent<UISprite>();
-        buy.itemCostDiamond = Child(window, "Diamond").AddComponent<UISprite>();
-        buy.itemCostMoney = Child(window, "Money").AddComponent<UISprite>();
-        buy.itemCostValue = Child(window, "Cost").AddComponent<UILabel>();
-        buy.SetBuyOneItemContent(good);
-        Assert.Equal("10", buy.itemCostValue.text);
+        Assert.EndsWith("10", cartManager.diamondTotal.text);
 
-        // The cart was counted when it opened; a purchase has it counted again.
         cartManager.diamondTotal.text = "x";
-        buy.BuyOne();
+        if (good == 0)
+        {
+            cartManager.ExcuteBuyAll();
+            Assert.Equal("10", buy.totalDiamond.text);
+            buy.BuyAll();
+        }
+        else
+        {
+            buy.SetBuyOneItemContent(good);
+            Assert.Equal("10", buy.itemCostValue.text);
+            buy.BuyOne();
+        }
 
+        int clothes = GameDataDB.StoreDB.GetData(good == 0 ? 9402 : good).BuyClothes;
         if (bought)
+        {
+            // The piece is the role's, and the recounted cart holds what is worn and not owned.
             LoginScene.StepUntil(() => cartManager.diamondTotal.text != "x");
+            Assert.True(app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(clothes));
+            Assert.Equal(clothes == 9302 ? "[464646]0" : "[464646]10", cartManager.diamondTotal.text);
+            Assert.Equal(clothes != 9302, app.wardrobeSystem.GetShoppingCarStoreIDs().Contains(9402));
+        }
         else
         {
             StepFor(0.5);
             Assert.Equal("x", cartManager.diamondTotal.text);
+            Assert.False(app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(clothes));
         }
     }
 

@@ -194,14 +194,14 @@ public class FashionTests : IDisposable
         LoginScene.StepUntil(() => App.avatarSystem.defaultWearData[13] == 9302);
     }
 
-    // A piece of clothing the role owns, as the role sync brings it.
-    void Own(int clothesGUID)
+    // Pieces of clothing the role owns, each sent in a reward mail by the server and all claimed at once.
+    void Own(params int[] clothesGUIDs)
     {
-        JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
-        owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
-        owned.iDBFID = clothesGUID;
-        scene.server.Push("main", owned);
-        LoginScene.StepUntil(() => Role.sClothesData.ContainsKey(clothesGUID));
+        foreach (int clothesGUID in clothesGUIDs)
+            scene.server.SendMail("Fay", 1, ENUM_RewardItemType.ENUM_RewardItemType_Clothes, clothesGUID, 1);
+        LoginScene.StepUntil(() => Role.sRewardData.Count == clothesGUIDs.Length);
+        JsonSlot_Reward.ReceiveReward(0);
+        LoginScene.StepUntil(() => Array.TrueForAll(clothesGUIDs, Role.sClothesData.ContainsKey));
     }
 
     [Fact]
@@ -211,8 +211,7 @@ public class FashionTests : IDisposable
         InExpandedSuit(() => App.suitSystem.OnClickGetReward(suit));
         Assert.False(Sent(PacketID.ENUM_JSONPG_CtoM_SuitReward));
 
-        Own(9304);
-        Own(9302);
+        Own(9304, 9302);
         Assert.Equal(1, App.suitSystem.CheckInactiveCount());
         // The check above took the packet's cooldown.
         StepFor(1.1);

@@ -642,6 +642,33 @@ public class SocialTests : IDisposable
         Assert.Contains(9901, Get<S_MastersHistory>(canvassing, "userData").sWearID);
     }
 
+    [Fact]
+    public void WatchingAnotherEntrantOpensTheRoleWindowInHerLooks()
+    {
+        scene.LogIn("Amy");
+        int bea = scene.server.StoreRole("Bea", new[] { 9301, 102, 103, 104, 105 }, 2, new[] { 9302 });
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("MastersUIPrefab");
+        Get<GameObject>(MastersPage<Masters_HomeManager>(prefab, MastersSystem.EPage.Home), "managerLeftGO").AddComponent<TweenPosition>();
+        // The ranking page, its role window closed.
+        Masters_RankManager rankPage = MastersPage<Masters_RankManager>(prefab, MastersSystem.EPage.Rank);
+        Get<GameObject>(rankPage, "roleWindowGO").SetActive(false);
+        GameObject button = new GameObject("MastersButton");
+        button.SetActive(false);
+        MastersUIManager masters = button.AddComponent<MastersUIManager>();
+        Set(masters, "parentGO", new GameObject("MastersParent"));
+        button.SetActive(true);
+        button.SendMessage("OnClick");
+        Masters_RankManager rank = Get<GameObject>(masters, "rootGO").GetComponentsInChildren<Masters_RankManager>(true).Single();
+        LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
+
+        // Her row's watch button.
+        rank.OnClickWatch(bea);
+
+        LoginScene.StepUntil(() => Get<GameObject>(rank, "roleWindowGO").activeSelf);
+        Assert.Contains(9302, Get<S_VisitData>(rank, "m_VisitInitData").sWearID);
+        LoginScene.StepUntil(() => app.avatarSystem.GetAvatarPostion() == new Vector3(0.0f, -0.68f, 1.0f));
+    }
+
     [Theory]
     [InlineData("Registration", ENUM_ClientPacketResult.ENUM_RegistrationResult_TimeError)]
     [InlineData("Vote", ENUM_ClientPacketResult.ENUM_VoteResult_TimeError)]
