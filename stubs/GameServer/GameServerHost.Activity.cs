@@ -20,6 +20,13 @@
 // - GrowReward: RS_UpdateGrowData of the grow contest with today (the server's year day) as its
 //   last claim day.
 // - GetFirstPayReward: the role's progress flag (SetValueForInt ProgressFlag) with bFirstPayReward set.
+// - SetQuest: the asked stage kept as the quest's state (New: in progress, Accomplish: accomplished)
+//   and RS_UpdateQuestData of it (Update); an accomplished quest's NextQuest row is added as the
+//   role's next quest in progress (RS_UpdateQuestData Add, which sets off the client's quest
+//   events). Delete drops the quest (RS_DelQuestData). A quest with no Quest row answers DbfError.
+// The login sends the role's kept quests (RS_UpdateQuestData Sync) before SyncFinish; after a new
+// role's first SyncFinish it adds the first quest of the shipped chain (the Quest row no row names
+// as its NextQuest) as an Add.
 // The login's base data carries the server's year day, the role's calendar and free-AP claims and
 // its progress flag.
 // SetOperationalReward stands for the payments or logins an operational reward counts: it stores
@@ -58,6 +65,9 @@ namespace GameServer
             // The grow contests' data by contest id, and the role's progress flags (ENUM_RoleProgressFlag bits).
             public Dictionary<int, JSONPG_MtoC_RoleSync_UpdateGrowData> grow = new Dictionary<int, JSONPG_MtoC_RoleSync_UpdateGrowData>();
             public uint progressFlag;
+            // The role's quests with their states, and whether its first quest was given.
+            public Dictionary<int, ENUM_QuestState> quests = new Dictionary<int, ENUM_QuestState>();
+            public bool questsStarted;
         }
 
         /// <summary>The server's day (UTC+8, as the client counts it) as its day of the year, which the daily claims compare with.</summary>
@@ -134,6 +144,40 @@ namespace GameServer
                 role.activity.grow[growID] = data;
             }
             return data;
+        }
+
+        static JSONPG_MtoC_RoleSync_UpdateQuestData QuestData(int quest, ENUM_QuestState state, ENUM_SyncQuestDataType sync)
+        {
+            return new JSONPG_MtoC_RoleSync_UpdateQuestData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateQuestData, iDBFID = quest, emState = state, emSyncType = sync };
+        }
+
+        /// <summary>The role's kept quests, as the login sends them before SyncFinish.</summary>
+        void SendQuests(Client client, Role role)
+        {
+            foreach (KeyValuePair<int, ENUM_QuestState> quest in role.activity.quests)
+                Send(client, QuestData(quest.Key, quest.Value, ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Sync));
+        }
+
+        /// <summary>A quest added to the role in progress, sent as an Add.</summary>
+        void AddQuest(Client client, Role role, int quest)
+        {
+            role.activity.quests[quest] = ENUM_QuestState.ENUM_QuestState_InProgress;
+            Send(client, QuestData(quest, ENUM_QuestState.ENUM_QuestState_InProgress, ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Add));
+        }
+
+        /// <summary>
+        /// After a new role's first SyncFinish: the first quest of the shipped chain, the Quest row no
+        /// row names as its NextQuest, added.
+        /// </summary>
+        void GiveFirstQuest(Client client, Role role)
+        {
+            if (role.activity.questsStarted)
+                return;
+            role.activity.questsStarted = true;
+            List<S_Quest_Tmp> quests = Rows<S_Quest_Tmp>("Quest");
+            S_Quest_Tmp first = quests.FirstOrDefault(q => !quests.Any(r => r.NextQuest == q.GUID));
+            if (first != null)
+                AddQuest(client, role, first.GUID);
         }
 
         void SendFans(Client client, ActivityRole activity)
@@ -271,6 +315,27 @@ namespace GameServer
             case JSONPG_MtoC_GetFirstPayRewardResult firstPay:
                 activity.progressFlag |= 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward;
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ProgressFlag, (int)activity.progressFlag);
+                break;
+
+            case JSONPG_MtoC_SetQuestResult setQuest:
+                List<S_Quest_Tmp> questRows = Rows<S_Quest_Tmp>("Quest");
+                S_Quest_Tmp askedQuest = questRows.FirstOrDefault(r => r.GUID == setQuest.iDBFID);
+                if (askedQuest == null)
+                {
+                    setQuest.Result = (int)ENUM_ClientPacketResult.ENUM_SetQuestResult_DbfError;
+                    break;
+                }
+                if (setQuest.emStage == ENUM_SetQuestStage.ENUM_SetQuestStage_Delete)
+                {
+                    activity.quests.Remove(askedQuest.GUID);
+                    Send(client, new JSONPG_MtoC_RoleSync_DelQuestData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_DelQuestData, iDBFID = askedQuest.GUID });
+                    break;
+                }
+                ENUM_QuestState questState = setQuest.emStage == ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish ? ENUM_QuestState.ENUM_QuestState_Accomplish : ENUM_QuestState.ENUM_QuestState_InProgress;
+                activity.quests[askedQuest.GUID] = questState;
+                Send(client, QuestData(askedQuest.GUID, questState, ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Update));
+                if (questState == ENUM_QuestState.ENUM_QuestState_Accomplish && questRows.Any(r => r.GUID == askedQuest.NextQuest) && !activity.quests.ContainsKey(askedQuest.NextQuest))
+                    AddQuest(client, role, askedQuest.NextQuest);
                 break;
 
             case JSONPG_MtoC_TakePicturesResult photo:

@@ -13,11 +13,14 @@
 // - ChangeName: RS_BaseRoleData with the new name. ChangePortrait: RS_UpdatePortraitFlag with the
 //   portrait owned, and RS_SetValueForInt Portrait.
 // - ClothesImage: RS_SetValueForInt ClothesImage with the asked image.
-// - Wear: kept as the role's wear. ClothesStorage: RS_UpdateClothesStorage of the asked slot with
-//   the role's last Wear and the slot's kept name (StorageName keeps it). StorageUnlock:
-//   RS_SetValueForInt WearStorageUnlock or OutfitStorageUnlock with the role's unlock count one
-//   higher, and WearStorageUse or OutfitStorageUse with its usable slots one more (a new role
-//   can use one slot of each; the login sends the counts and every slot up to the role's caps).
+// - Wear: kept as the role's wear; a wear loaded from (or saved to) a storage slot (iSlot > 0)
+//   keeps that slot as the role's worn one of its kind and pushes RS_SetValueForInt WearSlot or
+//   OutfitSlot (the login's base data carries both). ClothesStorage: RS_UpdateClothesStorage of
+//   the asked slot with the role's last Wear and the slot's kept name (StorageName keeps it).
+//   StorageUnlock: RS_SetValueForInt WearStorageUnlock or OutfitStorageUnlock with the role's
+//   unlock count one higher, and WearStorageUse or OutfitStorageUse with its usable slots one more
+//   (a new role can use one slot of each; the login sends the counts and every slot up to the
+//   role's caps).
 // - SuitReward and FurnitureSuitReward: RS_UpdateSuitRewardFlag or RS_FurnitureSuitRewardFlag with
 //   the role's flags and the shipped Suit or FurnitureSuit row's Flag bit.
 // - Salon: RS_UpdateSalonData for each bought style, kept as the role's looks with the hair colour.
@@ -25,11 +28,13 @@
 //   login sends it too).
 // - ChangeTitle: the role's title levels, kept with the asked level at emSavvyType, as sSavvyTitle;
 //   a switch (iChaangeTitle 1) keeps the title as the role's worn one and pushes RS_SetValueForInt
-//   Title.
+//   Title. A new role wears the Acting group's Level_0 title of the shipped ArtistTitleGroup row.
 // - AchievementReward: RS_UpdateAchievementData of the role's achievement of that type with its
 //   state Received; a type the role holds no achievement of answers Condition. Accomplish stands
 //   for the server's own counting: it keeps a shipped Achievement row as the role's accomplished
 //   achievement of the row's Type with the given count, and pushes it.
+// The login sends the role's arena data (RS_UpdateBattleData): the first shipped Battle row's zone,
+// no rank, no battles used yet.
 // Nothing is paid here: costs sent with the requests are not taken.
 using System;
 using System.Collections.Generic;
@@ -48,6 +53,9 @@ namespace GameServer
             public Dictionary<int, int> favorability = new Dictionary<int, int>();
             public int wearStorageUnlock;
             public int outfitStorageUnlock;
+            // The storage slots of the worn wear and outfit, as last loaded (0: none).
+            public int wearSlot;
+            public int outfitSlot;
             // The wardrobe storage slots by kind and slot number, as their RS_UpdateClothesStorage carries them.
             public Dictionary<(ENUM_ClothesImage, int), JSONPG_MtoC_RoleSync_UpdateClothesStorage> storage = new Dictionary<(ENUM_ClothesImage, int), JSONPG_MtoC_RoleSync_UpdateClothesStorage>();
             public uint[] suitRewardFlag = new uint[4];
@@ -88,6 +96,20 @@ namespace GameServer
                 role.career.storage[(image, slot)] = stored;
             }
             return stored;
+        }
+
+        /// <summary>The title a new role wears: Level_0 of the shipped ArtistTitleGroup row of the Acting group (0 without it).</summary>
+        int FirstTitle()
+        {
+            S_ArtistTitleGroup_Tmp acting = Rows<S_ArtistTitleGroup_Tmp>("ArtistTitleGroup").FirstOrDefault(r => r.GUID == (int)ENUM_SavvyType.ENUM_SavvyType_Acting);
+            return acting == null ? 0 : acting.Level_0;
+        }
+
+        /// <summary>The role's arena data as the login sends it: the first shipped Battle row's zone, no rank, no battles used.</summary>
+        JSONPG_MtoC_RoleSync_UpdateBattleData BattleData()
+        {
+            S_Battle_Tmp zone = Rows<S_Battle_Tmp>("Battle").FirstOrDefault();
+            return new JSONPG_MtoC_RoleSync_UpdateBattleData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleData, iDBFID = zone == null ? 0 : zone.GUID };
         }
 
         static JSONPG_MtoC_RoleSync_FurnitureData FurnitureData(Role role)
@@ -211,6 +233,13 @@ namespace GameServer
 
             case PacketID.ENUM_JSONPG_MtoC_WearResult:
                 role.sWearID = JsonMapper.ToObject<int[]>(request["sClothesDBFID"].ToJson());
+                int wornSlot = (int)request["iSlot"];
+                if (wornSlot <= 0)
+                    break;
+                if ((int)request["emClothesImage"] == (int)ENUM_ClothesImage.ENUM_ClothesImage_Outfit)
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_OutfitSlot, role.career.outfitSlot = wornSlot);
+                else
+                    SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_WearSlot, role.career.wearSlot = wornSlot);
                 break;
 
             case PacketID.ENUM_JSONPG_MtoC_ClothesStorageResult:

@@ -3,11 +3,12 @@
 // 11 out) with LitJson bodies through the client's PacketCodec and packet classes. Every request is
 // answered with its result packet (the PacketID named like the request with "Result", Result 0,
 // fields of the same name copied from the request). Accounts and roles are kept in memory. After
-// Login it sends the stored role as the role-sync pushes: its base data (with its caps from the
-// shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP, its worn title
-// and title levels, its wardrobe storage unlock and usable counts), its wardrobe storage slots up
-// to its caps (their last stored wear and name), salon looks and room furniture, then SyncFinish. It
-// computes no game rules, and payments stay unpaid. Where a job's success needs more than the
+// Login it sends the stored role as the role-sync pushes: its base data (with its caps and reset
+// caps from the shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP, its
+// worn title and title levels, its wardrobe storage unlock and usable counts and its worn storage
+// slots), its wardrobe storage slots up to its caps (their last stored wear and name), salon looks,
+// room furniture, arena data and kept quests, then SyncFinish; a new role's first quest follows it.
+// It computes no game rules, and payments stay unpaid. Where a job's success needs more than the
 // copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
 // what the client's handler reads and first send the role-sync pushes that carry the change asked
 // for, drawing only from the shipped table rows (the settings' dbfPath).
@@ -334,6 +335,7 @@ namespace GameServer
                 role.iBirthdayM = (int)request["iBirthdayM"];
                 role.iBirthdayD = (int)request["iBirthdayD"];
                 role.emBloodType = (int)request["emBloodType"];
+                role.iTitle = FirstTitle();
                 roles[role.iRoleID] = role;
                 if (role.strAccountID != null)
                     accounts[role.strAccountID] = role;
@@ -386,7 +388,8 @@ namespace GameServer
 
         /// <summary>
         /// The stored role's base data, as the login sends it and a change of it sends it again: its
-        /// caps from the shipped RoleLevel row of its level and VipLevel row of its VIP level, full AP.
+        /// caps and reset caps from the shipped RoleLevel row of its level and VipLevel row of its VIP
+        /// level, full AP.
         /// </summary>
         JSONPG_MtoC_RoleSync_BaseRoleData BaseData(Role role)
         {
@@ -414,17 +417,24 @@ namespace GameServer
             data.iMaxWearStorage = vip.MaxWearStorage;
             data.iMaxOutfitStorage = vip.MaxOutfitStorage;
             data.iMaxClothesCount = vip.MaxClothesCount;
+            data.iMaxResetBattle = vip.ResetRule_Battle;
+            data.iMaxResetGoods = vip.ResetRule_Goods;
+            data.iMaxResetGoods2 = vip.ResetRule_Goods2;
+            data.iMaxResetTakeNotice = vip.ResetRule_TakeNotice;
+            data.iMaxResetTakeFans = vip.ResetRule_TakeFans;
+            data.iMaxVisitRewardTimes = vip.VisitRewardTimes;
             data.iWearStorageUnlock = role.career.wearStorageUnlock;
             data.iOutfitStorageUnlock = role.career.outfitStorageUnlock;
             data.iWearStorageUse = role.career.wearStorageUnlock + 1;
             data.iOutfitStorageUse = role.career.outfitStorageUnlock + 1;
+            data.iWearSlot = role.career.wearSlot;
+            data.iOutfitSlot = role.career.outfitSlot;
             data.iTitle = role.iTitle;
             data.iSavvyTitle_0 = role.career.savvyTitle[0];
             data.iSavvyTitle_1 = role.career.savvyTitle[1];
             data.iSavvyTitle_2 = role.career.savvyTitle[2];
             data.iSavvyTitle_3 = role.career.savvyTitle[3];
             data.iSavvyTitle_4 = role.career.savvyTitle[4];
-            data.iMaxVisitRewardTimes = 5;
             data.sAbility = new int[15];
             data.sGifts = new int[8];
             data.sSavvy = new int[5];
@@ -445,7 +455,8 @@ namespace GameServer
 
         /// <summary>
         /// The stored role as the role-sync pushes: base data, its wardrobe storage slots up to its
-        /// caps, its salon looks, its room's furniture, then SyncFinish.
+        /// caps, its salon looks, its room's furniture, its arena data and its kept quests, then
+        /// SyncFinish; a new role's first quest after it.
         /// </summary>
         void SendRole(Client client, Role role)
         {
@@ -467,8 +478,11 @@ namespace GameServer
                 Send(client, salon);
             }
             Send(client, FurnitureData(role));
+            Send(client, BattleData());
+            SendQuests(client, role);
 
             Send(client, new JSONPG_MtoC_RoleSync_SyncFinish { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SyncFinish });
+            GiveFirstQuest(client, role);
         }
     }
 }

@@ -630,13 +630,69 @@ public class ActivityTests : IDisposable
 
     // ---- Quests ----
 
-    [Fact]
-    public void QuestDataPushIsKeptInTheRoleData()
+    /// <summary>
+    /// The lobby's quest button as its prefab holds it (hidden until the lobby shows it): the
+    /// button template with its progress label, and the quest panel's main, branch and cyclic pages
+    /// (title, note, two rewards, claim button, finish show, progress, page buttons) and four tabs.
+    /// </summary>
+    static Quest_Manager BuildQuestButton()
     {
-        Push(new JSONPG_MtoC_RoleSync_UpdateQuestData { iDBFID = 100, emState = ENUM_QuestState.ENUM_QuestState_Accomplish, emSyncType = ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Sync }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateQuestData);
+        GameObject lobby = new GameObject("QuestButtons");
+        lobby.SetActive(false);
+        Quest_Manager manager = lobby.AddComponent<Quest_Manager>();
+        manager.questButton = Child(lobby, "QuestButton");
+        manager.questButton.SetActive(false);
+        Quest_ButtonEvent button = manager.questButton.AddComponent<Quest_ButtonEvent>();
+        button.buttonType = Quest_ButtonEvent.QuestButtonType.OpenQuest;
+        button.buttonSprite = manager.questButton.AddComponent<UISprite>();
+        button.progressLabel = Child(manager.questButton, "Progress").AddComponent<UILabel>();
+        GameObject panel = new GameObject("QuestPanel");
+        button.questContents = new Quest_QuestContent[3];
+        for (int i = 0; i < button.questContents.Length; i++)
+        {
+            Quest_QuestContent page = button.questContents[i] = Child(panel, "Page" + i).AddComponent<Quest_QuestContent>();
+            page.questObject = Child(page.gameObject, "Quest");
+            page.questTitle = Child(page.questObject, "Title").AddComponent<UILabel>();
+            page.questContent = Child(page.questObject, "Note").AddComponent<UILabel>();
+            page.rewardOne = Child(page.questObject, "RewardOne").AddComponent<Quest_RewardContent>();
+            page.rewardTwo = Child(page.questObject, "RewardTwo").AddComponent<Quest_RewardContent>();
+            page.receiveReward = Child(page.questObject, "Receive").AddComponent<Quest_ReceiveQuestReward>();
+            page.finishShow = Child(page.questObject, "Finish").AddComponent<Quest_FinishAnimation>();
+            page.questCompleteRate = Child(page.questObject, "Progress").AddComponent<UILabel>();
+            page.pageButtons = Child(page.questObject, "PageButtons");
+        }
+        button.questTypeButtons = new SwitchGameobjectEnable[4];
+        for (int i = 0; i < button.questTypeButtons.Length; i++)
+            button.questTypeButtons[i] = Child(panel, "Tab" + i).AddComponent<SwitchGameobjectEnable>();
+        return manager;
+    }
 
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100));
-        Assert.Equal(ENUM_QuestState.ENUM_QuestState_Accomplish, app.roleSystem.m_PlayerRoleData.sQuestData[100].emState);
+    [Fact]
+    public void NewRoleHasTheFirstQuestOfTheChainInTheQuestList()
+    {
+        Quest_Manager lobby = BuildQuestButton();
+        // The first quest is added after the role sync.
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.Count > 0);
+        lobby.gameObject.SetActive(true);
+
+        Quest_ButtonEvent button = lobby.GetComponentsInChildren<Quest_ButtonEvent>().Single();
+        Assert.Equal("0/1", button.progressLabel.text);
+        button.SendMessage("OnClick");
+        Assert.Equal("Stock Room", button.questContents[0].questTitle.text);
+        Assert.Equal("Tidy the stock room.", button.questContents[0].questContent.text);
+        Assert.Equal("Now 0/1", button.questContents[0].questCompleteRate.text);
+    }
+
+    [Fact]
+    public void AccomplishedQuestIsRecordedAndItsNextQuestAdded()
+    {
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(94));
+
+        JsonSlot_Quest.SetQuest(94, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
+
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(95));
+        Assert.Equal(ENUM_QuestState.ENUM_QuestState_Accomplish, app.roleSystem.m_PlayerRoleData.sQuestData[94].emState);
+        Assert.Equal(ENUM_QuestState.ENUM_QuestState_InProgress, app.roleSystem.m_PlayerRoleData.sQuestData[95].emState);
     }
 
     [Fact]
@@ -811,9 +867,8 @@ public class ActivityTests : IDisposable
         Dialogue_SwitchEnableObject lobby = new GameObject("Lobby").AddComponent<Dialogue_SwitchEnableObject>();
         lobby.switchObjects = new GameObject[0];
         lobby.uiObjects = new[] { new GameObject("ArtsState") };
-        // The main quest has begun, and event 9500's dialogue is played to its end.
-        Push(new JSONPG_MtoC_RoleSync_UpdateQuestData { iDBFID = 100, emState = ENUM_QuestState.ENUM_QuestState_Accomplish, emSyncType = ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Sync }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateQuestData);
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100));
+        // The role's first quest has come after the login, and event 9500's dialogue is played to its end.
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.Count > 0);
         app.eventSystem.TriggerEvent(9500);
         LoginScene.StepUntil(() => app.dialogueSystem.HasSpeakEvent);
         app.dialogueSystem.ExecuteSpeakEvent();

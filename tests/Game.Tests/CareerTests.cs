@@ -139,9 +139,9 @@ public class CareerTests : IDisposable
     [InlineData(29, false)]
     public void NextActingTitleNeedsItsAbilityAndIsKeptAndWorn(int acting, bool earned)
     {
+        // A new role wears the acting group's first title, so an earned higher one is switched to.
+        Assert.Equal(9200, role.sRoleBaseData.iTitle);
         role.sRoleBaseData.sArtistData.sAbility.Set(acting, ENUM_AbilityType.ENUM_AbilityType_Acting);
-        // Wearing the acting group's first title, so an earned higher one is switched to.
-        role.sRoleBaseData.iTitle = 9200;
         SWDApplication.instance.titleSystem.CheckChangeTitle(false);
 
         if (earned)
@@ -574,13 +574,11 @@ public class CareerTests : IDisposable
     }
 
     /// <summary>
-    /// Enters the arena from its place on the leisure map, with the role's arena data as the server
-    /// keeps it (zone 9700, no rank yet: a first visit).
+    /// Enters the arena from its place on the leisure map, with the role's arena data as the login
+    /// brings it (zone 9700, no rank yet: a first visit).
     /// </summary>
     Battle_ArenaManager EnterArena()
     {
-        Push(new JSONPG_MtoC_RoleSync_UpdateBattleData { iDBFID = 9700, iPower = 300, iNpcPower = 500 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleData);
-        LoginScene.StepUntil(() => SWDApplication.instance.battleSystem.GetBattleData().iDBFID == 9700);
         BuildArena();
         Leisure_EntryScene arena = Place(9201);
         arena.sceneObject.AddComponent<Leisure_SceneContent>().sceneBackground = arena.sceneObject.AddComponent<UISprite>();
@@ -600,13 +598,13 @@ public class CareerTests : IDisposable
 
         // The role's standing, and on a first visit the rank-up battle against the next zone's NPC.
         Assert.Equal("Rank: 0", arena.rankLabel.text);
-        Assert.Equal("CP: 300", arena.CPLabel.text);
+        Assert.Equal("CP: 0", arena.CPLabel.text);
         Assert.Equal("Zone: Town Stage", arena.zoneLabel.text);
         Assert.Equal("Rank-up ranks: 1~10", arena.upgradeCondition.text);
         int battles = role.sRoleBaseData.iMaxBattleTimes;
         Assert.Equal("Battles left: " + battles + "/" + battles, arena.battleLimitLabel.text);
         Assert.Equal("Rank-up battle", arena.battleTypeLabel.text);
-        Assert.Equal("CP: 500", arena.rankBattleInfo.npcCP.text);
+        Assert.Equal("CP: 0", arena.rankBattleInfo.npcCP.text);
 
         arena.SwitchBattleUI();
 

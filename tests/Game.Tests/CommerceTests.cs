@@ -395,7 +395,6 @@ public class CommerceTests : IDisposable
     [InlineData(1, 20, false)]
     public void MallGoodsAreRefreshedWithinTheDailyResetsAndDiamonds(int resetsDone, int diamonds, bool refreshed)
     {
-        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxResetGoods = 3;
         app.roleSystem.SetRole_Diamond(diamonds);
         ShoppingMallManager manager = OpenStore(308, "ShoppingMallUI");
         // The resets done today, as the store data the server keeps counts them.

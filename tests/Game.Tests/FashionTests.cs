@@ -462,7 +462,7 @@ public class FashionTests : IDisposable
     }
 
     [Fact]
-    public void LoadingStorageSlotMakesItTheSavedWear()
+    public void LoadingStorageSlotMakesItTheSavedWearAndTheMarkedSlotAcrossALogin()
     {
         WardrobeDressUpButtonInfo slot = DressUpButton(DressUpRing(), 1);
         SaveDress(slot);
@@ -474,6 +474,15 @@ public class FashionTests : IDisposable
         Assert.Equal(9302, Role.sWearData[13]);
         LoginScene.StepUntil(() => JsonSlot_Clothes.wearClothesSuccess == ENUM_WearClothesResult.ENUM_WearClothesResult_None);
         Assert.Equal(9302, App.avatarSystem.defaultWearData[13]);
+        Assert.True(slot.selectedIcon.enabled);
+
+        // The player quits; the next start logs the role in again, and the ring marks the slot.
+        Application.Quit();
+        scene.server.Stop();
+        scene.StartToLogin();
+        scene.loginButton.SendMessage("OnClick");
+        LoginScene.StepUntil(() => LoginScene.loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && App.roleSystem.CheckRoleSyncFinish());
+        Assert.True(DressUpButton(DressUpRing(), 1).selectedIcon.enabled);
     }
 
     [Fact]
