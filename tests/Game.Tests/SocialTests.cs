@@ -569,19 +569,25 @@ public class SocialTests : IDisposable
     public void MastersButtonAsksForTheContestInfoAndBuildsTheScreen()
     {
         scene.LogIn("Amy");
+        MastersUIManager masters = MastersButton();
+        Assert.Equal(-1, app.mastersSystem.iMinWeeklyScheduleDBFID);
+
+        masters.gameObject.SendMessage("OnClick");
+
+        Assert.Equal(Get<GameObject>(masters, "parentGO").transform, Get<GameObject>(masters, "rootGO").transform.parent);
+        LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
+        Assert.Same(masters, app.mastersSystem.uiManager);
+    }
+
+    /// <summary>The lobby's masters button, its screen to be built under "MastersParent".</summary>
+    static MastersUIManager MastersButton()
+    {
         GameObject button = new GameObject("MastersButton");
         button.SetActive(false);
         MastersUIManager masters = button.AddComponent<MastersUIManager>();
-        GameObject parent = new GameObject("MastersParent");
-        Set(masters, "parentGO", parent);
+        Set(masters, "parentGO", new GameObject("MastersParent"));
         button.SetActive(true);
-        Assert.Equal(-1, app.mastersSystem.iMinWeeklyScheduleDBFID);
-
-        button.SendMessage("OnClick");
-
-        Assert.Equal(parent.transform, Get<GameObject>(masters, "rootGO").transform.parent);
-        LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
-        Assert.Same(masters, app.mastersSystem.uiManager);
+        return masters;
     }
 
     /// <summary>A page of the contest screen prefab, with the widgets it names.</summary>
@@ -609,13 +615,9 @@ public class SocialTests : IDisposable
         // The canvassing page, with a vote offer box for each of the two shipped offers.
         Masters_BriberyManager canvassingPage = MastersPage<Masters_BriberyManager>(prefab, MastersSystem.EPage.Bribery);
         Set(canvassingPage, "boxs", Get<Masters_BriberyBox[]>(canvassingPage, "boxs").Take(2).ToArray());
-        GameObject button = new GameObject("MastersButton");
-        button.SetActive(false);
-        MastersUIManager masters = button.AddComponent<MastersUIManager>();
-        Set(masters, "parentGO", new GameObject("MastersParent"));
-        button.SetActive(true);
+        MastersUIManager masters = MastersButton();
 
-        button.SendMessage("OnClick");
+        masters.gameObject.SendMessage("OnClick");
 
         GameObject root = Get<GameObject>(masters, "rootGO");
         Masters_HomeManager home = root.GetComponentInChildren<Masters_HomeManager>();
@@ -652,12 +654,8 @@ public class SocialTests : IDisposable
         // The ranking page, its role window closed.
         Masters_RankManager rankPage = MastersPage<Masters_RankManager>(prefab, MastersSystem.EPage.Rank);
         Get<GameObject>(rankPage, "roleWindowGO").SetActive(false);
-        GameObject button = new GameObject("MastersButton");
-        button.SetActive(false);
-        MastersUIManager masters = button.AddComponent<MastersUIManager>();
-        Set(masters, "parentGO", new GameObject("MastersParent"));
-        button.SetActive(true);
-        button.SendMessage("OnClick");
+        MastersUIManager masters = MastersButton();
+        masters.gameObject.SendMessage("OnClick");
         Masters_RankManager rank = Get<GameObject>(masters, "rootGO").GetComponentsInChildren<Masters_RankManager>(true).Single();
         LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
 
