@@ -472,6 +472,7 @@ public class FashionTests : IDisposable
         ClickClothes(9302);
 
         slot.SaveDressUpData();
+        Assert.Equal("Save the current outfit to this slot for 100 money?", UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>().label.text);
         UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>().checkOk.SendMessage("OnClick");
 
         if (saved)

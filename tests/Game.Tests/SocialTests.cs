@@ -913,10 +913,29 @@ public class SocialTests : IDisposable
         return manager;
     }
 
+    /// <summary>
+    /// Opens the incident list with its row prefab (a list box, and the short message box it
+    /// enables for message rows) and gives the rows it built.
+    /// </summary>
+    static Incident_ListBox[] OpenIncidentList(IncidentManager manager)
+    {
+        Incident_ListTable list = manager.incidentListTable;
+        list.gameObject.SetActive(false);
+        Fill(list, list.gameObject);
+        GameObject row = Get<GameObject>(list, "uiBoxPrefab");
+        Fill(row.AddComponent<Incident_ListBox>(), row);
+        Incident_CloseUpBox message = row.AddComponent<Incident_CloseUpBox>();
+        Fill(message, row);
+        message.enabled = false;
+        row.SetActive(false);
+        list.gameObject.SetActive(true);
+        return list.GetComponentsInChildren<Incident_ListBox>();
+    }
+
     [Theory]
-    [InlineData(9602, EIncidentType.Clearance)]
-    [InlineData(9601, EIncidentType.Support)]
-    public void AskingAFriendToHelpWithAnIncidentMarksItAsked(int support, EIncidentType type)
+    [InlineData(9602, EIncidentType.Clearance, "A photographer caught you late to a shoot")]
+    [InlineData(9601, EIncidentType.Support, "A rumour about you is going round online")]
+    public void AskingAFriendToHelpWithAnIncidentMarksItAsked(int support, EIncidentType type, string theme)
     {
         scene.LogIn("Amy");
         int ben = BefriendBen();
@@ -930,9 +949,9 @@ public class SocialTests : IDisposable
         Set(manager.friendTable, "boxPrefab", box);
         Assert.True(scene.server.StartIncident("Amy", support, 3600));
         LoginScene.StepUntil(() => app.incidentSystem.isNewIncident);
-        Incident_ListBox entry = new GameObject("IncidentEntry").AddComponent<Incident_ListBox>();
-        entry.type = type;
-        manager.OnClickIncidentListBox(entry);
+        Incident_ListBox entry = OpenIncidentList(manager).Single(b => b.type == type);
+        Assert.Equal(theme, Get<UILabel>(entry, "uiLabRemark").text);
+        entry.SendMessage("OnClick");
 
         manager.contentTable.OnClickAsk();
         LoginScene.StepUntil(() => manager.friendTable.gameObject.activeInHierarchy);
@@ -980,18 +999,15 @@ public class SocialTests : IDisposable
     {
         scene.LogIn("Amy");
         IncidentManager manager = OpenIncidentBoard();
-        Push(new JSONPG_MtoC_RoleSync_UpdateShortMessage { emSyncType = ENUM_SyncShortMessageType.ENUM_SyncShortMessageType_Add, iSMID = 9601, iDBFID = 9601 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateShortMessage);
+        Push(new JSONPG_MtoC_RoleSync_UpdateShortMessage { emSyncType = ENUM_SyncShortMessageType.ENUM_SyncShortMessageType_Add, iSMID = 9601, iDBFID = 9503 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateShortMessage);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sShortMessage.ContainsKey(9601));
-        GameObject row = new GameObject("ShortMessageRow");
-        Incident_CloseUpBox box = row.AddComponent<Incident_CloseUpBox>();
-        Set(box, "shortMessageID", 9601);
-        Set(box, "content", "See you at the studio");
 
-        row.SendMessage("OnClick");
+        OpenIncidentList(manager).Single().SendMessage("OnClick");
 
         Assert.True(manager.shortMessageTable.gameObject.activeSelf);
         Assert.False(manager.incidentListTable.gameObject.activeSelf);
-        Assert.Equal("See you at the studio", Get<UILabel>(manager.shortMessageTable, "messageContent").text);
+        Assert.Equal("Great work today! Coffee after the next shoot?", Get<UILabel>(manager.shortMessageTable, "messageContent").text);
+        Assert.Equal("Rin", Get<UILabel>(manager.shortMessageTable, "senderLabel").text);
         Assert.False(app.roleSystem.m_PlayerRoleData.sShortMessage.ContainsKey(9601));
     }
 
