@@ -4,7 +4,7 @@
 // - ActivityNpgReport: iDBFID of the ActivityNpg row open today, iCount the steps the role bought.
 //   ActivityNpgPlay: the bought count (ActivityNpg_LastGUID/LastCount) one step on.
 // - GetOperationalReward: the role's operational reward data of the row's type with the row's
-//   claimed flag set.
+//   claimed flag set; the row's prizes (m_AllReward) given.
 // - DateInvitation: RS_DateData (hero, place, state Go, 1800 seconds) before the result;
 //   DateDating moves the date one state on (Go, Dating, DatingTalk, DatingGame), DateSettle to Finish.
 // - RefreshFansList: the shipped FansEvent rows as the role's letters and the used refresh count,
@@ -14,17 +14,20 @@
 // - TakePictures: RS_UpdateCloseUpData for the photo (the role's hair colour and salon looks; it
 //   keeps no worn clothes, so those stay empty).
 // - ReceiveActivityLoginReward: the login calendar one day on (NowActivityLoginRewardGUID, its
-//   part and LastActivityLoginRewardDay, today); past a row's last day, the next row's first.
+//   part and LastActivityLoginRewardDay, today); past a row's last day, the next row's first. The
+//   day's prize (the row's m_AllReward at the new part) is given.
 // - ProvideAP: LastProvideAP for the ProvideAP row whose hours hold the server hour now (year day *
 //   100 + its GUID) and iAddAP, the row's AP; no row open now answers ProvideAPResult_TimeError.
 // - GrowReward: RS_UpdateGrowData of the grow contest with today (the server's year day) as its
 //   last claim day; the ActivityGrow row's item (ItemGUID, ItemCount) is added to the role's items
 //   and answered as iItemGUID and iItemCount.
-// - GetFirstPayReward: the role's progress flag (SetValueForInt ProgressFlag) with bFirstPayReward set.
+// - GetFirstPayReward: the role's progress flag (SetValueForInt ProgressFlag) with bFirstPayReward set;
+//   the prizes of the ActivityLoginReward row DefineValueInt 2701 names given.
 // - SetQuest: the asked stage kept as the quest's state (New: in progress, Accomplish: accomplished)
 //   and RS_UpdateQuestData of it (Update); an accomplished quest's NextQuest row is added as the
 //   role's next quest in progress (RS_UpdateQuestData Add, which sets off the client's quest
 //   events). Delete drops the quest (RS_DelQuestData). A quest with no Quest row answers DbfError.
+// A prize given is an item added to the role's items or a piece of clothing sent as owned.
 // The login sends the role's kept quests (RS_UpdateQuestData Sync) before SyncFinish; after a new
 // role's first SyncFinish it adds the first quest of the shipped chain (the Quest row no row names
 // as its NextQuest) as an Add.
@@ -181,6 +184,15 @@ namespace GameServer
                 AddQuest(client, role, first.GUID);
         }
 
+        /// <summary>A prize of a reward row: an item added to the role's items, clothes given.</summary>
+        void GivePrize(Client client, Role role, ENUM_GoodsType type, int id, int count)
+        {
+            if (type == ENUM_GoodsType.ENUM_GoodsType_Item)
+                AddItem(client, role, id, count);
+            else if (type == ENUM_GoodsType.ENUM_GoodsType_Clothes)
+                GiveClothes(client, id);
+        }
+
         void SendFans(Client client, ActivityRole activity)
         {
             Send(client, new JSONPG_MtoC_RoleSync_UpdateFansData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFansData, uiFlag = activity.fansPromiseFlag, sFansEvent = activity.fansEvents });
@@ -217,6 +229,8 @@ namespace GameServer
                 data.iGroup = tier.Group;
                 data.OperationalRewardFlag |= 1u << tier.Flag;
                 Send(client, data);
+                foreach (S_OperationalReward_Tmp.OperationalRewardData prize in tier.m_AllReward)
+                    GivePrize(client, role, prize.RewardType, prize.RewardGUID, prize.RewardCount);
                 break;
 
             case JSONPG_MtoC_DateInvitationResult invitation:
@@ -281,17 +295,24 @@ namespace GameServer
 
             case JSONPG_MtoC_ReceiveActivityLoginRewardResult loginReward:
                 // The calendar moves one day on; past the row's last day, to the first day of the next row.
-                S_ActivityLoginReward_Tmp calendar = Rows<S_ActivityLoginReward_Tmp>("ActivityLoginReward").FirstOrDefault(r => r.GUID == activity.loginRewardGUID);
+                List<S_ActivityLoginReward_Tmp> calendars = Rows<S_ActivityLoginReward_Tmp>("ActivityLoginReward");
+                S_ActivityLoginReward_Tmp calendar = calendars.FirstOrDefault(r => r.GUID == activity.loginRewardGUID);
                 if (calendar != null && activity.loginRewardPart >= calendar.m_AllReward.Count - 1)
                 {
                     activity.loginRewardGUID++;
                     activity.loginRewardPart = -1;
+                    calendar = calendars.FirstOrDefault(r => r.GUID == activity.loginRewardGUID);
                 }
                 activity.loginRewardPart++;
                 activity.loginRewardDay = YearDay();
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_NowActivityLoginRewardGUID, activity.loginRewardGUID);
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ActivityLoginRewardGUIDPart, activity.loginRewardPart);
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_LastActivityLoginRewardDay, activity.loginRewardDay);
+                if (calendar != null && activity.loginRewardPart < calendar.m_AllReward.Count)
+                {
+                    S_ActivityLoginReward_Tmp.LoginRewardData day = calendar.m_AllReward[activity.loginRewardPart];
+                    GivePrize(client, role, day.RewardType, day.RewardGUID, day.RewardCount);
+                }
                 break;
 
             case JSONPG_MtoC_ProvideAPResult provide:
@@ -322,6 +343,11 @@ namespace GameServer
             case JSONPG_MtoC_GetFirstPayRewardResult firstPay:
                 activity.progressFlag |= 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward;
                 SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ProgressFlag, (int)activity.progressFlag);
+                S_DefineValueInt_Tmp firstPayRow = Rows<S_DefineValueInt_Tmp>("DefineValueInt").FirstOrDefault(d => d.GUID == 2701);
+                S_ActivityLoginReward_Tmp gift = firstPayRow == null ? null : Rows<S_ActivityLoginReward_Tmp>("ActivityLoginReward").FirstOrDefault(r => r.GUID == firstPayRow.ValueInt);
+                if (gift != null)
+                    foreach (S_ActivityLoginReward_Tmp.LoginRewardData prize in gift.m_AllReward)
+                        GivePrize(client, role, prize.RewardType, prize.RewardGUID, prize.RewardCount);
                 break;
 
             case JSONPG_MtoC_SetQuestResult setQuest:

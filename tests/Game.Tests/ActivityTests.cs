@@ -455,11 +455,14 @@ public class ActivityTests : IDisposable
         Boxes().First(b => b.activityType == ENUM_ActivityType.ENUM_ActivityType_4).SendMessage("OnClick");
         LoginScene.StepUntil(() => ActivityLoginRewardSys.instance.uiManager != null);
         ActivityLoginRewardBox today = ActivityLoginRewardSys.instance.uiManager.GetComponentsInChildren<ActivityLoginRewardBox>().Single(b => b.transform.FindChild("CanGet").gameObject.activeSelf);
+        int drinks = app.roleSystem.GetItemCount(1);
 
         today.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => !Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_4, 1));
         Assert.True(today.transform.FindChild("AlreadyGot").gameObject.activeSelf);
+        // The day's gift (row 1's first day: one Energy Drink) is in the bag.
+        Assert.Equal(drinks + 1, app.roleSystem.GetItemCount(1));
     }
 
     /// <summary>A new role wears its wear list (image Wear), here with the default look's shoes (108, flat by its IconPath); its clothes reach only textures (art not here), and the restore shows the avatar after putting them on.</summary>
@@ -506,7 +509,7 @@ public class ActivityTests : IDisposable
         Assert.False(button.enabled);
     }
 
-    /// <summary>The first-pay page as the "FirstPayReward" prefab holds it: claim and go-pay buttons, claimed and unclaimed texts.</summary>
+    /// <summary>The first-pay page as the "FirstPayReward" prefab holds it: claim and go-pay buttons, claimed and unclaimed texts, a prize box template.</summary>
     static FirstPayRewardPage BuildFirstPay()
     {
         GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/FirstPayReward");
@@ -519,7 +522,12 @@ public class ActivityTests : IDisposable
         page.m_GetRewardContent = Child(pageObject, "GetRewardText").AddComponent<UILabel>();
         page.m_BeRewardContent = Child(pageObject, "BeRewardText").AddComponent<UILabel>();
         page.m_BeRewardContent.gameObject.SetActive(false);
-        Set(page, "m_Box", Child(pageObject, "Box").AddComponent<FirstPayRewardBox>());
+        GameObject box = Child(pageObject, "Box");
+        FirstPayRewardBox prize = box.AddComponent<FirstPayRewardBox>();
+        Set(prize, "m_Icon", box.AddComponent<UISprite>());
+        Set(prize, "m_RewardName", Child(box, "Name").AddComponent<UILabel>());
+        Set(prize, "m_Count", Child(box, "Count").AddComponent<UILabel>());
+        Set(page, "m_Box", prize);
         Set(manager, "m_Pages", page);
         app.activitySystem.GetAnnoData(ENUM_ActivityType.ENUM_ActivityType_6);
         app.activitySystem.CreateActivityScene(ENUM_ActivityType.ENUM_ActivityType_6);
@@ -534,6 +542,11 @@ public class ActivityTests : IDisposable
     {
         BuildEntrance();
         FirstPayRewardPage page = BuildFirstPay();
+        // The page shows the gift's prize: two Cup Noodles.
+        FirstPayRewardBox prize = page.GetComponentsInChildren<FirstPayRewardBox>().Single(b => b.gameObject.activeSelf);
+        Assert.Equal("Cup Noodles", Get<UILabel>(prize, "m_RewardName").text);
+        Assert.Equal("2", Get<UILabel>(prize, "m_Count").text);
+        int noodles = app.roleSystem.GetItemCount(9901);
         uint flags = (paid ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bPay : 0) | (claimed ? 1u << (int)ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward : 0);
         app.roleSystem.SetRole_ProgressFlag(flags);
 
@@ -544,6 +557,7 @@ public class ActivityTests : IDisposable
         Assert.Equal(given, page.m_BeRewardContent.gameObject.activeSelf);
         // The claim is pushed back with the role's progress flag, so it cannot be claimed again.
         Assert.Equal(given || claimed, app.roleSystem.GetRoleProgressFlag(ENUM_RoleProgressFlag.ENUM_RoleProgressFlag_bFirstPayReward));
+        Assert.Equal(noodles + (given ? 2 : 0), app.roleSystem.GetItemCount(9901));
     }
 
     // ---- Operational rewards ----
@@ -583,11 +597,11 @@ public class ActivityTests : IDisposable
         Set(manager, "m_Slot", slot);
     }
 
-    /// <summary>A tier of the stored total (pay totals) or of the diamonds spent (kind 1), each opened from its own banner with its total so far and claimed from its slot.</summary>
+    /// <summary>A tier of the stored total (pay totals) or of the diamonds spent (kind 1), each opened from its own banner with its total so far and claimed from its slot, which puts its prize in the bag.</summary>
     [Theory]
-    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, ENUM_ActivityType.ENUM_ActivityType_9, 9500, "Paid so far: 20")]
-    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, ENUM_ActivityType.ENUM_ActivityType_8, 9501, "Diamonds spent so far: 20")]
-    public void OperationalRewardTierShowsAndIsClaimedFromItsSlot(ENUM_OperationalRewardType kind, ENUM_ActivityType banner, int tier, string nowCount)
+    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_StoredTotal, ENUM_ActivityType.ENUM_ActivityType_9, 9500, "Paid so far: 20", 1, 3)]
+    [InlineData(ENUM_OperationalRewardType.ENUM_OperationalRewardType_Diamond, ENUM_ActivityType.ENUM_ActivityType_8, 9501, "Diamonds spent so far: 20", 9701, 1)]
+    public void OperationalRewardTierShowsAndIsClaimedFromItsSlot(ENUM_OperationalRewardType kind, ENUM_ActivityType banner, int tier, string nowCount, int prize, int count)
     {
         scene.server.SetOperationalReward("Amy", kind, 1, 20);
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue == 20);
@@ -601,12 +615,14 @@ public class ActivityTests : IDisposable
         OperationalRewardSlot slot = GameObject.Find("OperationalRewardUI(Clone)").GetComponentsInChildren<OperationalRewardSlot>().Single(s => s.gameObject.activeSelf);
         GameObject claim = slot.transform.FindChild("m_GetReward").gameObject;
         Assert.True(claim.activeSelf);
+        int had = app.roleSystem.GetItemCount(prize);
 
         claim.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => slot.transform.FindChild("m_AlreadyGetReward").gameObject.activeSelf);
         Assert.False(claim.activeSelf);
         Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue);
+        Assert.Equal(had + count, app.roleSystem.GetItemCount(prize));
         PostInfo(banner, tier);
         Assert.False(Notified(entrance, banner, tier));
     }
