@@ -34,7 +34,9 @@
 // - AchievementReward: RS_UpdateAchievementData of the role's achievement of that type with its
 //   state Received; a type the role holds no achievement of answers Condition. Accomplish stands
 //   for the server's own counting: it keeps a shipped Achievement row as the role's accomplished
-//   achievement of the row's Type with the given count, and pushes it.
+//   achievement of the row's Type with the given count, and pushes it. The login sends the kept
+//   achievements; a role with no rank yet holds the first shipped Achievement row of Type 0 (rank
+//   D) in progress, with no points.
 // The login sends the role's arena data (RS_UpdateBattleData): the first shipped Battle row's zone,
 // no rank, no battles used yet.
 // Nothing is paid here: costs sent with the requests are not taken.
@@ -114,6 +116,18 @@ namespace GameServer
         {
             S_Battle_Tmp zone = Rows<S_Battle_Tmp>("Battle").FirstOrDefault();
             return new JSONPG_MtoC_RoleSync_UpdateBattleData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateBattleData, iDBFID = zone == null ? 0 : zone.GUID };
+        }
+
+        /// <summary>
+        /// The role's kept achievements as the login sends them; a role with no rank yet holds the
+        /// first shipped Achievement row of Type 0 in progress, with no points.
+        /// </summary>
+        IEnumerable<JSONPG_MtoC_RoleSync_UpdateAchievementData> Achievements(Role role)
+        {
+            S_Achievement_Tmp rank = Rows<S_Achievement_Tmp>("Achievement").FirstOrDefault(r => r.Type == ENUM_AchievementType.ENUM_AchievementType_0);
+            if (rank != null && !role.career.achievements.ContainsKey(rank.Type))
+                role.career.achievements[rank.Type] = new JSONPG_MtoC_RoleSync_UpdateAchievementData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateAchievementData, emType = rank.Type, iDBFID = rank.GUID };
+            return role.career.achievements.Values;
         }
 
         static JSONPG_MtoC_RoleSync_FurnitureData FurnitureData(Role role)

@@ -27,6 +27,8 @@
 //   sAlternates (0 each), iTotalPrizePoint (the role's points plus the box's CostDiamond per draw,
 //   less PrizePoint once past it) and iNextFreeTime (the free draw's cooldown by FreeType).
 //   DrawingBoxInfo answers the same iTotalPrizePoint.
+// Clothes given are kept as the role's, and each gift pushes the role's count of pieces
+// (RS_SetValueForInt ClothesCount); the login sends them and the count (base data iClothesCount).
 // The role's items start empty; GiveItem stands for what the role got before, SendMail for a
 // reward mail the server sends the role (RS_UpdateRewardData), which the stand-in keeps.
 using System;
@@ -50,6 +52,8 @@ namespace GameServer
             public Dictionary<int, int> resets = new Dictionary<int, int>();
             // The item mall's items bought, the count the client reads as the day's (no day ends here).
             public int itemMallBuyItemCount;
+            // The clothes given the role, by clothes id, as their RS_UpdateClothesData carries them.
+            public Dictionary<int, JSONPG_MtoC_RoleSync_UpdateClothesData> clothes = new Dictionary<int, JSONPG_MtoC_RoleSync_UpdateClothesData>();
         }
 
         /// <summary>
@@ -132,7 +136,7 @@ namespace GameServer
                 if (bought.GoodsType == ENUM_GoodsType.ENUM_GoodsType_Item)
                     AddItem(client, role, bought.GiveItemGUID, bought.GoodsHeap);
                 else if (bought.GoodsType == ENUM_GoodsType.ENUM_GoodsType_Clothes)
-                    GiveClothes(client, bought.GiveClothesGUID);
+                    GiveClothes(client, role, bought.GiveClothesGUID);
                 break;
 
             case JSONPG_MtoC_GoodsStoreRefreshResult refresh:
@@ -146,11 +150,13 @@ namespace GameServer
                 break;
 
             case JSONPG_MtoC_StoreBuyResult storeBuy:
-                StoreClothes(client, new[] { (int)request["iDBFID"] });
+                if (role != null)
+                    StoreClothes(client, role, new[] { (int)request["iDBFID"] });
                 break;
 
             case JSONPG_MtoC_StoreShoppingCartResult cart:
-                StoreClothes(client, JsonMapper.ToObject<int[]>(request["sStoreDBFID"].ToJson()));
+                if (role != null)
+                    StoreClothes(client, role, JsonMapper.ToObject<int[]>(request["sStoreDBFID"].ToJson()));
                 break;
 
             case JSONPG_MtoC_ItemMallBuyResult mall:
@@ -175,7 +181,7 @@ namespace GameServer
                     if (mail.emItemType == ENUM_RewardItemType.ENUM_RewardItemType_Item)
                         AddItem(client, role, mail.iItemGUID, mail.iItemCount);
                     else if (mail.emItemType == ENUM_RewardItemType.ENUM_RewardItemType_Clothes)
-                        GiveClothes(client, mail.iItemGUID);
+                        GiveClothes(client, role, mail.iItemGUID);
                 }
                 reward.sSerial = claimed.Select(m => m.ui64Serial).ToArray();
                 break;
@@ -261,25 +267,27 @@ namespace GameServer
         }
 
         /// <summary>Gives the BuyClothes of each shipped Store row bought.</summary>
-        void StoreClothes(Client client, int[] storeIDs)
+        void StoreClothes(Client client, Role role, int[] storeIDs)
         {
             List<S_Store_Tmp> rows = Rows<S_Store_Tmp>("Store");
             foreach (int storeID in storeIDs)
             {
                 S_Store_Tmp row = rows.FirstOrDefault(r => r.GUID == storeID);
                 if (row != null)
-                    GiveClothes(client, row.BuyClothes);
+                    GiveClothes(client, role, row.BuyClothes);
             }
         }
 
-        /// <summary>Sends a piece of clothing the role now owns, got now.</summary>
-        void GiveClothes(Client client, int clothesID)
+        /// <summary>Keeps a piece of clothing as the role's, got now, sends it and the role's count of pieces.</summary>
+        void GiveClothes(Client client, Role role, int clothesID)
         {
             JSONPG_MtoC_RoleSync_UpdateClothesData owned = new JSONPG_MtoC_RoleSync_UpdateClothesData();
             owned.PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateClothesData;
             owned.iDBFID = clothesID;
             owned.iTime = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
+            role.commerce.clothes[clothesID] = owned;
             Send(client, owned);
+            SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_ClothesCount, role.commerce.clothes.Count);
         }
 
         /// <summary>Changes the role's count of an item and sends the new count.</summary>

@@ -8,7 +8,8 @@
 // worn title and title levels, its wardrobe storage unlock and usable counts and its worn storage
 // slots, its free gig takes and item mall items bought), its wardrobe storage slots up to its caps
 // (their last stored wear and name), salon looks, room furniture, arena data and kept quests, then
-// SyncFinish; a new role's first quest follows it.
+// SyncFinish; a new role's first quest follows it. Before SyncFinish go its achievements too (a new
+// role's rank in progress) and its clothes, whose count the base data carries.
 // It computes no game rules, and payments stay unpaid. Where a job's success needs more than the
 // copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
 // what the client's handler reads and first send the role-sync pushes that carry the change asked
@@ -423,6 +424,7 @@ namespace GameServer
             data.iMaxWearStorage = vip.MaxWearStorage;
             data.iMaxOutfitStorage = vip.MaxOutfitStorage;
             data.iMaxClothesCount = vip.MaxClothesCount;
+            data.iClothesCount = role.commerce.clothes.Count;
             data.iMaxResetBattle = vip.ResetRule_Battle;
             data.iMaxResetGoods = vip.ResetRule_Goods;
             data.iMaxResetGoods2 = vip.ResetRule_Goods2;
@@ -461,8 +463,8 @@ namespace GameServer
 
         /// <summary>
         /// The stored role as the role-sync pushes: base data, its wardrobe storage slots up to its
-        /// caps, its salon looks, its room's furniture, its arena data and its kept quests, then
-        /// SyncFinish; a new role's first quest after it.
+        /// caps, its salon looks, its room's furniture, its arena data, its achievements, its clothes
+        /// and its kept quests, then SyncFinish; a new role's first quest after it.
         /// </summary>
         void SendRole(Client client, Role role)
         {
@@ -485,6 +487,10 @@ namespace GameServer
             }
             Send(client, FurnitureData(role));
             Send(client, BattleData());
+            foreach (JSONPG_MtoC_RoleSync_UpdateAchievementData achievement in Achievements(role))
+                Send(client, achievement);
+            foreach (JSONPG_MtoC_RoleSync_UpdateClothesData owned in role.commerce.clothes.Values)
+                Send(client, owned);
             SendQuests(client, role);
 
             Send(client, new JSONPG_MtoC_RoleSync_SyncFinish { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SyncFinish });

@@ -186,16 +186,6 @@ public class CareerTests : IDisposable
         LoginScene.StepUntil(() => GameObject.Find("AchieveUI") != null);
     }
 
-    [Fact]
-    public void AchievementButtonOpensTheAchievementScreen()
-    {
-        UI_FunctionButtonEvent systemButton = BuildSystemMenu();
-
-        ClickAchievementButton();
-
-        Assert.False(systemButton.targetObject.activeSelf);
-    }
-
     static GameObject Part(GameObject parent, string name)
     {
         GameObject part = new GameObject(name);
@@ -203,16 +193,9 @@ public class CareerTests : IDisposable
         return part;
     }
 
-    [Fact]
-    public void RankRewardClaimTurnsTheRankViewsClaimButtonOff()
+    /// <summary>AchieveUI as the prefab holds it: the list manager and its rank view (badges, rewards, bar, claim button).</summary>
+    static void BuildAchievementScreen()
     {
-        // The claim answer's flag is static in the game; an earlier test's leftover is cleared.
-        JsonSlot_Achievement.ReceiveRewardSuccess = false;
-        // Rank C reached, its reward not yet claimed.
-        Assert.True(scene.server.Accomplish("Amy", 2, 50));
-        LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_0) != null);
-        BuildSystemMenu();
-        // AchieveUI as the prefab holds it: the list manager and its rank view (badges, rewards, bar, claim button).
         GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("AchieveUI");
         Achieve_Manager manager = prefab.AddComponent<Achieve_Manager>();
         GameObject view = Part(prefab, "RateView");
@@ -230,6 +213,33 @@ public class CareerTests : IDisposable
         rate.acceptButton.AddComponent<BoxCollider>();
         rate.acceptButton.AddComponent<Achieve_ButtonEvent>().type = Achieve_ButtonEvent.AchieveButtonType.AchieveButtonType_ReceiveReward;
         view.SetActive(true);
+    }
+
+    [Fact]
+    public void AchievementButtonOpensTheAchievementScreen()
+    {
+        UI_FunctionButtonEvent systemButton = BuildSystemMenu();
+        BuildAchievementScreen();
+
+        ClickAchievementButton();
+
+        // A new role's rank as the login brought it: D, nothing to claim.
+        Achieve_RateResult rate = GameObject.Find("AchieveUI").GetComponentInChildren<Achieve_RateResult>();
+        Assert.Equal("Level_D", rate.currentRate.spriteName);
+        Assert.False(rate.acceptButton.GetComponent<BoxCollider>().enabled);
+        Assert.False(systemButton.targetObject.activeSelf);
+    }
+
+    [Fact]
+    public void RankRewardClaimTurnsTheRankViewsClaimButtonOff()
+    {
+        // The claim answer's flag is static in the game; an earlier test's leftover is cleared.
+        JsonSlot_Achievement.ReceiveRewardSuccess = false;
+        // Rank C reached, its reward not yet claimed.
+        Assert.True(scene.server.Accomplish("Amy", 2, 50));
+        LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.GetAchievementData(ENUM_AchievementType.ENUM_AchievementType_0).iDBFID == 2);
+        BuildSystemMenu();
+        BuildAchievementScreen();
 
         ClickAchievementButton();
         // The screen's first frame: its Start hands the manager to the achievement system.

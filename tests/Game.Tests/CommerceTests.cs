@@ -482,6 +482,31 @@ public class CommerceTests : IDisposable
         Assert.Equal(1, app.roleSystem.m_PlayerRoleData.sItemData[9401].iCount);
     }
 
+    /// <summary>The wardrobe store's buy window, for one piece of clothing or for the cart's pieces.</summary>
+    static Shop_CheckBuyItem BuyWindow()
+    {
+        GameObject window = new GameObject("BuyItemWindows");
+        Shop_CheckBuyItem buy = window.AddComponent<Shop_CheckBuyItem>();
+        buy.buyOneUI = Child(window, "BuyOne");
+        buy.buyAllUI = Child(window, "BuyAll");
+        buy.itemIcon = Child(window, "Icon").AddComponent<UISprite>();
+        buy.itemCostDiamond = Child(window, "Diamond").AddComponent<UISprite>();
+        buy.itemCostMoney = Child(window, "Money").AddComponent<UISprite>();
+        buy.itemCostValue = Child(window, "Cost").AddComponent<UILabel>();
+        buy.totalBuy = Child(window, "TotalBuy").AddComponent<UILabel>();
+        buy.totalMoney = Child(window, "TotalMoney").AddComponent<UILabel>();
+        buy.totalDiamond = Child(window, "TotalDiamond").AddComponent<UILabel>();
+        return buy;
+    }
+
+    /// <summary>The wardrobe's label of the clothes owned and the wardrobe's room.</summary>
+    static UILabel ClothesCountLabel()
+    {
+        UI_GetValueWithRoleData count = new GameObject("TotalClothes").AddComponent<UI_GetValueWithRoleData>();
+        count.dataType = UI_GetValueWithRoleData.DataType.TotalClothes;
+        return count.textLabel = count.gameObject.AddComponent<UILabel>();
+    }
+
     /// <summary>
     /// The wardrobe store's goods (Store rows), ten diamonds each, bought from their buy window, or
     /// (0) all at once from the cart, with the dress of 9402 (9302) worn and so in the cart.
@@ -496,18 +521,8 @@ public class CommerceTests : IDisposable
         app.roleSystem.SetRole_Diamond(diamonds);
         app.roleSystem.m_PlayerRoleData.sWearData[13] = 9302;
         app.wardrobeSystem.CalculateWardrobeStatus();
-        // The buy window for one piece of clothing, or for the cart's pieces.
-        GameObject window = new GameObject("BuyItemWindows");
-        Shop_CheckBuyItem buy = window.AddComponent<Shop_CheckBuyItem>();
-        buy.buyOneUI = Child(window, "BuyOne");
-        buy.buyAllUI = Child(window, "BuyAll");
-        buy.itemIcon = Child(window, "Icon").AddComponent<UISprite>();
-        buy.itemCostDiamond = Child(window, "Diamond").AddComponent<UISprite>();
-        buy.itemCostMoney = Child(window, "Money").AddComponent<UISprite>();
-        buy.itemCostValue = Child(window, "Cost").AddComponent<UILabel>();
-        buy.totalBuy = Child(window, "TotalBuy").AddComponent<UILabel>();
-        buy.totalMoney = Child(window, "TotalMoney").AddComponent<UILabel>();
-        buy.totalDiamond = Child(window, "TotalDiamond").AddComponent<UILabel>();
+        Shop_CheckBuyItem buy = BuyWindow();
+        UILabel clothesCount = ClothesCountLabel();
         // The wardrobe's shopping cart, counted when it opens and again after each purchase.
         GameObject cart = new GameObject("ShoppingCar");
         cart.SetActive(false);
@@ -518,7 +533,7 @@ public class CommerceTests : IDisposable
         cartManager.buyAllBtn = Child(cart, "BuyAll");
         cartManager.buyAllBtn.AddComponent<UIButton>();
         cartManager.buyAllBtn.AddComponent<BoxCollider>();
-        cartManager.buyItemWindows = window;
+        cartManager.buyItemWindows = buy.gameObject;
         cart.SetActive(true);
         Assert.Equal(app.wardrobeSystem.GetShoppingCarStoreIDs().Count + " pieces in the cart", cartManager.clothesTotal.text);
         app.wardrobeSystem.m_ShoppingCarManager = cartManager;
@@ -546,13 +561,36 @@ public class CommerceTests : IDisposable
             Assert.True(app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(clothes));
             Assert.Equal(clothes == 9302 ? "[464646]0" : "[464646]10", cartManager.diamondTotal.text);
             Assert.Equal(clothes != 9302, app.wardrobeSystem.GetShoppingCarStoreIDs().Contains(9402));
+            LoginScene.StepUntil(() => clothesCount.text == "Clothes: 1/500");
         }
         else
         {
             StepFor(0.5);
             Assert.Equal("x", cartManager.diamondTotal.text);
             Assert.False(app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(clothes));
+            Assert.Equal("Clothes: 0/500", clothesCount.text);
         }
+    }
+
+    [Fact]
+    public void BoughtClothesAreTheRolesAgainAtTheNextLogin()
+    {
+        app.roleSystem.SetRole_Diamond(10);
+        Shop_CheckBuyItem buy = BuyWindow();
+        buy.SetBuyOneItemContent(9401);
+        buy.BuyOne();
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(101));
+
+        // The player quits; the next start logs the role in again, with the piece and its count.
+        Application.Quit();
+        scene.server.Stop();
+        scene.StartToLogin();
+        scene.loginButton.SendMessage("OnClick");
+        LoginScene.StepUntil(() => LoginScene.loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && app.roleSystem.CheckRoleSyncFinish());
+        Assert.True(app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(101));
+        UILabel clothesCount = ClothesCountLabel();
+        EngineLoop.Step(GamePlayer.FrameTime);
+        Assert.Equal("Clothes: 1/500", clothesCount.text);
     }
 
     [Fact]
