@@ -190,7 +190,7 @@ namespace GameServer
             if (type == ENUM_GoodsType.ENUM_GoodsType_Item)
                 AddItem(client, role, id, count);
             else if (type == ENUM_GoodsType.ENUM_GoodsType_Clothes)
-                GiveClothes(client, id);
+                GiveClothes(client, role, id);
         }
 
         void SendFans(Client client, ActivityRole activity)
