@@ -24,12 +24,14 @@
 // - SetQuest: the asked stage kept as the quest's state (New: in progress, Accomplish: accomplished)
 //   and RS_UpdateQuestData of it (Update); an accomplished quest's NextQuest row is added as the
 //   role's next quest in progress (RS_UpdateQuestData Add, which sets off the client's quest
-//   events). Delete drops the quest (RS_DelQuestData). A quest with no Quest row answers DbfError.
-// The login sends the role's kept quests (RS_UpdateQuestData Sync) before SyncFinish; after a new
-// role's first SyncFinish it adds the first quest of the shipped chain (the Quest row no row names
-// as its NextQuest) as an Add.
-// The login's base data carries the server's year day, the role's calendar and free-AP claims and
-// its progress flag.
+//   events); when the accomplished quest is the role's main quest, its NextQuest becomes the main
+//   quest, pushed (SetValueForInt MainQuest) before the Add. Delete drops the quest
+//   (RS_DelQuestData). A quest with no Quest row answers DbfError.
+// A new role's main quest is the first quest of the shipped chain (the Quest row no row names as
+// its NextQuest). The login sends the role's kept quests (RS_UpdateQuestData Sync) before
+// SyncFinish; after a new role's first SyncFinish it adds its main quest as an Add.
+// The login's base data carries the server's year day, the role's calendar and free-AP claims, its
+// progress flag and its main quest.
 // SetOperationalReward stands for the payments or logins an operational reward counts: it stores
 // the role's progress on one and pushes it. SetGrowScore stands for the scores the role earned in
 // a grow contest: it stores them and pushes the grow data.
@@ -66,9 +68,10 @@ namespace GameServer
             // The grow contests' data by contest id, and the role's progress flags (ENUM_RoleProgressFlag bits).
             public Dictionary<int, JSONPG_MtoC_RoleSync_UpdateGrowData> grow = new Dictionary<int, JSONPG_MtoC_RoleSync_UpdateGrowData>();
             public uint progressFlag;
-            // The role's quests with their states, and whether its first quest was given.
+            // The role's quests with their states, whether its first quest was given, and the main quest it is on.
             public Dictionary<int, ENUM_QuestState> quests = new Dictionary<int, ENUM_QuestState>();
             public bool questsStarted;
+            public int mainQuest;
         }
 
         /// <summary>The server's day (UTC+8, as the client counts it) as its day of the year, which the daily claims compare with.</summary>
@@ -77,7 +80,7 @@ namespace GameServer
             return S_Tools.GetServerDateTime().DayOfYear;
         }
 
-        /// <summary>The role's login calendar and free-AP claims, as the base data carries them.</summary>
+        /// <summary>The role's login calendar, free-AP claims, progress flag and main quest, as the base data carries them.</summary>
         static void ActivityBaseData(Role role, JSONPG_MtoC_RoleSync_BaseRoleData data)
         {
             data.iNowActivityLoginRewardGUID = role.activity.loginRewardGUID;
@@ -85,6 +88,7 @@ namespace GameServer
             data.iLastActivityLoginRewardDay = role.activity.loginRewardDay;
             data.iLastProvideAP = role.activity.lastProvideAP;
             data.sRoleProgressFlag = (int)role.activity.progressFlag;
+            data.iMainQuest = role.activity.mainQuest;
         }
 
         /// <summary>
@@ -166,19 +170,22 @@ namespace GameServer
             Send(client, QuestData(quest, ENUM_QuestState.ENUM_QuestState_InProgress, ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Add));
         }
 
-        /// <summary>
-        /// After a new role's first SyncFinish: the first quest of the shipped chain, the Quest row no
-        /// row names as its NextQuest, added.
-        /// </summary>
+        /// <summary>The first quest of the shipped chain, the Quest row no row names as its NextQuest (0 without rows): a new role's main quest.</summary>
+        int FirstQuest()
+        {
+            List<S_Quest_Tmp> quests = Rows<S_Quest_Tmp>("Quest");
+            S_Quest_Tmp first = quests.FirstOrDefault(q => !quests.Any(r => r.NextQuest == q.GUID));
+            return first == null ? 0 : first.GUID;
+        }
+
+        /// <summary>After a new role's first SyncFinish: its main quest, the first of the shipped chain, added.</summary>
         void GiveFirstQuest(Client client, Role role)
         {
             if (role.activity.questsStarted)
                 return;
             role.activity.questsStarted = true;
-            List<S_Quest_Tmp> quests = Rows<S_Quest_Tmp>("Quest");
-            S_Quest_Tmp first = quests.FirstOrDefault(q => !quests.Any(r => r.NextQuest == q.GUID));
-            if (first != null)
-                AddQuest(client, role, first.GUID);
+            if (role.activity.mainQuest > 0)
+                AddQuest(client, role, role.activity.mainQuest);
         }
 
         void SendFans(Client client, ActivityRole activity)
@@ -342,7 +349,14 @@ namespace GameServer
                 activity.quests[askedQuest.GUID] = questState;
                 Send(client, QuestData(askedQuest.GUID, questState, ENUM_SyncQuestDataType.ENUM_SyncQuestDataType_Update));
                 if (questState == ENUM_QuestState.ENUM_QuestState_Accomplish && questRows.Any(r => r.GUID == askedQuest.NextQuest) && !activity.quests.ContainsKey(askedQuest.NextQuest))
+                {
+                    if (activity.mainQuest == askedQuest.GUID)
+                    {
+                        activity.mainQuest = askedQuest.NextQuest;
+                        SetInt(client, ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_MainQuest, activity.mainQuest);
+                    }
                     AddQuest(client, role, askedQuest.NextQuest);
+                }
                 break;
 
             case JSONPG_MtoC_TakePicturesResult photo:

@@ -8,7 +8,7 @@
 // worn title and title levels, its wardrobe storage unlock and usable counts and its worn storage
 // slots, its free gig takes and item mall items bought), its wardrobe storage slots up to its caps
 // (their last stored wear and name), salon looks, room furniture, arena data and kept quests, then
-// SyncFinish; a new role's first quest follows it.
+// SyncFinish; a new role's first quest (its main quest) follows it.
 // It computes no game rules, and payments stay unpaid. Where a job's success needs more than the
 // copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
 // what the client's handler reads and first send the role-sync pushes that carry the change asked
@@ -340,6 +340,7 @@ namespace GameServer
                 role.iBirthdayD = (int)request["iBirthdayD"];
                 role.emBloodType = (int)request["emBloodType"];
                 role.iTitle = FirstTitle();
+                role.activity.mainQuest = FirstQuest();
                 roles[role.iRoleID] = role;
                 if (role.strAccountID != null)
                     accounts[role.strAccountID] = role;

@@ -740,6 +740,8 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(95));
         Assert.Equal(ENUM_QuestState.ENUM_QuestState_Accomplish, app.roleSystem.m_PlayerRoleData.sQuestData[94].emState);
         Assert.Equal(ENUM_QuestState.ENUM_QuestState_InProgress, app.roleSystem.m_PlayerRoleData.sQuestData[95].emState);
+        // 94 was the main quest, so the main quest moves on to 95 (pushed before the Add).
+        Assert.Equal(95, app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest);
     }
 
     [Fact]
@@ -797,6 +799,8 @@ public class ActivityTests : IDisposable
     [Fact]
     public void EnteringAPlaceStoresTheSceneAndShowsIt()
     {
+        // The leisure places open once the main quest chain is finished.
+        LoginScene.FinishMainQuests();
         Leisure_EntryScene place = BuildPlace(9500);
         // The avatar model of the art runs under an animator.
         app.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();

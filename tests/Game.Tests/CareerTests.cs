@@ -112,6 +112,8 @@ public class CareerTests : IDisposable
     [Fact]
     public void WorkButtonRunsALeisurelyJobWithoutAGame()
     {
+        // Work opens once the main quest chain is finished.
+        LoginScene.FinishMainQuests();
         // The work screen's run button with the job list it closes, the result panel and the friend-help panel.
         GameObject panel = new GameObject("WorkPanel");
         GameObject list = new GameObject("WorkList");
@@ -256,6 +258,8 @@ public class CareerTests : IDisposable
     [Fact]
     public void ContactPlaceOpensTheCompanyOfTheScene()
     {
+        // The leisure places open once the main quest chain is finished.
+        LoginScene.FinishMainQuests();
         Leisure_EntryScene entry = Place(9200);
         SWDApplication.instance.avatarSystem.PartSelector.avatarGirl.AddComponent<Animator>();
         entry.SendMessage("OnClick");
@@ -350,9 +354,13 @@ public class CareerTests : IDisposable
         Assert.True(accept.noticeContent.gameObject.activeSelf);
     }
 
-    /// <summary>The work screen's quick-run button for the selected gig, as the WorkUI prefab holds it.</summary>
+    /// <summary>
+    /// The work screen's quick-run button for the selected gig, as the WorkUI prefab holds it, with the
+    /// main quest chain finished (which opens the gigs).
+    /// </summary>
     static Work_ExcuteWorkOnClick QuickGigButton()
     {
+        LoginScene.FinishMainQuests();
         GameObject panel = new GameObject("WorkPanel");
         panel.SetActive(false);
         GameObject list = new GameObject("WorkList");
@@ -555,8 +563,9 @@ public class CareerTests : IDisposable
     [Fact]
     public void GiftToTheGigNpcGetsItsReplyToTheGift()
     {
-        // The main quest has reached gifting, and the gig's place shows NPC 9700.
-        role.sQuestData[118] = new S_QuestData { iDBFID = 118 };
+        // The main quest chain walked to gifting (118), and the gig's place shows NPC 9700.
+        LoginScene.FinishMainQuests();
+        LoginScene.StepUntil(() => role.sQuestData.ContainsKey(118));
         GameObject place = new GameObject("SceneContent");
         GameObject giftButton = new GameObject("Button_Gift");
         giftButton.transform.parent = place.transform;
@@ -885,6 +894,8 @@ public class CareerTests : IDisposable
     [InlineData(9, "0")]
     public void SavvyPurchaseNeedsItsDiamonds(int diamonds, string pointsShown)
     {
+        // Savvy opens once the main quest chain is finished.
+        LoginScene.FinishMainQuests();
         role.sRoleBaseData.iDiamond = diamonds;
         UI_EachSavvy acting;
         UILabel actingPoints;
@@ -1054,9 +1065,13 @@ public class CareerTests : IDisposable
         return () => { };
     }
 
-    /// <summary>Takes the gig and clicks the run button of the work screen, with the gig selected.</summary>
+    /// <summary>
+    /// Takes the gig and clicks the run button of the work screen, with the gig selected and the main
+    /// quest chain finished (which opens the gigs).
+    /// </summary>
     void RunGig(int gig)
     {
+        LoginScene.FinishMainQuests();
         TakenGig(gig);
         role.sWearData[13] = 9300;
 

@@ -68,7 +68,11 @@ public class CommerceTests : IDisposable
     [InlineData(95, true)]
     public void BackpackOpensOnlyFromTheMainQuestThatOpensFunction9(int mainQuest, bool opens)
     {
-        app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest = mainQuest;
+        // A new role is on 94, the first quest of the chain; nothing on screen here accomplishes it, so
+        // the client's own request does, and the stand-in moves the main quest on to 95.
+        if (mainQuest == 95)
+            JsonSlot_Quest.SetQuest(94, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest == mainQuest && app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(mainQuest));
         GameObject lobby = new GameObject("StardomMain");
         UI_FunctionButtonEvent button = Child(lobby, "Backpack").AddComponent<UI_FunctionButtonEvent>();
         button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Backpack;
@@ -79,6 +83,9 @@ public class CommerceTests : IDisposable
 
         Assert.Equal(opens, app.wardrobeSystem.m_BackpackUI != null);
         Assert.Equal(opens, !Messages().Contains("Finish the stock room first."));
+        // Opening the backpack on 95 accomplishes it, and the main quest moves on to 100.
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest == (opens ? 100 : 94));
+        Assert.Equal(opens ? ENUM_QuestState.ENUM_QuestState_Accomplish : ENUM_QuestState.ENUM_QuestState_InProgress, app.roleSystem.m_PlayerRoleData.sQuestData[mainQuest].emState);
     }
 
     /// <summary>The lottery box page of the backpack as its prefab holds it.</summary>
@@ -286,10 +293,12 @@ public class CommerceTests : IDisposable
     /// <summary>
     /// Opens a store from its place on the leisure map (308 the mall, 202 the special trader) against
     /// the server stand-in, with the store UI prefab as the art holds it: shelf with its goods tile,
-    /// confirm window, item description and countdown; and the map prefab's place and status bar.
+    /// confirm window, item description and countdown; and the map prefab's place and status bar. The
+    /// main quest chain is finished first, which opens the places.
     /// </summary>
     static ShoppingMallManager OpenStore(int sceneID, string prefabName)
     {
+        LoginScene.FinishMainQuests();
         GameObject prefab = Resources.Load<GameObject>("Assetbundles/GameObjectPrefab/" + prefabName);
         ShoppingMallManager manager = prefab.AddComponent<ShoppingMallManager>();
         manager.shopPanel = Child(prefab, "ShopPanel");

@@ -100,6 +100,21 @@ public class LoginScene : IDisposable
         Assert.True(done());
     }
 
+    /// <summary>
+    /// Walks the role's main quest chain to its end, as a player finishing the tutorial does: each main
+    /// quest accomplished by the client's own request until the stand-in has moved the main quest on
+    /// to one with no next quest, which opens every function.
+    /// </summary>
+    public static void FinishMainQuests()
+    {
+        S_RoleBaseData role = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData;
+        for (S_Quest_Tmp quest = GameDataDB.QuestDB.GetData(role.iMainQuest); quest.NextQuest > 0; quest = GameDataDB.QuestDB.GetData(quest.NextQuest))
+        {
+            JsonSlot_Quest.SetQuest(quest.GUID, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
+            StepUntil(() => role.iMainQuest == quest.NextQuest);
+        }
+    }
+
     /// <summary>The confirm window prefab: panels, message label, confirm button and the yes/no pair.</summary>
     public static UI_SetupConfirmWindow BuildConfirmWindow()
     {
