@@ -741,8 +741,8 @@ public class ActivityTests : IDisposable
         Quest_ButtonEvent button = lobby.GetComponentsInChildren<Quest_ButtonEvent>().Single();
         Assert.Equal("0/1", button.progressLabel.text);
         button.SendMessage("OnClick");
-        Assert.Equal("Stock Room", button.questContents[0].questTitle.text);
-        Assert.Equal("Tidy the stock room.", button.questContents[0].questContent.text);
+        Assert.Equal("Fans", button.questContents[0].questTitle.text);
+        Assert.Equal("Look at the fans board.", button.questContents[0].questContent.text);
         Assert.Equal("Now 0/1", button.questContents[0].questCompleteRate.text);
     }
 

@@ -63,29 +63,57 @@ public class CommerceTests : IDisposable
 
     // ---------- Backpack / item lottery ----------
 
-    [Theory]
-    [InlineData(94, false)]
-    [InlineData(95, true)]
-    public void BackpackOpensOnlyFromTheMainQuestThatOpensFunction9(int mainQuest, bool opens)
+    /// <summary>A lobby button of that function, with the panel it opens.</summary>
+    static UI_FunctionButtonEvent LobbyButton(UI_FunctionButtonEvent.ButtonFunction function)
     {
-        // A new role is on 94, the first quest of the chain; nothing on screen here accomplishes it, so
-        // the client's own request does, and the stand-in moves the main quest on to 95.
-        if (mainQuest == 95)
-            JsonSlot_Quest.SetQuest(94, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest == mainQuest && app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(mainQuest));
         GameObject lobby = new GameObject("StardomMain");
-        UI_FunctionButtonEvent button = Child(lobby, "Backpack").AddComponent<UI_FunctionButtonEvent>();
-        button.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Backpack;
-        button.targetObject = Child(lobby, "BackpackRoot");
+        UI_FunctionButtonEvent button = Child(lobby, function.ToString()).AddComponent<UI_FunctionButtonEvent>();
+        button.buttonFunction = function;
+        button.targetObject = Child(lobby, function + "Root");
         button.buttons = new GameObject[0];
+        return button;
+    }
 
-        button.OnClick();
+    [Fact]
+    public void NewRoleWalksTheMainQuestsFromTheLobbyButtonsToWork()
+    {
+        S_RoleBaseData role = app.roleSystem.m_PlayerRoleData.sRoleBaseData;
+        LoginScene.StepUntil(() => role.iMainQuest == 94 && app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(94));
+        UI_FunctionButtonEvent backpack = LobbyButton(UI_FunctionButtonEvent.ButtonFunction.Backpack);
+        UI_FunctionButtonEvent fans = LobbyButton(UI_FunctionButtonEvent.ButtonFunction.Fans);
+        // The leisurely job's run button, which function 3 opens.
+        Work_ExcuteWorkOnClick work = new GameObject("ExcuteButton").AddComponent<Work_ExcuteWorkOnClick>();
+        work.type = Work_ExcuteWorkOnClick.ExcuteType.Excute;
+        work.workListObjects = new GameObject[0];
+        work.detectResultObject = new GameObject("WorkPanel").AddComponent<Work_ShowResult>();
+        new GameObject("FriendHelpUI").AddComponent<Work_FriendHelpUI>();
+        app.roleSystem.m_PlayerRoleData.sWearData[13] = 9302;
+        app.tempDataSystem.selectedWorkGUID = 9700;
 
-        Assert.Equal(opens, app.wardrobeSystem.m_BackpackUI != null);
-        Assert.Equal(opens, !Messages().Contains("Finish the stock room first."));
-        // Opening the backpack on 95 accomplishes it, and the main quest moves on to 100.
-        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sRoleBaseData.iMainQuest == (opens ? 100 : 94));
-        Assert.Equal(opens ? ENUM_QuestState.ENUM_QuestState_Accomplish : ENUM_QuestState.ENUM_QuestState_InProgress, app.roleSystem.m_PlayerRoleData.sQuestData[mainQuest].emState);
+        // On 94 the backpack stays shut with 94's urge; the fans board opens and accomplishes 94.
+        backpack.OnClick();
+        Assert.Null(app.wardrobeSystem.m_BackpackUI);
+        Assert.Contains("Look at the fans board first.", Messages());
+        fans.OnClick();
+        Assert.True(fans.targetObject.activeSelf);
+        LoginScene.StepUntil(() => role.iMainQuest == 95 && app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(95));
+
+        // On 95 work is refused with 95's urge; the backpack opens and accomplishes 95, and again 100.
+        Work_PressureDetect.serverResult = false;
+        work.SendMessage("OnClick");
+        Assert.Contains("Open the backpack first.", Messages());
+        backpack.OnClick();
+        Assert.NotNull(app.wardrobeSystem.m_BackpackUI);
+        LoginScene.StepUntil(() => role.iMainQuest == 100 && app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100));
+        Assert.Equal(ENUM_QuestState.ENUM_QuestState_Accomplish, app.roleSystem.m_PlayerRoleData.sQuestData[95].emState);
+        backpack.OnClick();
+        LoginScene.StepUntil(() => role.iMainQuest == 118);
+
+        // The chain's end opens every function: the job runs.
+        StepFor(0.6);
+        Assert.False(Work_PressureDetect.serverResult);
+        work.SendMessage("OnClick");
+        LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
     }
 
     /// <summary>The lottery box page of the backpack as its prefab holds it.</summary>
