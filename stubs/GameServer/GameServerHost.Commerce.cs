@@ -30,7 +30,8 @@
 // Clothes given are kept as the role's, and each gift pushes the role's count of pieces
 // (RS_SetValueForInt ClothesCount); the login sends them and the count (base data iClothesCount).
 // The role's items start empty; GiveItem stands for what the role got before, SendMail for a
-// reward mail the server sends the role (RS_UpdateRewardData), which the stand-in keeps.
+// reward mail the server sends the role (RS_UpdateRewardData), which the stand-in keeps. The login
+// sends the kept items (RS_UpdateItemData) and the unclaimed mail again.
 using System;
 using System.Collections.Generic;
 using System.IO;

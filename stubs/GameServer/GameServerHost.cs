@@ -9,7 +9,8 @@
 // slots, its free gig takes and item mall items bought), its wardrobe storage slots up to its caps
 // (their last stored wear and name), salon looks, room furniture, arena data and kept quests, then
 // SyncFinish; a new role's first quest (its main quest) follows it. Before SyncFinish go its
-// achievements too (a new role's rank in progress) and its clothes, whose count the base data carries.
+// achievements too (a new role's rank in progress), its clothes, whose count the base data carries,
+// its items and its unclaimed reward mail.
 // It computes no game rules, and payments stay unpaid. Where a job's success needs more than the
 // copied fields, the partial files GameServerHost.Career, .Commerce, .Activity and .Social fill
 // what the client's handler reads and first send the role-sync pushes that carry the change asked
@@ -464,8 +465,9 @@ namespace GameServer
 
         /// <summary>
         /// The stored role as the role-sync pushes: base data, its wardrobe storage slots up to its
-        /// caps, its salon looks, its room's furniture, its arena data, its achievements, its clothes
-        /// and its kept quests, then SyncFinish; a new role's first quest after it.
+        /// caps, its salon looks, its room's furniture, its arena data, its achievements, its clothes,
+        /// its items, its unclaimed reward mail and its kept quests, then SyncFinish; a new role's
+        /// first quest after it.
         /// </summary>
         void SendRole(Client client, Role role)
         {
@@ -492,6 +494,10 @@ namespace GameServer
                 Send(client, achievement);
             foreach (JSONPG_MtoC_RoleSync_UpdateClothesData owned in role.commerce.clothes.Values)
                 Send(client, owned);
+            foreach (int itemID in role.items.Keys.Where(i => role.items[i] > 0))
+                SendItem(client, role, itemID);
+            foreach (JSONPG_MtoC_RoleSync_UpdateRewardData mail in role.commerce.mails.Where(m => !role.commerce.claimedMails.Contains(m.ui64Serial)))
+                Send(client, mail);
             SendQuests(client, role);
 
             Send(client, new JSONPG_MtoC_RoleSync_SyncFinish { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SyncFinish });

@@ -603,6 +603,39 @@ public class CommerceTests : IDisposable
     }
 
     [Fact]
+    public void BoughtItemAndSentMailAreTheRolesAgainAtTheNextLogin()
+    {
+        // The role buys a Lucky Box in the item mall, and the server sends it a mail of two energy drinks.
+        Store_ItemButtonEvent button = StoreList(Store_SetupItemList.StoreType.Money).Single();
+        button.SendMessage("OnClick");
+        TrueFalseItem.instance.OnClickYes();
+        long serial = long.Parse(scene.server.SendMail("Amy", 1, ENUM_RewardItemType.ENUM_RewardItemType_Item, 1, 2));
+        LoginScene.StepUntil(() => app.roleSystem.GetItemCount(9401) == 1 && app.roleSystem.m_PlayerRoleData.sRewardData.Count == 1);
+
+        // The player quits; the next start logs the role in again, with the box and the mail.
+        Application.Quit();
+        scene.server.Stop();
+        scene.StartToLogin();
+        scene.loginButton.SendMessage("OnClick");
+        LoginScene.StepUntil(() => LoginScene.loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && app.roleSystem.CheckRoleSyncFinish());
+        // The new start loads its placeholders afresh: the confirm window prefab again.
+        LoginScene.BuildConfirmWindow();
+        Backpack_LotteryItemInfo page = LotteryPage();
+        page.OpenUI(GameDataDB.ItemDB.GetData(9401));
+        Assert.Equal("1", page.transform.Find("m_OwnCountLabel").GetComponent<UILabel>().text);
+
+        GiftBox().OnClick();
+        LoginScene.StepUntil(() => UnityEngine.Object.FindObjectsOfType<RewardBox>().Any(b => b.ui64Serial == serial));
+        RewardBox box = UnityEngine.Object.FindObjectsOfType<RewardBox>().Single(b => b.ui64Serial == serial);
+        Assert.Equal("Level Reward", box.GetRemark());
+        box.OnCollect();
+        LoginScene.StepUntil(() => box.collected);
+        Assert.Equal(2, app.roleSystem.GetItemCount(1));
+        box.OnCollect();
+        Assert.Contains("You have already claimed this gift.", Messages());
+    }
+
+    [Fact]
     public void LimitedStoreSlotIsAskedForAtItsResetRulePrice()
     {
         // Slot 1 of the running limited store (LimtedStore 9800): its first purchase costs the first price of its reset rule.
