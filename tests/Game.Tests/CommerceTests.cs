@@ -114,6 +114,7 @@ public class CommerceTests : IDisposable
         Assert.False(Work_PressureDetect.serverResult);
         work.SendMessage("OnClick");
         LoginScene.StepUntil(() => Work_PressureDetect.serverResult);
+        StepFor(0.5);   // the button's click lock runs out
     }
 
     /// <summary>The lottery box page of the backpack as its prefab holds it.</summary>
