@@ -620,11 +620,7 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(101));
 
         // The player quits; the next start logs the role in again, with the piece and its count.
-        Application.Quit();
-        scene.server.Stop();
-        scene.StartToLogin();
-        scene.loginButton.SendMessage("OnClick");
-        LoginScene.StepUntil(() => LoginScene.loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && app.roleSystem.CheckRoleSyncFinish());
+        scene.QuitAndLogInAgain();
         Assert.True(app.roleSystem.m_PlayerRoleData.sClothesData.ContainsKey(101));
         UILabel clothesCount = ClothesCountLabel();
         EngineLoop.Step(GamePlayer.FrameTime);
@@ -642,11 +638,7 @@ public class CommerceTests : IDisposable
         LoginScene.StepUntil(() => app.roleSystem.GetItemCount(9401) == 1 && app.roleSystem.m_PlayerRoleData.sRewardData.Count == 1);
 
         // The player quits; the next start logs the role in again, with the box and the mail.
-        Application.Quit();
-        scene.server.Stop();
-        scene.StartToLogin();
-        scene.loginButton.SendMessage("OnClick");
-        LoginScene.StepUntil(() => LoginScene.loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && app.roleSystem.CheckRoleSyncFinish());
+        scene.QuitAndLogInAgain();
         // The new start loads its placeholders afresh: the confirm window prefab again.
         LoginScene.BuildConfirmWindow();
         Backpack_LotteryItemInfo page = LotteryPage();

@@ -501,11 +501,7 @@ public class FashionTests : IDisposable
         Assert.True(slot.selectedIcon.enabled);
 
         // The player quits; the next start logs the role in again, and the ring marks the slot.
-        Application.Quit();
-        scene.server.Stop();
-        scene.StartToLogin();
-        scene.loginButton.SendMessage("OnClick");
-        LoginScene.StepUntil(() => LoginScene.loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && App.roleSystem.CheckRoleSyncFinish());
+        scene.QuitAndLogInAgain();
         Assert.True(DressUpButton(DressUpRing(), 1).selectedIcon.enabled);
     }
 

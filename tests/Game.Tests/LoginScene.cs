@@ -164,4 +164,17 @@ public class LoginScene : IDisposable
         ClickCreateRole(name);
         StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && SWDApplication.instance.roleSystem.CheckRoleSyncFinish());
     }
+
+    /// <summary>
+    /// The player quits; the next start in the same data folder logs the saved account in again, until
+    /// the role sync ends.
+    /// </summary>
+    public void QuitAndLogInAgain()
+    {
+        Application.Quit();
+        server.Stop();
+        StartToLogin();
+        loginButton.SendMessage("OnClick");
+        StepUntil(() => loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && SWDApplication.instance.roleSystem.CheckRoleSyncFinish());
+    }
 }

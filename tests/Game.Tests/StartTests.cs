@@ -107,13 +107,7 @@ public class StartTests : IDisposable
         {
             scene.LogIn("Amy");
             // The player quits; the next start in the same data folder finds the account it saved.
-            Application.Quit();
-            scene.server.Stop();
-
-            scene.StartToLogin();
-            scene.loginButton.SendMessage("OnClick");
-
-            LoginScene.StepUntil(() => LoginScene.loginState == ENUM_LoginState.ENUM_LoginState_LoginFinish && app.roleSystem.CheckRoleSyncFinish());
+            scene.QuitAndLogInAgain();
             Assert.Equal("Amy", app.roleSystem.GetRoleName());
         }
     }
