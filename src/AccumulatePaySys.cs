@@ -189,14 +189,13 @@ public class AccumulatePaySys : ActivityBase
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
-        // The window is built before the callback is stored, so on the first entry the callback is
-        // not run by this call.
-        CreateActivityScene();
-
+        // The callback is stored before the window is built, so this call runs it.
         if (iCallback != null)
         {
             m_RoomEntrCallback = iCallback;
         }
+
+        CreateActivityScene();
     }
 
     public override void CreateActivityScene()
@@ -206,9 +205,13 @@ public class AccumulatePaySys : ActivityBase
             UIFade.FadeOutFadeIn(SWDApplication.instance.activitySystem.entranceButton.DisableGOs);
         }
 
-        // Only one window is kept; once it exists, later entries only run the fade.
+        // Only one window is kept; once it exists, later entries only run the fade and the callback.
         if (uiManager != null)
         {
+            if (m_RoomEntrCallback != null)
+            {
+                m_RoomEntrCallback();
+            }
             return;
         }
 
