@@ -59,6 +59,10 @@ public class ActiveDepositSys : ActivityBase
             return null;
         }
         S_OperationalReward tmpOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
+        if (tmpOperationalReward == null)
+        {
+            return null;
+        }
         OperatoinalRewardList.Clear();
         // Reloaded from the role's current type and group each time the announcement is built.
         OperatoinalRewardList = S_OperationalReward_Tmp.GetOperationalRewardTmp(tmpOperationalReward.emType,
@@ -205,12 +209,12 @@ public class ActiveDepositSys : ActivityBase
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
-        // The callback is stored after the scene is built, so it only runs on a later entry.
-        CreateActivityScene();
+        // The callback is stored before the scene is built, so it runs once the scene is created.
         if (iCallback != null)
         {
             m_RoomEntrCallback = iCallback;
         }
+        CreateActivityScene();
     }
 
     public override void CreateActivityScene()
