@@ -144,12 +144,13 @@ public class ActivityBuyToWinSys : ActivityBase
 
 	public override void RoomBtnEntrance(int iGUID, Callback iCallback)
 	{
-		CreateActivityScene();
 		if (iCallback != null)
 		{
-			// The callback is stored after CreateActivityScene has already run, so it fires on the
-			// next entry, not this one.
+			// The callback is stored before CreateActivityScene runs, so it fires on this entry
+			// only.
 			m_RoomEntrCallback = iCallback;
 		}
+		CreateActivityScene();
+		m_RoomEntrCallback = null;
 	}
 }
