@@ -268,11 +268,11 @@ public class ActivityFestivalSystem : ActivityBase
     // 更新資料
     void RefreshData()
     {
-        // This throws if the current event has no cached entry. FivefoldTimes is not written here,
-        // so callers must store it themselves.
+        // This throws if the current event has no cached entry.
         m_FestivalDatas[ActivityTmp.GUID.ToString()].Times = iTimes;
         m_FestivalDatas[ActivityTmp.GUID.ToString()].Coupons = iCoupons;
         m_FestivalDatas[ActivityTmp.GUID.ToString()].ActivityResetCount = iActivityResetCount;
+        m_FestivalDatas[ActivityTmp.GUID.ToString()].FivefoldTimes = iFivefoldTimes;
     }
 
     public override bool IsActivityOpen(int iGUID)
@@ -374,6 +374,7 @@ public class ActivityFestivalSystem : ActivityBase
         {
             case ENUM_QequestLotteryType.ENUM_QequestLotteryType_Play: // 查詢
                 iCoupons = packet01Result.iActivityCoupons;
+                this.RefreshData();
                 break;
         }
 
@@ -399,8 +400,7 @@ public class ActivityFestivalSystem : ActivityBase
         this.iTimes = iActivityPoint;
         this.iCoupons = iActivityCoupons;
         this.iFivefoldTimes = iActivityFivefoldRuleCount;
-        // RefreshData does not copy FivefoldTimes, so the cached fivefold count stays at its old
-        // value until the next info packet.
+        // RefreshData also copies FivefoldTimes into the cached entry.
         this.RefreshData();
 
         if (uiManager != null)
@@ -413,9 +413,9 @@ public class ActivityFestivalSystem : ActivityBase
     public void OnResetActivityPointSuccess(int iActivityPoint, int iActivityResetCount)
     {
         this.iTimes = iActivityPoint;
-        // Unlike the play result, a reset updates only the current properties and not the cached
-        // entry. Switching events and coming back restores the older values.
+        // Like the play result, a reset updates both the current properties and the cached entry.
         this.iActivityResetCount = iActivityResetCount;
+        this.RefreshData();
 
         if (uiManager != null)
         {

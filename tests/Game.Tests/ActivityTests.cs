@@ -122,6 +122,9 @@ public class ActivityTests : IDisposable
         JsonSlot_Activity.ResetActivityPoint(9500, 0);
 
         LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iTimes == 0);
+        // Chosen again on the board, the event keeps the points the reset left.
+        app.activitySystem.BeforeOpenUI(ENUM_ActivityType.ENUM_ActivityType_0, 9500);
+        Assert.Equal(0, ActivityFestivalSystem.instance.iTimes);
     }
 
     [Fact]
@@ -144,6 +147,9 @@ public class ActivityTests : IDisposable
         JsonSlot_Activity.Lottery01(9500, ENUM_QequestLotteryType.ENUM_QequestLotteryType_Play, 2);
 
         LoginScene.StepUntil(() => ActivityFestivalSystem.instance.iCoupons == 0);
+        // Chosen again on the board, the event keeps the coupons the play left.
+        app.activitySystem.BeforeOpenUI(ENUM_ActivityType.ENUM_ActivityType_0, 9500);
+        Assert.Equal(0, ActivityFestivalSystem.instance.iCoupons);
     }
 
     [Theory]
