@@ -93,7 +93,7 @@ public class ActivityGrow_DailyReward : MonoBehaviour
 		m_Tips.cachedGameObject.transform.localPosition = m_Tips.cachedGameObject.transform.localPosition + new Vector3(0, m_TipsPos, 0);
 		m_IsSuccess = true;
 		EnableIconAndBtn(false);
-		Close(null);
+		UIFade.FadeOutFadeIn(null, m_InfoObj);
 	}
 
 	public void OnGetRewardSendToServer()

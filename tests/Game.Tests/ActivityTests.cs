@@ -311,11 +311,14 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => ActivityGrowSystem.se_SignInTyep == ActivityGrowSystem.SIGN_IN_TYPE.GOT_REWARD);
         Assert.Equal(app.roleSystem.m_PlayerRoleData.sRoleBaseData.iSystemYearDay, app.growSystem.GetGrowData(9500).iLastRceivedYearDay);
         Assert.False(Notified(entrance, ENUM_ActivityType.ENUM_ActivityType_3, 9500));
-        // The panel names the item the server gave, which is in the bag, and closes.
-        LoginScene.StepUntil(() => !panel.gameObject.activeSelf);
+        // The panel stays open and names the item the server gave, which is in the bag; its button then closes it.
+        LoginScene.StepUntil(() => Get<GameObject>(panel, "m_InfoObj").activeSelf);
+        Assert.True(panel.gameObject.activeSelf);
         Assert.True(Get<bool>(panel, "m_IsSuccess"));
         Assert.StartsWith("Energy Drink\n", Get<UILabel>(panel, "m_Tips").text);
         Assert.Equal(2, app.roleSystem.m_PlayerRoleData.sItemData[1].iCount);
+        panel.OnGetRewardSendToServer();
+        LoginScene.StepUntil(() => !panel.gameObject.activeSelf);
     }
 
     [Fact]
