@@ -124,8 +124,8 @@ public class ActivityVipSystem : ActivityBase  {
             // A negative VIP level never opens the activity.
             if (vipLevel >= 0)
             {
-                // At level 0 only the level-0 reward is checked. At level N, levels 0 through N-1
-                // are checked and level N itself is not; for example, level 3 checks 0, 1 and 2.
+                // At level 0 only the level-0 reward is checked. At level N, levels 0 through N
+                // are checked; for example, level 3 checks 0, 1, 2 and 3.
                 if (vipLevel == 0)
                 {
                     if (!SWDApplication.instance.roleSystem.CheckVipRewardGot(vipLevel))
@@ -135,7 +135,7 @@ public class ActivityVipSystem : ActivityBase  {
                 }
                 else
                 {
-                    for (int i = 0; i < vipLevel; i++)
+                    for (int i = 0; i <= vipLevel; i++)
                     {
                         if (!SWDApplication.instance.roleSystem.CheckVipRewardGot(i))
                         {
