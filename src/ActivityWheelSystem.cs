@@ -514,8 +514,9 @@ public class ActivityWheelSystem : ActivityBase
     public void PostAgain()
     {
         m_IsRun = false;
-        // A repeat always charges the ten-spin price and requests ten spins, but executeMode is
-        // left unchanged.
+        // A repeat always charges the ten-spin price and requests ten spins, so executeMode is
+        // set to ten spins.
+        executeMode = ENUM_WheelMode.TenTimes;
         m_Cost = GetSpend(true);
         if (m_UIManager != null)
         {

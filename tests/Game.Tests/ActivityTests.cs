@@ -233,6 +233,9 @@ public class ActivityTests : IDisposable
         ActivityWheelSystem.instance.PostTurn(ENUM_WheelMode.Once, 100);
 
         LoginScene.StepUntil(() => ActivityWheelSystem.instance.normalTimes == 0);
+        // A repeat after it asks ten turns, and its result is taken as ten.
+        ActivityWheelSystem.instance.PostAgain();
+        Assert.Equal(ENUM_WheelMode.TenTimes, ActivityWheelSystem.instance.executeMode);
     }
 
     [Theory]
