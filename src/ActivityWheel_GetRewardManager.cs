@@ -282,6 +282,11 @@ public class ActivityWheel_GetRewardManager : MonoBehaviour
         {
             // 道具
             var itemTmp = GameDataDB.ItemDB.GetData(rewardTmp.ItemGUID);
+            if (itemTmp == null)
+            {
+                SWDApplication.UniWarningDebug("Warning:找不到道具樣版! GUID:" + rewardTmp.ItemGUID);
+                return;
+            }
             var uiAt = ResourceManager.Instance.GetUI(itemTmp.IconAtlas);
             box.SetItemICON(itemTmp.IconSprite, uiAt, 112);
             box.SetItemName(itemTmp.Name);
