@@ -183,9 +183,8 @@ public class Activity_EntranceButton : MonoBehaviour
 	{
 		if (disableGOs != null)
 		{
-			// The loop stops before the last element, so the last entry in disableGOs is never
-			// toggled here.
-			for (int i = 0; i < disableGOs.Length - 1; i++)
+			// Every entry in disableGOs is toggled here.
+			for (int i = 0; i < disableGOs.Length; i++)
 			{
 				if (disableGOs[i] != null)
 				{
