@@ -20,6 +20,8 @@ public class AnimationUIManager : IDye_Page
     private float m_AnimationTIme;
     //動畫播完的回呼
     private System.Action m_OnPlayFinish;
+    //關閉完成的回呼
+    private System.Action m_OnCloseFinish;
     private float m_Time = 0.0f;
     //開始播動畫
     private bool m_IsPlay = false;
@@ -90,7 +92,8 @@ public class AnimationUIManager : IDye_Page
     //關閉
     public override void CloseUI(System.Action iCallback)
     {
-        // iCallback is never invoked here.
+        // iCallback is invoked once the fade-out has finished.
+        m_OnCloseFinish = iCallback;
         UIFade.FadeOutFadeIn(m_ProductIcon.gameObject, null);
         FadeOut(gameObject);
     }
@@ -102,5 +105,11 @@ public class AnimationUIManager : IDye_Page
         m_ProductIcon.transform.localScale = Vector3.zero;
         // The icon is left at zero scale, hidden until the next fade brings it back in.
         base.FadeOutFinish(iObj);
+        if (m_OnCloseFinish != null)
+        {
+            System.Action aCallback = m_OnCloseFinish;
+            m_OnCloseFinish = null;
+            aCallback();
+        }
     }
 }
