@@ -211,8 +211,9 @@ public class ArtistPortrait_AssertBundle : IArtistPortrait
 
     public IEnumerator WaitForAssetBundle(ResourceEventDelegate resourceEvent, System.Object Data)
     {
-        // The WWW is created once per instance and reused by later waits until Unload clears it.
-        if (www == null)
+        // The WWW is created once per instance and reused by later waits until Unload clears it; a
+        // failed download is made again.
+        if (www == null || (www.isDone && www.error != null))
             www = m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath, getTimeVersion());
 
         // Polls once per frame until the download finishes.
@@ -224,10 +225,13 @@ public class ArtistPortrait_AssertBundle : IArtistPortrait
         if (www.error != null)
             UnityEngine.Debug.Log(www.error);
         if (www.assetBundle == null)
+        {
             UnityEngine.Debug.Log("www.assetBundle is null ");
+            resourceEvent(null, Data);
+            yield break;
+        }
 
-        // A failed download is only logged. A null bundle still reaches mainAsset below and
-        // throws.
+        // A failed download is logged, and a null bundle hands a null atlas to the callback.
         m_GameObjectRequest = www.assetBundle;
 
         GameObject mainAsset = (GameObject)m_GameObjectRequest.mainAsset;        
