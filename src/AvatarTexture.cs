@@ -258,8 +258,8 @@ public class AvatarTexture_AssetBundle : IAvatarTexture
 	{
 		Debug.Log("file://" + m_GameObjectLocalPath);
 		// Reuses a pending or finished WWW, so concurrent requests for one texture share a single
-		// load.
-		if(www == null)
+		// load; a failed one is made again.
+		if(www == null || (www.isDone && www.error != null))
 		{
 			www = m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath, getTimeVersion());
 		}
@@ -276,6 +276,8 @@ public class AvatarTexture_AssetBundle : IAvatarTexture
 		if(www.assetBundle == null)
 		{
 		  Debug.Log("www.assetBundle is null ");
+		  resourceEvent(null, Data);
+		  yield break;
 		}
 
 		m_Texture = www.assetBundle.mainAsset as Texture2D;
