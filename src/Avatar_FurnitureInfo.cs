@@ -146,6 +146,7 @@ public class Avatar_FurnitureInfo : MonoBehaviour
             return;
         }
         string spriteBaseName = string.Format("Furniture_{0}", this.itemTmp.GUID);
+        this.furnitureGUID = this.itemTmp.GUID;
         UIAtlas roomAtlas = null;
         if (this.furnitureTypeGUID == 2)
         {
