@@ -829,6 +829,8 @@ public class Battle_BattleManager : MonoBehaviour
             return;
         }
 
+        lockButtons = true;
+        activeBattle = false;
         JsonSlot_Battle.BattlePlay( ENUM_BattleCardType.ENUM_BattleType_BattleCardType_0);
 
         StartCoroutine(ShowCardTip(false, 0f));
@@ -841,6 +843,8 @@ public class Battle_BattleManager : MonoBehaviour
             return;
         }
 
+        lockButtons = true;
+        activeBattle = false;
         JsonSlot_Battle.BattlePlay( ENUM_BattleCardType.ENUM_BattleType_BattleCardType_1);
 
         StartCoroutine(ShowCardTip(false, 0f));
@@ -853,6 +857,8 @@ public class Battle_BattleManager : MonoBehaviour
             return;
         }
 
+        lockButtons = true;
+        activeBattle = false;
         JsonSlot_Battle.BattlePlay( ENUM_BattleCardType.ENUM_BattleType_BattleCardType_2);
 
         StartCoroutine(ShowCardTip(false, 0f));
