@@ -24,19 +24,20 @@ public class BubbleCrushColumn : MonoBehaviour
     public GameStageUIManager uiManager { get; set; }
 
     /// <summary>
-    /// Each slot is first looked up in the initial data, but every entry then ends as 1, so every
-    /// slot takes a ball.
+    /// Each slot takes the kind its initial data gives, or a colour ball, so every slot takes a
+    /// ball.
     /// </summary>
     public void CreateInitBalls(int count, BubbleCrushBall.OnClickBubbleHandler onClick, List<InitEffectCrushBallData> initEffectBalls) {
         m_NumberOfRows = count;
         balls = new List<BubbleCrushBall>();
         defaultBalls = new int[m_NumberOfRows];
         for (int i = 0; i < defaultBalls.Length; i++) {
-            defaultBalls[i] = (int)GetKindFromInitData(new Vector2(columnIndex,i), initEffectBalls);
+            EBubbleCrushKind kind = GetKindFromInitData(new Vector2(columnIndex,i), initEffectBalls);
+            defaultBalls[i] = (int)kind;
             if (i == 0) {
                 defaultBalls[i] = 0;
             }
-            defaultBalls[i] = 1;
+            defaultBalls[i] = kind == EBubbleCrushKind.ColorBall ? 1 : (int)kind;
         }
         PopulateInitialColumn(onClick,initEffectBalls);
     }
@@ -266,9 +267,9 @@ public class BubbleCrushColumn : MonoBehaviour
             ball.transform.localScale = Vector3.one;
             ball.transform.position = this.balls[random].transform.position;
             ball.indexInColumn = random;
-            // Effect and round replacements aim at 0.335-unit spacing, unlike the 0.315 used for
-            // placement and refills.
-            ball.destPos = this.transform.position + new Vector3(0, -0.335f * random, 0);
+            // Effect replacements aim at the 0.315-unit spacing used for placement and refills;
+            // round replacements aim at 0.335-unit spacing.
+            ball.destPos = this.transform.position + new Vector3(0, -0.315f * random, 0);
 
             GameObject.Destroy(this.balls[random].gameObject);
 
