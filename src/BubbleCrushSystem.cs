@@ -465,10 +465,10 @@ public class BubbleCrushSystem : IGameStage
         else if (m_MultiplyffectCount < 0)
             score = (int)(score / (-m_MultiplyffectCount * m_CurrLevelData.effectMultiple));
 
-        // The score popup is anchored to the ball at column 2, row 2, so the grid needs at least 3
-        // columns and 3 rows here.
+        // The score popup is anchored to the ball at column 2, row 2, or the nearest cell on a
+        // smaller grid.
         if (score != 0 && uiManager != null)
-            uiManager.CreateScoreEffect(GetBall(2, 2).transform.position, score, m_Combo, false);
+            uiManager.CreateScoreEffect(GetBall(Mathf.Min(2, m_AllColumns.Length - 1), Mathf.Min(2, GetHeight() - 1)).transform.position, score, m_Combo, false);
 
         currScore += score;
 
@@ -1101,7 +1101,10 @@ public class BubbleCrushSystem : IGameStage
         // A new effect ball is added only if more than 5 Normal balls burst and the refilled board
         // holds no ready line. An even total gives a positive effect, and an odd total a negative
         // one.
-        if (!OnlyCheck() && m_MoveTotalCount > 5)
+        int combo = m_Combo, maxCount = m_MaxBallCount, moveTimes = m_MoveTimes;
+        bool ready = OnlyCheck();
+        m_Combo = combo; m_MaxBallCount = maxCount; m_MoveTimes = moveTimes;
+        if (!ready && m_MoveTotalCount > 5)
         {
             ReplaceEffectBall(m_MoveTotalCount % 2 == 0);
         }
