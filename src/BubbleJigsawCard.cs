@@ -252,12 +252,15 @@ public class BubbleJigsawCard : MonoBehaviour
 	{
 		var turn = true;
 
+		if (!sw) {
+			this.currEffect = EGameEffectType.NULL;
+		}
+
 		if (this.m_UISprEffectICON == null) {
 			return;
 		}
 
 		if (!sw) {
-			this.currEffect = EGameEffectType.NULL;
 			UIFade.FadeOutFadeIn (m_UISprEffectICON.gameObject, null, null, null, 0f, true);
 		} else if (sw == turn) {
 			UIFade.FadeInFadeOut (m_UISprEffectICON.gameObject, null, null, null, true);
