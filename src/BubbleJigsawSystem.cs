@@ -84,9 +84,8 @@ public class BubbleJigsawSystem : IGameStage
         //---------------------------------------------
         if (uiManager != null)
         {
-            // This dereferences m_CurrLevelData without the null check used above, so a missing
-            // level reaches here with a null.
-            uiManager.SetCurrSec(currSec, m_CurrLevelData.time);
+            // Without level data the current seconds stand in for the level time.
+            uiManager.SetCurrSec(currSec, m_CurrLevelData != null ? m_CurrLevelData.time : currSec);
         }
         //---------------------------------------------
         Ready();
@@ -785,7 +784,7 @@ public class BubbleJigsawSystem : IGameStage
     {
         List<int> poss = new List<int>();
         List<int> towards = new List<int>();
-        for (int i = 0; i < m_RowCount * m_ColumnCount; i++)
+        for (int i = 0; i < m_CardMaxCount; i++)
         {
             towards.Add(i);
         }
