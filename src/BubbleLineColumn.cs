@@ -169,15 +169,12 @@ public class BubbleLineColumn : MonoBehaviour
         // Walks backwards so RemoveAt does not shift indices still to be checked.
         for (int i = this.balls.Count - 1; i >= 0; i--)
         {
-            // This reads isDestroyed on every entry, so a null placeholder here would throw.
-            if (this.balls[i].isDestroyed)
+            // Null placeholders are skipped and keep their entry.
+            if (this.balls[i] != null && this.balls[i].isDestroyed)
             {
-                // Slots whose default kind is 0 keep their entry, so the list stays aligned with
-                // row positions.
-                if (defaultBalls[i] >= 1)
-                {
-                    this.balls.RemoveAt(i);
-                }
+                // Every destroyed ball is removed, whatever its slot's default kind, so a
+                // replacement is counted for it.
+                this.balls.RemoveAt(i);
             }
         }
     }
@@ -324,7 +321,7 @@ public class BubbleLineColumn : MonoBehaviour
         for (int i = 0; i < this.balls.Count; i++)
         {
 
-            if (balls[i].ballType != EDreamBubbleBallType.Props)
+            if (balls[i] == null || balls[i].ballType != EDreamBubbleBallType.Props)
             {
                 continue;
             }
