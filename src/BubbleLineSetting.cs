@@ -55,7 +55,7 @@ public class BubbleLineSetting : MonoBehaviour
                 prefab = this.GetColorBallPrefabRandom(kindCount, excludes); ;
                 break;
             case EBubbleCrushKind.P_EffectVall:
-                prefab = this.GetEffectBallPrefabRandom();
+                prefab = this.GetEffectBallPrefabForPositive();
                 break;
             case EBubbleCrushKind.N_EffectVall:
                 prefab = this.GetEffectBallPrefabForNegative();
