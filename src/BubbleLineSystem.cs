@@ -64,7 +64,7 @@ public class BubbleLineSystem : IGameStage
 
 		if (uiManager != null)
 		{
-			uiManager.SetCurrSec(currSec, m_CurrLevelData.time);
+			uiManager.SetCurrSec(currSec, m_CurrLevelData != null ? m_CurrLevelData.time : currSec);
 		}
 
 		//  Texture
