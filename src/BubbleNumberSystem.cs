@@ -56,8 +56,8 @@ public class BubbleNumberSystem : IGameStage
 
 		if (uiManager != null)
 		{
-			// This reads m_CurrLevelData.time even when no level data was resolved above.
-			uiManager.SetCurrSec(currSec, m_CurrLevelData.time);
+			// Falls back to the current time when no level data was resolved above.
+			uiManager.SetCurrSec(currSec, m_CurrLevelData != null ? m_CurrLevelData.time : currSec);
 		}
 
 		if (data != null)
