@@ -98,7 +98,7 @@ public class BubbleRememberSystem : IGameStage
             setting.NegativeSwitch = m_CurrLevelData.NegativeSwitch;
         }
         if (uiManager != null)
-            uiManager.SetCurrSec(m_CurrSec, m_CurrLevelData.time);
+            uiManager.SetCurrSec(m_CurrSec, m_CurrLevelData != null ? m_CurrLevelData.time : m_CurrSec);
 
         // Prepare the game.
         Ready();
