@@ -518,6 +518,14 @@ public class CGMemoriesSystem
     {
         // Going back past the first page closes the detail view and empties both stacks, so the
         // next ReviewEventCondition starts again at index 0.
+        if (m_EventPageIndex >= 0 && m_EventConditionPages != null && m_EventConditionPages.Count > m_EventPageIndex)
+        {
+            m_EventConditionPages.RemoveRange(m_EventPageIndex, m_EventConditionPages.Count - m_EventPageIndex);
+        }
+        if (m_EventPageIndex >= 0 && m_TitleString.Count > m_EventPageIndex)
+        {
+            m_TitleString.RemoveRange(m_EventPageIndex, m_TitleString.Count - m_EventPageIndex);
+        }
         m_EventPageIndex--;
         if (m_EventPageIndex >= 0)
         {
