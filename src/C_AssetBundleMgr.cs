@@ -41,6 +41,7 @@ public static class C_AssetBundleMgr
    
     static Dictionary<string, PatchData> m_PatchData = new Dictionary<string, PatchData>();
     static List<PatchData> m_NeedUpdateDB = new List<PatchData>();
+    static bool m_LoadError = false;
 
     public static long DownLoadSize = 0;
     public static void ShowDownLoadSize()
@@ -111,6 +112,7 @@ public static class C_AssetBundleMgr
 		SWDApplication.instance.SwitchConnecttingEnable(true);
 
 		m_AllAssetBundlePath.Clear();
+		m_LoadError = false;
 
 		AssetbundlesFilePath = GetPatchServerFilePath();
 
@@ -259,6 +261,12 @@ public static class C_AssetBundleMgr
 		LoadFromFile(C_AssetBundleMgr.AssetBundleType.Scenes, www, AssetbundlesFilePath + "/Scenes/");
 		//=======================================================================
 		
+		if(m_LoadError) {
+            SWDApplication.instance.SwitchConnecttingEnable(false);
+			SWDApplication.UniDebug("Show Network Error Window");
+			yield break;
+		}
+
 		//set need update data
 		InitAssetBundleData();
 
@@ -266,6 +274,11 @@ public static class C_AssetBundleMgr
 	
 	private static void LoadFromFile(AssetBundleType ResourceName, WWW www, string root_url)
 	{
+		if(www.error != null) {
+			SWDApplication.UniDebug(www.error);
+			m_LoadError = true;
+			return;
+		}
 		C_AssetBundlePath Data = new C_AssetBundlePath();
 		
 		if (Data.ParserFromString(www.text, root_url, ResourceName))
@@ -284,6 +297,11 @@ public static class C_AssetBundleMgr
 
 	private static void LoadBigDataFromFile(AssetBundleType ResourceName, WWW www, string root_url)
 	{
+		if(www.error != null) {
+			SWDApplication.UniDebug(www.error);
+			m_LoadError = true;
+			return;
+		}
 		C_AssetBundlePath Data = new C_AssetBundlePath();
 		
 		if (Data.ParserBigDataFromString(www.text, root_url, ResourceName))
