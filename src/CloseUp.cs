@@ -222,7 +222,7 @@ public class CloseUp_AssetBundle : ICloseUp
 	}
 	public IEnumerator WaitForAssetBundle(ResourceEventDelegate resourceEvent, object Data)
 	{
-		if(www == null)
+		if(www == null || (www.isDone && www.error != null))
 		{
 			www = m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath, getTimeVersion());
 		}
@@ -239,6 +239,8 @@ public class CloseUp_AssetBundle : ICloseUp
 		if(www.assetBundle == null)
 		{
 		  Debug.Log("www.assetBundle is null ");
+		  resourceEvent(null, Data);
+		  yield break;
 		}
 		
 		// The main asset must be a GameObject for GetComponent to run.
