@@ -19,7 +19,8 @@ public class CloseUpSetUpNewsPaper : MonoBehaviour {
         SWDApplication.instance.captureTool.GetMagazineTexture(SWDApplication.instance.closeUpSystem.CloseUpGUID, magazineCover);
 
         // 設定玩家、題目
-        string CloseUpText = GameDataDB.CloseUpDB.GetData(SWDApplication.instance.closeUpSystem.CloseUpGUID).Name;
+        var closeUpData = GameDataDB.CloseUpDB.GetData(SWDApplication.instance.closeUpSystem.CloseUpGUID);
+        string CloseUpText = closeUpData != null ? closeUpData.Name : string.Empty;
         // Sentence 5206 is a format string taking the role name as {0} and the close-up name as
         // {1}.
         paperText.text = string.Format(SentenceManager.GetSystemSentence(5206), SWDApplication.instance.roleSystem.GetRoleName(), CloseUpText);
