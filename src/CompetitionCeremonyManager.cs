@@ -103,6 +103,12 @@ public class CompetitionCeremonyManager : MonoBehaviour {
         SetAwardCeremonyBGM();
 
         awardListTmp = GameDataDB.ArtsAwardsListDB.GetData(AwardGUID[awardCount]);
+        if (awardListTmp == null)
+        {
+            awardCount++;
+            isCeremony = false;
+            yield break;
+        }
         yield return new WaitForSeconds(2.0f);
 
         //主持人介紹開始頒獎
