@@ -129,6 +129,7 @@ public class CompetitionSetFinalistView : MonoBehaviour {
     /// </summary>
     public void SetFinalistView(int[] sDBFIDs, int[] sGets)
     {
+        page = 0;
         cDBFIDs = sDBFIDs;
         cGetAwards = sGets;
         SetNewsContent();
