@@ -39,6 +39,10 @@ public class CreateRoleConsumeSys : ActivityBase
             return null;
         }
         S_OperationalReward tmpOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
+        if (tmpOperationalReward == null)
+        {
+            return null;
+        }
         OperatoinalRewardList.Clear();
         // Reloaded from the role's current type and group every time; any template for the group
         // is announced, whatever the date.
@@ -175,11 +179,16 @@ public class CreateRoleConsumeSys : ActivityBase
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
-        // The callback is stored after creation, so it runs on later entries.
-        CreateActivityScene();
+        // The callback is stored before creation, so it runs once the window is built.
         if (iCallback != null)
         {
             m_RoomEntrCallback = iCallback;
+        }
+        bool bHadScene = uiManager != null;
+        CreateActivityScene();
+        if (bHadScene && iCallback != null)
+        {
+            iCallback();
         }
     }
 
