@@ -38,6 +38,10 @@ public class CreateRoleDepositSys : ActivityBase
             return null;
         }
         S_OperationalReward tmpOperationalReward = SWDApplication.instance.roleSystem.m_PlayerRoleData.sORData[(int)operationalRewardType];
+        if (tmpOperationalReward == null)
+        {
+            return null;
+        }
         OperatoinalRewardList.Clear();
         // Reloaded per call from the role's current type and group.
         OperatoinalRewardList = S_OperationalReward_Tmp.GetOperationalRewardTmp(tmpOperationalReward.emType,
@@ -173,12 +177,12 @@ public class CreateRoleDepositSys : ActivityBase
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
-        // The callback is saved after creation, so it only applies on later entries.
-        CreateActivityScene();
+        // The callback is saved before creation, so it runs once the window is ready.
         if (iCallback != null)
         {
             m_RoomEntrCallback = iCallback;
         }
+        CreateActivityScene();
     }
 
     public override void CreateActivityScene()
@@ -190,6 +194,10 @@ public class CreateRoleDepositSys : ActivityBase
         //如果有Scene了只顯示進來按鈕
         if (uiManager != null)
         {
+            if (m_RoomEntrCallback != null)
+            {
+                m_RoomEntrCallback();
+            }
             return;
         }
 
