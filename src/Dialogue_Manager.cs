@@ -175,11 +175,10 @@ public class Dialogue_Manager : MonoBehaviour
                     SwitchNormalButton(true);
                     if (dialogueTmp != null && dialogueTmp.Type == ENUM_DialogueType.ENUM_DialogueType_Options)
                     {
-                        // Options only get buttons here when a second option text exists; a
-                        // single-option line builds its buttons in SetDialogueContent instead.
+                        // Options get their buttons here once the first option text exists.
                         // optionStr must already hold four entries, as StartDialogue sets it, or
                         // this index throws.
-                        if (!string.IsNullOrEmpty(optionStr[1]))
+                        if (!string.IsNullOrEmpty(optionStr[0]))
                         {
                             SetOptionButtons();
                         }
@@ -344,9 +343,9 @@ public class Dialogue_Manager : MonoBehaviour
         }
         // Jumps to the last character so the next tick draws the full line and the one after it
         // finishes. It is ignored while inside a colour tag so the tag-skipping state is not left
-        // half-done; on empty content this sets -1, and the next tick then goes straight to the
+        // half-done; on empty content this sets 0, and the next tick then goes straight to the
         // finished branch.
-        contentWordCount = content.Length - 1;
+        contentWordCount = Math.Max(content.Length - 1, 0);
     }
 
     public void SkipDialogue()
@@ -669,7 +668,10 @@ public class Dialogue_Manager : MonoBehaviour
             if (portraitID[i] == -1)
             {
                 speakerPortraits[i].gameObject.SetActive(false);
-                SWDApplication.instance.avatarSystem.SetAvatarActive(false);
+                if (!isSpk)
+                {
+                    SWDApplication.instance.avatarSystem.SetAvatarActive(false);
+                }
 
             }
             else if (portraitID[i] == 1)
@@ -947,7 +949,7 @@ public class Dialogue_Manager : MonoBehaviour
 
             if (dialogueTmp.Type == ENUM_DialogueType.ENUM_DialogueType_Options)
             {
-                if (string.IsNullOrEmpty(optionStr[1]))
+                if (!string.IsNullOrEmpty(optionStr[0]))
                 {
                     SetOptionButtons();
                 }

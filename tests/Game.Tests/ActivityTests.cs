@@ -919,6 +919,41 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void SkippingALineWithoutTextEndsItsTyping()
+    {
+        Dialogue_Manager dialogue = BuildDialogue();
+        LoadStageDialogues();
+        // Event 9500's line with no speech text, only its speaker.
+        GameDataDB.DialogueDB.GetData(9501).SpeechContent = "";
+        app.eventSystem.TriggerEvent(9500);
+        LoginScene.StepUntil(() => app.dialogueSystem.HasSpeakEvent);
+        app.dialogueSystem.ExecuteSpeakEvent();
+
+        // The player clicks before the first character has typed.
+        dialogue.normalButton.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => !dialogue.speechOn);
+    }
+
+    [Fact]
+    public void AnOptionLineWithOneAnswerGetsItsButton()
+    {
+        Dialogue_Manager dialogue = BuildDialogue();
+        LoadStageDialogues();
+        // The role's first quest has come after the login, with the dialogue it asks for.
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.Count > 0);
+        Look();
+        // Rin's topic 9810 (dialogue 9832, its question 9833) with the first answer only.
+        GameDataDB.DialogueDB.GetData(9833).Option2 = "";
+
+        Assert.True(app.dialogueSystem.StartDialogue(9832));
+
+        LoginScene.StepUntil(() => !dialogue.speechOn);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Dialogue_NextContent>().Where(o => o.nextType == Dialogue_NextContent.NextType.Option));
+        Assert.False(dialogue.normalButton.GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
     public void MemoryOfASeenEventIsListedAndReplaysItsDialogue()
     {
         Dialogue_Manager dialogue = BuildDialogue();
