@@ -275,7 +275,7 @@ public class DrawingBoxSystem
 
         for (int i = 0; i < list.Count; i++)
         {
-            if (list[i].AwardRate < random)
+            if (list[i].AwardRate <= random)
             {
                 random -= list[i].AwardRate;
             }
