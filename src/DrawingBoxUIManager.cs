@@ -1586,8 +1586,8 @@ public class DrawingBoxUIManager : MonoBehaviour
         ENUM_DrawingBoxFreeType freetype = temp_2.FreeType;
         int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
         // A single draw picks free first when the cooldown is zero, then coupons, then diamonds.
-        // The free check here does not look at FreeType or switch 42, unlike SetCheckBox.
-        if (cooldownSeconds <= 0)
+        // The free check here looks at FreeType and switch 42, the same as SetCheckBox.
+        if (SWDApplication.instance.drawingBoxSystem.CanDrawingBoxFree(freetype) && cooldownSeconds <= 0 && GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_42) == 1)
         {
             emType = ENUM_ActivityDrawingBoxCostType.ENUM_ActivityDrawingBoxCostType_Free;
         }
