@@ -85,7 +85,7 @@ public class DreamBubbleSystem : IGameStage
 		}
 
 		if (uiManager != null)
-			uiManager.SetCurrSec (m_CurrSec, m_CurrLevelData.time);
+			uiManager.SetCurrSec (m_CurrSec, m_CurrLevelData != null ? m_CurrLevelData.time : m_CurrSec);
 
 		if (sData != null) {
 			m_CurrAtlas = ResourceManager.Instance.GetUI(sData.BallAtlas);
@@ -226,7 +226,7 @@ public class DreamBubbleSystem : IGameStage
         }
 
 		m_EffectBallTimer -= Time.deltaTime;
-		if (m_EffectBallTimer <= 0) {
+		if (m_CurrLevelData != null && m_EffectBallTimer <= 0) {
 
 			// check half time
 			if (m_CurrSec > m_CurrLevelData.time * 0.5f)
@@ -690,6 +690,9 @@ public class DreamBubbleSystem : IGameStage
     IEnumerator GetBall(float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
+
+        if (!isPlaying)
+            yield break;
 
         GetBall();
     }
