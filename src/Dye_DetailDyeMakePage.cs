@@ -29,6 +29,8 @@ public class Dye_DetailDyeMakePage : Dye_DetailpageBase
 
     private bool m_IsAlreadyProduct;
 
+    private bool[] m_IsMaterialShortage;
+
     public Dye_DetailDyeMakePage()
         :base()
     {
@@ -56,8 +58,8 @@ public class Dye_DetailDyeMakePage : Dye_DetailpageBase
         // material is chosen.
         InitialMaterial(iFormulaData);
         SetHoldCount(iFormulaData.ProductGUID);
-        // Recomputes the button state from scratch, so shortages marked during InitialMaterial are
-        // overwritten here.
+        // Recomputes the button state from scratch, keeping the shortages recorded during
+        // InitialMaterial.
         CheckButtonStatusAndRefreshUI();
 
         S_Item_Tmp tmp = GameDataDB.ItemDB.GetData(iFormulaData.ProductGUID);
@@ -90,8 +92,12 @@ public class Dye_DetailDyeMakePage : Dye_DetailpageBase
     private void InitialMaterial(DyeSystem.FormulaItemData iFormulaData)
     {
         S_DyeMaker_Tmp makerTable = GameDataDB.DyeMakerDB.GetData(iFormulaData.GUID);
+        m_IsMaterialShortage = new bool[m_MaterialList.Length];
         if (makerTable != null)
         {
+            m_IsMaterialShortage[(int)ENUM_DyeMakeMaterialType.Collection] = IsShortage(SWDApplication.instance.roleSystem.GetItemCount(makerTable.CostItemGUID_2), makerTable.CostItemCount_2);
+            m_IsMaterialShortage[(int)ENUM_DyeMakeMaterialType.Base] = IsShortage(0, makerTable.CostItemCount_0);
+            m_IsMaterialShortage[(int)ENUM_DyeMakeMaterialType.Neutralizer] = IsShortage(0, makerTable.CostItemCount_1);
             m_MaterialList[(int)ENUM_DyeMakeMaterialType.Collection].Initial(makerTable.CostItemCount_2, makerTable.CostItemGUID_2, GetCountString(SWDApplication.instance.roleSystem.GetItemCount(makerTable.CostItemGUID_2), makerTable.CostItemCount_2));
             m_MaterialList[(int)ENUM_DyeMakeMaterialType.Base].Initial(makerTable.CostItemCount_0, makerTable.CostItemGUID_0, GetCountString(0, makerTable.CostItemCount_0));
             m_MaterialList[(int)ENUM_DyeMakeMaterialType.Neutralizer].Initial(makerTable.CostItemCount_1, makerTable.CostItemGUID_1, GetCountString(0, makerTable.CostItemCount_1));
@@ -117,6 +123,11 @@ public class Dye_DetailDyeMakePage : Dye_DetailpageBase
         }
 
         return SWDApplication.ConvertColorToHexCode(costItemColor) + iHoldCount + "[-]" + SWDApplication.ConvertColorToHexCode(m_NormalColor) + "/" + iCount + "[-]";
+    }
+
+    private bool IsShortage(int iHoldCount, int iCount)
+    {
+        return iCount != 0 && iHoldCount < iCount;
     }
 
 
@@ -165,6 +176,7 @@ public class Dye_DetailDyeMakePage : Dye_DetailpageBase
         {
             m_MaterialList[(int)iData.Type].ChosenMaterial(iData);
             m_MaterialList[(int)iData.Type].SetCount(GetCountString(SWDApplication.instance.roleSystem.GetItemCount(iData.GUID), m_MaterialList[(int)iData.Type].GetCostCount()));
+            m_IsMaterialShortage[(int)iData.Type] = IsShortage(SWDApplication.instance.roleSystem.GetItemCount(iData.GUID), m_MaterialList[(int)iData.Type].GetCostCount());
             CheckButtonStatusAndRefreshUI();
         }
     }
@@ -181,6 +193,11 @@ public class Dye_DetailDyeMakePage : Dye_DetailpageBase
         //每種類型的最大值
         for (int i = 0; i < m_MaterialList.Length; i++)
         {
+            if (m_IsMaterialShortage != null && m_IsMaterialShortage[i])
+            {
+                m_IsOpenButton = false;
+            }
+
             if (!m_MaterialList[i].IsHaveData())
             {
                 // Only the Collection slot may be empty; any other empty slot closes the button.
