@@ -11,7 +11,7 @@ public class EffectController : MonoBehaviour
 		{
 			DestroyObject(effect.gameObject);
 		}
-		EffectGenerator.GetEffect(effectName, AddEffect, null);
+		EffectGenerator.GetEffect(effectName, AddEffect, effectName);
 	}
 	private void AddEffect (GameObject effect, System.Object effectName)
 	{
