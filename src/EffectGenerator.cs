@@ -219,7 +219,7 @@ public class Effect_AssertBundle : IEffect
 	{
 		Debug.Log("file://" + m_GameObjectLocalPath);
 		// Reuses an in-flight WWW so overlapping requests share one load.
-		if(www == null)
+		if(www == null || (www.isDone && www.error != null))
 		{
 			www = m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath, getTimeVersion());			
 		}
@@ -236,6 +236,8 @@ public class Effect_AssertBundle : IEffect
 		if(www.assetBundle == null)
 		{
 		  Debug.Log("www.assetBundle is null ");
+		  resourceEvent(null, Data);
+		  yield break;
 		}
 		
 		m_GameObjectRequest = www.assetBundle;
