@@ -87,11 +87,11 @@ public class Explore_SceneBox : MonoBehaviour {
             return;
         }
         if (buttonGOs[0] != null) {
-            buttonGOs[0].SetActive(!sw);
+            buttonGOs[0].SetActive(sw);
         }
 
         if (buttonGOs[1] != null) {
-            buttonGOs[1].SetActive(sw);
+            buttonGOs[1].SetActive(!sw);
         }
     }
 
