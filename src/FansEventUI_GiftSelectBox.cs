@@ -55,7 +55,8 @@ public class FansEventUI_GiftSelectBox : MonoBehaviour
     {
         this.index = index;
         this.m_OnClick = onClick;
-        SetStatus(false);
+        this.opened = false;
+        SetStatus(this.opened);
         SetSpend(diamond);
     }
 
