@@ -63,10 +63,14 @@ public class FansEventUI_GiftSelectReward : MonoBehaviour
 
         m_UILabCount.text = count.ToString();
 
-        // A zero count hides the label, but a later non-zero count does not show it again.
+        // A zero count hides the label; a non-zero count shows it.
         if (count == 0)
         {
             m_UILabCount.gameObject.SetActive(false);
+        }
+        else
+        {
+            m_UILabCount.gameObject.SetActive(true);
         }
     }
 
