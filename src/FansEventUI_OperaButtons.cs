@@ -59,8 +59,9 @@ public class FansEventUI_OperaButtons : MonoBehaviour
 
         m_CderRefresh.enabled = sw;
 
+        bool refreshActive = m_CderRefresh.gameObject.activeSelf;
         m_CderRefresh.gameObject.SetActive(false);
-        m_CderRefresh.gameObject.SetActive(true);
+        m_CderRefresh.gameObject.SetActive(refreshActive);
     }
 
     /// <summary>
@@ -76,8 +77,9 @@ public class FansEventUI_OperaButtons : MonoBehaviour
 
         m_CderReceiver.enabled = sw;
 
+        bool receiverActive = m_CderReceiver.gameObject.activeSelf;
         m_CderReceiver.gameObject.SetActive(false);
-        m_CderReceiver.gameObject.SetActive(true);
+        m_CderReceiver.gameObject.SetActive(receiverActive);
     }
 
     /// <summary>
