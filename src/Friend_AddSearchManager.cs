@@ -13,8 +13,12 @@ public class Friend_AddSearchManager : MonoBehaviour
     public void OnClickSearch()
     {
         int iGameID = 0;
-        // long.Parse throws on empty input or on input with no digits.
-        long iValue = long.Parse(SWDApplication.GetDecimalString(m_Input.value));
+        long iValue;
+        // Empty input or input with no digits leaves nothing to search for.
+        if (!long.TryParse(SWDApplication.GetDecimalString(m_Input.value), out iValue))
+        {
+            return;
+        }
         // Values above int.MaxValue leave the ID at 0 rather than overflowing the cast.
         if (iValue <= int.MaxValue)
         {

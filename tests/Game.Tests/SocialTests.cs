@@ -361,6 +361,18 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
+    public void SearchWithNoIdTypedAsksNothing()
+    {
+        scene.LogIn("Amy");
+        Friend_AddSearchManager search = Get<Friend_AddSearchManager>(OpenAddFriendPage(), "m_Search");
+        Get<UIInput>(search, "m_Input").value = string.Empty;
+
+        search.OnClickSearch();
+
+        Assert.False(JsonSlot_Social.IsActiveSocialPacket);
+    }
+
+    [Fact]
     public void RecommendListIsFetchedOnceADay()
     {
         scene.LogIn("Amy");
