@@ -162,9 +162,10 @@ public class Friend_ButtonEvent : MonoBehaviour
                 UIInput inputbox = objSlot.GetComponent<UIInput>();
                 int id = 0;
                 // Only the digits of the input are parsed. Ids above int.MaxValue fall back to id
-                // 0 instead of wrapping. Parse throws when no digits remain or the digits overflow
-                // long.
-                long parseid = long.Parse(SWDApplication.GetDecimalString(inputbox.value));
+                // 0 instead of wrapping. Nothing is sent when no digits remain.
+                long parseid;
+                if (!long.TryParse(SWDApplication.GetDecimalString(inputbox.value), out parseid))
+                    break;
                 if (parseid <= 2147483647)
                 {
                     id = (int)parseid;
