@@ -1864,12 +1864,16 @@ public class GameDataDB{
 
     public static void InitFurnitureSuitArray()
     {
-        // GUIDs are probed upward from 1, and any GUID without a row is skipped, until as many as
-        // the table holds have been collected. With keys {1, 3, 4} the array is [1, 3, 4], in
-        // ascending order.
+        // GUIDs are probed upward from 1, and any GUID without a row is skipped, until as many
+        // positive GUIDs as the table holds have been collected. With keys {1, 3, 4} the array is
+        // [1, 3, 4], in ascending order.
         int i = 0;
         int key = 1;
-        int num = FurnitureSuitDB.GetDataDictionary().Count;
+        int num = 0;
+        foreach (string k in FurnitureSuitDB.GetDataDictionary().Keys)
+        {
+            if (int.Parse(k) > 0) num++;
+        }
         m_FurnitureSuitArray = new int[num];
         while (i < num)
         {
