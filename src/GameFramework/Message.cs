@@ -38,7 +38,7 @@ namespace GameFramework
 
         public object data { get; set;}
 
-        public string ToString()
+        public override string ToString()
         {
             return "Message(id={" + id + "}, name={" + name + "}, sender={" + sender +"})";
         }
