@@ -187,6 +187,8 @@ namespace GameFramework
                     // Clear connection flag
                     this.connected = false;
                 }
+                // drop any partial frame left from this connection
+                this.clearMessageBuffer();
                 // Fire socket disconnection event
                 this.fireSocketDisconnectionEvent(string.Empty);
             }
@@ -426,7 +428,7 @@ namespace GameFramework
                     {
                         //這是因為iPhone的TimeZone改變導致的DateTime改變，請使用UTCTime避免
                         debugMessage(" 連線逾時：" + timeoutMSec / 1000 + " 秒");
-                        if (socketConnection.Connected)
+                        if (!socketConnection.Connected)
                         {
                             socketConnection.Close();
                         }
@@ -647,18 +649,16 @@ namespace GameFramework
             DateTime nowTime = S_Tools.GetServerDateTime();
 
             // 跑每個排程
-            foreach (Schedule schedule in schedules.Values)
+            foreach (Schedule schedule in new List<Schedule>(schedules.Values))
             {
-                // Handlers run inside this foreach. A handler that calls addSchedule or
-                // removeSchedule changes the dictionary during enumeration, which throws
-                // InvalidOperationException.
+                // Handlers run inside this foreach over a copy of the values, so a handler may
+                // call addSchedule or removeSchedule.
                 schedule.run(nowTime);
 
                 // check remove schedule
                 if (schedule.isFinishSchedule())
                 {
-                    // Removal waits for the second loop, since removing here would also change the
-                    // dictionary during enumeration.
+                    // Removal waits for the second loop.
                     finishSchedules.Add(schedule.name);
                 }
             }

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using GameServer;
 using UnityEngine;
@@ -72,5 +74,26 @@ public class LoginTests : IDisposable
         scene.loginButton.SendMessage("OnClick");
 
         LoginScene.StepUntil(() => Application.loadedLevelName == GameDefine.SCENE_STARDOM_CLOSESYSTEM);
+    }
+
+    [Fact]
+    public void ServerThatDoesNotAnswerFailsTheConnectAtItsTimeout()
+    {
+        // A listener whose one-place backlog is taken and that never accepts: the next handshake gets no answer.
+        TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start(0);
+        int port = ((IPEndPoint)silent.LocalEndpoint).Port;
+        TcpClient filler = new TcpClient();
+        filler.Connect(IPAddress.Loopback, port);
+        string error = null;
+        GameFramework.ServerConnection connection = new GameFramework.ServerConnection();
+        connection.onConnectionError = message => error = message;
+
+        connection.connect("127.0.0.1", port, 3000);
+
+        Assert.True(SpinWait.SpinUntil(() => error != null, 8000));
+        Assert.False(connection.IsConnected());
+        filler.Close();
+        silent.Stop();
     }
 }
