@@ -156,13 +156,13 @@ public abstract class IGameStage : MonoBehaviour
 
 
         //開啟遊戲介面
-        if (uiManager != null)
+        if (uiManager != null && allData != null)
         {
             // 設定遊戲規則
             int rule = 0;
 
             // Activity stages take their rules from the 4000 block and work stages from the 2000
-            // block. Beyond this switch, allData is used without a null check.
+            // block. This block runs only when allData was found.
             bool isAlive = GameStageSystem.isActivityStage;
             if (isAlive == false)
             {

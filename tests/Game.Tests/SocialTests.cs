@@ -859,6 +859,25 @@ public class SocialTests : IDisposable
         Assert.False(passed);
     }
 
+    [Fact]
+    public void StageGameWithoutItsStageRowGetsThroughItsStart()
+    {
+        // A stage guid with no stage row reaches the stage's start with its interface; the
+        // jigsaw's setting is art the project lacks, so its board then ends the stage as a quit.
+        scene.LogIn("Amy");
+        GameObject ui = ResourceManager.Instance.GetGameObjectPrefab("BubbleUIManager_New");
+        GameStageUIManager manager = ui.AddComponent<GameStageUIManager>();
+        Fill(manager, ui);
+        Get<GameObject>(manager, "countdownPrefab").AddComponent<TweenAlpha>();
+        Get<GameObject>(manager, "countdownPrefab").AddComponent<TweenScale>();
+        BubbleJigsawSystem game = new GameObject("Game001").AddComponent<BubbleJigsawSystem>();
+        ENUM_GameEvaluation? evaluation = null;
+
+        game.StartExecute((e, score, isPass, obj) => evaluation = e, 0, 0);
+
+        Assert.Equal(ENUM_GameEvaluation.ENUM_GameEvaluation_Quit, evaluation);
+    }
+
     public enum Stop { InThreeStarZone, InTwoStarZone, OutsideTheZones, NoWidgets }
 
     /// <summary>
