@@ -553,9 +553,9 @@ public class GuessWhichCupSetting : MonoBehaviour
         if (m_CurrLevelData == null)
             return null;
 
-        // Past the current level's count, the counter resets and the next level starts. Returns
+        // Once the current level's count is reached, the counter resets and the next level starts. Returns
         // null after the last level, and ChoosePosByThisTimes passes that on.
-        if (m_QuestionsNum > m_CurrLevelData.m_QuestionsNum)
+        if (m_QuestionsNum >= m_CurrLevelData.m_QuestionsNum)
         {
             m_QuestionsNum = 0;
             m_LevelIndex++;
