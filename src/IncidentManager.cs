@@ -172,8 +172,7 @@ public class IncidentManager : MonoBehaviour {
 			}
 			//直接幫使用者回答
 			replyTable.SetSpendStamina(0);
-			// supportTmp is dereferenced here without a null check, unlike in SetContentUI.
-			replyTable.SetReward(string.Empty,supportTmp.GiveMoney);
+			replyTable.SetReward(string.Empty,supportTmp != null ? supportTmp.GiveMoney : 0);
 			//開他
 			incidentListTable.ChangeUIToReply();
 			break;
@@ -312,8 +311,10 @@ public class IncidentManager : MonoBehaviour {
 		}
 
 		//沒朋友
-		for (int i = hadFriendCount; i < contentTable.friends.Length; i++) 
+		for (int i = 0; i < contentTable.friends.Length; i++) 
 		{
+			if(receiveIDs[i] != 0 && SWDApplication.instance.roleSystem.m_PlayerRoleData.sFriendData.ContainsKey(receiveIDs[i]))
+				continue;
 			contentTable.friends[i].iFace.SetLockStatus(true);
 			contentTable.friends[i].SetTick(false);
 		}
