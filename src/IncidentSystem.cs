@@ -173,8 +173,8 @@ public class IncidentSystem
     public bool TriggerIncident()
     {
         // Held back on the first login of the day; the flag is cleared first, so each
-        // SetSupportTmp triggers at most once. incidentMager is not null-checked here.
-        if (m_HasNews && m_Support != null && !SWDApplication.instance.dailyLodSystem.isFirstLogin)
+        // SetSupportTmp triggers at most once. Also held back while no incidentMager is set.
+        if (m_HasNews && m_Support != null && incidentMager != null && !SWDApplication.instance.dailyLodSystem.isFirstLogin)
         {
             m_HasNews = false;
             this.incidentMager.OnReceiveIncidentTrigger(m_Support);
