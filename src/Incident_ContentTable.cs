@@ -38,12 +38,10 @@ public class Incident_ContentTable : MonoBehaviour
             // the label stays at "00:00".
             if (deadline > timeNow)
             {
-                // The TimeSpan is turned into a string and parsed back as a DateTime to get hours
-                // and minutes; a span of 1:05:00 shows "1:5" because there is no zero padding. A
-                // span of a day or more gives a string like "1.02:00:00", which this parse does
-                // not read as a time.
-                DateTime tempTime = DateTime.Parse((deadline - timeNow).ToString());
-                SetRemainTime(tempTime.Hour + ":" + tempTime.Minute);
+                // Hours and minutes are read from the TimeSpan; a span of 1:05:00 shows "1:5"
+                // because there is no zero padding. A span of a day or more shows its total hours.
+                TimeSpan remain = deadline - timeNow;
+                SetRemainTime((int)remain.TotalHours + ":" + remain.Minutes);
             }
             else
             {
