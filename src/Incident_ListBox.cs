@@ -45,10 +45,10 @@ public class Incident_ListBox : MonoBehaviour
             else
             {
                 // Remain time
-                DateTime dtRemain = DateTime.Parse((deadline - nowTime).ToString());
-                // Hour and Minute are not zero-padded, so 1h5m left shows as "1:5"; days beyond
-                // 24h are dropped by parsing the span as a time of day.
-                SetRemainTime(dtRemain.Hour + ":" + dtRemain.Minute);
+                TimeSpan dtRemain = deadline - nowTime;
+                // Hour and Minute are not zero-padded, so 1h5m left shows as "1:5"; a span of a
+                // day or more shows its total hours.
+                SetRemainTime((int)dtRemain.TotalHours + ":" + dtRemain.Minutes);
             }
         }
     }

@@ -995,6 +995,19 @@ public class SocialTests : IDisposable
     }
 
     [Fact]
+    public void IncidentDueInTwoDaysCountsDownItsHoursOnTheList()
+    {
+        scene.LogIn("Amy");
+        IncidentManager manager = OpenIncidentBoard();
+        Assert.True(scene.server.StartIncident("Amy", 9601, 2 * 86400 + 1800));
+        LoginScene.StepUntil(() => app.incidentSystem.isNewIncident);
+
+        Incident_ListBox entry = OpenIncidentList(manager).Single(b => b.type == EIncidentType.Support);
+
+        LoginScene.StepUntil(() => Get<UILabel>(entry, "uiLabTime").text.StartsWith("48:"));
+    }
+
+    [Fact]
     public void AnsweringAFriendsSupportRequestShowsTheMoneyItGives()
     {
         scene.LogIn("Amy");
