@@ -87,7 +87,7 @@ public class Incident_ListTable : MonoBehaviour
         for (int i = 0; i < s_offs_list.Count; i++)
         {
             // Inster clearance message.
-            if (isInsertClearance == false && HasClearanceMsg(s_offs) == false)
+            if (isInsertClearance == false && HasClearanceMsg(s_offs) == false && SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sClearanceEvent != null)
             {
                 // An already expired clearance event goes in before the first message.
                 if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sClearanceEvent.sEndTime < S_Tools.GetServerDateTime())
@@ -108,7 +108,7 @@ public class Incident_ListTable : MonoBehaviour
             }
 
             // Inster support message.
-            if (isInsertSupport == false && HasSupportMsg(s_offs) == false && SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSupportEvent.sEndTime > s_offs_list[i].sEndTime)
+            if (isInsertSupport == false && HasSupportMsg(s_offs) == false && SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSupportEvent != null && SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sSupportEvent.sEndTime > s_offs_list[i].sEndTime)
             {
                 CreateSupport(false);
                 isInsertSupport = true;
