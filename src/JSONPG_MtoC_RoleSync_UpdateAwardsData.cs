@@ -8,7 +8,7 @@ public class JSONPG_MtoC_RoleSync_UpdateAwardsData : JSONPG_ResultBase
     /// </summary>
     public int iDBFID;
     public int iCount;
-   private  ENUM_SyncAwardsDataType emSyncType;
+    public ENUM_SyncAwardsDataType emSyncType;
 
     public JSONPG_MtoC_RoleSync_UpdateAwardsData()
         : base()
