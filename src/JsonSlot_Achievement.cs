@@ -46,6 +46,7 @@ public class JsonSlot_Achievement : BaseHandler
             // Keep the server's refresh timestamp so that the next OpenAchievement request sends
             // it back.
             LastRefreshTS = dataJsonPacket.iLastRefreshTS;
+            RequestAchieveDataSuccess = true;
             SWDApplication.instance.achieveSystem.AddAchieveUI();
         }
     }
