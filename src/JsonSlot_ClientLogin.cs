@@ -22,6 +22,7 @@ public class JsonSlot_ClientLogin : BaseHandler
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_BuySavvyExp, 0);
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_CGMemoriesUnlock, 0);
         registerServerSender(PacketID.ENUM_JSONPG_CtoM_Ping, 0);
+        registerServerSender(PacketID.ENUM_JSONPG_CtoM_ADNotice, 0);
 
 		// Initialization : Register Server packet which we are going to receive
 		// Also register the corresponding FUNC will be called when we receive that packet
