@@ -272,8 +272,9 @@ public class Leisure_SceneContent : MonoBehaviour
                             exploreScene.SetExploreProp(string.Format(SentenceManager.GetSystemSentence(9051), Mathf.RoundToInt(exploreProb)));
                             #endregion
 
-                            // A handler is added on every call without removing the old one, so
-                            // repeat visits fire OnClickScene once for each time it was added.
+                            // Any earlier handler is removed before adding, so repeat visits fire
+                            // OnClickScene only once.
+                            exploreScene.onClick -= OnClickScene;
                             exploreScene.onClick += OnClickScene;
                         }
                         #endregion
