@@ -203,21 +203,21 @@ public class Leisure_SetMap : MonoBehaviour
                 SWDApplication.instance.wardrobeSystem.OpenWardrobeByShop = false;
             }
         }
-        else if (Leisure_OpenShop == 1)
+        else if (Leisure_OpenShop == 1 && mapButtons.ContainsKey(302))
         {
-            // Unlike the branches above there is no ContainsKey check, so this throws if scene 302
-            // (303 or 301 below) has not been unlocked yet.
+            // Like the branches above, this runs only when scene 302 (303 or 301 below) has been
+            // unlocked.
             mapButtons[302].GetComponent<Leisure_EntryScene>().ActiveOnClick();
             Leisure_BackToLeisureMap.IsOpenCloseUp = true;
             SWDApplication.UniWarningDebug("開啟服飾店");
         }
-        else if (Leisure_OpenShop == 2)
+        else if (Leisure_OpenShop == 2 && mapButtons.ContainsKey(303))
         {
             mapButtons[303].GetComponent<Leisure_EntryScene>().ActiveOnClick();
             Leisure_BackToLeisureMap.IsOpenCloseUp = true;
             SWDApplication.UniWarningDebug("開啟服飾店");
         }
-        else if (Leisure_OpenShop == 3)
+        else if (Leisure_OpenShop == 3 && mapButtons.ContainsKey(301))
         {
             mapButtons[301].GetComponent<Leisure_EntryScene>().ActiveOnClick();
             Leisure_BackToLeisureMap.IsOpenCloseUp = true;
