@@ -44,9 +44,9 @@ public class LimitedOnSale_Detect : MonoBehaviour {
 		
 		if(Time.frameCount % 5 == 0)
 		{
-			// Hours, Minutes and Seconds are TimeSpan components, not totals. A gap of one day and
-			// two hours shows as 02, and whole days are dropped.
-			int resulthourDiff = limitTime.Subtract(ServerDateTimeNow).Hours;
+			// Hours are the whole-hour total, so a gap of one day and two hours shows as 26.
+			// Minutes and Seconds are TimeSpan components.
+			int resulthourDiff = (int)limitTime.Subtract(ServerDateTimeNow).TotalHours;
 			string hourDiff = resulthourDiff.ToString();
 			// Single-digit hours get a leading zero, so 5 shows as "05". Zero or negative shows as
 			// "00".
@@ -132,7 +132,7 @@ public class LimitedOnSale_Detect : MonoBehaviour {
             eday = ScheduleSystem.GetDateDay(item.Value.End_Date);
             DateTime EndTime = new DateTime(eyear, emonth, eday);
 
-            DateTime checkDate = ServerDateTimeNow;
+            DateTime checkDate = ServerDateTimeNow.Date;
 
             TimeSpan timeSub_1 = checkDate - BeginTime;
             TimeSpan timeSub_2 = EndTime - checkDate;
