@@ -70,9 +70,9 @@ public class LimitedOnSale_Manager : MonoBehaviour {
 		
 		DateTime ServerDateTimeNow = S_Tools.GetServerDateTime();
 		
-		// Same formatting as LimitedOnSale_Detect. Days are dropped and negative minutes or
-		// seconds render with "0-".
-		int resulthourDiff = limitTime.Subtract(ServerDateTimeNow).Hours;
+		// Same formatting as LimitedOnSale_Detect, except that days are counted into the hours.
+		// Negative minutes or seconds render with "0-".
+		int resulthourDiff = (int)limitTime.Subtract(ServerDateTimeNow).TotalHours;
 		string hourDiff = resulthourDiff.ToString();
 		if(resulthourDiff < 10 && resulthourDiff > 0)
 		{
