@@ -105,11 +105,14 @@ public class Login_SetServerList : MonoBehaviour {
 
         int WorldGUID = SWDApplication.instance.gsScript.GetWorldGUID();
 
-		// A missing or unlisted saved world falls back to the last sorted entry, which has the
-		// lowest ListIndex, and its gateway address is saved; this throws if sortData is empty.
+		// A missing or unlisted saved world falls back to the last shown sorted entry, which has the
+		// lowest shown ListIndex, and its gateway address is saved; this throws if sortData is empty.
 		if (WorldGUID == 0 || !actionItemList.ContainsKey(WorldGUID))
 		{		
-			WorldGUID = sortData[sortData.Count - 1].GetGUID();
+			int fallbackIndex = sortData.Count - 1;
+			while (fallbackIndex > 0 && !actionItemList.ContainsKey(sortData[fallbackIndex].GetGUID()))
+				fallbackIndex--;
+			WorldGUID = sortData[fallbackIndex].GetGUID();
             SWDApplication.instance.gsScript.GlobalSetInt(ENUM_GlobalPrefsInt.GlobalSelectWorldGUID, WorldGUID);
 
 			S_WorldList_Tmp tempData = GameDataDB.WorldListDB.GetData(WorldGUID);
