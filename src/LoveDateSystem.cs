@@ -74,6 +74,7 @@ public class LoveDateSystem {
             isTarotGame = false;
             isEndDating = false;
             selectDialogueOption = 0;
+            endDialogue = 0;
         }
 
         //  心動值計算後，清除Npc邀約場景
@@ -488,6 +489,7 @@ public class LoveDateSystem {
         // state it is still 0, so the NPC's fifth dialogue is used instead.
         if(endDialogue != 0) {
             SWDApplication.instance.dialogueSystem.StartDialogue(endDialogue);
+            endDialogue = 0;
         }
         else {
             SWDApplication.instance.dialogueSystem.StartDialogue(npcData.DialogueGUID_5);
