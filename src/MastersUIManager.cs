@@ -36,8 +36,8 @@ public class MastersUIManager : MonoBehaviour
         currPage = MastersSystem.EPage.Null;
     public GameObject roomBGGO;
     /// <summary>
-    /// Set when a page change starts and cleared only in the fade callbacks, so clicks during a
-    /// fade are dropped.
+    /// Set when a page change starts and cleared in the fade callbacks or on a time-out, so clicks
+    /// during a fade are dropped.
     /// </summary>
     bool
         m_DisableOpera = false;
@@ -89,8 +89,7 @@ public class MastersUIManager : MonoBehaviour
         if (m_DisableOpera)
             return;
 
-        // Set before the time-out check, so a time-out return leaves it set and later NextPage and
-        // PrevPage calls are dropped until something clears it.
+        // Set before the time-out check; a time-out return clears it again.
         m_DisableOpera = true;
         //換頁判斷本屆名人賽時間是否超時
         if (page != MastersSystem.EPage.Home && page != MastersSystem.EPage.Record)
@@ -98,6 +97,7 @@ public class MastersUIManager : MonoBehaviour
             if (SWDApplication.instance.mastersSystem.CheckTimeOut())
             {
                 SWDApplication.instance.ShowConfirmWindow(ConfirmWindowType.Masters_TimeOut);
+                m_DisableOpera = false;
                 return;
             }
         }

@@ -679,6 +679,23 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => app.avatarSystem.GetAvatarPostion() == new Vector3(0.0f, -0.68f, 1.0f));
     }
 
+    [Fact]
+    public void ContestPagesStillTurnAfterATimedOutPageChange()
+    {
+        scene.LogIn("Amy");
+        BuildConfirmWindow();
+        MastersUIManager masters = MastersButton();
+        masters.gameObject.SendMessage("OnClick");
+        LoginScene.StepUntil(() => Get<MastersSystem.EPage>(masters, "currPage") == MastersSystem.EPage.Home);
+        app.mastersSystem.isTimeOut = true;
+
+        app.mastersSystem.NextPage(MastersSystem.EPage.Rank);
+        Assert.Contains(ConfirmWindows(), w => w.gameObject.activeSelf);
+        app.mastersSystem.NextPage(MastersSystem.EPage.Record);
+
+        LoginScene.StepUntil(() => Get<MastersSystem.EPage>(masters, "currPage") == MastersSystem.EPage.Record);
+    }
+
     [Theory]
     [InlineData("Registration", ENUM_ClientPacketResult.ENUM_RegistrationResult_TimeError)]
     [InlineData("Vote", ENUM_ClientPacketResult.ENUM_VoteResult_TimeError)]
