@@ -1283,6 +1283,9 @@ public class Masters_FittingRoom : MastersPage
     /// </summary>
     public void ReceiveJoinMasters()
     {
+        //設定攝影機深度
+        particalCamera.depth = particalCameraDepth;
+
         SWDApplication.instance.mastersSystem.PrevPage();
     }
 
