@@ -432,7 +432,7 @@ public class Masters_NewsManager : MonoBehaviour
             ExecuteVote(false);
         }
 
-        CloseNewsPage();
+        CloseNewsPage(isExample);
 
         BillboardSwitch(false);
     }
