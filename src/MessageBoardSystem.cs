@@ -554,6 +554,10 @@ public class MessageBoardSystem
             // 為了加入世界訊息(固定長度小於18)和個人訊息(ID是20碼)
             return 0L;
         }
+        catch (OverflowException)
+        {
+            return 0L;
+        }
 
         if (eventTime > m_iLastMsgEventTime)
         {
