@@ -451,7 +451,10 @@ public class MusicUIManager : IGameUI
                 {
                     this.m_Roads[i].LessBall(iBall);
                 }
-                this.m_Roads[i].AddBall(iBall);
+                else
+                {
+                    this.m_Roads[i].AddBall(iBall);
+                }
                 break;
             }
         }
