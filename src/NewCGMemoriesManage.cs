@@ -193,14 +193,13 @@ public class NewCGMemoriesManage : MonoBehaviour
     {
         if(iIsEnable)
         {
-            // The first branch sets the status to EventCondition, so the second branch also runs
-            // and a second fade starts.
+            // The first branch sets the status to EventCondition; only one fade starts per call.
             if(e_CurrStatus == NewCGMemoriesPage.ChapterStatusype.Section)
             {
                 e_CurrStatus = NewCGMemoriesPage.ChapterStatusype.EventCondition;
                 UIFade.FadeOutFadeIn(null, m_EventDetallPage.gameObject, OnEventFadeFinish, iIsEnable, 0.0f, true);
             }
-            if(e_CurrStatus == NewCGMemoriesPage.ChapterStatusype.EventCondition)
+            else if(e_CurrStatus == NewCGMemoriesPage.ChapterStatusype.EventCondition)
             {
                 UIFade.FadeOutFadeIn(null, m_EventDetallPage.gameObject, OnEventFadeFinish, iIsEnable, 0.0f, true);
             }
