@@ -92,7 +92,7 @@ public class NewCGMemoriesSectionPage : NewCGMemoriesPage
         ClearCatalogList();
         // The templates must be active while they are cloned, or their state would carry into the
         // clones; SetCatalog only turns them off when nothing was built.
-        EnableObjs(false);
+        EnableObjs(true);
 
         m_IsLockBtn = false;
 
