@@ -701,12 +701,12 @@ public class NoticeSystem{
             new AccuracyData(170, 60, 12),
             new AccuracyData(180, 50, 8) };
         int level = Work_SetupWorkList.GetWorkLevel(iWorkID);
-        // The level is clamped to 0 to 4 to index the four default entries; configured
-        // trainingLevels must then have at least five entries.
+        // The level is clamped to 0 to 4; the four default entries reuse the last one for level
+        // 4, and configured trainingLevels must then have at least five entries.
         level = Mathf.Clamp(level, 0, 4);        
         AccuracyData data = null;
         if (Work_ShowResult.trainingLevels == null || Work_ShowResult.trainingLevels.Length == 0)
-            data = datas[level];
+            data = datas[Mathf.Min(level, datas.Length - 1)];
         else
             data = Work_ShowResult.trainingLevels[level];
         AccuracySystem.OpenSystem(OnAccuracyGameFinished, data.perc_2, data.perc_3, data.velocityPixel);
