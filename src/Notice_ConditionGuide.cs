@@ -26,10 +26,14 @@ public class Notice_ConditionGuide : MonoBehaviour
         {
             S_QuestData tmpData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sQuestData[questID];
 
-            // In any other state of a known quest, target keeps its last active value.
+            // In any other state of a known quest, target is hidden.
             if( tmpData.emState == questState)
             {
                 target.SetActive(noticeContent.isConditionFail());
+            }
+            else
+            {
+                target.SetActive(false);
             }
         }
         else
