@@ -43,7 +43,8 @@ public class OperationalRewardSlot2 : MonoBehaviour {
     // Unlike OperationalRewardSlot, an unknown reward only skips that icon, and the slot still
     // sets its buttons.
     if(iData == null) continue;
-    ItemExplainButton go = m_Icon[i].gameObject.AddComponent<ItemExplainButton>();
+    ItemExplainButton go = m_Icon[i].gameObject.GetComponent<ItemExplainButton>();
+    if(go == null) go = m_Icon[i].gameObject.AddComponent<ItemExplainButton>();
     go.SetData(iData.GUID, iData.e_Type == ENUM_GoodsType.ENUM_GoodsType_Clothes ? ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes : ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Item);
         m_Icon[i].atlas = ResourceManager.Instance.GetUI(iData.m_AtlasName);
         m_Icon[i].spriteName = iData.m_IconSpritName;
