@@ -152,7 +152,9 @@ public class PipeUIManager : GameSpecialUIManager {
             m_UIManagerTop, m_UIManagerBottom, m_UIManagerRight, m_UIManagerLeft
         }, null, OnUIFadeFinished, true, true);
 
-        SetStopwatchParent(m_Data.Stopwatch, m_CurrSec, m_Atlas);
+        if (m_Data != null) {
+            SetStopwatchParent(m_Data.Stopwatch, m_CurrSec, m_Atlas);
+        }
     }
 
     protected override void Play() {
@@ -546,9 +548,8 @@ public class PipeUIManager : GameSpecialUIManager {
             return;
         }
         iBtn.SetEnable(false);
-        // Removal is by the stored Index, so each button's Index must still match its place in
-        // m_UseBtn.
-        m_UseBtn.RemoveAt(iBtn.Index);
+        // Removal is by reference, so the button is found wherever it now sits in m_UseBtn.
+        m_UseBtn.Remove(iBtn);
         m_CanUseBtn.Add(iBtn);
     }
 
@@ -564,8 +565,7 @@ public class PipeUIManager : GameSpecialUIManager {
 
         if (btn != null) {
             btn.SetEnable(true);
-            // The index is the slot the button takes in m_UseBtn, which ButtonRemove later removes
-            // by.
+            // The index is the slot the button takes in m_UseBtn when it is added.
             btn.SetIndex(m_UseBtn.Count);
             m_UseBtn.Add(btn);
         } else {
