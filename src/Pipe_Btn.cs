@@ -93,6 +93,12 @@ public class Pipe_Btn : MonoBehaviour {
         else {
             // With no matching box the press still goes to the oldest box in the list, so a
             // wrong-type press always consumes a box.
+            m_Boxs.RemoveAll(b => b == null);
+
+            if (m_Boxs.Count == 0) {
+                return;
+            }
+
             _box = m_Boxs[0];
 
             m_Boxs.Remove(_box);
