@@ -293,8 +293,7 @@ public class QuestSystem
         int newMainQuest = 0;
         // The required quest is the parameter-0 entry, replaced by the parameter-specific one only
         // when that one has a lower GUID. For example, 410 and 405 give 405, while 410 and 420
-        // give 410. With no parameter-0 entry, newMainQuest stays 0 and the specific match is
-        // never taken.
+        // give 410. With no parameter-0 entry, the parameter-specific one is taken.
         S_Quest_Tmp openData = GetMainQuestOpenFunction(openFunction, 0);
         if (openData != null)
         {
@@ -303,7 +302,7 @@ public class QuestSystem
         openData = GetMainQuestOpenFunction(openFunction, openFunctionParameters);
         if (openData != null)
         {
-            if (openData.GUID < newMainQuest)
+            if (newMainQuest == 0 || openData.GUID < newMainQuest)
             {
                 newMainQuest = openData.GUID;
             }
