@@ -119,6 +119,7 @@ public class Quest_QuestContent : MonoBehaviour
 			}
 			if(QuestID == 0)
 			{
+				pageCount = 0;
 				QuestID = questIDs[0];
 			}
 		}
