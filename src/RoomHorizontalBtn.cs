@@ -80,7 +80,7 @@ public class RoomHorizontalBtn : MonoBehaviour {
         if (m_OnClickButton != null && SWDApplication.instance.activitySystem != null && SWDApplication.instance.activitySystem.entranceButton != null)
         {
             if (SWDApplication.instance.activitySystem.entranceButton.IsPluralType(m_ActBulletinTmp.ActBulletin_Type)) {
-                m_OnClickButton.Invoke((ENUM_ActivityType)m_ActBulletinTmp.ActBulletin_Type, m_ActBulletinTmp.GUID);
+                m_OnClickButton.Invoke((ENUM_ActivityType)m_ActBulletinTmp.ActBulletin_Type, m_ActBulletinTmp.ActBulletin_GUID);
             }
             else {
                 m_OnClickButton.Invoke(m_AnnoData[0].activityType, m_AnnoData[0].guid);
