@@ -70,7 +70,7 @@ public class Room_AssetBundle : IRoom
   {
     Debug.Log("file://"+m_GameObjectLocalPath);
     // One WWW per instance, so overlapping requests share the same load.
-    if (this.www == null)
+    if (this.www == null || (this.www.isDone && this.www.error != null))
     {
       this.www =  m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath,this.getTimeVersion());
     }
@@ -92,7 +92,7 @@ public class Room_AssetBundle : IRoom
 
     // Errors are only logged; the delegate still runs, possibly with a null asset.
     this.m_GameObjectRequest = this.www.assetBundle;
-    GameObject textAsset = (GameObject)m_GameObjectRequest.mainAsset;
+    GameObject textAsset = m_GameObjectRequest != null ? (GameObject)m_GameObjectRequest.mainAsset : null;
 
     if ( textAsset == null )
     {
