@@ -305,18 +305,18 @@ public class JsonSlot_Masters : BaseHandler
     /// <summary>
     /// 取得參賽歷史資料
     /// </summary>
-    public static void GetMastersHistory(int iWeeklyScheduleDBFID, ENUM_GetMastersHistoryType emType, int roleGuid)
+    public static bool GetMastersHistory(int iWeeklyScheduleDBFID, ENUM_GetMastersHistoryType emType, int roleGuid)
     {
         //如果公主賽開關關閉 不請求
         if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_2) == 0)
-            return;
+            return false;
 
         PacketID PKID = PacketID.ENUM_JSONPG_CtoM_GetMastersHistory;
 
         //檢查是否鎖住封包一段時間
         if (!CheckPacketUnlockTime(PKID))
         {
-            return;
+            return false;
         }
 
         //建立資料
@@ -330,6 +330,7 @@ public class JsonSlot_Masters : BaseHandler
         packet.emType = emType;
         packet.iRoleID = roleGuid;
         SWDApplication.instance.mainServerService.send(packet);
+        return true;
     }
 
     private void _JSONPG_MtoC_GetMastersHistoryResult(System.Object data)

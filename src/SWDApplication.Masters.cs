@@ -84,6 +84,8 @@ public class Masters_RecordManager : MastersPage
 
     private bool focusOwn = true;
 
+    private Queue<bool> pendingOwnRequests = new Queue<bool>();
+
     Camera particalCamera;
     float particalCameraDepth;
 
@@ -146,6 +148,9 @@ public class Masters_RecordManager : MastersPage
     public override void QuitFinished()
     {
         base.QuitFinished();
+
+        // Replies that come after the page is left do not reach it.
+        pendingOwnRequests.Clear();
 
         SWDApplication.instance.avatarSystem.SetAvatarActive(true);
     }
@@ -925,7 +930,10 @@ public class Masters_RecordManager : MastersPage
     {
         // A role id of 0 asks for the week's winner. Passing the player's id asks for the player's
         // own entry.
-        JsonSlot_Masters.GetMastersHistory(prevWeekGuid, ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_History, 0);
+        if (JsonSlot_Masters.GetMastersHistory(prevWeekGuid, ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_History, 0))
+        {
+            pendingOwnRequests.Enqueue(false);
+        }
     }
 
     /// <summary>
@@ -934,16 +942,21 @@ public class Masters_RecordManager : MastersPage
     /// <param name="prevWeekGuid"></param>
     private void PostGetOwnData(int prevWeekGuid)
     {
-        JsonSlot_Masters.GetMastersHistory(prevWeekGuid, ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_History, SWDApplication.instance.roleSystem.GetRoleID());
+        if (JsonSlot_Masters.GetMastersHistory(prevWeekGuid, ENUM_GetMastersHistoryType.ENUM_GetMastersHistoryType_History, SWDApplication.instance.roleSystem.GetRoleID()))
+        {
+            pendingOwnRequests.Enqueue(true);
+        }
     }
 
     public void ReceiveGetRoleData(S_MastersHistory record)
     {
         bool boolWinner = false, boolOwn = true;
 
-        // The reply is routed by the tab that is focused when it arrives, not the one that asked.
-        // Switching tabs while a request is pending files the record under the other list.
-        if (focusOwn == boolWinner)
+        // The reply is routed by the tab that asked for it, and is only displayed when that tab
+        // is still focused.
+        bool requestOwn = pendingOwnRequests.Count > 0 ? pendingOwnRequests.Dequeue() : focusOwn;
+
+        if (requestOwn == boolWinner)
         {
             if(winnerRecords == null)
             {
@@ -957,7 +970,10 @@ public class Masters_RecordManager : MastersPage
             {
                 if (winnerRecords.Count == 0)
                 {
-                    CloseWinnerData();
+                    if (focusOwn == boolWinner)
+                    {
+                        CloseWinnerData();
+                    }
                     SWDApplication.UniWarningDebug("沒有任何優勝者的資料！");
                     return;
                 }
@@ -982,9 +998,12 @@ public class Masters_RecordManager : MastersPage
             // Records are appended oldest-last. The newest fetched week sits at index 0, and
             // higher indices are earlier weeks, so the new entry becomes the current one.
             winnerIndex = winnerRecords.Count - 1;
-            SetWinnerData(record);
+            if (focusOwn == boolWinner)
+            {
+                SetWinnerData(record);
+            }
         }
-        else if (focusOwn == boolOwn)
+        else if (requestOwn == boolOwn)
         {
             if (ownRecords == null)
             {
@@ -995,7 +1014,10 @@ public class Masters_RecordManager : MastersPage
             {
                 if (ownRecords.Count == 0)
                 {
-                    CloseOwnData();
+                    if (focusOwn == boolOwn)
+                    {
+                        CloseOwnData();
+                    }
                     return;
                 }
                 else
@@ -1015,7 +1037,10 @@ public class Masters_RecordManager : MastersPage
             ownRecords.Add(record);
 
             ownIndex = ownRecords.Count - 1;
-            SetOwnData(record);
+            if (focusOwn == boolOwn)
+            {
+                SetOwnData(record);
+            }
         }
     }
 

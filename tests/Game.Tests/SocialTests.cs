@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -694,6 +695,39 @@ public class SocialTests : IDisposable
         app.mastersSystem.NextPage(MastersSystem.EPage.Record);
 
         LoginScene.StepUntil(() => Get<MastersSystem.EPage>(masters, "currPage") == MastersSystem.EPage.Record);
+    }
+
+    [Fact]
+    public void HistoryAnswerGoesToTheTabThatAskedForIt()
+    {
+        scene.LogIn("Amy");
+        new GameObject("LeisureMap").AddComponent<MapTableSystem>().gameObject.AddComponent<MapSystem>();
+        new GameObject("ParticleCamera").AddComponent<Camera>();
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("MastersUIPrefab");
+        Get<GameObject>(MastersPage<Masters_HomeManager>(prefab, MastersSystem.EPage.Home), "managerLeftGO").AddComponent<TweenPosition>();
+        MastersPage<Masters_RecordManager>(prefab, MastersSystem.EPage.Record);
+        MastersUIManager masters = MastersButton();
+        masters.gameObject.SendMessage("OnClick");
+        Masters_RecordManager record = Get<GameObject>(masters, "rootGO").GetComponentsInChildren<Masters_RecordManager>(true).Single();
+        LoginScene.StepUntil(() => app.mastersSystem.iMinWeeklyScheduleDBFID != -1);
+        StepFor(1.2);
+        app.mastersSystem.NextPage(MastersSystem.EPage.Record);
+        LoginScene.StepUntil(() => Get<List<S_MastersHistory>>(record, "ownRecords") != null);
+        StepFor(1.2);
+        Set(record, "ownRecords", null);
+        Set(record, "winnerRecords", null);
+
+        // The winner tab tapped twice: the second ask falls in the first one's cooldown.
+        record.OnClickWinner();
+        record.OnClickWinner();
+        LoginScene.StepUntil(() => Get<List<S_MastersHistory>>(record, "winnerRecords") != null);
+        StepFor(1.2);
+        // The own tab asks, and the winner tab is back in front before the answer comes.
+        record.OnClickOwn();
+        record.OnClickWinner();
+
+        LoginScene.StepUntil(() => Get<List<S_MastersHistory>>(record, "ownRecords") != null);
+        Assert.Empty(Get<List<S_MastersHistory>>(record, "winnerRecords"));
     }
 
     [Theory]
