@@ -68,6 +68,11 @@ public class S_DyeHouse_Tmp : I_BaseDBF
 	{
 		// A null or empty string gives no usable data here, and the hasKey calls below would fail
 		// on it.
+		if( string.IsNullOrEmpty( JsonString ) )
+		{
+			allMaterial = new MaterialContent[MAX_COUNT];
+			return;
+		}
 		JsonData jd = JsonMapper.ToObject (JsonString);
 
 		// -------------------------------------------------
