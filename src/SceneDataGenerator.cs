@@ -86,13 +86,11 @@ public static partial class SceneDataGenerator
     if (string.IsNullOrEmpty(AtlasName))
       return;
 
-    // An unknown name is registered but this call returns without loading, so only a second
-    // request proceeds.
+    // An unknown name is registered and then loaded in this same call.
     if ( false == m_SceneDataDB.ContainsKey(AtlasName))
     {
       AddResource(m_ResourceType,AtlasName);
       Debug.LogWarning("在SceneDataGenerator.GetGameSceneData中找不到對應的[" + AtlasName +"]資料");
-      return;
     }
 
     m_SceneDataDB[AtlasName].getAssetBundle(AtlasName,
