@@ -53,6 +53,7 @@ public class SceneData_AssetBundle : ISceneData
 				m_GameObjectLocalPath,
 				"");
 
-		www.assetBundle.LoadAssetAsync(SceneName);
+		m_GameObjectRequest = www.assetBundle;
+		Application.LoadLevelAsync(SceneName);
 	}
 } 
