@@ -64,7 +64,7 @@ public class SceneMap_AssetBundle :ISceneMap
     public IEnumerator WaitForAssetBundle(ResourceEventDelegate resourceEvent, object Data)
     {
         // Reuses the request, so a second call waits on the same download.
-        if(www == null)
+        if(www == null || (www.isDone && www.error != null))
             www = m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath,getTimeVersion());
         while (!www.isDone)
         {
@@ -73,14 +73,17 @@ public class SceneMap_AssetBundle :ISceneMap
         if (www.error != null)
         {
             Debug.Log(www.error);
+            resourceEvent.Invoke(null, Data);
+            yield break;
         }
         if (www.assetBundle == null)
         {
             Debug.Log("www.assetBundle is null ");
+            resourceEvent.Invoke(null, Data);
+            yield break;
         }
         m_GameObjectRequest = www.assetBundle;
-        // Both the null bundle and the non-GameObject main asset cases are only logged before this
-        // dereference.
+        // The non-GameObject main asset case is not checked before this dereference.
         GameObject ResourseObj = (GameObject)m_GameObjectRequest.mainAsset;
         UIAtlas atlas = ResourseObj.GetComponent<UIAtlas>();
         if (atlas == null)
