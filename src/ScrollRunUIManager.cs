@@ -322,8 +322,11 @@ public class ScrollRunUIManager : GameSpecialUIManager
 
         UIFade.FadeInFadeOut(new GameObject[] { m_UIManagerTop, m_UIManagerBottom, m_UIManagerRight, m_UIManagerLeft }, null, OnUIFadeFinished, true, true);
 
-        // Reads data without the null check used above, so a missing stage record fails here.
-        SetStopwatchParent(data.Stopwatch, m_CurrSec,startAtlas);
+        // The stopwatch is only set up when the stage record exists.
+        if (data != null)
+        {
+            SetStopwatchParent(data.Stopwatch, m_CurrSec,startAtlas);
+        }
     }
 
     protected override ENUM_GameEvaluation GetEvaluation()
