@@ -79,10 +79,15 @@ public class ScrollRun_BGManager : MonoBehaviour
 
             // A strip fully past the left screen edge jumps forward by the width of all strips
             // together, so the strips loop without a gap.
-            if (m_AllSprBGs[i].transform.localPosition.x + m_BGWidth * 0.5f < -(Screen.width * 0.5f))
+            if (speed < 0 && m_AllSprBGs[i].transform.localPosition.x + m_BGWidth * 0.5f < -(Screen.width * 0.5f))
             {
                 m_AllSprBGs[i].transform.localPosition += new Vector3(m_BGWidth * m_AllSprBGs.Count, 0f, 0f);
 
+            }
+            // Moving right, a strip fully past the right screen edge jumps back by the same width.
+            else if (speed > 0 && m_AllSprBGs[i].transform.localPosition.x - m_BGWidth * 0.5f > Screen.width * 0.5f)
+            {
+                m_AllSprBGs[i].transform.localPosition -= new Vector3(m_BGWidth * m_AllSprBGs.Count, 0f, 0f);
             }
         }
     }
