@@ -30,6 +30,11 @@ public class ShoppingMallConfirmWindows : UnityEngine.MonoBehaviour
         confirmBuy.SetActive(true);
         confirmRefresh.SetActive(false);
 
+        if (checkBuy != null)
+        {
+            checkBuy.text = SentenceManager.GetSystemSentence(19002);   //"確認購買"
+        }
+
         // The goods template is dereferenced without a null check, so an unknown GUID throws here.
         S_Goods_Tmp goods = GameDataDB.GoodsDB.GetData(iGoodsDBFID);
 
@@ -80,7 +85,7 @@ public class ShoppingMallConfirmWindows : UnityEngine.MonoBehaviour
             if (checkBuy != null && item != null)
             {
                 // For furniture the confirm label warns when the room level is below the item's
-                // required RoomLv; it is not reset for other goods types.
+                // required RoomLv; other goods types keep the default label.
                 if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel < item.RoomLv)
                 {
                     checkBuy.text = SentenceManager.GetSystemSentence(19011); //"等級不足"
