@@ -221,10 +221,14 @@ public class ShoppingMallManager : MonoBehaviour {
 		SWDApplication.instance.shoppingMallSystem.CurrentSelectGoods = 0;
 		itemDescription.buyButton.SetActive (false);
 		itemDescription.HideItemDescription ();
+		int slot = 0;
 		for (int i = 0; i < itemInfoList.Count; i++) {
-			// Uses the list position as the store index, which matches sGoods only when no empty
-			// slots were skipped.
-			bool isSoldOut = goodsStoreData.CheckSoldOut(i);
+			// Walks sGoods past the empty slots that got no tile, so each tile reads its own store index.
+			while (slot < goodsStoreData.sGoods.Length && goodsStoreData.sGoods[slot] == 0) {
+				slot++;
+			}
+			bool isSoldOut = goodsStoreData.CheckSoldOut(slot);
+			slot++;
 			ShoppingMallItemInfo info = itemInfoList[i].GetComponent<ShoppingMallItemInfo>();
 			
 			if (info != null) {
