@@ -65,7 +65,7 @@ public class SoundClip_AssetBundle : ISoundClip
         Debug.Log("file://" + m_GameObjectLocalPath);
 
         // Reuses the existing request, so overlapping calls share one download.
-        if(www == null)
+        if(www == null || (www.isDone && www.error != null))
             www = m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath,getTimeVersion());
         while (!www.isDone)
         {
@@ -79,8 +79,8 @@ public class SoundClip_AssetBundle : ISoundClip
         {
             Debug.Log("www.assetBundle is null ");
         }
-        // A null bundle is only logged, and this line then dereferences it.
-        m_AudioClip = (AudioClip)www.assetBundle.mainAsset;
+        // A null bundle leaves the clip null, and the callback still runs.
+        m_AudioClip = www.assetBundle == null ? null : (AudioClip)www.assetBundle.mainAsset;
         if (m_AudioClip == null)
             Debug.Log("can't get Texture2D");
 		resourceEvent.Invoke(m_AudioClip, Data);
