@@ -26,6 +26,7 @@ public class StarAgencyRankRewardUI : StarAgencyRankPage
 
 	List<StarAgencyRankRewardBox> m_PersonalBoxs = new List<StarAgencyRankRewardBox>();
 	List<StarAgencyRankRewardBox> m_CompanyBoxs = new List<StarAgencyRankRewardBox>();
+	private bool m_BoxCreated;
 	public override void OpenPage ()
 	{
         m_UIObj.SetActive(true);
@@ -61,7 +62,10 @@ public class StarAgencyRankRewardUI : StarAgencyRankPage
 	{
 		
 		CreateBox();
-		OpenPage();
+		if (m_BoxCreated)
+		{
+			OpenPage();
+		}
 
 	}
 	 
@@ -72,6 +76,7 @@ public class StarAgencyRankRewardUI : StarAgencyRankPage
 	protected void CreateBox()
 	{
 		Clear();
+		m_BoxCreated = false;
 
 		List<S_StarAgencyReward_Tmp> iCompanyRewards = SWDApplication.instance.starAgencySystem.GetCompetitionReward(false);
 		
@@ -114,6 +119,7 @@ public class StarAgencyRankRewardUI : StarAgencyRankPage
 
 		//隱藏原本的
 		m_CompanyBoxSource.SetActive(false);
+		m_BoxCreated = true;
 		
 		// OpenPage also runs right after this returns from SetInfo. The callback is cleared on its
 		// first call, so the second OpenPage only reactivates the UI.
