@@ -258,6 +258,7 @@ public class StarAgencyRankUI : StarAgencyRankPage
         {
             m_PersonalList.Clear();
         }
+        m_CurrBoxFocuce = 0;
         
 
 	}
