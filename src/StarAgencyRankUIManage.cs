@@ -113,7 +113,7 @@ public class StarAgencyRankUIManage : MonoBehaviour {
     void SetInformation()
     {
         m_StarAgencyTmp = GameDataDB.StarAgencyDB.GetData(SWDApplication.instance.roleSystem.GetStarAgency());
-        if (m_StarAgencyTmp != null)
+        if (m_StarAgencyTmp != null && m_AgencyName != null)
         {
             m_AgencyName.text = m_StarAgencyTmp.Name + SentenceManager.GetSystemSentence(25121);
         }
