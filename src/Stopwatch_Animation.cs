@@ -70,21 +70,9 @@ public class Stopwatch_Animation : IStopwatch {
     {
         if (m_Animation[m_AnimationName] != null)
         {
-            float targetTime = m_Animation[m_AnimationName].length + iTime - m_Animation[m_AnimationName].time;
             float currTime = m_Animation[m_AnimationName].length - m_Animation[m_AnimationName].time;
-            float speed = 0f;
-            if (currTime <= targetTime)
-            {
-                speed = currTime / targetTime;
-                speed--;
-            }
-            else
-            {
-                speed = currTime / targetTime;
-                speed = Mathf.Clamp01(speed);
-            }
-            m_Animation[m_AnimationName].speed -= Mathf.Abs(speed);
-            m_AnimationSpeed = m_Animation[m_AnimationName].speed;
+            m_AnimationSpeed = currTime / (currTime / m_AnimationSpeed + iTime);
+            m_Animation[m_AnimationName].speed = m_AnimationSpeed;
         }
     }
 }
