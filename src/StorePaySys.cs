@@ -66,7 +66,7 @@ public class StorePaySys : ActivityBase
 		if( tmps.Count == 0)
 			return null;
         //取得當前活動
-        m_OperationalRewardTmp = OperatoinalRewardList[0];
+        m_OperationalRewardTmp = tmps[0];
 		if(m_OperationalRewardTmp == null)
 			return null;
         List<ActivityAnno> annos = new List<ActivityAnno>();
@@ -193,9 +193,9 @@ public class StorePaySys : ActivityBase
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
-        CreateActivityScene();
         if (iCallback != null)
             m_RoomEntrCallback = iCallback;
+        CreateActivityScene();
     }
 
     public override void CreateActivityScene()
@@ -230,10 +230,13 @@ public class StorePaySys : ActivityBase
 
         uiManager = inventory;
 
-        // The callback is stored after CreateActivityScene runs, so on the first entry the one
-        // passed in RoomBtnEntrance is not invoked; a stored one is invoked on later calls.
+        // The callback is stored by RoomBtnEntrance before CreateActivityScene runs, so it is
+        // invoked once the panel is built and then cleared.
         if (m_RoomEntrCallback != null)
+        {
             m_RoomEntrCallback.Invoke();
+            m_RoomEntrCallback = null;
+        }
 
     }
 
