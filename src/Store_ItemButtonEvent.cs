@@ -236,11 +236,12 @@ public class Store_ItemButtonEvent : UnityEngine.MonoBehaviour {
 				itemIcon.atlas = ResourceManager.Instance.GetUI(itemTmp.IconAtlas);
 				itemIcon.spriteName = itemTmp.IconSprite;
 				itemIcon.MakePixelPerfect();
-                                // When the item isn't held, isMax keeps its previous value; it is
-                                // never reset here.
+                                // When the item isn't held, isMax is cleared.
+                                isMax = false;
                                 if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData.ContainsKey(m_StoreData.StoreID)) // 判斷道具是否超過最大持有數量
                                         isMax = SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData[m_StoreData.StoreID].iCount >= GameDataDB.DefineValueIntDB.GetData(5).ValueInt;
 		if(isMax == true || isSoldOut == true) itemIcon.color = UnityEngine.Color.black;
+		else itemIcon.color = UnityEngine.Color.white;
                                 priceValue.text = countStr;	// 已購買量
                                 quantityValue.text = "+" + m_StoreData.Heap.ToString();
                                 break;
@@ -261,9 +262,11 @@ public class Store_ItemButtonEvent : UnityEngine.MonoBehaviour {
 				itemIcon.atlas = ResourceManager.Instance.GetUI(furnitureTmp.IconAtlas);
 				itemIcon.spriteName = furnitureTmp.IconSprite;
 				itemIcon.MakePixelPerfect();
+                                isMax = false;
                                 if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData.ContainsKey(m_StoreData.StoreID)) // 判斷道具是否超過最大持有數量
                                         isMax = SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData[m_StoreData.StoreID].iCount> 0;
 		if(isMax == true || isSoldOut == true) itemIcon.color = UnityEngine.Color.black;
+		else itemIcon.color = UnityEngine.Color.white;
                                 priceValue.text = countStr;	// 已購買量
                                 quantityValue.text = string.Empty;
                                 break;

@@ -671,6 +671,24 @@ public class CommerceTests : IDisposable
         Assert.False(BaseHandler.CheckPacketUnlockTime(PacketID.ENUM_JSONPG_CtoM_LimtedStoreBuy));
     }
 
+    [Fact]
+    public void LimitedStoreSlotAtTheItemCapIsOfferedAgainOnceTheItemIsUsedUp()
+    {
+        // The role holds as many energy drinks as it may (DefineValueInt 5): slot 0 is refused.
+        app.roleSystem.UpdateItemData(new S_ItemData { iDBFID = 1, iCount = 999 });
+        Store_ItemButtonEvent slot = StoreList(Store_SetupItemList.StoreType.LimitedStore)[0];
+        slot.SendMessage("OnClick");
+        Assert.Contains("You cannot hold any more of this item.", Messages());
+
+        // The drinks used up (the server deletes the item), the list redrawn: the slot is offered again.
+        scene.server.Push("main", new JSONPG_MtoC_RoleSync_DelItemData { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_DelItemData, iDBFID = 1 });
+        LoginScene.StepUntil(() => !app.roleSystem.m_PlayerRoleData.sItemData.ContainsKey(1));
+        slot.RefreshButton();
+        slot.SendMessage("OnClick");
+        Assert.True(TrueFalseItem.instance != null);
+        Assert.Equal("Energy Drink", TrueFalseItem.instance.transform.Find("Name").GetComponent<UILabel>().text);
+    }
+
     // ---------- VIP ----------
 
     [Fact]
