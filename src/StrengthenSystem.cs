@@ -99,11 +99,12 @@ public class StrengthenSystem
     /// </summary>
     public void ChangeItem(StrengthenUI_ClotgesBox clothesBox, bool isEffect = false)
     {
-        if (null == clothesBox.sClothesData)
+        if (null == clothesBox || null == clothesBox.sClothesData)
         {
-            // A box with no clothes data clears the panel, but currData and currItem keep their
-            // previous values.
+            // A missing box, or one with no clothes data, clears the panel and drops the selection.
             SWDApplication.UniWarningDebug("Warning:空值清空！");
+            currItem = UNSELECTED;
+            currData = null;
             ClearInfor();
             return;
         }
