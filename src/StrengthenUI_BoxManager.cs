@@ -159,8 +159,8 @@ public class StrengthenUI_BoxManager : MonoBehaviour
     /// <returns></returns>
     public StrengthenUI_ClotgesBox GetClothesData(int index)
     {
-        // boxs is null before the first CreateBoxs and after ClearBoxs, so this check throws then.
-        if(index < 0 || index > boxs.Count - 1)
+        // boxs is null before the first CreateBoxs and after ClearBoxs, so null is returned then.
+        if(boxs == null || index < 0 || index > boxs.Count - 1)
         {
             return null;
         }
