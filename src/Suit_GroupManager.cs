@@ -146,7 +146,7 @@ public class Suit_GroupManager : MonoBehaviour
             //-------
             if (m_AllSuitTmps[i] == null) continue;
             //-------
-            if (i > m_AllSuits.Count - 1)
+            if (!m_AllSuits.Exists(s => s != null && s.index == i))
             {
                 Suit_SuitManager sc = SWDApplication.instance.suitSystem.GetPicture(m_AllSuitTmps[i], m_AvatarPictureRoot.transform);
                 // A template that yields no picture is skipped without a card, so later cards are
@@ -195,6 +195,11 @@ public class Suit_GroupManager : MonoBehaviour
     /// </summary>
     public void EnterShow()
     {
+        if (IsInvoking("ResetInitPosition"))
+        {
+            CancelInvoke("ResetInitPosition");
+            ResetInitPosition();
+        }
         if (m_AllSuitTmps == null)
         {
             SetInitTmpData();
@@ -354,7 +359,7 @@ public class Suit_GroupManager : MonoBehaviour
         }
         else if (isLeft == true)
         {
-            if (focusIndex < (m_AllSuits.Count - 1))
+            if (m_AllSuits != null && focusIndex < (m_AllSuits.Count - 1))
             {
                 focusIndex++;
             }
@@ -371,7 +376,7 @@ public class Suit_GroupManager : MonoBehaviour
         for (int i = 0; i < m_AllSuits.Count; i++)
         {
             if (m_AllSuits[i] == null) continue;
-            m_AllSuits[i].SetTargetPositioning(GetPositioning(i));
+            m_AllSuits[i].SetTargetPositioning(GetPositioning(m_AllSuits[i].index));
         }
         for (int i = 0; i < m_AllSuits.Count; i++)
         {
