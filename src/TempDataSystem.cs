@@ -663,10 +663,13 @@ public class TempDataSystem
 				break;
 			case ENUM_SDKType.ENUM_SDKType_guopan:
 				S_WorldList_Tmp worldData = GameDataDB.WorldListDB.GetData(SWDApplication.instance.gsScript.GetWorldGUID());
-				// In this branch the world record is used without a null check. GetWorldGUID must
-				// resolve to a known world before this runs.
-				string serverID = worldData.ServerID;
-				string serverName = worldData.Name;
+				// If no world is found, the server id and name are sent empty but keep their places.
+				string serverID = string.Empty;
+				string serverName = string.Empty;
+				if (worldData != null){
+					serverID = worldData.ServerID;
+					serverName = worldData.Name;
+				}
 				
 				RoleSystem rs = SWDApplication.instance.roleSystem;
 				
