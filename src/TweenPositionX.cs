@@ -49,7 +49,7 @@ public class TweenPositionX : UITweener
 				// An anchored rect is moved by the change in x through NGUIMath.MoveRect, not by
 				// setting its position directly.
 				value -= cachedTransform.localPosition.x;
-				NGUIMath.MoveRect(mRect, value, cachedTransform.localPosition.y);
+				NGUIMath.MoveRect(mRect, value, 0f);
 			}
 		}
 	}
