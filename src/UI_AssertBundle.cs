@@ -65,12 +65,11 @@ public class UI_AssertBundle : IUI
     }
     /// <summary>
     /// Coroutine that polls the WWW each frame until done, then hands the bundle's main asset's
-    /// UIAtlas to the callback; errors are only logged, so a failed download still reaches the
-    /// mainAsset access.
+    /// UIAtlas to the callback; a failed download is logged and hands null to the callback.
     /// </summary>
     public IEnumerator WaitForAssetBundle(ResourceEventDelegate resourceEvent, object Data)
     {
-		if(www == null)
+		if(www == null || (www.isDone && www.error != null))
 		{
 			www = m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath, getTimeVersion());
 		}
@@ -88,6 +87,11 @@ public class UI_AssertBundle : IUI
 		if(www.assetBundle == null)
 		{
 			Debug.Log("www.assetBundle is null ");	
+		}
+		if(www.error != null || www.assetBundle == null)
+		{
+			resourceEvent(null, Data);
+			yield break;
 		}
 		m_GameObjectRequest = www.assetBundle;
 		
