@@ -217,6 +217,8 @@ public class UI_ChatRoom : MonoBehaviour {
 
     void OnEnable()
     {
+        // A refresh coroutine stopped by deactivation never clears the flag, so it is reset here.
+        m_bWaitRefresh = false;
         // Forces a reload each time the screen is shown, even when the channel has not changed, so
         // the server view and the list are resent.
         ChangeChannel(currentChannel, true);
