@@ -61,9 +61,9 @@ public class UI_FavorabilityLevelUp : MonoBehaviour
 
     public void CloseUI()
     {
-        // Destroy only removes this component, and only at frame end, so the callback below still
+        // Destroy removes the popup object only at frame end, so the callback below still
         // runs.
-        Destroy(this);
+        Destroy(gameObject);
 
         if (m_Callback != null)
         {

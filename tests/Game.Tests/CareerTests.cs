@@ -606,6 +606,29 @@ public class CareerTests : IDisposable
         Assert.Equal(10, SWDApplication.instance.roleSystem.GetFavorabilityValue(9700));
     }
 
+    [Fact]
+    public void FavorabilityLevelUpPopupClosesWhole()
+    {
+        // The level-up popup ("UI_FavorabilityLevelUp") as its prefab holds it: the level-up object, the old and new title and level labels.
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("UI_FavorabilityLevelUp");
+        UI_FavorabilityLevelUp popup = prefab.AddComponent<UI_FavorabilityLevelUp>();
+        Serialized(popup, "m_LevalUPObj", new GameObject("LevelUPObj"));
+        foreach (string label in new[] { "m_OriginalType", "m_OriginalLevel", "m_NextType", "m_NextLevel" })
+            Serialized(popup, label, new GameObject(label).AddComponent<UILabel>());
+        // NPC 9700's favour goes from 10 (Acquaintance) to 150 (Friend).
+        Push(new JSONPG_MtoC_RoleSync_UpdateFavorabilityData { iDBFID = 9700, iValue = 150 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateFavorabilityData);
+        LoginScene.StepUntil(() => SWDApplication.instance.roleSystem.GetFavorabilityValue(9700) == 150);
+        bool closed = false;
+        SWDApplication.instance.ShowFavorability(9700, 10, () => closed = true);
+        GameObject shown = UnityEngine.Object.FindObjectsOfType<UI_FavorabilityLevelUp>().Single(w => w.gameObject != prefab).gameObject;
+
+        shown.GetComponent<UI_FavorabilityLevelUp>().CloseUI();
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        Assert.True(closed);
+        Assert.True(shown == null);
+    }
+
     // ---------- Arena ----------
 
     /// <summary>A place on the leisure map as the map prefab holds it.</summary>
