@@ -152,9 +152,10 @@ public class UI_FurnitureShow : MonoBehaviour
 					}
 				}
 			}
-			// The reward flag is read per SuitNumber here, not per data.Flag as in
-			// SearchFurniture, and it decides between the set button and the reward button.
-			flagTag = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag(SuitNumber);
+			// The reward flag is read per data.Flag here, as in SearchFurniture, and it decides
+			// between the set button and the reward button.
+			S_FurnitureSuit_Tmp data = GameDataDB.FurnitureSuitDB.GetData(SuitNumber);
+			flagTag = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag((data != null) ? data.Flag : SuitNumber);
 			if (flagTag)
 			{
 				furnitureSetButton.SetActive(value: true);
