@@ -47,6 +47,8 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 
 	private bool m_Runing = true;
 
+	private Vector3 m_InitScale = Vector3.one;
+
 	/// <summary>
 	/// Static, so one flag pauses count-up animation on every instance.
 	/// </summary>
@@ -56,6 +58,7 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 	{
 		textTmp = GetDataText();
 		textLabel.text = textTmp;
+		m_InitScale = textLabel.transform.localScale;
 	}
 
 	private void OnEnable()
@@ -97,10 +100,9 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 		}
 		if (int.TryParse(textTmp, out var result))
 		{
-			// Reached only when textTmp parsed as an integer, which assumes the data text also
-			// parses.
-			int num = int.Parse(GetDataText());
-			if (num < result)
+			// Reached only when textTmp parsed as an integer; data text that does not parse is
+			// shown at once.
+			if (!int.TryParse(GetDataText(), out var num) || num < result)
 			{
 				textTmp = GetDataText();
 				textLabel.text = textTmp;
@@ -213,8 +215,8 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 		{
 			yield break;
 		}
-		Vector3 init = textLabel.transform.localScale;
-		Vector3 dest = textLabel.transform.localScale * 1.75f;
+		Vector3 init = m_InitScale;
+		Vector3 dest = m_InitScale * 1.75f;
 		float t = 0f;
 		while (t < 1f)
 		{
