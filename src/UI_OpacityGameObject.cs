@@ -89,9 +89,9 @@ public class UI_OpacityGameObject : MonoBehaviour {
 		if (activeOpacity) return;
 		
 		m_sprite = gameObject.GetComponent<UISprite>();	//取得自身sprite
-		// GetComponentsInChildren includes this object's own UISprite, so the self sprite is
-		// stepped twice per tick.
-		allSprite = gameObject.GetComponentsInChildren<UISprite> ();	//取得所有子物件sprite
+		// GetComponentsInChildren includes this object's own UISprite, so it is filtered out here
+		// and stepped only through m_sprite.
+		allSprite = System.Array.FindAll (gameObject.GetComponentsInChildren<UISprite> (), s => s != m_sprite);	//取得所有子物件sprite
 
 		calValue = 1 / (duration * 60);		//透明度的調整值
 		returnCount = 0f;	//回傳值歸0
