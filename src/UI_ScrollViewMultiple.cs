@@ -272,7 +272,7 @@ public class UI_ScrollViewMultiple : MonoBehaviour {
 
         if (iRemaining >= 0) {
             Vector3 lsourcePosition = Vector3.zero;
-            for (int i = 0; i < iRemaining; i++) {
+            for (int i = iRemaining - 1; i >= 0; i--) {
                  lsourcePosition = ResetPosition(i, false);
                  SetElementData(i, lsourcePosition);
             }
