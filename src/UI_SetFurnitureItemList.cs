@@ -168,6 +168,7 @@ public class UI_SetFurnitureItemList : MonoBehaviour {
 			itemList.Clear();
 			itemCount=tmp.Count;
 			groupTmp = groupType;
+			yMove_unique=0;
 		} else { return; }
 		for(int i=1;i<=tmp.Count;i++)						// 生成Button
 		{
