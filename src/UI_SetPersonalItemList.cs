@@ -367,10 +367,15 @@ public class UI_SetPersonalItemList : MonoBehaviour
 	
 	/// <summary>
 	/// Offers salon entries for this slot whose Level is at or below the player's salon level. It
-	/// does not clear itemList first, so each call adds clones to the existing ones.
+	/// clears itemList first, so each call replaces the existing clones.
 	/// </summary>
 	void CreateSalonshopItem(ENUM_SalonPosition pos)
 	{
+        for (int i = 0; i < itemList.Count; i++)
+        {
+            DestroyObject(itemList[i]);
+        }
+        itemList.Clear();
         SortedDictionary<string, S_Salon_Tmp> allSalonData = GameDataDB.SalonDB.GetDataDictionary();
         List<S_Salon_Tmp> avaliableSalonData = new List<S_Salon_Tmp>();
         foreach(var clothes in allSalonData)
