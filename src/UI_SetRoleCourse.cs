@@ -51,11 +51,12 @@ public class UI_SetRoleCourse : MonoBehaviour
 		typeGroupList.Add(typeList6);
 		typeGroupList.Add(typeList7);
 		CreateCourseList();
+		firstOpen = false;
 	}
 	
 	/// <summary>
 	/// Start does the first build. Later enables rebuild only once firstOpen has been cleared,
-	/// which happens only after a group produced an entry.
+	/// which happens once Start has done the first build.
 	/// </summary>
 	void OnEnable()
 	{
