@@ -493,6 +493,11 @@ public class UI_SetupConfirmWindow : MonoBehaviour
 				{
 					messageString = SentenceManager.GetSystemSentence(10112);	
 				}
+				else
+				{
+					SetupLessItemMessage(12);
+					return;
+				}
 
 				// This UltraTool gets no action value set.
 				UltraTool ultratool = checkOk.AddComponent<UltraTool>();
