@@ -63,6 +63,8 @@ public class VisitManager : MonoBehaviour
 
     private S_VisitData             m_InitWearData = null;
 
+    private RoomManager             m_OriginRoomManager = null;
+
     /// <summary>
     /// 題庫樣版
     /// </summary>
@@ -226,6 +228,7 @@ public class VisitManager : MonoBehaviour
             roomGO.transform.localScale = Vector3.one;
 
             RoomManager tempRoomManager = roomGO.GetComponent<RoomManager>();
+            m_OriginRoomManager = SWDApplication.instance.roomSystem.m_RoomManager;
             // This replaces the room system's current room manager with the visit copy.
             SWDApplication.instance.roomSystem.m_RoomManager = tempRoomManager;
 
@@ -1157,6 +1160,13 @@ public class VisitManager : MonoBehaviour
 
         BGSwitch(false);//只有Enter階段能開
 
+        // The room copy destroys itself after its shot; the room system gets its own manager back.
+        if (m_OriginRoomManager != null)
+        {
+            SWDApplication.instance.roomSystem.m_RoomManager = m_OriginRoomManager;
+            m_OriginRoomManager = null;
+        }
+
         //房間按鈕關閉
         if (m_RoomButtonGO != null)
         {
@@ -1214,7 +1224,33 @@ public class VisitManager : MonoBehaviour
                 }
             }
 
+            if (m_InitWearData.sSalonID != null)
+            {
+                for (int i = 0; i < m_InitWearData.sSalonID.Length; i++)
+                {
+                    SWDApplication.instance.avatarSystem.SetAvatarPartTexture(m_InitWearData.sSalonID[i], m_IsPartical);
+                }
+            }
+
             SWDApplication.instance.avatarSystem.PartSelector.SetHairColor(m_InitWearData.iHairColor);
+        }
+        else
+        {
+            SWDApplication.instance.avatarSystem.PartSelector.RemoveAllWear();
+
+            List<int> clothesList = SWDApplication.instance.roleSystem.m_PlayerRoleData.sWearData;
+            for (int i = 0; i < clothesList.Count; i++)
+            {
+                SWDApplication.instance.avatarSystem.SetAvatarPartTexture(clothesList[i], m_IsPartical);
+            }
+
+            List<int> salonList = SWDApplication.instance.roleSystem.m_PlayerRoleData.sSalonData;
+            for (int i = 0; i < salonList.Count; i++)
+            {
+                SWDApplication.instance.avatarSystem.SetAvatarPartTexture(salonList[i], m_IsPartical);
+            }
+
+            SWDApplication.instance.avatarSystem.PartSelector.SetHairColor(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iHairColor);
         }
     }
 

@@ -1149,6 +1149,8 @@ public class SocialTests : IDisposable
         roomScreen.SetActive(false);
         Set(roomScreen.AddComponent<RoomBGUI>(), "furns", new RoomFurn[0]);
         roomScreen.SetActive(true);
+        RoomManager room = new GameObject("MainRoomDesign").AddComponent<RoomManager>();
+        app.roomSystem.m_RoomManager = room;
         RoomVisitFriendButton button = new GameObject("VisitFriendButton").AddComponent<RoomVisitFriendButton>();
         button.SetFriendID(ben);
 
@@ -1163,6 +1165,11 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => speech.text == "[464646]That's right!");
         LoginScene.StepUntil(() => Get<GameObject>(visit, "m_RoomButtonGO").activeSelf);
         Assert.True(visit.m_ButtonAward.activeSelf);
+
+        // Leaving gives the room system back the room it had before the visit.
+        visit.OnClickReturn();
+        LoginScene.StepUntil(() => visit == null);
+        Assert.Same(room, app.roomSystem.m_RoomManager);
     }
 
     [Fact]
