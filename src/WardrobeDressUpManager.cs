@@ -14,6 +14,7 @@ public class WardrobeDressUpManager : MonoBehaviour {
     private DressUpType dressUpType;
     private int maxSlot;
     private int rotateCount = 0;
+    private bool rotateClockwise;
     private int canUseSlots;
     private int slotUIShow;
 
@@ -171,6 +172,7 @@ public class WardrobeDressUpManager : MonoBehaviour {
         }
 
         rotating = true;
+        rotateClockwise = clockwise;
         StartCoroutine(UnlockRotate());
     }
 
@@ -181,7 +183,14 @@ public class WardrobeDressUpManager : MonoBehaviour {
             tPosList[i].PlayForward();
         }
         
-        // The slots are reassigned with the old rotateCount before it is increased.
+        // The slots are reassigned with the old rotateCount before it is increased;
+        // counter-clockwise, it is first taken back two, so it ends one lower.
+        if (!rotateClockwise)
+        {
+            rotateCount -= 2;
+            if (rotateCount < 0)
+                rotateCount += slotUIShow * buttons.Length;
+        }
         SetupDressUpSlotUI();
         rotateCount++;
         // The 0.6 second wait outlasts the 0.4 second tween, so new rotations stay blocked until
