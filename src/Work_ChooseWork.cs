@@ -531,12 +531,13 @@ public class Work_ChooseWork : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows "done/needed for next level", or just the done count at the top level; needs
-    /// wageEarnersTmp set first.
+    /// Shows "done/needed for next level", or just the done count at the top level; shows
+    /// nothing while wageEarnersTmp is unset.
     /// </summary>
     private void RefreshFinishCount()
     {
         iFinishCount = SWDApplication.instance.roleSystem.m_PlayerRoleData.GetWorkFinishCount(workGUID);
+        if (wageEarnersTmp == null) { return; }
         S_WageEarners_Tmp nextWageData = GameDataDB.WageEarnersDB.GetData(wageEarnersTmp.NextGUID);
         if (nextWageData != null)
         {
