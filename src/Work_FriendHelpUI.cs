@@ -883,9 +883,8 @@ public class Work_FriendHelpUI : MonoBehaviour
 		if(artistTitle == null)
 			{ SWDApplication.UniWarningDebug("ERROR:稱號樣版null! : " + targetRole.iTitle); return; }
 
-		// The same bonus rule as SetRoleData(int), except that here a friend whose title level
-		// equals the player's main title level already gets Best. SetRoleData(int) gives Best only
-		// when the friend's level is strictly higher.
+		// The same bonus rule as SetRoleData(int): Best only when the friend's title level is
+		// strictly higher than the player's main title level.
 		if(isPro)
 		{
 			var titleLV = SWDApplication.instance.titleSystem.GetTitleLevel(artistTitle.GUID);
@@ -893,7 +892,7 @@ public class Work_FriendHelpUI : MonoBehaviour
 			if(mainTitle != null)
 			{
 				var mainTitleLV =SWDApplication.instance.titleSystem.GetTitleLevel(mainTitle.GUID);
-				if(titleLV >= mainTitleLV)
+				if(titleLV > mainTitleLV)
 					bonus = ENUM_HelpFriendBonus.ENUM_HelpFriendBonus_Best;
 				else
 					bonus = ENUM_HelpFriendBonus.ENUM_HelpFriendBonus_Good;
