@@ -41,9 +41,8 @@ public class OperationalRewardSlot : MonoBehaviour {
     // An unknown reward stops the whole Initial at this point. The buttons below are never set and
     // stay as they were before.
     if(iData == null) return;
-    // A new ItemExplainButton is added on every call. Calling Initial again on the same slot
-    // stacks more components.
-    ItemExplainButton go = m_Icon[i].gameObject.AddComponent<ItemExplainButton>();
+    ItemExplainButton go = m_Icon[i].gameObject.GetComponent<ItemExplainButton>();
+    if(go == null) go = m_Icon[i].gameObject.AddComponent<ItemExplainButton>();
     go.SetData(iData.GUID, iData.e_Type == ENUM_GoodsType.ENUM_GoodsType_Clothes ? ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes : ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Item);
         m_Icon[i].atlas = ResourceManager.Instance.GetUI(iData.m_AtlasName);
         m_Icon[i].spriteName = iData.m_IconSpritName;

@@ -635,6 +635,8 @@ public class ActivityTests : IDisposable
         Assert.False(claim.activeSelf);
         Assert.Equal(20, app.roleSystem.m_PlayerRoleData.sORData[(int)kind].iValue);
         Assert.Equal(had + count, app.roleSystem.GetItemCount(prize));
+        // The slot drawn again keeps one explain button on its prize.
+        Assert.Single(slot.transform.FindChild("Icon0").GetComponents<ItemExplainButton>());
         PostInfo(banner, tier);
         Assert.False(Notified(entrance, banner, tier));
     }
