@@ -196,14 +196,13 @@ public class ActiveConsumeSys : ActivityBase
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
-        // The window is built before the callback is stored, so on the first entry the callback is
-        // not run by this call.
-        CreateActivityScene();
-
+        // The callback is stored before the window is built, so this call runs it.
         if (iCallback != null)
         {
             m_RoomEntrCallback = iCallback;
         }
+
+        CreateActivityScene();
     }
 
     public override void CreateActivityScene()
