@@ -210,13 +210,12 @@ public class ActiveDailyQuestSys : ActivityBase
 
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
-        // The scene is created before the callback is stored, so on the first entry the callback
-        // is not yet present inside CreateActivityScene.
-        CreateActivityScene();
+        // The callback is stored before the scene is created, so it runs once the scene is built.
         if (iCallback != null)
         {
             m_RoomEntrCallback = iCallback;
         }
+        CreateActivityScene();
     }
 
     public override void CreateActivityScene()
