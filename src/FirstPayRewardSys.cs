@@ -196,13 +196,13 @@ public class FirstPayRewardSys : ActivityBase
     public override void RoomBtnEntrance(int iGUID, Callback iCallback)
     {
         UpdateAvatarClothes(m_ActivityTmp, true);
-        CreateActivityScene();
         if (iCallback != null)
         {
-            // The callback is stored after CreateActivityScene has already run, so it fires on a
-            // later scene creation, not this one.
+            // The callback is stored before CreateActivityScene runs, so it fires on this scene
+            // creation.
             m_RoomEntrCallback = iCallback;
         }
+        CreateActivityScene();
     }
 
     /// <summary>
