@@ -377,7 +377,7 @@ public class UI_SetFurnitureSuitItemList : MonoBehaviour
             AbilityType[1] = furnitureSuit.AbilityType2;
             AbilityType[2] = furnitureSuit.AbilityType3;
             AbilityType[3] = furnitureSuit.AbilityType4;
-            FlagExit = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag(GUID);
+            FlagExit = SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.sFurnitureRewardFlag.GetFlag(furnitureSuit.Flag);
 
             if (FlagExit == true)
             {
