@@ -154,8 +154,7 @@ public class GophersUIManager : GameSpecialUIManager
         }
         else
         {
-            // Fallback values apply when there is no stage data. The stopwatch call further down
-            // still reads data.Stopwatch.
+            // Fallback values apply when there is no stage data; the stopwatch is then not set up.
             m_CurrSec = 30;
         }
         
@@ -181,7 +180,10 @@ public class GophersUIManager : GameSpecialUIManager
         );
 
         // 計時器設定父層
-        SetStopwatchParent(data.Stopwatch, m_CurrSec, curAtlas);
+        if (data != null)
+        {
+            SetStopwatchParent(data.Stopwatch, m_CurrSec, curAtlas);
+        }
     }
 
     protected override void Play()
