@@ -114,7 +114,7 @@ public class MastersUIManager : MonoBehaviour
                     // Review and Reception get a friend avatar, and the general OnEnterPage(null)
                     // below still runs for them as well.
                     GameObject ob = SWDApplication.instance.avatarSystem.PartSelector.CreateFriendAvatar();
-                    MastersPage mp = (MastersPage)GetPage(page);
+                    MastersPage mp = GetPage(page);
                     if (mp != null)
                     {
                         mp.OnEnterPage(ob);
@@ -124,7 +124,7 @@ public class MastersUIManager : MonoBehaviour
             case MastersSystem.EPage.Reception:
                 {
                     GameObject ob = SWDApplication.instance.avatarSystem.PartSelector.CreateFriendAvatar();
-                    MastersPage mp = (MastersPage)GetPage(page);
+                    MastersPage mp = GetPage(page);
                     if (mp != null)
                     {
                         mp.OnEnterPage(ob);
@@ -134,7 +134,7 @@ public class MastersUIManager : MonoBehaviour
         }
         // Called for every target page, so Review and Reception get OnEnterPage twice, first with
         // the avatar and then with null.
-        MastersPage pGetPage = (MastersPage)GetPage(page);
+        MastersPage pGetPage = GetPage(page);
         if (pGetPage != null)
         {
             pGetPage.OnEnterPage(null);
@@ -143,7 +143,7 @@ public class MastersUIManager : MonoBehaviour
         List<GameObject> fadeoutGos = new List<GameObject>();
         // With no current page (the contest UI just opened) the main game's button and status
         // objects fade out instead.
-        MastersPage page1 = (MastersPage)GetPage(currPage);
+        MastersPage page1 = GetPage(currPage);
 
         if (IsChangeAvatar == true)
         {
@@ -179,7 +179,7 @@ public class MastersUIManager : MonoBehaviour
         }
         
         List<GameObject> fadeinGos = new List<GameObject>();
-        MastersPage page2 = (MastersPage)GetPage(page);
+        MastersPage page2 = GetPage(page);
 
         // rootGO fades in every time so the first page change shows the contest UI.
         if (rootGO != null)
@@ -210,14 +210,14 @@ public class MastersUIManager : MonoBehaviour
         MastersSystem.EPage nextPage = (MastersSystem.EPage)(int)obj;
 
         //开启下一页逻辑
-        MastersPage page = (MastersPage)GetPage(nextPage);
+        MastersPage page = GetPage(nextPage);
         if (page != null)
         {
             page.EnterFinished(false);
         }
 
         //离开当前页逻辑
-        page = (MastersPage)GetPage(currPage);
+        page = GetPage(currPage);
         if (page != null)
         {
             page.QuitFinished();
@@ -241,7 +241,7 @@ public class MastersUIManager : MonoBehaviour
         m_DisableOpera = true;
 
         //开启上页时的逻辑信息
-        MastersPage page = (MastersPage)GetPage(prevPage);
+        MastersPage page = GetPage(prevPage);
         if (page != null)
         {
             page.OnEnterPage(null);
@@ -249,7 +249,7 @@ public class MastersUIManager : MonoBehaviour
 
         //close current
         List<GameObject> fadeoutGos = new List<GameObject>();
-        MastersPage page1 = (MastersPage)GetPage(currPage);
+        MastersPage page1 = GetPage(currPage);
         if (page1 != null)
         {
             // Home's objects are not faded when leaving it; leaving Home closes rootGO in
@@ -260,7 +260,7 @@ public class MastersUIManager : MonoBehaviour
 
         //open prev
         List<GameObject> fadeinGos = new List<GameObject>();
-        MastersPage page2 = (MastersPage)GetPage(prevPage);
+        MastersPage page2 = GetPage(prevPage);
         if (page2 != null)
         {
             // Coming back from Record only fades Home's Record-specific objects back in, matching
@@ -316,13 +316,13 @@ public class MastersUIManager : MonoBehaviour
         }
 
         //进入上页面逻辑
-        MastersPage page = (MastersPage)GetPage(prevPage);
+        MastersPage page = GetPage(prevPage);
         if (page != null)
         {
             page.EnterFinished(true);
         }
         //离开当前页面逻辑
-        page = (MastersPage)GetPage(currPage);
+        page = GetPage(currPage);
         if (page != null)
         {
             page.QuitFinished();
@@ -440,7 +440,7 @@ public class MastersUIManager : MonoBehaviour
     /// </summary>
     public void OnMastersStateChange()
     {
-        MastersPage page = GetPage(MastersSystem.EPage.Home) as MastersPage;
+        MastersPage page = GetPage(MastersSystem.EPage.Home);
         if (page == null)
             return;
 
@@ -463,7 +463,7 @@ public class MastersUIManager : MonoBehaviour
 
     public void ReviewOperaSwitch(bool sw)
     {
-        MastersPage page = GetPage(MastersSystem.EPage.Home) as MastersPage;
+        MastersPage page = GetPage(MastersSystem.EPage.Home);
         if (page == null)
             return;
 
@@ -479,7 +479,7 @@ public class MastersUIManager : MonoBehaviour
     /// </summary>
     public bool CheckTimeOut()
     {
-        MastersPage page = GetPage(MastersSystem.EPage.Home) as MastersPage;
+        MastersPage page = GetPage(MastersSystem.EPage.Home);
         if (page == null)
             return true;
 
@@ -496,7 +496,7 @@ public class MastersUIManager : MonoBehaviour
         if (currPage != MastersSystem.EPage.Review)
             return;
 
-        MastersPage page = GetPage(MastersSystem.EPage.Review) as MastersPage;
+        MastersPage page = GetPage(MastersSystem.EPage.Review);
         if (page == null)
             return;
 
@@ -509,7 +509,7 @@ public class MastersUIManager : MonoBehaviour
 
     public void ReceiveGetEntrants(S_MastersBallot ballot)
     {
-        MastersPage page = GetPage(MastersSystem.EPage.Review) as MastersPage;
+        MastersPage page = GetPage(MastersSystem.EPage.Review);
         if (page == null)
             return;
 
@@ -522,7 +522,7 @@ public class MastersUIManager : MonoBehaviour
 
     public void ReceiveGiftDecide(int choosed,int[] sRewardGUIDs)
     {
-        MastersPage page = GetPage(MastersSystem.EPage.Review) as MastersPage;
+        MastersPage page = GetPage(MastersSystem.EPage.Review);
         if (page == null)
             return;
 
