@@ -135,11 +135,11 @@ public static class AvatarTextureGenerator
 
 		if(RType == ENUM_ResourceType.Developer)
 		{
-			m_AvatarTextureDB.Add(TextureName, (IAvatarTexture)new AvatarTexture_Resource(TextureName));
+			m_AvatarTextureDB.Add(TextureName, new AvatarTexture_Resource(TextureName));
 		}
 		else
 		{
-			m_AvatarTextureDB.Add(TextureName, (IAvatarTexture)new AvatarTexture_AssetBundle(TextureName));
+			m_AvatarTextureDB.Add(TextureName, new AvatarTexture_AssetBundle(TextureName));
 		}
 	}
 

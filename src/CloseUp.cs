@@ -109,11 +109,11 @@ public static class CloseUpGenerator
 
 		if(RType == ENUM_ResourceType.Developer)
 		{
-			m_CloseUpDB.Add(AtlasName, (ICloseUp)new CloseUp_Resource(AtlasName));
+			m_CloseUpDB.Add(AtlasName, new CloseUp_Resource(AtlasName));
 		}
 		else
 		{
-			m_CloseUpDB.Add(AtlasName, (ICloseUp)new CloseUp_AssetBundle(AtlasName));
+			m_CloseUpDB.Add(AtlasName, new CloseUp_AssetBundle(AtlasName));
 		}
 	}
 

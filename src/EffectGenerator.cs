@@ -105,11 +105,11 @@ public static class EffectGenerator
 
 		if(RType == ENUM_ResourceType.Developer)
 		{
-			m_EffectDB.Add(EffectName, (IEffect)new Effect_Resource(EffectName));
+			m_EffectDB.Add(EffectName, new Effect_Resource(EffectName));
 		}
 		else
 		{
-			m_EffectDB.Add(EffectName, (IEffect)new Effect_AssertBundle(EffectName));
+			m_EffectDB.Add(EffectName, new Effect_AssertBundle(EffectName));
 		}
 	}
 
