@@ -145,7 +145,7 @@ public class ActivityGrowSystem : ActivityBase
 			// date.
 			if(endTimeDigital >= checkTime && beginDigital <= checkTime)
 			{
-				listTMP.Add((I_BaseDBF)tmp);
+				listTMP.Add(tmp);
 			}
 		}
 		
@@ -229,9 +229,9 @@ public class ActivityGrowSystem : ActivityBase
 	{
 		System.DateTime ina;
 		ina = new System.DateTime();
-		int year = (int)(date/10000);
-		int month = (int)((date%10000)/100);
-		int day = (int)((date%10000)%100);
+		int year = date/10000;
+		int month = (date%10000)/100;
+		int day = (date%10000)%100;
 		// END_HOUR_MINUTE is 2350, so this appends "2350" and then "00" seconds to make a 14-digit
 		// yyyyMMddHHmmss string.
 		string ychuan = year.ToString("0000")+month.ToString("00")+day.ToString("00")+END_HOUR_MINUTE+"00";

@@ -64,16 +64,16 @@ public class ScheduleSystem
 	/// </summary>
 	public static int GetDateYear(int dateValue)
 	{
-		return (int)( dateValue / 10000 ) ;
+		return dateValue / 10000;
 	}
 
 	public static int GetDateMonth(int dateValue)
 	{
-		return (int) ( dateValue % 10000 / 100) ;
+		return dateValue % 10000 / 100;
 	}
 
 	public static int GetDateDay(int dateValue)
 	{
-		return (int) (dateValue % 10000 % 100 );
+		return dateValue % 10000 % 100;
 	}		
 }	
