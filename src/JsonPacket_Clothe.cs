@@ -339,7 +339,7 @@ public class JsonSlot_Clothes : BaseHandler
         }   
         else {
             wearClothesSuccess = ENUM_WearClothesResult.ENUM_WearClothesResult_Fail;
-            SWDApplication.UniDebug((int)jsonPacket.Result);
+            SWDApplication.UniDebug(jsonPacket.Result);
         }
     }
     #endregion

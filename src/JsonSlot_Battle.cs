@@ -48,7 +48,7 @@ public class JsonSlot_Battle : BaseHandler
             JSONPG_MtoC_BattleOpenUIResult v = data as JSONPG_MtoC_BattleOpenUIResult;
             // Runs before any field is read, so Result and the countdown below come from the base
             // setup of this reply.
-            v.SetBase(true, (int)0);
+            v.SetBase(true, 0);
 
             // The countdown is applied even when Result is nonzero, so the timer stays in step on
             // failed replies too.
@@ -79,7 +79,7 @@ public class JsonSlot_Battle : BaseHandler
         private void _JSONPG_MtoC_ResetTimesResult(object data)
         {
             JSONPG_MtoC_ResetTimesResult v = data as JSONPG_MtoC_ResetTimesResult;
-            v.SetBase(true, (int)0);
+            v.SetBase(true, 0);
 
             if (v.Result == 0)
             {
@@ -109,7 +109,7 @@ public class JsonSlot_Battle : BaseHandler
         private void _JSONPG_MtoC_BattleSelectTargetResult(object data)
         {
             JSONPG_MtoC_BattleSelectTargetResult v = data as JSONPG_MtoC_BattleSelectTargetResult;
-            v.SetBase(true, (int)0);
+            v.SetBase(true, 0);
 
             // As with opening the screen, the countdown updates whatever Result is.
             SWDApplication.instance.battleSystem.SetCountdown(v.iCountdown);
@@ -137,7 +137,7 @@ public class JsonSlot_Battle : BaseHandler
         private void _JSONPG_MtoC_BattlePlayResult(object data)
         {
             JSONPG_MtoC_BattlePlayResult v = data as JSONPG_MtoC_BattlePlayResult;
-            v.SetBase(true, (int)0);
+            v.SetBase(true, 0);
 
             SWDApplication.instance.battleSystem.SetCountdown(v.iCountdown);
 
@@ -207,7 +207,7 @@ public class JsonSlot_Battle : BaseHandler
         private void _JSONPG_MtoC_BattleRecordResult(object data)
         {
             JSONPG_MtoC_BattleRecordResult v = data as JSONPG_MtoC_BattleRecordResult;
-            v.SetBase(true, (int)0);
+            v.SetBase(true, 0);
 
             if (v.Result == 0)
             {

@@ -38,7 +38,7 @@ public class JsonSlot_MessageBoard : BaseHandler
             JSONPG_CHtoC_SyncMessage v = data as JSONPG_CHtoC_SyncMessage;
             // Chat replies pass false to SetBase, while main server replies in the battle handler
             // pass true.
-            v.SetBase(false, (int)0);
+            v.SetBase(false, 0);
 
             if (v.Result == 0)
             {
@@ -92,7 +92,7 @@ public class JsonSlot_MessageBoard : BaseHandler
         private void _JSONPG_CHtoC_SendMessageResult(object data)
         {
             JSONPG_CHtoC_SendMessageResult v = data as JSONPG_CHtoC_SendMessageResult;
-            v.SetBase(false, (int)0);
+            v.SetBase(false, 0);
 
             if (v.Result == 0)
             {
@@ -125,7 +125,7 @@ public class JsonSlot_MessageBoard : BaseHandler
         private void _JSONPG_CHtoC_ChangeMessageUIResult(object data)
         {
             JSONPG_CHtoC_ChangeMessageUIResult v = data as JSONPG_CHtoC_ChangeMessageUIResult;
-            v.SetBase(false, (int)0);
+            v.SetBase(false, 0);
 
             if (v.Result == 0)
             {
@@ -156,7 +156,7 @@ public class JsonSlot_MessageBoard : BaseHandler
         private void _JSONPG_CHtoC_PreviousMessageResult(object data)
         {
             JSONPG_CHtoC_PreviousMessageResult v = data as JSONPG_CHtoC_PreviousMessageResult;
-            v.SetBase(false, (int)0);
+            v.SetBase(false, 0);
 
             if (v.Result == 0)
             {
@@ -182,7 +182,7 @@ public class JsonSlot_MessageBoard : BaseHandler
         private void _JSONPG_CHtoC_DirtyPreviousMessageResult(object data)
         {
             JSONPG_CHtoC_DirtyPreviousMessageResult v = data as JSONPG_CHtoC_DirtyPreviousMessageResult;
-            v.SetBase(false, (int)0);
+            v.SetBase(false, 0);
 
             // A successful reply takes no action.
             if (v.Result == 0)
