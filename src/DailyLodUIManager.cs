@@ -167,7 +167,7 @@ public class DailyLodUIManager : MonoBehaviour
                 {
                     todayUI.SetGetItemICON("Icon_Clothes");
 
-                    S_Clothes_Tmp ClothesTmp = GameDataDB.ClothesDB.GetData((int)reward.ClothesGUID);
+                    S_Clothes_Tmp ClothesTmp = GameDataDB.ClothesDB.GetData(reward.ClothesGUID);
                     if (ClothesTmp != null)
                         todayUI.SetGetItemName(ClothesTmp.Name);
                     else
@@ -193,7 +193,7 @@ public class DailyLodUIManager : MonoBehaviour
                 else if (reward.ItemGUID > 0)
                 {
                     todayUI.SetGetItemICON("Icon_Materials");
-                    S_Item_Tmp itemTmp = GameDataDB.ItemDB.GetData((int)reward.ItemGUID);
+                    S_Item_Tmp itemTmp = GameDataDB.ItemDB.GetData(reward.ItemGUID);
                     if (itemTmp != null)
                         todayUI.SetGetItemName(itemTmp.Name);
                     else
@@ -222,7 +222,7 @@ public class DailyLodUIManager : MonoBehaviour
                 {
                     todayUI.SetNextItemICON("Icon_Clothes");
 
-                    S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData((int)reward.ClothesGUID);
+                    S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(reward.ClothesGUID);
                     if (clothesTmp != null)
                         todayUI.SetNextItemName(clothesTmp.Name);
                     else
@@ -252,7 +252,7 @@ public class DailyLodUIManager : MonoBehaviour
                 else if (reward.ItemGUID > 0)
                 {
                     todayUI.SetNextItemICON("Icon_Materials");
-                    S_Item_Tmp itemTmp = GameDataDB.ItemDB.GetData((int)reward.ItemGUID);
+                    S_Item_Tmp itemTmp = GameDataDB.ItemDB.GetData(reward.ItemGUID);
                     if (itemTmp != null)
                         todayUI.SetNextItemName(itemTmp.Name);
                     else

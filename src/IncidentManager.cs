@@ -375,7 +375,7 @@ public class IncidentManager : MonoBehaviour {
 			UIFade.FadeOutFadeIn(null, getAssistanceTable.gameObject);
 			//填入事件ID，這個id用來丟回文時用，得到回文人資料後setContent
 			if(message != null)
-				getAssistanceTable.offlineMsgID			= (int)message.iID;
+				getAssistanceTable.offlineMsgID			= message.iID;
 			if(message != null)
 			{
 				string con				= string.Format(SentenceManager.GetSystemSentence(5020),

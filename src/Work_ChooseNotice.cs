@@ -248,7 +248,7 @@ public class Work_ChooseNotice : MonoBehaviour {
             if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData.ContainsKey(noticeGUID))
             {
                 S_NoticeData myNoticeData = SWDApplication.instance.roleSystem.m_PlayerRoleData.sNoticeData[noticeGUID];
-                S_Notice_Tmp notice_Tmp_tmp = GameDataDB.NoticeDB.GetData((int)myNoticeData.iDBFID);
+                S_Notice_Tmp notice_Tmp_tmp = GameDataDB.NoticeDB.GetData(myNoticeData.iDBFID);
                 if (Company != null)
                 {
                     int playSceneGUID = SWDApplication.instance.noticeSystem.GetNoticeScene(notice_Tmp_tmp.CompanyGUID);
