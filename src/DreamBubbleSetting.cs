@@ -195,7 +195,7 @@ public class DreamBubbleSetting : MonoBehaviour
         DreamBubbleKind kind = null;
         // The integer Range excludes the upper bound. With weights 2 and 3, the roll is 0..4: 0-1
         // picks the first switch and 2-4 picks the second.
-        int random = (int)UnityEngine.Random.Range(0, totalWeight);
+        int random = UnityEngine.Random.Range(0, totalWeight);
         for (int i = 0; i < switches.Count; ++i)
         {
             if (random < switches[i].weights)
@@ -251,7 +251,7 @@ public class DreamBubbleSetting : MonoBehaviour
             totalWeight += switches[i].weights;
 
         DreamBubbleKind kind = null;
-        int random = (int)UnityEngine.Random.Range(0, totalWeight);
+        int random = UnityEngine.Random.Range(0, totalWeight);
         for (int i = 0; i < switches.Count; ++i)
         {
             if (random < switches[i].weights)
@@ -283,7 +283,7 @@ public class DreamBubbleKind
 
         // The pool is looked up by prefab name. If the pool yields nothing, a new instance is
         // created instead.
-        GameObject go = (GameObject)ObjectPool.GetObject(ball.name, false);
+        GameObject go = ObjectPool.GetObject(ball.name, false);
         if (go == null)
             go = UnityEngine.Object.Instantiate(ball.gameObject) as GameObject;
 

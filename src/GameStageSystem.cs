@@ -62,7 +62,7 @@ public class GameStageSystem : MonoBehaviour
                 return;
 
             }
-            GameObject stageObject = Instantiate((GameObject)stagePrefab) as GameObject;
+            GameObject stageObject = Instantiate(stagePrefab) as GameObject;
             stageObject.transform.parent = transform;
             stageObject.transform.position = Vector3.zero;
             stageObject.transform.localScale = Vector3.one;
@@ -194,7 +194,7 @@ public class GameStageSystem : MonoBehaviour
                     return;
 
                 }
-                GameObject stageObject = Instantiate((GameObject)stagePrefab) as GameObject;
+                GameObject stageObject = Instantiate(stagePrefab) as GameObject;
                 stageObject.transform.parent = transform;
                 stageObject.transform.position = Vector3.zero;
                 stageObject.transform.localScale = Vector3.one;
