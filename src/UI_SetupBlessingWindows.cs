@@ -78,7 +78,7 @@ public class UI_SetupBlessingWindows : MonoBehaviour
             return;
         }
 
-        GameObject texObj = ResourceManager.Instance.GetGameObjectPrefab("BlessingWindows") as GameObject;
+        GameObject texObj = ResourceManager.Instance.GetGameObjectPrefab("BlessingWindows");
         if (texObj == null)
         {
             if (onFinished != null)
@@ -98,7 +98,7 @@ public class UI_SetupBlessingWindows : MonoBehaviour
 
 	public static void ShowMessage(string message, AutoMessageSystem.OnMessageFinishedHandler onFinished)
 	{
-		GameObject texObj = ResourceManager.Instance.GetGameObjectPrefab("BlessingWindows") as GameObject;
+		GameObject texObj = ResourceManager.Instance.GetGameObjectPrefab("BlessingWindows");
 		if (texObj == null)
 		{
 			if (onFinished != null)

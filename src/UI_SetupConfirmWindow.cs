@@ -64,7 +64,7 @@ public class UI_SetupConfirmWindow : MonoBehaviour
         S_Item_Tmp itemTmp = GameDataDB.ItemDB.GetData(itemID);
         if(itemTmp != null)
         {
-            UIAtlas ui = ResourceManager.Instance.GetUI(itemTmp.IconAtlas) as UIAtlas;
+            UIAtlas ui = ResourceManager.Instance.GetUI(itemTmp.IconAtlas);
             if (ui != null)
             {
                 lessItemIcon.atlas = ui;

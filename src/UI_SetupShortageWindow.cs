@@ -38,7 +38,7 @@ public class UI_SetupShortageWindow : MonoBehaviour
 			S_Item_Tmp item = GameDataDB.ItemDB.GetData(itemID);
 			if(item != null)
 			{
-				UIAtlas atlas = ResourceManager.Instance.GetUI(item.IconAtlas) as UIAtlas;
+				UIAtlas atlas = ResourceManager.Instance.GetUI(item.IconAtlas);
 				if (atlas != null && uiSprItemType != null)
 				{
 					uiSprItemType.atlas = atlas;
