@@ -35,10 +35,9 @@ public class EffectController : MonoBehaviour
 	private void setSound (AudioClip clip, System.Object Data)
 	{
 		AudioSource audioSource = this.GetComponent<AudioSource>();
-		AudioClip audio = clip as AudioClip;
-		if(audioSource != null && audio != null)
+		if(audioSource != null && clip != null)
 		{
-			audioSource.PlayOneShot(audio, SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundSEVolume));
+			audioSource.PlayOneShot(clip, SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundSEVolume));
 			Debug.LogWarning("SOUND_SE_VOLUME : " + SWDApplication.instance.gsScript.AccountGetFloat(ENUM_GlobalPrefsFloat.SystemSoundSEVolume));
 		}
 		else
