@@ -412,7 +412,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                     }
                 }
 
-                SWDApplication.instance.wardrobeSystem.DelayChangeWears(WearMode.Normal, (ENUM_ClothesImage)SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage);
+                SWDApplication.instance.wardrobeSystem.DelayChangeWears(WearMode.Normal, SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.emClothesImage);
                 SWDApplication.instance.wardrobeSystem.RemoveWardrobeUI(0.4f);
                 break;
             case ReturnEvent.Work:

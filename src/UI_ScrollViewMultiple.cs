@@ -170,7 +170,7 @@ public class UI_ScrollViewMultiple : MonoBehaviour {
             Vector3 lv3_TargetPos = m_SourceObject.transform.localPosition;
 
             for (int i = 0; i < m_Element.Count; i++) {
-                IScrollViewElement lelement = m_Element[i] as IScrollViewElement;
+                IScrollViewElement lelement = m_Element[i];
                 lelement.Invalidate(true);
 
                 if (li_Line > m_Line - 1) {
