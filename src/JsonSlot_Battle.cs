@@ -56,9 +56,9 @@ public class JsonSlot_Battle : BaseHandler
 
             if (v.Result == 0)
             {
-                // Any nonzero iListEmpty counts as having data; only 0 means the list is empty.
-                bool haveData = (v.iListEmpty != 0);
-                SWDApplication.instance.battleSystem.BattleOpenUIResult(haveData);
+                // Any nonzero iListEmpty means the server's rival list is empty; only 0 means it has rivals.
+                bool listEmpty = (v.iListEmpty != 0);
+                SWDApplication.instance.battleSystem.BattleOpenUIResult(listEmpty);
             }
         }
 
