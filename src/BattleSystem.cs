@@ -556,22 +556,22 @@ public class BattleSystem {
 
 		m_BattleManager.SetBattleReward(battlePlayResult.iOldRank, battlePlayResult.iNewRank, battlePlayResult.iAddViews);
 
-        string rankUp = "--";
-        string rankDown = "--";
-        // The rank-up area is named from the entry at iDBFID - 1 and the lower one from iDBFID;
+        string pastArea = "--";
+        string newArea = "--";
+        // The past area is named from the entry at iDBFID - 1 and the new area from iDBFID;
         // "--" stays when an entry is missing.
         S_Battle_Tmp battle_tmp = GameDataDB.BattleDB.GetData(m_BattleData.iDBFID - 1);
         if (battle_tmp != null)
         {
-            rankUp = battle_tmp.Name;
+            pastArea = battle_tmp.Name;
         }
         battle_tmp = GameDataDB.BattleDB.GetData(m_BattleData.iDBFID);
         if (battle_tmp != null)
         {
-            rankDown = battle_tmp.Name;
+            newArea = battle_tmp.Name;
         }
 
-		m_BattleManager.SetRankUpNextArea(rankUp, rankDown);
+		m_BattleManager.SetRankUpNextArea(pastArea, newArea);
 
 		// Resetting the timer and empty flag forces a full target refresh on the next arena open.
 		m_NextRequestTargetListTime = S_Tools.GetServerDateTime();
