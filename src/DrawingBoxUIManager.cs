@@ -133,7 +133,7 @@ public class DrawingBoxUIManager : MonoBehaviour
     /// <summary>
     /// Ten-draw result GUIDs kept until the reveal UI has faded in.
     /// </summary>
-    private int[] temp_1;
+    private int[] m_TenDrawGUIDs;
     private bool[] m_Alternates;
 
     private Vector3 targetPosition = new Vector3(-0.99f, -0.96f, 1f);
@@ -221,10 +221,10 @@ public class DrawingBoxUIManager : MonoBehaviour
     {
         //Set GUID
         //------------------//
-        S_DrawingBox_Tmp temp_0 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
-        drawingBoxGUID = temp_0.GUID;
-        S_DrawingBox_Tmp temp_1 = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
-        showNpc = temp_1.ShowNPC;
+        S_DrawingBox_Tmp currTmp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
+        drawingBoxGUID = currTmp.GUID;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
+        showNpc = drawingBoxTmp.ShowNPC;
         //------------------//
 
         CreateAllBGs();
@@ -510,8 +510,8 @@ public class DrawingBoxUIManager : MonoBehaviour
     {
         // showNpc is read through drawingBoxGUID, which Update refreshes every frame, so it
         // follows the box already switched to.
-        S_DrawingBox_Tmp temp_0 = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
-        showNpc = temp_0.ShowNPC;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
+        showNpc = drawingBoxTmp.ShowNPC;
 
         DrawingBoxSystem.EachData data = obj as DrawingBoxSystem.EachData;
         SetAllUI(data);
@@ -709,16 +709,16 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         // The current box and its FreeType are read again every frame, so the free-draw cooldown
         // display follows page changes without a separate refresh.
-        S_DrawingBox_Tmp temp_9 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
-        drawingBoxGUID = temp_9.GUID;
-        S_DrawingBox_Tmp temp_10 = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
-        drawingFreetype = temp_10.FreeType;
+        S_DrawingBox_Tmp currTmp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
+        drawingBoxGUID = currTmp.GUID;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
+        drawingFreetype = drawingBoxTmp.FreeType;
 
         if (drawingBoxGUID != 0)
         {
             if (GameDataDB.GetFunctionSwitchValue(ENUM_FunctionSwitchType.ENUM_FunctionSwitchType_42) == 1)
             {
-                if (temp_9.FreeType != 0)
+                if (currTmp.FreeType != 0)
                 {
                     int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawingBoxGUID);
 
@@ -899,12 +899,12 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         //Avatar Init
         //--------------------------//
-        S_DrawingBox_Tmp temp_2 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
-        drawingBoxGUID = temp_2.GUID;
+        S_DrawingBox_Tmp currTmp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
+        drawingBoxGUID = currTmp.GUID;
         int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawingBoxGUID);//免費物開啟
-        S_DrawingBox_Tmp temp_3 = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
-        showNpc = temp_3.ShowNPC;
-        drawingFreetype = temp_3.FreeType;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawingBoxGUID);
+        showNpc = drawingBoxTmp.ShowNPC;
+        drawingFreetype = drawingBoxTmp.FreeType;
 
         //從星系進入活動
         m_StarCamera = GameObject.Find("StarCamera");
@@ -974,10 +974,10 @@ public class DrawingBoxUIManager : MonoBehaviour
         // SetCheckBox.
         m_Operable = false;
 
-        S_DrawingBox_Tmp temp_4 = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
-        int drawBoxGUID = temp_4.GUID;
-        S_DrawingBox_Tmp temp_5 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
-        ENUM_DrawingBoxFreeType freetype = temp_5.FreeType;
+        S_DrawingBox_Tmp currTmp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
+        int drawBoxGUID = currTmp.GUID;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
+        ENUM_DrawingBoxFreeType freetype = drawingBoxTmp.FreeType;
         int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
 
         SetCheckBox(lottery.raffleMode);
@@ -1319,8 +1319,8 @@ public class DrawingBoxUIManager : MonoBehaviour
 
         S_DrawingBox_Tmp temp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         int drawBoxGUID = temp.GUID;
-        S_DrawingBox_Tmp temp_2 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
-        ENUM_DrawingBoxFreeType freetype = temp_2.FreeType;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
+        ENUM_DrawingBoxFreeType freetype = drawingBoxTmp.FreeType;
 
         switch (mode)
         {
@@ -1448,8 +1448,8 @@ public class DrawingBoxUIManager : MonoBehaviour
         S_DrawingBox_Tmp temp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         int drawBoxGUID = temp.GUID;
         bool free = false;
-        S_DrawingBox_Tmp temp_2 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
-        ENUM_DrawingBoxFreeType freetype = temp_2.FreeType;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
+        ENUM_DrawingBoxFreeType freetype = drawingBoxTmp.FreeType;
         free = SWDApplication.instance.drawingBoxSystem.CanDrawingBoxFree(freetype);
         int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
         switch (m_ChooseMode)
@@ -1582,8 +1582,8 @@ public class DrawingBoxUIManager : MonoBehaviour
         have = SWDApplication.instance.roleSystem.GetItemCount(19);
         S_DrawingBox_Tmp temp = SWDApplication.instance.drawingBoxSystem.GetCurrTmp();
         int drawBoxGUID = temp.GUID;
-        S_DrawingBox_Tmp temp_2 = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
-        ENUM_DrawingBoxFreeType freetype = temp_2.FreeType;
+        S_DrawingBox_Tmp drawingBoxTmp = GameDataDB.DrawingBoxDB.GetData(drawBoxGUID);
+        ENUM_DrawingBoxFreeType freetype = drawingBoxTmp.FreeType;
         int cooldownSeconds = SWDApplication.instance.drawingBoxSystem.GetDrawingBoxFree(drawBoxGUID);
         // A single draw picks free first when the cooldown is zero, then coupons, then diamonds.
         // The free check here looks at FreeType and switch 42, the same as SetCheckBox.
@@ -1660,10 +1660,10 @@ public class DrawingBoxUIManager : MonoBehaviour
             case ENUM_WheelMode.TenTimes:
                 if (m_ObtainUI != null)
                 {
-                    // temp_1 and m_Alternates are filled by PlayObtain before this reveal UI is
+                    // m_TenDrawGUIDs and m_Alternates are filled by PlayObtain before this reveal UI is
                     // built, so the ten-draw reveal plays results already received. The append
                     // count is scaled by a fixed 10 rather than define 2101.
-                    m_ObtainUI.play(temp_1, m_Alternates, SWDApplication.instance.drawingBoxSystem.GetAppendGUID(), SWDApplication.instance.drawingBoxSystem.GetAppendCount() * 10);
+                    m_ObtainUI.play(m_TenDrawGUIDs, m_Alternates, SWDApplication.instance.drawingBoxSystem.GetAppendGUID(), SWDApplication.instance.drawingBoxSystem.GetAppendCount() * 10);
                 }
                 break;
             default:
@@ -1686,7 +1686,7 @@ public class DrawingBoxUIManager : MonoBehaviour
             case ENUM_WheelMode.TenTimes:
                 // Results are stored before CraeteObtainAndPlay because the reveal reads them only
                 // after its fade-in finishes.
-                temp_1 = sDrawingBoxDataGUID;
+                m_TenDrawGUIDs = sDrawingBoxDataGUID;
                 m_Alternates = new bool[sAlternates.Length];
                 for (int i = 0; i < m_Alternates.Length; i++)
                 {
