@@ -102,8 +102,8 @@ public class Activity_EntranceButton : MonoBehaviour
 		m_IsClose = true;
 		// Only scans types 0 to 20 to set haveAnyActivity, and stops at the first type that has
 		// announcements.
-		int num = 21;
-		for (int i = 0; i < num; i++)
+		int typeCount = 21;
+		for (int i = 0; i < typeCount; i++)
 		{
 			List<ActivityAnno> annoData = SWDApplication.instance.activitySystem.GetAnnoData((ENUM_ActivityType)i);
 			if (annoData != null && annoData.Count != 0)
@@ -160,12 +160,12 @@ public class Activity_EntranceButton : MonoBehaviour
 		}
 		// False means closing in order to open the chosen event scene; true means a plain return
 		// to the previous screen.
-		bool flag2 = (bool)isReturn;
-		if (!flag2)
+		bool plainReturn = (bool)isReturn;
+		if (!plainReturn)
 		{
 			SWDApplication.instance.activitySystem.CreateActivityScene(m_ActivityType);
 		}
-		else if (flag2 == flag)
+		else if (plainReturn == flag)
 		{
 			if (uiManagerParent != null)
 			{
@@ -288,9 +288,9 @@ public class Activity_EntranceButton : MonoBehaviour
 		{
 			allAnnos.Sort(delegate(ActivityAnno x, ActivityAnno y)
 			{
-				int num2 = x.beginData.CompareTo(y.beginData);
+				int beginCompare = x.beginData.CompareTo(y.beginData);
 				// Newest begin time first; equal begin times fall back to ascending GUID.
-				return (num2 != 0) ? y.beginData.CompareTo(x.beginData) : x.guid.CompareTo(y.guid);
+				return (beginCompare != 0) ? y.beginData.CompareTo(x.beginData) : x.guid.CompareTo(y.guid);
 			});
 			List<ActivityAnno> list = new List<ActivityAnno>();
 			list = allAnnos.FindAll((ActivityAnno _Anno) => _Anno.activityType == ENUM_ActivityType.ENUM_ActivityType_3);
@@ -302,14 +302,14 @@ public class Activity_EntranceButton : MonoBehaviour
 				}
 				list.Sort(delegate(ActivityAnno x, ActivityAnno y)
 				{
-					int num = x.beginData.CompareTo(y.beginData);
-					return (num != 0) ? y.beginData.CompareTo(x.beginData) : x.guid.CompareTo(y.guid);
+					int beginCompare = x.beginData.CompareTo(y.beginData);
+					return (beginCompare != 0) ? y.beginData.CompareTo(x.beginData) : x.guid.CompareTo(y.guid);
 				});
 				// Inserting from the back keeps type 3's sorted order while placing it ahead of
 				// every other banner.
-				for (int num = list.Count - 1; num >= 0; num--)
+				for (int i = list.Count - 1; i >= 0; i--)
 				{
-					allAnnos.Insert(0, list[num]);
+					allAnnos.Insert(0, list[i]);
 				}
 			}
 		}
@@ -472,17 +472,17 @@ public class Activity_EntranceButton : MonoBehaviour
 	{
 		if (m_AllBoxs != null)
 		{
-			bool flag = false;
+			bool anyNotify = false;
 			for (int i = 0; i < m_AllBoxs.Count; i++)
 			{
 				if (m_AllBoxs[i].IsNotify())
 				{
-					flag = true;
+					anyNotify = true;
 					break;
 				}
 			}
-			SWDApplication.instance.activitySystem.EntranceNotifyEnable(flag);
-			EnableNotify(flag);
+			SWDApplication.instance.activitySystem.EntranceNotifyEnable(anyNotify);
+			EnableNotify(anyNotify);
 		}
 	}
 
