@@ -102,7 +102,7 @@ public class Activity_EntranceButton : MonoBehaviour
 		m_IsClose = true;
 		// Only scans types 0 to 20 to set haveAnyActivity, and stops at the first type that has
 		// announcements.
-		int typeCount = 21;
+		int typeCount = (int)ENUM_ActivityType.ENUM_ActivityType_Max;
 		for (int i = 0; i < typeCount; i++)
 		{
 			List<ActivityAnno> annoData = SWDApplication.instance.activitySystem.GetAnnoData((ENUM_ActivityType)i);
