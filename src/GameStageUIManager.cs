@@ -366,31 +366,31 @@ public class GameStageUIManager : MonoBehaviour
 	
 	private void MainUIFadeOut()
 	{
-		float num = 0f;
+		float fadeSeconds = 0f;
 		if (mainUIControlGO != null)
 		{
 			Animation component = mainUIControlGO.GetComponent<Animation>();
 			if (component != null)
 			{
-				int num2 = 0;
+				int clipIndex = 0;
 				// Only the second clip in the Animation component is played as the fade. If there
 				// is no second clip, the wait is 0 and the score callback runs right away.
 				foreach (object obj in component)
 				{
-					if (num2 == 1)
+					if (clipIndex == 1)
 					{
 						AnimationState animationState = (AnimationState)obj;
 						if (animationState != null)
 						{
-							num = animationState.length;
+							fadeSeconds = animationState.length;
 							component.Play(animationState.name);
 						}
 					}
-					num2++;
+					clipIndex++;
 				}
 			}
 		}
-		base.Invoke("PlayScore", num);
+		base.Invoke("PlayScore", fadeSeconds);
 	}
 	
 	private void PlayScore()
@@ -720,22 +720,22 @@ public class GameStageUIManager : MonoBehaviour
 		{
 			m_MaxSec = maxSec;
 		}
-		float num = sec / m_MaxSec;
-		num = Mathf.Clamp01(num);
-		SetTimeBarValue(num);
+		float progress = sec / m_MaxSec;
+		progress = Mathf.Clamp01(progress);
+		SetTimeBarValue(progress);
 		if (sec <= 5f && null != m_TimeFlicker)
 		{
 			m_TimeFlicker.SetActive(true);
 		}
-		int num2 = Mathf.CeilToInt(sec);
-		num2 = Mathf.Max(num2, 0);
+		int wholeSec = Mathf.CeilToInt(sec);
+		wholeSec = Mathf.Max(wholeSec, 0);
 		// The label and the pulse update only when the rounded-up whole second changes. This keeps
 		// the pulse to at most once per second during the final 5 seconds.
-		if (m_CurrShowSec == num2)
+		if (m_CurrShowSec == wholeSec)
 		{
 			return;
 		}
-		m_CurrShowSec = num2;
+		m_CurrShowSec = wholeSec;
 		string arg = (m_CurrShowSec <= 5) ? SWDApplication.ConvertColorToHexCode(m_SecUrgentColor) : SWDApplication.ConvertColorToHexCode(m_SecNormalColor);
 		if (null != uiLabCurrSec)
 		{
@@ -1066,23 +1066,23 @@ public class GameStageUIManager : MonoBehaviour
 			kind.Ball.transform.parent = uiPnlCenter.transform;
 			kind.Ball.transform.localScale = Vector3.one;
 			kind.Ball.SetStageType(stageType);
-			float num = 0f;
-			float num2 = 0f;
+			float spreadWidth = 0f;
+			float spreadHeight = 0f;
 			DreamBubbleSystem dreamBubbleSystem = m_GameSystem as DreamBubbleSystem;
 			if (dreamBubbleSystem != null)
 			{
 				// The spread comes from the board size in ball cells. A 5x4 board gives 440 by 330
 				// units, and positions are picked within ±220 and ±165 of the panel centre. Other
 				// stage types use the panel view size minus one ball instead.
-				num = 110f * (float)(dreamBubbleSystem.GetWidth() - 1);
-				num2 = 110f * (float)(dreamBubbleSystem.GetHeight() - 1);
+				spreadWidth = 110f * (float)(dreamBubbleSystem.GetWidth() - 1);
+				spreadHeight = 110f * (float)(dreamBubbleSystem.GetHeight() - 1);
 			}
 			else
 			{
-				num = uiPnlCenter.GetViewSize().x - 110f;
-				num2 = uiPnlCenter.GetViewSize().y - 110f;
+				spreadWidth = uiPnlCenter.GetViewSize().x - 110f;
+				spreadHeight = uiPnlCenter.GetViewSize().y - 110f;
 			}
-			kind.Ball.transform.localPosition = new Vector3(UnityEngine.Random.Range(-num * 0.5f, num * 0.5f), UnityEngine.Random.Range(-num2 * 0.5f, num2 * 0.5f), kind.Ball.transform.localPosition.z);
+			kind.Ball.transform.localPosition = new Vector3(UnityEngine.Random.Range(-spreadWidth * 0.5f, spreadWidth * 0.5f), UnityEngine.Random.Range(-spreadHeight * 0.5f, spreadHeight * 0.5f), kind.Ball.transform.localPosition.z);
 			kind.Ball.gameObject.SetActive(false);
 			kind.Ball.gameObject.SetActive(true);
 		}
@@ -1221,13 +1221,13 @@ public class GameStageUIManager : MonoBehaviour
 			m_FTs = new List<Transform>(m_FixedTrans);
 		}
 		Transform transform = null;
-		int num = 0;
+		int tries = 0;
 		// Tries up to 500 random draws for a point not in the recent queue. If the remaining pool
 		// holds only recent points, every draw fails and the fallback below takes any point from
 		// the pool.
-		while (num < 500)
+		while (tries < 500)
 		{
-			num++;
+			tries++;
 			transform = m_FTs[UnityEngine.Random.Range(0, m_FTs.Count)];
 			if (m_Foolproofs.Contains(transform))
 			{
@@ -1410,16 +1410,16 @@ public class GameStageUIManager : MonoBehaviour
 	/// </summary>
 	public void CreateEffectBallMove(EGameEffectType type, Vector3 position, float lift)
 	{
-		int num = (int)type - 1;
-		if (num < 0)
+		int prefabIndex = (int)type - 1;
+		if (prefabIndex < 0)
 		{
 			return;
 		}
-		if (effectPrefabs == null || num >= effectPrefabs.Length)
+		if (effectPrefabs == null || prefabIndex >= effectPrefabs.Length)
 		{
 			return;
 		}
-		GameEffectControl gameEffectControl = effectPrefabs[num];
+		GameEffectControl gameEffectControl = effectPrefabs[prefabIndex];
 		if (gameEffectControl == null)
 		{
 			return;
