@@ -77,12 +77,12 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 	/// </summary>
 	public void Minus(int value)
 	{
-		int result = 0;
-		if (int.TryParse(textTmp, out result))
+		int shownValue = 0;
+		if (int.TryParse(textTmp, out shownValue))
 		{
-			result -= value;
-			result = Mathf.Max(0, result);
-			textTmp = result.ToString();
+			shownValue -= value;
+			shownValue = Mathf.Max(0, shownValue);
+			textTmp = shownValue.ToString();
 			textLabel.text = textTmp;
 		}
 	}
@@ -98,11 +98,11 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 		{
 			return;
 		}
-		if (int.TryParse(textTmp, out var result))
+		if (int.TryParse(textTmp, out var shownValue))
 		{
 			// Reached only when textTmp parsed as an integer; data text that does not parse is
 			// shown at once.
-			if (!int.TryParse(GetDataText(), out var num) || num < result)
+			if (!int.TryParse(GetDataText(), out var dataValue) || dataValue < shownValue)
 			{
 				textTmp = GetDataText();
 				textLabel.text = textTmp;
@@ -114,14 +114,14 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 			}
 			// One step every 0.025 s. Gaps larger than 10 move 30% of the distance, otherwise one
 			// at a time. From 0 to 100 the steps are +30, +21, +15, and so on.
-			float num2 = 0.025f;
+			float stepInterval = 0.025f;
 			m_Timer += Time.deltaTime;
-			if (!(m_Timer < num2))
+			if (!(m_Timer < stepInterval))
 			{
 				m_Timer = 0f;
-				int num3 = num - result;
-				num3 = ((Mathf.Abs(num3) > 10) ? Mathf.RoundToInt((float)num3 * 0.3f) : ((num3 < 0) ? (-1) : 1));
-				textTmp = (result + num3).ToString();
+				int step = dataValue - shownValue;
+				step = ((Mathf.Abs(step) > 10) ? Mathf.RoundToInt((float)step * 0.3f) : ((step < 0) ? (-1) : 1));
+				textTmp = (shownValue + step).ToString();
 				textLabel.text = textTmp;
 				if (GetDataText().Equals(textTmp))
 				{
@@ -172,12 +172,12 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 			break;
 		case DataType.RoleFriendApply:
 		{
-			int num = SWDApplication.instance.roleSystem.m_PlayerRoleData.sApplyData.Count;
-			if (num > SWDApplication.instance.roleSystem.GetRole_ApplyCount())
+			int applyCount = SWDApplication.instance.roleSystem.m_PlayerRoleData.sApplyData.Count;
+			if (applyCount > SWDApplication.instance.roleSystem.GetRole_ApplyCount())
 			{
-				num = SWDApplication.instance.roleSystem.GetRole_ApplyCount();
+				applyCount = SWDApplication.instance.roleSystem.GetRole_ApplyCount();
 			}
-			result = num.ToString();
+			result = applyCount.ToString();
 			break;
 		}
 		case DataType.SalonPurchasePriceMoney:
@@ -188,9 +188,9 @@ public class UI_GetValueWithRoleData : MonoBehaviour
 			break;
 		case DataType.AddAPSec:
 		{
-			int num2 = SWDApplication.instance.roleSystem.surplusTime;
+			int surplusSeconds = SWDApplication.instance.roleSystem.surplusTime;
 			// Seconds formatted as mm:ss, for example 125 gives "02:05".
-			result = (num2 / 60).ToString("00") + ":" + (num2 % 60).ToString("00");
+			result = (surplusSeconds / 60).ToString("00") + ":" + (surplusSeconds % 60).ToString("00");
 			break;
 		}
 		case DataType.LoveDateRemainTime:
