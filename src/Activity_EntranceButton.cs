@@ -365,32 +365,32 @@ public class Activity_EntranceButton : MonoBehaviour
 	/// </summary>
 	private List<ActivityAnno> NewSortAnno(List<ActivityAnno> allAnnos)
 	{
-		List<ActivityAnno> list = new List<ActivityAnno>();
-		List<ActivityAnno> list2 = new List<ActivityAnno>();
+		List<ActivityAnno> sortedAnnos = new List<ActivityAnno>();
+		List<ActivityAnno> matches = new List<ActivityAnno>();
 		SortedDictionary<string, S_ActBulletin_Tmp> dataDictionary = GameDataDB.ActBulletinDB.GetDataDictionary();
-		List<int> list3 = new List<int>();
-		foreach (KeyValuePair<string, S_ActBulletin_Tmp> item2 in dataDictionary)
+		List<int> bulletinGUIDs = new List<int>();
+		foreach (KeyValuePair<string, S_ActBulletin_Tmp> pair in dataDictionary)
 		{
-			list3.Add(item2.Value.GUID);
+			bulletinGUIDs.Add(pair.Value.GUID);
 		}
-		list3.Sort(delegate(int x, int y)
+		bulletinGUIDs.Sort(delegate(int x, int y)
 		{
 			return x.CompareTo(y);
 		});
-		for (int i = 0; i < list3.Count; i++)
+		for (int i = 0; i < bulletinGUIDs.Count; i++)
 		{
-			S_ActBulletin_Tmp item = GameDataDB.ActBulletinDB.GetData(list3[i]);
+			S_ActBulletin_Tmp item = GameDataDB.ActBulletinDB.GetData(bulletinGUIDs[i]);
 			if (item == null)
 			{
 				continue;
 			}
-			list2.Clear();
+			matches.Clear();
 			if (IsPluralType(item.ActBulletin_Type))
 			{
 				if (item.ActBulletin_Type.Equals(17))
 				{
-					list2.Clear();
-					list2 = allAnnos.FindAll((ActivityAnno _Data) => item.ActBulletin_Type.Equals((int)_Data.activityType) && _Data.guid.Equals(item.GUID));
+					matches.Clear();
+					matches = allAnnos.FindAll((ActivityAnno _Data) => item.ActBulletin_Type.Equals((int)_Data.activityType) && _Data.guid.Equals(item.GUID));
 				}
 				else
 				{
@@ -398,20 +398,20 @@ public class Activity_EntranceButton : MonoBehaviour
 					{
 						continue;
 					}
-					list2 = allAnnos.FindAll((ActivityAnno _Data) => _Data.guid == item.ActBulletin_GUID && (int)_Data.activityType == item.ActBulletin_Type);
+					matches = allAnnos.FindAll((ActivityAnno _Data) => _Data.guid == item.ActBulletin_GUID && (int)_Data.activityType == item.ActBulletin_Type);
 				}
 			}
 			else
 			{
-				list2 = allAnnos.FindAll((ActivityAnno _Data) => (int)_Data.activityType == item.ActBulletin_Type);
+				matches = allAnnos.FindAll((ActivityAnno _Data) => (int)_Data.activityType == item.ActBulletin_Type);
 			}
-			if (list2 != null && list2.Count != 0)
+			if (matches != null && matches.Count != 0)
 			{
-				list2[0].acURL = item.ActURL;
-				list.Add(list2[0]);
+				matches[0].acURL = item.ActURL;
+				sortedAnnos.Add(matches[0]);
 			}
 		}
-		return list;
+		return sortedAnnos;
 	}
 
 	public bool IsPluralType(int iType)
