@@ -477,8 +477,8 @@ public class GameStageUIManager : MonoBehaviour
 				UnityEngine.Object.Destroy(component);
 			}
 			RenderQueueModifier componentInChildren = gameObject.GetComponentInChildren<RenderQueueModifier>();
-			UIWidget component2 = effectBaseGO.GetComponent<UIWidget>();
-			componentInChildren.m_target = component2;
+			UIWidget targetWidget = effectBaseGO.GetComponent<UIWidget>();
+			componentInChildren.m_target = targetWidget;
 			gameObject.AddComponent<ObjPoolRecycle_Partical>();
 			ObjectPool.NewObjectPool("BubbleBoom", gameObject, 8, 20);
 		}
@@ -974,33 +974,33 @@ public class GameStageUIManager : MonoBehaviour
 	/// </summary>
 	public GameObject CreateLineEffect(Vector3 pos_1, Vector3 pos_2)
 	{
-		GameObject gameObject = null;
+		GameObject linePrefab = null;
 		if (Mathf.Abs(pos_1.x - pos_2.x) < 0.1f)
 		{
-			gameObject = m_LinePrefabs[2];
+			linePrefab = m_LinePrefabs[2];
 		}
 		else if (Mathf.Abs(pos_1.y - pos_2.y) < 0.1f)
 		{
-			gameObject = m_LinePrefabs[0];
+			linePrefab = m_LinePrefabs[0];
 		}
 		else if (pos_1.x - pos_2.x > 0.1f && pos_1.y - pos_2.y > 0.1f)
 		{
-			gameObject = m_LinePrefabs[1];
+			linePrefab = m_LinePrefabs[1];
 		}
 		else if (pos_1.x - pos_2.x < 0.1f && pos_1.y - pos_2.y < 0.1f)
 		{
-			gameObject = m_LinePrefabs[1];
+			linePrefab = m_LinePrefabs[1];
 		}
 		else
 		{
-			gameObject = m_LinePrefabs[3];
+			linePrefab = m_LinePrefabs[3];
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-		gameObject2.transform.parent = gameObject.transform.parent;
-		gameObject2.transform.localScale = Vector3.one;
-		gameObject2.transform.position = (pos_1 + pos_2) * 0.5f;
-		gameObject2.SetActive(true);
-		return gameObject2;
+		GameObject line = UnityEngine.Object.Instantiate(linePrefab) as GameObject;
+		line.transform.parent = linePrefab.transform.parent;
+		line.transform.localScale = Vector3.one;
+		line.transform.position = (pos_1 + pos_2) * 0.5f;
+		line.SetActive(true);
+		return line;
 	}
 	
 	public void CreateEffect(GameObject effectPrefab, Vector3 pos)
@@ -1173,10 +1173,10 @@ public class GameStageUIManager : MonoBehaviour
 				{
 					component.Play();
 				}
-				DreamBubbleParabola component2 = kind.Ball.GetComponent<DreamBubbleParabola>();
-				if (component2 != null)
+				DreamBubbleParabola parabola = kind.Ball.GetComponent<DreamBubbleParabola>();
+				if (parabola != null)
 				{
-					component2.SetCameraPath(component);
+					parabola.SetCameraPath(component);
 				}
 			}
 		}
