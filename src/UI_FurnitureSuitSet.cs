@@ -70,18 +70,18 @@ public class UI_FurnitureSuitSet : MonoBehaviour
 	{
 		// Slots past the end of the suit array are filled with 0, so the last page always has four
 		// entries.
-		int num = changePage * GroupNumber;
+		int suitIndex = changePage * GroupNumber;
 		for (int i = 0; i < furnitureSuitsID.Length; i++)
 		{
-			if (num < furnitureSuitArray.Length)
+			if (suitIndex < furnitureSuitArray.Length)
 			{
-				furnitureSuitsID[i] = furnitureSuitArray[num];
+				furnitureSuitsID[i] = furnitureSuitArray[suitIndex];
 			}
 			else
 			{
 				furnitureSuitsID[i] = 0;
 			}
-			num++;
+			suitIndex++;
 		}
 		furSuitList.DelSuit(furnitureSuitsID);
 	}
@@ -105,8 +105,8 @@ public class UI_FurnitureSuitSet : MonoBehaviour
 			ChangePage(--page);
 			// Each arrow keeps its own page counter, so the opposite arrow is told the new page
 			// and reshown.
-			UI_FurnitureSuitSet component2 = RoomSetRight.GetComponent<UI_FurnitureSuitSet>();
-			component2.page = page;
+			UI_FurnitureSuitSet rightArrow = RoomSetRight.GetComponent<UI_FurnitureSuitSet>();
+			rightArrow.page = page;
 			RoomSetRight.SetActive(value: true);
 			break;
 		}
@@ -122,8 +122,8 @@ public class UI_FurnitureSuitSet : MonoBehaviour
 				break;
 			}
 			ChangePage(++page);
-			UI_FurnitureSuitSet component = RoomSetLeft.GetComponent<UI_FurnitureSuitSet>();
-			component.page = page;
+			UI_FurnitureSuitSet leftArrow = RoomSetLeft.GetComponent<UI_FurnitureSuitSet>();
+			leftArrow.page = page;
 			RoomSetLeft.SetActive(value: true);
 			break;
 		}
