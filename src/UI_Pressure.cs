@@ -65,19 +65,19 @@ public class UI_Pressure : MonoBehaviour
 			{
 				this.m_Threshold[i].tween.enabled = false;
 			}
-			bool flag = false;
+			bool thresholdReached = false;
 			// Scanning from the end assumes thresholds are sorted ascending, so the first match is
 			// the highest reached.
 			for (int j = this.m_Threshold.Length - 1; j >= 0; j--)
 			{
 				if (p >= this.m_Threshold[j].threshold)
 				{
-					flag = true;
+					thresholdReached = true;
 					this.m_Threshold[j].tween.enabled = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!thresholdReached)
 			{
 				// Below every threshold, the first tween must be a TweenColor, or this cast gives
 				// null.
