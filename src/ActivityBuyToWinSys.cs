@@ -54,7 +54,7 @@ public class ActivityBuyToWinSys : ActivityBase
 		}
 		int dataSize = GameDataDB.ActBulletinDB.GetDataSize();
 		GameDataDB.ActBulletinDB.ResetByOrder();
-		List<I_BaseDBF> list2 = new List<I_BaseDBF>();
+		List<I_BaseDBF> bulletins = new List<I_BaseDBF>();
 		for (int i = 0; i < dataSize; i++)
 		{
 			S_ActBulletin_Tmp dataByOrder = GameDataDB.ActBulletinDB.GetDataByOrder();
@@ -62,9 +62,9 @@ public class ActivityBuyToWinSys : ActivityBase
 			{
 				continue;
 			}
-			list2.Add(dataByOrder);
+			bulletins.Add(dataByOrder);
 		}
-		return list2;
+		return bulletins;
 	}
 
 	public override void PostGetInformation(int GUID, Callback iCallback)
@@ -80,30 +80,30 @@ public class ActivityBuyToWinSys : ActivityBase
 
 	public override List<ActivityAnno> GetAnnoData()
 	{
-		List<S_ActBulletin_Tmp> list = FindActivityTmp<S_ActBulletin_Tmp>();
-		if (list == null || list.Count == 0)
+		List<S_ActBulletin_Tmp> bulletins = FindActivityTmp<S_ActBulletin_Tmp>();
+		if (bulletins == null || bulletins.Count == 0)
 		{
 			return null;
 		}
-		List<ActivityAnno> list2 = new List<ActivityAnno>();
+		List<ActivityAnno> annos = new List<ActivityAnno>();
 		// One shared instance is overwritten in the loop, so only the last table row ends up in
 		// the banner, and m_GUID takes that same row's GUID.
 		ActivityAnno item = new ActivityAnno();
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < bulletins.Count; i++)
 		{
 			item.activityType = activityType;
-			item.guid = list[i].GUID;
-			item.uiAt = ResourceManager.Instance.GetUI(list[i].ActBulletin_Atlas);
-			item.sprName = list[i].ActBulletin_Pic;
-			item.note = list[i].ActBulletin_Note;
+			item.guid = bulletins[i].GUID;
+			item.uiAt = ResourceManager.Instance.GetUI(bulletins[i].ActBulletin_Atlas);
+			item.sprName = bulletins[i].ActBulletin_Pic;
+			item.note = bulletins[i].ActBulletin_Note;
 			item.note_2 = string.Empty;
 			item.beginData = 0;
 			item.endData = 0;
-			item.acURL = list[i].ActURL;
-			m_GUID = list[i].GUID;
+			item.acURL = bulletins[i].ActURL;
+			m_GUID = bulletins[i].GUID;
 		}
-		list2.Add(item);
-		return list2;
+		annos.Add(item);
+		return annos;
 	}
 
 	public override void IsOpenNotify(int[] parameters)
