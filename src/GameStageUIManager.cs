@@ -1419,20 +1419,20 @@ public class GameStageUIManager : MonoBehaviour
 		{
 			return;
 		}
-		GameEffectControl gameEffectControl = effectPrefabs[prefabIndex];
-		if (gameEffectControl == null)
+		GameEffectControl effectPrefab = effectPrefabs[prefabIndex];
+		if (effectPrefab == null)
 		{
 			return;
 		}
-		GameEffectControl gameEffectControl2 = UnityEngine.Object.Instantiate(gameEffectControl) as GameEffectControl;
-		gameEffectControl2.transform.parent = gameEffectControl.transform.parent;
-		gameEffectControl2.transform.localScale = Vector3.one;
-		gameEffectControl2.transform.position = position;
+		GameEffectControl effect = UnityEngine.Object.Instantiate(effectPrefab) as GameEffectControl;
+		effect.transform.parent = effectPrefab.transform.parent;
+		effect.transform.localScale = Vector3.one;
+		effect.transform.position = position;
 		if (m_CurrEffectCont != null)
 		{
 			m_CurrEffectCont.Stop();
 		}
-		m_CurrEffectCont = gameEffectControl2;
+		m_CurrEffectCont = effect;
 		m_CurrEffectCont.PlayScaleMove(m_EffectTargetPosition.position, lift);
 	}
 }
