@@ -65,21 +65,21 @@ public class Activity_RewardBox : MonoBehaviour
 		// checks below are tried instead.
 		if (data.ClothesGUID > 0)
 		{
-			S_Clothes_Tmp data2 = GameDataDB.ClothesDB.GetData(data.ClothesGUID);
-			if (data2 != null)
+			S_Clothes_Tmp clothesTmp = GameDataDB.ClothesDB.GetData(data.ClothesGUID);
+			if (clothesTmp != null)
 			{
 				if (m_UISprFrame != null)
 				{
 					m_UISprFrame.enabled = true;
 				}
-				UIAtlas uI = ResourceManager.Instance.GetUI(data2.IconAtlas);
-				if (uI != null)
+				UIAtlas atlas = ResourceManager.Instance.GetUI(clothesTmp.IconAtlas);
+				if (atlas != null)
 				{
 					string iSpriteName = string.Empty;
 					BetterList<string> betterList = null;
-					if (uI != null)
+					if (atlas != null)
 					{
-						betterList = uI.GetListOfSprites();
+						betterList = atlas.GetListOfSprites();
 					}
 					if (betterList != null)
 					{
@@ -87,16 +87,16 @@ public class Activity_RewardBox : MonoBehaviour
 						{
 							// Uses the first sprite whose name contains IconPath, so it depends on
 							// the atlas listing order.
-							if (betterList[i].Contains(data2.IconPath))
+							if (betterList[i].Contains(clothesTmp.IconPath))
 							{
 								iSpriteName = betterList[i];
 								break;
 							}
 						}
 					}
-					SetItemICON(iSpriteName, uI, 119);
+					SetItemICON(iSpriteName, atlas, 119);
 				}
-				SetItemName(data2.Name);
+				SetItemName(clothesTmp.Name);
 				return;
 			}
 		}
@@ -104,36 +104,36 @@ public class Activity_RewardBox : MonoBehaviour
 		// money.
 		if (data.Diamond > 0)
 		{
-			UIAtlas uI2 = ResourceManager.Instance.GetUI("CurrencyPic");
+			UIAtlas atlas = ResourceManager.Instance.GetUI("CurrencyPic");
 			SetItemName(SentenceManager.GetSystemSentence(5) + " + " + data.Diamond);
-			SetItemICON("Icon_Gem", uI2, 112);
+			SetItemICON("Icon_Gem", atlas, 112);
 		}
 		else if (data.AP > 0)
 		{
-			UIAtlas uI3 = ResourceManager.Instance.GetUI("CurrencyPic");
+			UIAtlas atlas = ResourceManager.Instance.GetUI("CurrencyPic");
 			SetItemName(SentenceManager.GetSystemSentence(6) + " + " + data.AP);
-			SetItemICON("Icon_Energy", uI3, 112);
+			SetItemICON("Icon_Energy", atlas, 112);
 		}
 		else if (data.Exp > 0)
 		{
-			UIAtlas uI4 = ResourceManager.Instance.GetUI("CurrencyPic");
-			SetItemICON("Icon_Exp", uI4, 112);
+			UIAtlas atlas = ResourceManager.Instance.GetUI("CurrencyPic");
+			SetItemICON("Icon_Exp", atlas, 112);
 			string savvyWord = S_Savvy.GetSavvyWord(data.ExpType);
 			SetItemName(savvyWord + SentenceManager.GetSystemSentence(7) + " + " + data.Exp);
 		}
 		else if (data.ItemGUID > 0)
 		{
-			S_Item_Tmp data3 = GameDataDB.ItemDB.GetData(data.ItemGUID);
-			// data3 is used without a null check, unlike the clothing branch.
-			UIAtlas uI5 = ResourceManager.Instance.GetUI(data3.IconAtlas);
-			SetItemICON(data3.IconSprite, uI5, 112);
-			SetItemName(data3.Name);
+			S_Item_Tmp itemTmp = GameDataDB.ItemDB.GetData(data.ItemGUID);
+			// itemTmp is used without a null check, unlike the clothing branch.
+			UIAtlas atlas = ResourceManager.Instance.GetUI(itemTmp.IconAtlas);
+			SetItemICON(itemTmp.IconSprite, atlas, 112);
+			SetItemName(itemTmp.Name);
 		}
 		else if (data.Money > 0)
 		{
-			UIAtlas uI6 = ResourceManager.Instance.GetUI("CurrencyPic");
+			UIAtlas atlas = ResourceManager.Instance.GetUI("CurrencyPic");
 			SetItemName(SentenceManager.GetSystemSentence(4) + " + " + data.Money);
-			SetItemICON("Icon_Money", uI6, 112);
+			SetItemICON("Icon_Money", atlas, 112);
 		}
 	}
 
