@@ -166,7 +166,7 @@ public class Friend_ButtonEvent : MonoBehaviour
                 long parseid;
                 if (!long.TryParse(SWDApplication.GetDecimalString(inputbox.value), out parseid))
                     break;
-                if (parseid <= 2147483647)
+                if (parseid <= int.MaxValue)
                 {
                     id = (int)parseid;
                 }
