@@ -134,12 +134,11 @@ public class Activity_EntranceButton : MonoBehaviour
 
 	private void InformationSwitch(bool sw, bool isReturn = true)
 	{
-		bool flag = true;
 		m_IsClose = sw;
 		if (sw)
 		{
 			// Always true when sw is true, so opening always rebuilds the boxes.
-			if (sw == flag)
+			if (sw)
 			{
 				CreateInformationBox();
 			}
@@ -153,7 +152,6 @@ public class Activity_EntranceButton : MonoBehaviour
 
 	private void OnInformationFadeOut(object isReturn)
 	{
-		bool flag = true;
 		if (maskGO != null)
 		{
 			maskGO.SetActive(false);
@@ -165,7 +163,7 @@ public class Activity_EntranceButton : MonoBehaviour
 		{
 			SWDApplication.instance.activitySystem.CreateActivityScene(m_ActivityType);
 		}
-		else if (plainReturn == flag)
+		else if (plainReturn)
 		{
 			if (uiManagerParent != null)
 			{

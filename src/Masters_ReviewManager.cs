@@ -731,19 +731,16 @@ public class Masters_ReviewManager : MastersPage
 	/// <returns>The check gift.</returns>
 	private IEnumerator YieldCheckGift(bool isGift)
 	{
-		bool flag = true;
-		
 		// Leaves the vote result on screen for two seconds before moving on.
 		yield return new WaitForSeconds(2f);
 		
-		bool c = isGift;
 		// Without a gift, new contestants slide in directly. With one, the boxes are closed and
 		// the choice window fades in.
-		if (!c) 
+		if (!isGift) 
 		{
 			SWDApplication.instance.StartCoroutine(ChangeNewEntrants());
 		}
-		else if (c == flag)
+		else if (isGift)
 		{
 			CloseRewardBoxs();
 			UIFade.FadeInFadeOut(choiceBox, null, null);
