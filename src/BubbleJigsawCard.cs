@@ -128,7 +128,6 @@ public class BubbleJigsawCard : MonoBehaviour
 	/// </summary>
 	public float Flop (bool sw)
 	{
-		bool turn = true;
 		if (this.anim == null) {
 			
 			return 0f;
@@ -138,7 +137,7 @@ public class BubbleJigsawCard : MonoBehaviour
 		if (!sw) {
 				
 			clip = this.m_AnimStrs [1];
-		} else if (sw == turn) {
+		} else if (sw) {
 				
 			clip = this.m_AnimStrs [0];
 		}
@@ -250,8 +249,6 @@ public class BubbleJigsawCard : MonoBehaviour
 	/// </summary>
 	public void EffectSwitch (bool sw)
 	{
-		var turn = true;
-
 		if (!sw) {
 			this.currEffect = EGameEffectType.NULL;
 		}
@@ -262,7 +259,7 @@ public class BubbleJigsawCard : MonoBehaviour
 
 		if (!sw) {
 			UIFade.FadeOutFadeIn (m_UISprEffectICON.gameObject, null, null, null, 0f, true);
-		} else if (sw == turn) {
+		} else if (sw) {
 			UIFade.FadeInFadeOut (m_UISprEffectICON.gameObject, null, null, null, true);
 		}
 	}
