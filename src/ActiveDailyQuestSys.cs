@@ -16,8 +16,8 @@ public class ActiveDailyQuestSys : ActivityBase
         activityType = ENUM_ActivityType.ENUM_ActivityType_20;
         instance = this;
 
-        // Both the stored login date and open count are read from the same BonusLimitedTimes
-        // preference key.
+        // The stored login date and open count are read from the BonusLimitedDate and
+        // BonusLimitedTimes preference keys.
         SetDateAndTimes();
     }
 
@@ -260,16 +260,15 @@ public class ActiveDailyQuestSys : ActivityBase
 
     private void SetDateAndTimes()
     {
-        m_LoginDate = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BonusLimitedTimes);
+        m_LoginDate = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BonusLimitedDate);
         m_OpenTimes = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BonusLimitedTimes);
         int nTmp = S_Tools.GetServerDateFormatForDay();
 
-        // On a new server day the stored date is advanced and the open count reset to 0; both
-        // writes use the same key, so the last write wins.
+        // On a new server day the stored date is advanced and the open count reset to 0.
         if (m_LoginDate < nTmp)
         {
             m_LoginDate = nTmp;
-            SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BonusLimitedTimes, m_LoginDate);
+            SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BonusLimitedDate, m_LoginDate);
 
             m_OpenTimes = 0;
             SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BonusLimitedTimes, m_OpenTimes);

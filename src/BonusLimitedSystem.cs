@@ -66,14 +66,14 @@ public class BonusLimitedSystem
     }
     void SetDateAndTimes()
     {
-        m_LoginDate = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BonusLimitedTimes);
+        m_LoginDate = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BonusLimitedDate);
         m_OpenTimes = SWDApplication.instance.gsScript.RoleGetInt(ENUM_RolePrefsInt.BonusLimitedTimes);
         // A stored date older than today resets the open count to 0 for the new day.
         int todayDate = S_Tools.GetServerDateFormatForDay();
         if (m_LoginDate < todayDate)
         {
             m_LoginDate = todayDate;
-            SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BonusLimitedTimes, m_LoginDate);
+            SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BonusLimitedDate, m_LoginDate);
             m_OpenTimes = 0;
             SWDApplication.instance.gsScript.RoleSetInt(ENUM_RolePrefsInt.BonusLimitedTimes, m_OpenTimes);
         }

@@ -1,5 +1,5 @@
 /// <summary>
-/// Keys run contiguously from 0 to 26. Names are kept exactly as written, including the trailing
+/// Keys run contiguously from 0 to 27. Names are kept exactly as written, including the trailing
 /// underscores, since they may form part of a stored key name.
 /// </summary>
 public enum ENUM_RolePrefsInt
@@ -31,4 +31,5 @@ public enum ENUM_RolePrefsInt
     NPG_DBFID = 24,
     BonusLimitedTimes = 25,
     RolePrefs_InteractivePointer_104 = 26,
+    BonusLimitedDate = 27,
 }
