@@ -238,11 +238,11 @@ public class ArtistTitleSystem : MonoBehaviour
 			content.title = titleData.TitleName;
 
 			// Entry i of the list is level i, so the level equal to topSavvyTitleIndex + 1 is
-			// marked Already, lower levels Now, and higher levels Yet.
+			// marked Now, lower levels Already, and higher levels Yet.
 			if (i == topSavvyTitleIndex + 1)
-				content.state = ArtistTitle_Box.EState.Already; // 已達成
-			else if (i <= topSavvyTitleIndex + 1)
 				content.state = ArtistTitle_Box.EState.Now; // 現行的
+			else if (i <= topSavvyTitleIndex + 1)
+				content.state = ArtistTitle_Box.EState.Already; // 已達成
 			else
 				content.state = ArtistTitle_Box.EState.Yet; // 尚未
 
