@@ -22,6 +22,7 @@ public class Avatar_WearZoom : MonoBehaviour
     private float positionValue;
 
     private float pressPoint, scrollDistance;
+    private bool ignoreRelease;
     private void OnEnable()
     {
 
@@ -41,10 +42,12 @@ public class Avatar_WearZoom : MonoBehaviour
         }
 
         // A press or release that arrives during an animation cancels it and is otherwise ignored,
-        // leaving the avatar at whatever intermediate scale it reached.
+        // leaving the avatar at whatever intermediate scale it reached. The release of a press
+        // that cancelled it is ignored as well.
         if (activeScale)
         {
             activeScale = false;
+            ignoreRelease = isPress;
             SWDApplication.UniDebug("Now activeScale");
             return;
         }
@@ -54,6 +57,10 @@ public class Avatar_WearZoom : MonoBehaviour
             mode = SWDApplication.instance.avatarSystem.avatarScrollMode;
             SWDApplication.UniDebug("Current mode : " + mode);
             pressPoint = UICamera.currentTouch.pos.y;
+        }
+        else if (ignoreRelease)
+        {
+            ignoreRelease = false;
         }
         else
         {
