@@ -76,7 +76,8 @@ public class C_ResourcePath
           FileInfo _FileInfo  = new FileInfo();
           _FileInfo.Path      = _StrFilePath;
           _FileInfo.Time      = _StrFileTime;
-          _FileInfo.FileMD5   = _FileInfo.LocalPath = _StrFileMD5;
+          _FileInfo.LocalPath = Application.persistentDataPath + "/" + ResourceName + "/" + _StrFileName;
+          _FileInfo.FileMD5   = _StrFileMD5;
           m_ResourcePath.Add(_StrFileName,_FileInfo);
 
           // The name list holds text before the first '.', e.g. "a.b.assetbundle" gives "a", which
