@@ -141,6 +141,9 @@ public class Explore_MeetArtistManager : MonoBehaviour
 
 		int  maxValue = 0;
 		int  curValue = SWDApplication.instance.roleSystem.GetFavorabilityValue(npcID);
+		S_NpcData_Tmp npcData = GameDataDB.NpcDataDB.GetData(npcID);
+		if (npcData != null)
+			maxValue = S_FavorabilityLevel_Tmp.GetNextFavorabilityForLevel(Mathf.Min(npcData.MaxFavorabilityLevel, S_FavorabilityLevel_Tmp.GetMaxLevel()));
 		
 		if (m_FavorabilityBar != null) {
 			m_FavorabilityBar.SetValue(npcID);
