@@ -7,6 +7,7 @@ public class JsonSlot_Leaderboard : BaseHandler
 	/// These flags become true on success and are never cleared in this class.
 	/// </summary>
 	public static bool RequestLeaderboardDataSuccess	= false;
+	public static ENUM_LeaderboardType RequestLeaderboardDataType;
 	public static bool RequestLeaderboardAvatarSuccess 	= false;
 	public static bool ReceiveRewardSuccess 			= false;
 
@@ -57,6 +58,7 @@ public class JsonSlot_Leaderboard : BaseHandler
 		if(packet.Result == 0)
 		{
 			RequestLeaderboardDataSuccess = true;
+			RequestLeaderboardDataType = packet.emType;
 			SWDApplication.instance.roleSystem.UpdateLeaderboardRefreshTS(packet.emType, packet.iLastRefreshTS);
 		}
 	}

@@ -45,12 +45,13 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
     void Update()
     {
         // Polled each frame after a request is sent; when set, the list for leaderboardType is
-        // built as soon as either success flag turns true.
+        // built as soon as the reply to this button's own request arrives.
         if (activeUpdate)
         {
-            // Either flag is accepted, so a reply for one category can trigger the list of
-            // whichever type this button last requested.
-            if (JsonSlot_Leaderboard.RequestLeaderboardDataSuccess || SWDApplication.instance.leaderboardSystem.requestMastersDataSuccess)
+            // The masters ranking waits for its own flag, and every other category for a
+            // leaderboard reply of its own type.
+            if (leaderboardType == ENUM_LeaderboardType.ENUM_LeaderboardType_9 ? SWDApplication.instance.leaderboardSystem.requestMastersDataSuccess
+                : JsonSlot_Leaderboard.RequestLeaderboardDataSuccess && JsonSlot_Leaderboard.RequestLeaderboardDataType == leaderboardType)
             {
                 Leaderboard_Manager manager = eventObject.GetComponent<Leaderboard_Manager>();
                 if (manager != null)
@@ -58,10 +59,12 @@ public class Leaderboard_ButtonEvent : MonoBehaviour {
                     manager.CreateRankList(leaderboardType);
                 }
 
-                // Both flags and activeUpdate are cleared together so the list is built once per
-                // reply and another button polling the same flags does not build it again.
-                JsonSlot_Leaderboard.RequestLeaderboardDataSuccess = false;
-                SWDApplication.instance.leaderboardSystem.requestMastersDataSuccess = false;
+                // Only this button's flag is cleared with activeUpdate, so the list is built once
+                // per reply and a reply that another button waits for is kept.
+                if (leaderboardType == ENUM_LeaderboardType.ENUM_LeaderboardType_9)
+                    SWDApplication.instance.leaderboardSystem.requestMastersDataSuccess = false;
+                else
+                    JsonSlot_Leaderboard.RequestLeaderboardDataSuccess = false;
                 activeUpdate = false;
             }
         }
