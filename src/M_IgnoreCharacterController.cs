@@ -1,5 +1,5 @@
 using UnityEngine;
-public class M_IgnoreCHaracterController : MonoBehaviour {
+public class M_IgnoreCharacterController : MonoBehaviour {
 
     private CharacterController controller;
     private Collider[] colliders;
