@@ -8,7 +8,7 @@ public class NoticeGame_Song : INoticeGame {
 	private GameObject m_RootGO;
 
 	public NoticeGame_Song() {
-		type = ENUM_SavvyType.ENUM_SavvyType_Model;
+		type = ENUM_SavvyType.ENUM_SavvyType_Song;
 	}
 	
 	// 進入小遊戲
