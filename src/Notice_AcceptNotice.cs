@@ -115,14 +115,13 @@ public class Notice_AcceptNotice : MonoBehaviour
             {
                 if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iTakeNoticeCount >= SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iMaxTakeNoticeTimes)
                 {
-                    // With item 12 owned, the item window opens and the diamond window is then
-                    // opened as well, so both calls run.
+                    // With item 12 owned the item window opens, otherwise the diamond window.
                     if (SWDApplication.instance.roleSystem.m_PlayerRoleData.sItemData.ContainsKey(12))
                     {
                         SWDApplication.instance.ShowCheckWindow(CheckWindowType.TakeNotice_Item, noticeID);
                     }
-
-                    SWDApplication.instance.ShowCheckWindow(CheckWindowType.TakeNotice_Diamond, noticeID);
+                    else
+                        SWDApplication.instance.ShowCheckWindow(CheckWindowType.TakeNotice_Diamond, noticeID);
                     return;
                 }
             }
