@@ -57,7 +57,8 @@ public class RoomBGUI : MonoBehaviour {
 
     /// <summary>
     /// Each time m_IsUpdate is cleared, at most one queued background change is taken per frame.
-    /// m_IsUpdate is then set again, so the next item waits until the message box is confirmed.
+    /// m_IsUpdate is then set again, so the next item waits until the message box is confirmed, or
+    /// for a trophy, which shows none, until the next frame.
     /// </summary>
     private void Update()
     {
@@ -116,6 +117,8 @@ public class RoomBGUI : MonoBehaviour {
                     {
                         furns[i].ChangeBGUI(uB.bgGuid);
                     }
+                    // No message box follows, so the next queued upgrade is taken at once.
+                    m_IsUpdate = false;
                     break;
             }
         }
