@@ -408,7 +408,7 @@ public class SpellUIManager : IGameUI
                     // character starts the next row. Example with 4 columns: "abcde" becomes
                     // "abcd\ne".
                     _addEnterStr = _addEnterStr.Insert(_addEnterStr.Length - 1, Convert.ToChar(10).ToString());
-                    _indexCount = 0;
+                    _indexCount = 1;
                 }
             }
         }
