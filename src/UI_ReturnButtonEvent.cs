@@ -339,6 +339,7 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
                     }
                 }
                 break;
+            case ReturnEvent.ClothesShop:
             case ReturnEvent.OpenExpansionUI:
                 if (disableParent)
                 {
