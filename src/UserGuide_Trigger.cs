@@ -238,9 +238,6 @@ public class UserGuide_Trigger : MonoBehaviour
 				// The pref key is the role-scoped QuestGUID_ prefix with 100 appended, so each
 				// role has its own counter.
 				string key = SWDApplication.instance.gsScript.GetRoleIDCombinationKey(ENUM_RolePrefsInt.QuestGUID_.ToString()) + 100;
-				// The counter is written as 0 just before it is read, so the branch that follows
-				// is taken on every call while quest 100 exists.
-				SWDApplication.instance.gsScript.SaveUserPrefInt(key, 0);
 				if (SWDApplication.instance.gsScript.LoadUserPrefInt(key) < 1)
 				{
 					this.parameters[0].SetActive(true);
