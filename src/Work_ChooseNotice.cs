@@ -58,6 +58,7 @@ public class Work_ChooseNotice : MonoBehaviour {
     
     private int starOffset = 24;
     private List<string> statusList = new List<string>();
+    private List<GameObject> starList = new List<GameObject>();
     
     void Start() {
         setWorkInfo = workInfo.GetComponent<Work_SetupWorkInfo>();
@@ -301,6 +302,10 @@ public class Work_ChooseNotice : MonoBehaviour {
                 progressMax.text = noticeTmp.TotalCount.ToString();
 
                 SWDApplication.UniWarningDebug("noticeData.iTotalCount" + myNoticeData.iTotalCount + " : Notice ID : " + noticeGUID);
+                // The stars of an earlier call are removed first, so they do not stack up.
+                foreach (GameObject star in starList)
+                    Destroy(star);
+                starList.Clear();
                 for (int i = 0; i < noticeTmp.Difficulty; i++)
                 {
 
@@ -312,6 +317,7 @@ public class Work_ChooseNotice : MonoBehaviour {
                         objTmp.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                         objTmp.transform.localPosition = new Vector3(starSprtie.transform.localPosition.x + i * starOffset, starSprtie.transform.localPosition.y);
                         objTmp.SetActive(true);
+                        starList.Add(objTmp);
                     }
                 }
 
