@@ -50,7 +50,7 @@ public class Work_ShowResult : MonoBehaviour
                 {
                     excuteInfo.SetWorkExcuteInfo(true);
                 }
-                else if (type == Work_ExcuteWorkOnClick.ExcuteType.Excute )
+                else if (excuteInfo != null && type == Work_ExcuteWorkOnClick.ExcuteType.Excute )
                 {
                     excuteInfo.SetWorkExcuteInfo(false);
                 }
