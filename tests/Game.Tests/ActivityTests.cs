@@ -784,6 +784,34 @@ public class ActivityTests : IDisposable
         LoginScene.StepUntil(() => JsonSlot_Quest.IsReceiveQuestResult);
     }
 
+    [Fact]
+    public void ArtsStateGuideStartsOnceWhileTheFirstDayQuestIsHeld()
+    {
+        BuildDialogue();
+        // The role's main quests 94 and 95 accomplished, which brings quest 100.
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(94));
+        JsonSlot_Quest.SetQuest(94, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(95));
+        JsonSlot_Quest.SetQuest(95, ENUM_SetQuestStage.ENUM_SetQuestStage_Accomplish);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData.ContainsKey(100));
+        // The lobby's arts-state button as its prefab holds it: the guide trigger with its hint arrow.
+        GameObject button = new GameObject("Button_ArtsState");
+        button.SetActive(false);
+        UserGuide_Trigger trigger = button.AddComponent<UserGuide_Trigger>();
+        trigger.guideStep = UserGuide_Trigger.GuideStep.GuideStep_OpenArtsState;
+        trigger.parameters = new[] { Child(button, "Arrow") };
+        trigger.parameters[0].SetActive(false);
+
+        button.SetActive(true);
+        Assert.True(trigger.parameters[0].activeSelf);
+        LoginScene.StepUntil(() => app.roleSystem.m_PlayerRoleData.sQuestData[100].emState == ENUM_QuestState.ENUM_QuestState_Accomplish);
+
+        // The lobby is shown again: the guide has run once and its arrow stays hidden.
+        button.SetActive(false);
+        button.SetActive(true);
+        Assert.False(trigger.parameters[0].activeSelf);
+    }
+
     // ---- Story events and dialogue ----
 
     [Theory]
