@@ -882,6 +882,24 @@ public class ActivityTests : IDisposable
         Assert.Null(Leisure_EntryScene.instance);
     }
 
+    [Fact]
+    public void MeetingAnArtistWhileExploringShowsTheirFavorabilityOutOfTheirMaximum()
+    {
+        // The meeting screen ("MeetArtistRoot") as its prefab holds it: portrait, meeting text, favorability label.
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("MeetArtistRoot");
+        Explore_MeetArtistManager meeting = prefab.AddComponent<Explore_MeetArtistManager>();
+        meeting.npcPortrait = Child(prefab, "Portrait").AddComponent<UISprite>();
+        meeting.meetContent = Child(prefab, "Content").AddComponent<UILabel>();
+        meeting.favorabilityLabel = Child(prefab, "Favorability").AddComponent<UILabel>();
+
+        // The server's answer to an explore: a meeting with Director Lee (9700) and two topics.
+        Push(new JSONPG_MtoC_ExploreResult { emRewardType = ENUM_ExploreRewardType.ENUM_ExploreRewardType_Artis, iRewardValue = 9700, sTopicQuestionsType = new[] { 1, 2 } }, PacketID.ENUM_JSONPG_MtoC_ExploreResult);
+
+        LoginScene.StepUntil(() => GameObject.Find("MeetArtistUI") != null);
+        // No favorability yet, out of the Friend level's 300 (9700's highest level, 2).
+        Assert.Equal("0/300", GameObject.Find("MeetArtistUI").GetComponent<Explore_MeetArtistManager>().favorabilityLabel.text);
+    }
+
     // ---- Love date ----
 
     /// <summary>
