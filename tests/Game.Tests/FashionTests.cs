@@ -121,6 +121,37 @@ public class FashionTests : IDisposable
         Assert.Equal(0, App.avatarSystem.defaultWearData[10]);
     }
 
+    // A touch on the wardrobe's avatar: pressed at one height, released at another.
+    static void Swipe(Avatar_WearZoom zoom, float fromY, float toY)
+    {
+        UICamera.currentTouch = new UICamera.MouseOrTouch { pos = new Vector2(0, fromY) };
+        UICamera.lastTouchPosition = new Vector2(0, fromY);
+        zoom.SendMessage("OnPress", true);
+        UICamera.lastTouchPosition = new Vector2(0, toY);
+        zoom.SendMessage("OnPress", false);
+    }
+
+    [Fact]
+    public void WardrobeSwipeZoomsOneStepAndATapDuringTheZoomOnlyStopsIt()
+    {
+        // MainWardrobe holds the swipe zoom of the avatar.
+        Prefab("MainWardrobe").AddComponent<Avatar_WearZoom>().wearMode = WearMode.ScrollMode;
+        OpenWardrobe();
+        Avatar_WearZoom zoom = App.wardrobeSystem.m_WardrobeUI.GetComponent<Avatar_WearZoom>();
+
+        // A downward swipe zooms in from the full view.
+        Swipe(zoom, 300, 100);
+        Assert.Equal((int)ScrollMode.Lenient, App.avatarSystem.avatarScrollMode);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        // A tap above where the swipe began, while the avatar still grows.
+        Swipe(zoom, 400, 400);
+        Vector3 stopped = App.avatarSystem.GetAvatarSize();
+        StepFor(0.5);
+        Assert.Equal((int)ScrollMode.Lenient, App.avatarSystem.avatarScrollMode);
+        Assert.Equal(stopped, App.avatarSystem.GetAvatarSize());
+    }
+
     [Theory]
     [InlineData(300, true)]
     [InlineData(299, false)]
