@@ -423,6 +423,44 @@ public class FashionTests : IDisposable
         Assert.True(bars.uiButtons[0].activeSelf);
     }
 
+    [Fact]
+    public void RoomLevelUpsShowTheirMessagesOneByOneAndTheNextLevelFollowsItsTrophy()
+    {
+        // The lobby room screen as its prefab holds it: the room background piece and the hidden message box with its mask, panel and text.
+        GameObject screen = new GameObject("RoomBG");
+        screen.SetActive(false);
+        RoomBGUI room = screen.AddComponent<RoomBGUI>();
+        GameObject background = new GameObject("BG_Deep");
+        UISprite backgroundSprite = background.AddComponent<UISprite>();
+        RoomFurn deep = background.AddComponent<RoomFurn>();
+        deep.roomBG = ERoomBG.Deep;
+        SetField(room, "furns", new RoomFurn[] { deep });
+        GameObject message = new GameObject("MessageBox");
+        GameObject[] box = { message, new GameObject("Mask"), new GameObject("MessagePanel") };
+        foreach (GameObject part in box)
+            part.SetActive(false);
+        SetField(room, "messageGO", box[0]);
+        SetField(room, "msgMaskeGO", box[1]);
+        SetField(room, "managerGo", box[2]);
+        SetField(room, "uiLab", new GameObject("Message").AddComponent<UILabel>());
+        screen.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        // The server raises the room twice (role sync); the lobby then looks for room messages, as its auto messages end.
+        foreach (int level in new[] { 2, 3 })
+            scene.server.Push("main", new JSONPG_MtoC_RoleSync_SetValueForInt { PKID = (int)PacketID.ENUM_JSONPG_MtoC_RoleSync_SetValueForInt,
+                emType = ENUM_SetRoleValueType_int.ENUM_SetRoleValueType_int_RoomLevel, iValue = level });
+        LoginScene.StepUntil(() => Role.sRoleBaseData.iRoomLevel == 3);
+        App.roomSystem.CheckShowMessage();
+
+        // Level 2's background and closet messages, each confirmed; its trophy shows none, and level 3's background follows.
+        LoginScene.StepUntil(() => backgroundSprite.spriteName == "BaseMap_Room_A_02" && message.activeSelf);
+        room.OnClickConfirm();
+        LoginScene.StepUntil(() => App.roomSystem.updateItem.Count == 4 && message.activeSelf);
+        room.OnClickConfirm();
+        LoginScene.StepUntil(() => backgroundSprite.spriteName == "BaseMap_Room_A_03");
+    }
+
     // The wardrobe's dress-up ring for wear (or outfit) storage as the DressUpUI prefab holds it (four
     // slot buttons with their parts), opened by its panel; the slots and how many are usable come with the login.
     static WardrobeDressUpManager DressUpRing(DressUpType type = DressUpType.DressUpWear)
