@@ -689,6 +689,28 @@ public class CommerceTests : IDisposable
         Assert.Equal("Energy Drink", TrueFalseItem.instance.transform.Find("Name").GetComponent<UILabel>().text);
     }
 
+    [Fact]
+    public void ClothesShopReturnHidesTheShopAndShowsTheLobbyButtonsAgain()
+    {
+        // The clothes shop panel's return button as the prefab holds it: the panel, and the lobby's main and sub buttons it hid.
+        GameObject panel = new GameObject("ClothesShopPanel");
+        UI_ReturnButtonEvent back = Child(panel, "Button_Return").AddComponent<UI_ReturnButtonEvent>();
+        back.gameObject.AddComponent<BoxCollider>();
+        back.returnEvent = UI_ReturnButtonEvent.ReturnEvent.ClothesShop;
+        back.disableParent = true;
+        back.parentObject = panel;
+        back.coroutineTime = 0.3f;
+        back.eventObject = new[] { new GameObject("MainButtons"), new GameObject("SubButtons") };
+        foreach (GameObject buttons in back.eventObject)
+            buttons.SetActive(false);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        back.SendMessage("OnClick");
+
+        LoginScene.StepUntil(() => !panel.activeSelf);
+        Assert.True(back.eventObject.All(buttons => buttons.activeSelf));
+    }
+
     // ---------- VIP ----------
 
     [Fact]
