@@ -538,14 +538,24 @@ public class SocialTests : IDisposable
         Leaderboard_ItemDetail own = FillRankRow(manager.ownLeaderboardDetail, rank);
         own.selfDetail = true;
         rank.SetActive(true);
+        GameObject levelTab = new GameObject("LevelTab");
+        Leaderboard_ButtonEvent level = levelTab.AddComponent<Leaderboard_ButtonEvent>();
+        level.buttonEvent = Leaderboard_ButtonEvent.ButtonEvent.Leaderboard_1Level;
+        level.eventObject = rank;
         GameObject tab = new GameObject("MoneyTab");
         Leaderboard_ButtonEvent button = tab.AddComponent<Leaderboard_ButtonEvent>();
         button.buttonEvent = Leaderboard_ButtonEvent.ButtonEvent.Leaderboard_2Money;
         button.eventObject = rank;
 
+        // The Level tab is clicked first, a second before (the request lock's time), and its reply
+        // comes in within the same frame as the Money tab's.
+        levelTab.SendMessage("OnClick");
+        Thread.Sleep(1100);
         tab.SendMessage("OnClick");
+        Thread.Sleep(300);
 
-        LoginScene.StepUntil(() => own.rankDetail[0].text == "Amy");
+        StepFor(0.5);
+        Assert.Equal("Amy", own.rankDetail[0].text);
         Assert.EndsWith(ranked ? "777" : "1234", own.rankDetail[1].text);
         Assert.Equal(!ranked, own.selectedMask.enabled);
         Assert.Equal(ranked, own.rankPngGroup[0].activeSelf);
