@@ -1144,6 +1144,21 @@ public class CareerTests : IDisposable
     }
 
     [Fact]
+    public void SpellingGameGivesEachBoxRowAsManyLettersAsItHasBoxes()
+    {
+        NoticeGame("Host");
+        // The screen's three boxes stand in three rows of one box, so "CAT" takes a row a letter.
+        SpellUIManager ui = ResourceManager.Instance.GetGameObjectPrefab("NoticeGame_Host").GetComponent<SpellUIManager>();
+        Serialized(ui, "m_BoxRows", Read<SpellUIManager.WordBoxRow[]>(ui, "m_BoxRows")[0].m_Boxs.Select(box => new SpellUIManager.WordBoxRow { m_Boxs = new[] { box } }).ToArray());
+        RunGig(9604);
+
+        SpellSystem played = null;
+        LoginScene.StepUntil(() => (played = UnityEngine.Object.FindObjectOfType<SpellSystem>()) != null && played.IsOperating());
+        Assert.Equal(new[] { "C", "A", "T" }, Read<SpellUIManager.WordBoxRow[]>(played.GetComponent<SpellUIManager>(), "m_BoxRows").Select(row => row.m_Boxs[0].answerWord));
+        StepFor(0.5);   // the button's click lock runs out
+    }
+
+    [Fact]
     public void SongGigWithoutItsLevelEndsAsAFailure()
     {
         NoticeGame("Song");
