@@ -136,6 +136,26 @@ public class CareerTests : IDisposable
 
     // ---------- Titles ----------
 
+    /// <summary>
+    /// Opens the title screen from its button; its prefab ("ArtistTitle") holds the system, its UI
+    /// manager with one title box (a picture per state) and the hidden condition row it copies.
+    /// </summary>
+    static ArtistTitle_Box TitleScreen()
+    {
+        GameObject prefab = ResourceManager.Instance.GetGameObjectPrefab("ArtistTitle");
+        ArtistTitleSystem system = prefab.AddComponent<ArtistTitleSystem>();
+        ArtistTitleUIManager ui = prefab.AddComponent<ArtistTitleUIManager>();
+        Serialized(system, "uiManager", ui);
+        Serialized(ui, "system", system);
+        ArtistTitle_Box box = Part<ArtistTitle_Box>(prefab);
+        Serialized(box, "stateGOs", new[] { Part<UISprite>(box.gameObject).gameObject, Part<UISprite>(box.gameObject).gameObject, Part<UISprite>(box.gameObject).gameObject });
+        Serialized(ui, "boxs", new[] { box });
+        Serialized(ui, "m_ConditionPrefab", Part<ArtistTitle_Condition>(prefab, false));
+
+        new GameObject("TitleButton").AddComponent<ArtistTitle_Button>().SendMessage("OnClick");
+        return UnityEngine.Object.FindObjectOfType<ArtistTitleSystem>().GetComponentInChildren<ArtistTitle_Box>();
+    }
+
     [Theory]
     [InlineData(30, true)]
     [InlineData(29, false)]
@@ -155,6 +175,9 @@ public class CareerTests : IDisposable
         // The answer's title levels and the worn title's push record it, so the next check asks for level 2.
         Assert.Equal(earned ? 1 : 0, role.sRoleBaseData.iSavvyTitle[(int)ENUM_SavvyType.ENUM_SavvyType_Acting]);
         Assert.Equal(earned ? 9201 : 9200, role.sRoleBaseData.iTitle);
+        // The title screen shows the acting group's level 1 as achieved, or as the one worked toward.
+        ArtistTitle_Box.EState shown = earned ? ArtistTitle_Box.EState.Already : ArtistTitle_Box.EState.Now;
+        Assert.True(Read<GameObject[]>(TitleScreen(), "stateGOs")[(int)shown].activeSelf);
     }
 
     // ---------- Achievements ----------
