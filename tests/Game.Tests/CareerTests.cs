@@ -374,6 +374,13 @@ public class CareerTests : IDisposable
         StepFor(0.3);
         Assert.True(accept.noticeContent.gameObject.activeSelf);
         Assert.Equal(5, role.sRoleBaseData.iTakeNoticeCount);
+
+        // With item 12 in the bag (the server's item sync) the take is offered for the item alone.
+        UnityEngine.Object.FindObjectOfType<UI_SetupConfirmWindow>().CloseWindow();
+        Push(new JSONPG_MtoC_RoleSync_UpdateItemData { iDBFID = 12, iCount = 1 }, PacketID.ENUM_JSONPG_MtoC_RoleSync_UpdateItemData);
+        LoginScene.StepUntil(() => role.sItemData.ContainsKey(12));
+        accept.SendMessage("OnClick");
+        Assert.Equal("You are out of tries. Use an item to get more?", Assert.Single(UnityEngine.Object.FindObjectsOfType<UI_SetupConfirmWindow>()).label.text);
     }
 
     [Fact]
