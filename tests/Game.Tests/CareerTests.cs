@@ -510,6 +510,7 @@ public class CareerTests : IDisposable
         row.progressRate = new GameObject("Rate").AddComponent<UILabel>();
         row.progressMax = new GameObject("Max").AddComponent<UILabel>();
         row.starSprtie = new GameObject("Star").AddComponent<UISprite>();
+        row.starSprtie.transform.parent = new GameObject("Stars").transform;
         row.pickupSprite = item.AddComponent<UISprite>();
         row.breachNoticeIcon = new GameObject("Breach").AddComponent<UISprite>();
         Notice_NoticeContent detail = new GameObject("NoticeDetail").AddComponent<Notice_NoticeContent>();
@@ -526,6 +527,9 @@ public class CareerTests : IDisposable
 
         LoginScene.StepUntil(() => row.noticeDate.text == "23 h 59 min");
         Assert.False(row.breachNoticeIcon.enabled);
+        // The refreshed row shows the gig's one star (difficulty 1) beside its template, not a second.
+        EngineLoop.Step(GamePlayer.FrameTime);
+        Assert.Equal(2, row.starSprtie.transform.parent.childCount);
     }
 
     [Fact]
