@@ -139,11 +139,8 @@ public class Explore_MeetArtistManager : MonoBehaviour
 	
 	private void SetFavorabilityValue(int npcID) {
 
-		int  maxValue = 0;
+		int  maxValue = Notice_Gifting.GetNPCMaxFavorability(npcID);
 		int  curValue = SWDApplication.instance.roleSystem.GetFavorabilityValue(npcID);
-		S_NpcData_Tmp npcData = GameDataDB.NpcDataDB.GetData(npcID);
-		if (npcData != null)
-			maxValue = S_FavorabilityLevel_Tmp.GetNextFavorabilityForLevel(Mathf.Min(npcData.MaxFavorabilityLevel, S_FavorabilityLevel_Tmp.GetMaxLevel()));
 		
 		if (m_FavorabilityBar != null) {
 			m_FavorabilityBar.SetValue(npcID);

@@ -466,7 +466,7 @@ public class Notice_Gifting : MonoBehaviour {
         }
     }
 
-    private int GetNPCMaxFavorability(int npcID)
+    public static int GetNPCMaxFavorability(int npcID)
     {
         S_NpcData_Tmp npcTemp = GameDataDB.NpcDataDB.GetData(npcID);
         if (null == npcTemp)
