@@ -70,6 +70,13 @@ public class GameObjectPrefab_AssetBundle : IGameObjectPrefab
   //-------------------------------------
   public IEnumerator WaitForAssetBundle(IGameObjectPrefab.ResourceEventDelegate resourceEvent,object Data)
   {
+    // A name absent from the server list has no path or time to load with.
+    if (m_GameObjectAssetPath == null || m_GameObjectAssetPath.Length == 0)
+    {
+      resourceEvent(null,Data);
+      yield break;
+    }
+
     if (this.www == null || (this.www.isDone && this.www.error != null))
     {
       this.www =  m_AssetBundleLoader.GetWWW(m_GameObjectLocalPath,this.getTimeVersion());

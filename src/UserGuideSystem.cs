@@ -288,8 +288,7 @@ public class UserGuideSystem
     }
 
     /// <summary>
-    /// Saving stops at the first pass when no buttons are attached, so only the first key is
-    /// written in that case.
+    /// Every key is saved as open; the buttons are shown only when they are attached.
     /// </summary>
     public void OpenAll()
     {
@@ -298,11 +297,12 @@ public class UserGuideSystem
             SWDApplication.instance.gsScript.SaveUserPrefInt(UserGuideHead + i.ToString(), 1);
 
             if (m_mainButtons == null)
-                return;
+                continue;
 
             m_mainButtons.buttons[i].SetActive(true);
         }
         
-        m_mainButtons.InitialMainButtonsConfiguration();
+        if (m_mainButtons != null)
+            m_mainButtons.InitialMainButtonsConfiguration();
     }
 }
