@@ -382,14 +382,15 @@ public class SpellUIManager : IGameUI
         int _strCount = 0;
         // First pass: the text is copied and a line feed is added once a row goes past
         // m_RowMaxCount characters. Each original line feed in the text moves the answer positions
-        // after it down by one. The positions then count only visible characters, 1-based.
+        // after it down by one and is then taken off the count, so the count and the positions
+        // both go by visible characters, 1-based.
         for (int i = 0; i < _nameStr.Length; i++)
         {
             _strCount++;
             _addEnterStr = _addEnterStr.Insert(_addEnterStr.Length, _nameStr[i].ToString());
             // Example: text "ab\ncd" with CharNum 4, which is 'c'. The line feed is at count 3 and
-            // 4 > 3, so the position becomes 3. That matches 'c' being the third visible
-            // character.
+            // 4 > 3, so the position becomes 3 and the count 2. That matches 'c' being the third
+            // visible character.
             if (Convert.ToInt32(_nameStr[i]) == 10)
             {
                 for (int j = 0; j < _needAddEnterIndex.Count; j++)
@@ -397,6 +398,7 @@ public class SpellUIManager : IGameUI
                     if (_needAddEnterIndex[j] > _strCount)
                         _needAddEnterIndex[j]--;
                 }
+                _strCount--;
                 _indexCount = 0;
             }
             else

@@ -1193,6 +1193,23 @@ public class CareerTests : IDisposable
     }
 
     [Fact]
+    public void SpellingGameMarksTheAnswerAfterTwoLineFeeds()
+    {
+        NoticeGame("Host");
+        // Three rows of one box again; the question "A\nB\nC" asks for its fifth character, 'C'.
+        SpellUIManager ui = ResourceManager.Instance.GetGameObjectPrefab("NoticeGame_Host").GetComponent<SpellUIManager>();
+        Serialized(ui, "m_BoxRows", Read<SpellUIManager.WordBoxRow[]>(ui, "m_BoxRows")[0].m_Boxs.Select(box => new SpellUIManager.WordBoxRow { m_Boxs = new[] { box } }).ToArray());
+        GameDataDB.NoticeGame1DatabaseDB.GetData(9601).Name = "A\nB\nC";
+        GameDataDB.NoticeGame1DatabaseDB.GetData(9601).CharNum_1 = 5;
+        RunGig(9604);
+
+        SpellSystem played = null;
+        LoginScene.StepUntil(() => (played = UnityEngine.Object.FindObjectOfType<SpellSystem>()) != null && played.IsOperating());
+        Assert.Equal(new[] { "C" }, Read<SpellUIManager.WordBoxRow[]>(played.GetComponent<SpellUIManager>(), "m_BoxRows").Where(row => row.m_Boxs[0].state == Spell_WordBox.EState.Quest).Select(row => row.m_Boxs[0].answerWord));
+        StepFor(0.5);   // the button's click lock runs out
+    }
+
+    [Fact]
     public void SongGigWithoutItsLevelEndsAsAFailure()
     {
         NoticeGame("Song");
