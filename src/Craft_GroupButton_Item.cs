@@ -89,8 +89,8 @@ public class Craft_GroupButton_Item : Craft_GroupButton {
                     }
                 }
             }
-            // A null box means the product's clothes or item data was missing, so the recipe is
-            // skipped rather than shown blank.
+            // A null box means the product's clothes, clothes type or item data was missing, so
+            // the recipe is skipped rather than shown blank.
             if (box != null) {
                 list.Add(box);
             }
@@ -159,8 +159,8 @@ public class Craft_GroupButton_Item : Craft_GroupButton {
         m_BtnSprite.MakePixelPerfect();
         //傳回資料
         if (iCallback != null) {
-            // Passes m_ContentList, which can be null or a list from an earlier focus if
-            // CollectRecipe found nothing to sort.
+            // Passes m_ContentList, which can be null, or a list from an earlier focus when
+            // unfocused or when there was no craft table to collect from.
             iCallback.Invoke(m_ContentList);
         }
     }    
@@ -170,12 +170,13 @@ public class Craft_GroupButton_Item : Craft_GroupButton {
     /// </summary>
     /// <param name="iContentList"></param>
     private void SortContent(List<CraftUIManager.BoxContent> iContentList) {
-        // Empty input leaves m_ContentList unchanged and skips CollectionFinish, so m_Callback
-        // stays pending.
+        // Null input leaves m_ContentList unchanged and empty input empties it; both skip
+        // CollectionFinish, so m_Callback stays pending.
         if (iContentList == null) {
             return;
         }
         if (iContentList.Count == 0) {
+            m_ContentList = iContentList;
             return;
         }
 
@@ -249,6 +250,9 @@ public class Craft_GroupButton_Item : Craft_GroupButton {
                         return false;
                     }
                     S_GirlClothesType_Tmp _ClothesType = GameDataDB.GirlClothesTypeDB.GetData(_Clothes.GetGirlClothesTypeGUID());
+                    if (_ClothesType == null) {
+                        return false;
+                    }
                     // The sprite name joins the clothes icon path and the slot icon name, e.g.
                     // "Top_" + "01" gives "Top_01".
                     iSpriteName = _Clothes.IconPath + _ClothesType.PositionIconName;

@@ -676,6 +676,66 @@ public class FashionTests : IDisposable
         LoginScene.StepUntil(() => animationPanel.activeSelf);
     }
 
+    // CraftSelectUI as the prefab holds it for the recipe list: one group button (the item group) and
+    // the box the first recipe fills, opened from the lobby's craft button; returns that box.
+    static Craft_BoxItem OpenCraftRecipeList()
+    {
+        CraftUIManager manager = Prefab("CraftSelectUI").AddComponent<CraftUIManager>();
+        SetField(manager, "m_CraftLevel", new GameObject("CraftLevel").AddComponent<UILabel>());
+        SetField(manager, "m_CraftExp", new GameObject("CraftExp").AddComponent<UILabel>());
+        Craft_GroupButton_Item group = new GameObject("Group_Item").AddComponent<Craft_GroupButton_Item>();
+        SetField(group, "m_BtnSprite", group.gameObject.AddComponent<UISprite>());
+        SetField(group, "m_BtnSpriteName", new System.Collections.Generic.List<string> { "Group_Off", "Group_On" });
+        SetField(group, "m_BtnLabelColor", new System.Collections.Generic.List<Color> { Color.white, Color.yellow });
+        SetField(group, "m_BtnName", new GameObject("GroupName").AddComponent<UILabel>());
+        SetField(manager, "m_AllGroupButtons", new Craft_GroupButton_Item[] { group });
+        Craft_BoxItem box = new GameObject("Box").AddComponent<Craft_BoxItem>();
+        Action<string, object> boxField = (name, value) => typeof(Craft_Box).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(box, value);
+        boxField("m_Icon", new GameObject("Icon").AddComponent<UISprite>());
+        boxField("m_CraftName", new GameObject("CraftName").AddComponent<UILabel>());
+        boxField("m_MakeTypeName", new GameObject("MakeType").AddComponent<UILabel>());
+        boxField("m_BtnSprite", box.gameObject.AddComponent<UISprite>());
+        boxField("m_BtnSpriteNames", new System.Collections.Generic.List<string> { "Box_Allow", "Box_Shortage" });
+        SetField(manager, "m_BoxSource", box);
+        SetField(manager, "m_BoxPanel", new GameObject("BoxPanel").AddComponent<UIPanel>());
+        SetField(manager, "m_FornulaPage", new GameObject("FormulaPage"));
+        GameObject craftBoxes = new GameObject("CraftBoxes");
+        craftBoxes.SetActive(false);
+        SetField(manager, "m_CraftBoxPerent", craftBoxes);
+
+        new GameObject("Button_Craft").AddComponent<Craft_EntryButton>().OnClickEntryButton();
+        // The recipe page's fade ends by showing the craft buttons.
+        LoginScene.StepUntil(() => craftBoxes.activeSelf);
+        return box;
+    }
+
+    [Fact]
+    public void CraftGroupListsItsOtherRecipesWhenAClothesProductHasNoPartType()
+    {
+        // Recipe 9701 makes clothes 9700, a dress whose part type row (13) is not in the table.
+        S_Craft_Tmp recipe = GameDataDB.CraftDB.GetData(9701);
+        recipe.ProductItemType = ENUM_DrawingBoxDataAwardType.ENUM_DrawingBoxDataAwardType_Clothes;
+        recipe.ProductItemGUID = 9700;
+        GameDataDB.GirlClothesTypeDB.GetDataDictionary().Remove("13");
+
+        Craft_BoxItem box = OpenCraftRecipeList();
+        Assert.True(box.gameObject.activeSelf);
+        Assert.Equal(9700, box.m_Content.GUID);
+    }
+
+    [Fact]
+    public void CraftGroupFocusedAgainWithNoRecipeLeftShowsNoBox()
+    {
+        Craft_BoxItem box = OpenCraftRecipeList();
+        Assert.True(box.gameObject.activeSelf);
+
+        // Both recipes now belong to the clothes group, so the item group has none.
+        GameDataDB.CraftDB.GetData(9700).RecipeType = ENUM_CraftGroup.ENUM_CraftGroup_Clothes;
+        GameDataDB.CraftDB.GetData(9701).RecipeType = ENUM_CraftGroup.ENUM_CraftGroup_Clothes;
+        UnityEngine.Object.FindObjectOfType<Craft_GroupButton_Item>().SendMessage("OnClick");
+        Assert.False(box.gameObject.activeSelf);
+    }
+
     [Fact]
     public void FurnitureSuitRewardAnswerShowsTheSuitAsClaimed()
     {
