@@ -9,6 +9,7 @@ public class JsonSlot_Leaderboard : BaseHandler
 	public static bool RequestLeaderboardDataSuccess	= false;
 	public static ENUM_LeaderboardType RequestLeaderboardDataType;
 	public static bool RequestLeaderboardAvatarSuccess 	= false;
+	public static int RequestLeaderboardAvatarRoleID;
 	public static bool ReceiveRewardSuccess 			= false;
 
 	public JsonSlot_Leaderboard(SWDApplication gameApplication, SWDApplication.RegisterServerListenerType registerServerListenerType) :base (gameApplication, registerServerListenerType)
@@ -98,6 +99,7 @@ public class JsonSlot_Leaderboard : BaseHandler
 			{
 			case ENUM_TargetAvatarType.ENUM_ENUM_TargetAvatarType_Leaderboard:
 				RequestLeaderboardAvatarSuccess = true;
+				RequestLeaderboardAvatarRoleID = packet.iRoleID;
 				break;
 				
 			// The grow system takes the role ID to match its pending request.

@@ -31,24 +31,24 @@ public class Leaderboard_ItemDetail : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // The player's own row skips selection highlighting and avatar polling.
-        if (selfDetail)
-            return;
-
         // The highlight follows the shared currentSelectRole, so only the selected row shows its
-        // mask.
-        if (SWDApplication.instance.leaderboardSystem.currentSelectRole == targetID)
+        // mask; the player's own row skips it, its mask shows "not in rank".
+        if (!selfDetail)
         {
-            selectedMask.enabled = true;
-        }
-        else
-        {
-            selectedMask.enabled = false;
+            if (SWDApplication.instance.leaderboardSystem.currentSelectRole == targetID)
+            {
+                selectedMask.enabled = true;
+            }
+            else
+            {
+                selectedMask.enabled = false;
+            }
         }
 
+        // The shared flag is taken only for the reply to this row's role.
         if (requestAvatar)
         {
-            if (JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess)
+            if (JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess && JsonSlot_Leaderboard.RequestLeaderboardAvatarRoleID == targetID)
             {
                 requestAvatar = false;
                 JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess = false;

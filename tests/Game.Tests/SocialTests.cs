@@ -26,6 +26,7 @@ public class SocialTests : IDisposable
         JsonSlot_Social.IsRefreshSocialUI = false;
         JsonSlot_Leaderboard.RequestLeaderboardDataSuccess = false;
         JsonSlot_Leaderboard.RequestLeaderboardAvatarSuccess = false;
+        JsonSlot_Leaderboard.RequestLeaderboardAvatarRoleID = 0;
     }
 
     static SWDApplication app
@@ -582,6 +583,52 @@ public class SocialTests : IDisposable
         LoginScene.StepUntil(() => returnCollider.enabled);
         Assert.Equal(3, app.roleSystem.GetLeaderboardAvatar(ben).iHairColor);
         Assert.Equal(new Vector3(-0.38f, -0.88f, 1.0f), app.avatarSystem.GetAvatarPostion());
+    }
+
+    /// <summary>A rank row of the given role with its return button's collider, as the list shows it.</summary>
+    static Leaderboard_ItemDetail RankRowOf(int roleID, bool selfDetail)
+    {
+        GameObject rowObject = new GameObject("RankRow");
+        rowObject.SetActive(false);
+        Leaderboard_ItemDetail row = FillRankRow(rowObject.AddComponent<Leaderboard_ItemDetail>(), rowObject);
+        row.selfDetail = selfDetail;
+        row.returnButton.AddComponent<BoxCollider>();
+        rowObject.SetActive(true);
+        row.SetRankItemDetail(roleID, 2, new[] { "Name", "5000", "10" });
+        return row;
+    }
+
+    [Fact]
+    public void PickingTheOwnRowEnablesReturnOnceTheServerSendsItsLooks()
+    {
+        scene.LogIn("Amy");
+        Leaderboard_ItemDetail own = RankRowOf(app.roleSystem.GetRoleID(), true);
+        BoxCollider returnCollider = own.returnButton.GetComponent<BoxCollider>();
+
+        own.gameObject.SendMessage("OnClick");
+
+        Assert.False(returnCollider.enabled);
+        LoginScene.StepUntil(() => returnCollider.enabled);
+    }
+
+    [Fact]
+    public void PickingTwoRankedRolesInTurnShowsTheLaterOne()
+    {
+        scene.LogIn("Amy");
+        int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
+        int cal = scene.server.StoreRole("Cal", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 5);
+        Leaderboard_ItemDetail first = RankRowOf(ben, false);
+        Leaderboard_ItemDetail second = RankRowOf(cal, false);
+
+        // The second click waits out the request lock; both replies come in within one frame.
+        first.gameObject.SendMessage("OnClick");
+        Thread.Sleep(1100);
+        second.gameObject.SendMessage("OnClick");
+        Thread.Sleep(300);
+
+        LoginScene.StepUntil(() => second.returnButton.GetComponent<BoxCollider>().enabled);
+        Assert.Equal(cal, app.leaderboardSystem.currentSelectRole);
+        Assert.Equal(5, Get<S_VisitData>(app.leaderboardSystem, "m_InitWearData").iHairColor);
     }
 
     #endregion
