@@ -48,9 +48,11 @@ public class RoomBGUI : MonoBehaviour {
     {
         for(int i =0;i< furns.Length; i++)
         {
-            // Unlike Start, this loop does not skip null entries; a null slot in furns throws
-            // here.
-            furns[i].ChangeBGUI(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel);
+            // Null slots are skipped, as in Start.
+            if (furns[i] != null)
+            {
+                furns[i].ChangeBGUI(SWDApplication.instance.roleSystem.m_PlayerRoleData.sRoleBaseData.iRoomLevel);
+            }
         }
     }
 

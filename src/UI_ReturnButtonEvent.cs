@@ -557,9 +557,9 @@ public class UI_ReturnButtonEvent : MonoBehaviour {
 
 	public void ActiveOnClick()
 	{
-		// The flag is never cleared, so every later click from this component also skips the salon
-		// rollback.
+		// The flag holds only for this click, so later normal clicks still roll the salon back.
 		isActiveOnClick = true;
 		OnClick ();
+		isActiveOnClick = false;
 	}
 }

@@ -160,9 +160,10 @@ public class FashionTests : IDisposable
         Role.sRoleBaseData.iMoney = money;
         int hairColor = Role.sRoleBaseData.iHairColor;
 
-        // The salon panel: its return button and the accept button.
+        // The salon panel: its return button and the accept button; the lobby button that opens it.
         GameObject panel = new GameObject("SalonPanel");
         UI_ReturnButtonEvent back = new GameObject("Button_Return").AddComponent<UI_ReturnButtonEvent>();
+        back.transform.parent = panel.transform;
         back.returnEvent = UI_ReturnButtonEvent.ReturnEvent.Salon;
         back.eventObject = new GameObject[] { new GameObject("MainButtons"), Translated("SalonList"), Translated("SalonPrice") };
         back.parentObject = panel;
@@ -170,6 +171,15 @@ public class FashionTests : IDisposable
         GameObject acceptObject = new GameObject("Button_Accept");
         acceptObject.AddComponent<BoxCollider>();
         acceptObject.AddComponent<Avatar_AcceptSalonPurchase>().returnButton = back;
+        UI_FunctionButtonEvent salon = new GameObject("Button_Salon").AddComponent<UI_FunctionButtonEvent>();
+        salon.buttonFunction = UI_FunctionButtonEvent.ButtonFunction.Salon;
+        salon.targetObject = panel;
+        salon.buttons = new GameObject[] { back.eventObject[0] };
+        // The avatar, shown as in the lobby, with its hair found again as the model's Start finds its parts.
+        App.avatarSystem.SetAvatarActive(true);
+        Renderer hairPart = new GameObject("back-girl-Hair").AddComponent<MeshRenderer>();
+        hairPart.transform.parent = App.avatarSystem.PartSelector.avatarGirl.transform;
+        App.avatarSystem.PartSelector.GetAvatarPart();
         EngineLoop.Step(GamePlayer.FrameTime);
 
         // The hair entry and a colour entry, clicked.
@@ -190,6 +200,18 @@ public class FashionTests : IDisposable
         {
             LoginScene.StepUntil(() => !panel.activeSelf);
             Assert.Equal(2, Role.sRoleBaseData.iHairColor);
+            Assert.Equal(9301, Role.sSalonData[0]);
+
+            // Opened again, a colour only tried on is taken back by a plain return.
+            Color boughtColor = hairPart.material.color;
+            salon.SendMessage("OnClick");
+            Avatar_ClothesInfo chestnut = new GameObject("Color_1").AddComponent<Avatar_ClothesInfo>();
+            chestnut.SetColorGUID(1, ENUM_SalonPosition.ENUM_SalonPosition_0);
+            chestnut.SendMessage("OnClick");
+            Assert.NotEqual(boughtColor, hairPart.material.color);
+            back.SendMessage("OnClick");
+            LoginScene.StepUntil(() => !panel.activeSelf);
+            Assert.Equal(boughtColor, hairPart.material.color);
             Assert.Equal(9301, Role.sSalonData[0]);
         }
         else
@@ -459,6 +481,22 @@ public class FashionTests : IDisposable
         LoginScene.StepUntil(() => App.roomSystem.updateItem.Count == 4 && message.activeSelf);
         room.OnClickConfirm();
         LoginScene.StepUntil(() => backgroundSprite.spriteName == "BaseMap_Room_A_03");
+    }
+
+    [Fact]
+    public void RoomScreenSetsTheBackgroundAfterAnEmptySlot()
+    {
+        // The room screen with an unassigned slot before its room background piece.
+        GameObject screen = new GameObject("RoomBG");
+        screen.SetActive(false);
+        UISprite backgroundSprite = new GameObject("BG_Deep").AddComponent<UISprite>();
+        RoomFurn deep = backgroundSprite.gameObject.AddComponent<RoomFurn>();
+        deep.roomBG = ERoomBG.Deep;
+        SetField(screen.AddComponent<RoomBGUI>(), "furns", new RoomFurn[] { null, deep });
+        screen.SetActive(true);
+        EngineLoop.Step(GamePlayer.FrameTime);
+
+        Assert.Equal("BaseMap_Room_A_" + Role.sRoleBaseData.iRoomLevel.ToString("00"), backgroundSprite.spriteName);
     }
 
     // The wardrobe's dress-up ring for wear (or outfit) storage as the DressUpUI prefab holds it (four
