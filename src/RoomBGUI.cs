@@ -86,6 +86,9 @@ public class RoomBGUI : MonoBehaviour {
             return;
         for (int i = 0; i < furns.Length; i++)
         {
+            // Null slots are skipped, as in Start.
+            if (furns[i] == null)
+                continue;
 
             switch (uB.rooBG)
             {
@@ -208,7 +211,10 @@ public class RoomBGUI : MonoBehaviour {
     {
         for (int i = 0; i < furns.Length; i++)
         {
-            furns[i].ChangeBGUI(iRoomLevel);
+            if (furns[i] != null)
+            {
+                furns[i].ChangeBGUI(iRoomLevel);
+            }
         }
     }
 }

@@ -448,7 +448,7 @@ public class FashionTests : IDisposable
     [Fact]
     public void RoomLevelUpsShowTheirMessagesOneByOneAndTheNextLevelFollowsItsTrophy()
     {
-        // The lobby room screen as its prefab holds it: the room background piece and the hidden message box with its mask, panel and text.
+        // The lobby room screen as its prefab holds it: an unassigned slot, the room background piece and the hidden message box with its mask, panel and text.
         GameObject screen = new GameObject("RoomBG");
         screen.SetActive(false);
         RoomBGUI room = screen.AddComponent<RoomBGUI>();
@@ -456,7 +456,7 @@ public class FashionTests : IDisposable
         UISprite backgroundSprite = background.AddComponent<UISprite>();
         RoomFurn deep = background.AddComponent<RoomFurn>();
         deep.roomBG = ERoomBG.Deep;
-        SetField(room, "furns", new RoomFurn[] { deep });
+        SetField(room, "furns", new RoomFurn[] { null, deep });
         GameObject message = new GameObject("MessageBox");
         GameObject[] box = { message, new GameObject("Mask"), new GameObject("MessagePanel") };
         foreach (GameObject part in box)
@@ -467,6 +467,7 @@ public class FashionTests : IDisposable
         SetField(room, "uiLab", new GameObject("Message").AddComponent<UILabel>());
         screen.SetActive(true);
         EngineLoop.Step(GamePlayer.FrameTime);
+        Assert.Equal("BaseMap_Room_A_00", backgroundSprite.spriteName);
 
         // The server raises the room twice (role sync); the lobby then looks for room messages, as its auto messages end.
         foreach (int level in new[] { 2, 3 })
@@ -481,22 +482,6 @@ public class FashionTests : IDisposable
         LoginScene.StepUntil(() => App.roomSystem.updateItem.Count == 4 && message.activeSelf);
         room.OnClickConfirm();
         LoginScene.StepUntil(() => backgroundSprite.spriteName == "BaseMap_Room_A_03");
-    }
-
-    [Fact]
-    public void RoomScreenSetsTheBackgroundAfterAnEmptySlot()
-    {
-        // The room screen with an unassigned slot before its room background piece.
-        GameObject screen = new GameObject("RoomBG");
-        screen.SetActive(false);
-        UISprite backgroundSprite = new GameObject("BG_Deep").AddComponent<UISprite>();
-        RoomFurn deep = backgroundSprite.gameObject.AddComponent<RoomFurn>();
-        deep.roomBG = ERoomBG.Deep;
-        SetField(screen.AddComponent<RoomBGUI>(), "furns", new RoomFurn[] { null, deep });
-        screen.SetActive(true);
-        EngineLoop.Step(GamePlayer.FrameTime);
-
-        Assert.Equal("BaseMap_Room_A_" + Role.sRoleBaseData.iRoomLevel.ToString("00"), backgroundSprite.spriteName);
     }
 
     // The wardrobe's dress-up ring for wear (or outfit) storage as the DressUpUI prefab holds it (four
