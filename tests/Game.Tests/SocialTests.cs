@@ -569,14 +569,10 @@ public class SocialTests : IDisposable
     {
         scene.LogIn("Amy");
         int ben = scene.server.StoreRole("Ben", new int[(int)ENUM_SalonPosition.ENUM_SalonPosition_Max], 3);
-        GameObject rowObject = new GameObject("RankRow");
-        rowObject.SetActive(false);
-        Leaderboard_ItemDetail row = FillRankRow(rowObject.AddComponent<Leaderboard_ItemDetail>(), rowObject);
-        BoxCollider returnCollider = row.returnButton.AddComponent<BoxCollider>();
-        rowObject.SetActive(true);
-        row.SetRankItemDetail(ben, 2, new[] { "Ben", "5000", "10" });
+        Leaderboard_ItemDetail row = RankRowOf(ben, false);
+        BoxCollider returnCollider = row.returnButton.GetComponent<BoxCollider>();
 
-        rowObject.SendMessage("OnClick");
+        row.gameObject.SendMessage("OnClick");
 
         Assert.Equal(ben, app.leaderboardSystem.currentSelectRole);
         Assert.False(returnCollider.enabled);
